@@ -1,0 +1,12 @@
+namespace AnimationOrTween
+{
+  /// <summary>
+  /// DoNothing is the zero default.
+  /// </summary>
+  public enum EnableCondition
+  {
+    DoNothing,
+    EnableThenPlay,
+    IgnoreDisabledState,
+  }
+}

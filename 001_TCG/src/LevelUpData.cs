@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public struct LevelUpData
+{
+    public static int BASE_VITALITYUP = 60;
+}

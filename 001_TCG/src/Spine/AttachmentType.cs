@@ -1,0 +1,13 @@
+namespace Spine
+{
+  /// <summary>
+  /// The members are named in lower case.
+  /// </summary>
+  public enum AttachmentType
+  {
+    region,
+    boundingbox,
+    mesh,
+    skinnedmesh,
+  }
+}

@@ -1,0 +1,12 @@
+using ProtoBuf;
+using System.Collections.Generic;
+namespace pridalin
+{
+	/// <summary>
+	/// Validation rule map for MultiRefreshConfig; empty, so no rules apply.
+	/// </summary>
+	public class MultiRefreshConfig_ValidateInfo
+	{
+		public static Dictionary<string, string> m_validateDefine = new Dictionary<string, string>();
+	}
+}
