@@ -399,7 +399,7 @@ public class BaseArrayCard : TemplateBase
         {
             cardObj = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(bIsBigPic ? ARRAY_CARD_PATH_BIGPIC_MON : ARRAY_CARD_PATH_BIGMON);
         }
-        else if (cardInfo.cardMode == GameDefine.CARD_MODE.MONSTER)
+        else if (cardInfo.cardMode == GameDefine.CARD_MODE.NORMAL)
         {
             cardObj = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(bIsBigPic ? ARRAY_CARD_PATH_BIGPIC_MON : ARRAY_CARD_PATH_MONSTER);
         }

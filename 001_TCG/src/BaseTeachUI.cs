@@ -26,6 +26,7 @@ public abstract class BaseTeachUI
             UI,
             CARD,
             MONSTER,
+            PLAYER_LABEL,
         }
 
         public enum TARGET_RECT

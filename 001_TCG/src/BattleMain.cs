@@ -242,7 +242,7 @@ public class BattleMain : MonoBehaviour
         BattleData.Instance.m_battleInfo = StaticData.GetDataList<BattleInfo>(StaticData.DataType.DT_BattleInfo_Config).Find(info => info.nID == (BattleData.Instance.m_enemyData.m_nNetId));
         int nResType = (BattleData.Instance.m_battleInfo == null ? 0 : BattleData.Instance.m_battleInfo.nResType);
 
-        if (BattleData.Instance.m_battleType == BattleData.BATTLE_TYPE.BAT_TYPE_PVE)//pve
+        if (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_PVE)//pve
         {
             Globals.Instance.m_userData.SetUserStatus(GameDefine.UserStatus.IN_PVE_BATTLE, true);
             BattleData.Instance.m_battleEnterInfo = StaticData.GetDataList<BattleEnterInfo>(StaticData.DataType.DT_BattleEnter_Config).Find(info => info.nID == (BattleData.Instance.m_enemyData.m_nNetId));
@@ -267,7 +267,7 @@ public class BattleMain : MonoBehaviour
             Singleton<SoundManager>.Instance.PlayBGM("pvp");
         }
 
-        string strBatRes = (BattleData.Instance.m_battleType == BattleData.BATTLE_TYPE.BAT_TYPE_PVE ? BattleResourceInfo.GetBatResByType(nResType) : BattleResourceInfo.RandomBatRes());
+        string strBatRes = (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_PVE ? BattleResourceInfo.GetBatResByType(nResType) : BattleResourceInfo.RandomBatRes());
         GameObject loadGame = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(strBatRes);
         string fil_name = "skeleton";
         GameObject areaObj = (GameObject)Instantiate(loadGame, loadGame.transform.position, loadGame.transform.rotation);
@@ -850,7 +850,7 @@ public class BattleMain : MonoBehaviour
             bool bIsShow = true;
             // In PVE battles configured with nBossHide == 1, the enemy head gets no highlight. The
             // head is still counted as a valid target.
-            if (BattleData.Instance.m_battleType == BattleData.BATTLE_TYPE.BAT_TYPE_PVE && BattleData.Instance.m_battleInfo != null && BattleData.Instance.m_battleInfo.nBossHide == 1)
+            if (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_PVE && BattleData.Instance.m_battleInfo != null && BattleData.Instance.m_battleInfo.nBossHide == 1)
             {
                 bIsShow = false;
             }            
@@ -872,7 +872,7 @@ public class BattleMain : MonoBehaviour
         if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ENEMY)//敌方
         {
             bool bIsShow = true;
-            if (BattleData.Instance.m_battleType == BattleData.BATTLE_TYPE.BAT_TYPE_PVE && BattleData.Instance.m_battleInfo != null && BattleData.Instance.m_battleInfo.nBossHide == 1)
+            if (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_PVE && BattleData.Instance.m_battleInfo != null && BattleData.Instance.m_battleInfo.nBossHide == 1)
             {
                 bIsShow = false;
             }
@@ -918,7 +918,7 @@ public class BattleMain : MonoBehaviour
         // at the maximum. For example, a 3-cost card refunded at 4/5 mana gives 7/5.
         if (bIsCheckMana && caradEmbbattleRecord.m_cardDataVo.m_nRealCurCost > 0)
         {
-            if (BattleData.Instance.m_heroData.m_nCurMana < BattleData.Instance.m_heroData.m_nCurMaxMana)
+            if (BattleData.Instance.m_heroData.m_nCurMana < BattleData.Instance.m_heroData.m_nMaxMana)
             {
                 BattleData.Instance.m_heroData.m_nCurMana += caradEmbbattleRecord.m_cardDataVo.m_nRealCurCost;
                 EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_REFRESHALLATT);
@@ -3901,7 +3901,7 @@ public class BattleMain : MonoBehaviour
         Singleton<TeachManager>.Instance.SetBattleTeachData(-1, -1);
         Singleton<SoundManager>.Instance.StopBGM();
         Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
-        Globals.Instance.m_dicTypeDelay[(int)GameDefine.TimerType.TYPE_TIMER_BATTLE_SKILL] = false;
+        Globals.Instance.m_dicTypeDelay[(int)GameDefine.TYPE_DELAY.BATTLE] = false;
     }
 
     //战斗格子换边

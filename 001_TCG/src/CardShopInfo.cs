@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GameDefine;
+using static GameDefine;
 using UnityEngine;
 
 /// <summary>

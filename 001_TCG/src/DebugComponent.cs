@@ -25,10 +25,10 @@ class DebugComponent : MonoBehaviour
 
     void Update()
     {
-        // F1 calls EDGPayRefresh with an argument of 1.
+        // F1 calls JALBEBEXPayRefresh with an argument of 1.
         if (Input.GetKeyDown(KeyCode.F1))
         {
-            Globals.Instance.EDGPayRefresh(1);
+            Globals.Instance.JALBEBEXPayRefresh(1);
         }
     }
 }

@@ -343,7 +343,7 @@ public class EffectManager
 
             // Player-area effects and effects with no target slot are put on the ScreenEffect
             // layer; all others go on Default.
-            if (info.nAOEType == (int)EFFECT_AOE_TYPE.AOE_TYPE_HERO || targetPos == BATTLE_FIGHT_POS.BATTLE_FIGHT_POS_NONE)
+            if (info.nAOEType == (int)EFFECT_AOE_TYPE.AOE_TYPE_HERO || targetPos == BATTLE_FIGHT_POS.FIGHT_POS_NONE)
             {
                 aniTmp.gameObject.layer = LayerMask.NameToLayer("ScreenEffect");
             }
@@ -476,8 +476,8 @@ public class EffectManager
                 aniTmp.state.SetAnimation(0, "animation", info.bIsLoop);
             }
 			if(info.nAOEType == (int)EFFECT_AOE_TYPE.AOE_TYPE_HERO ||
-				startData.m_targetPos == BATTLE_FIGHT_POS.BATTLE_FIGHT_POS_NONE || 
-				endData.m_targetPos == BATTLE_FIGHT_POS.BATTLE_FIGHT_POS_NONE)
+				startData.m_targetPos == BATTLE_FIGHT_POS.FIGHT_POS_NONE || 
+				endData.m_targetPos == BATTLE_FIGHT_POS.FIGHT_POS_NONE)
 			{
                 aniTmp.gameObject.layer = LayerMask.NameToLayer("ScreenEffect");
 			}

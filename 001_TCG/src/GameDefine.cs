@@ -5,7 +5,7 @@ using UnityEngine;
 /// Static holder for game-wide constants, enums and lookups. Its static fields are set up the first
 /// time any member is touched, and that includes the FriendRelation messages.
 /// </summary>
-public class GameDefine
+public partial class GameDefine
 {
     // 通信地址
     private const string LOCAL_SERVER_NAME = "192.168.3.194";
@@ -147,6 +147,7 @@ public class GameDefine
         Vitality = 8,
 
         Other_Item = 1000,
+        ROLL,
     }
 
     public struct SpecialCostInfo
@@ -469,6 +470,9 @@ public class GameDefine
 		/// Jumps to 100, leaving room for more target kinds before it.
 		/// </summary>
 		CARD_TARGET_TYPE_ALL_RACE_MON = 100,//すべての种族モンスター
+		CARD_TARGET_TYPE_RACE = CARD_TARGET_TYPE_ALL_RACE_MON,
+		CARD_TARGET_TYPE_HERO_HEAD = -1,
+		CARD_TARGET_TYPE_ENEMY_HEAD = -2,
 	}
 
     /// <summary>

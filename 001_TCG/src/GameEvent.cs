@@ -8,6 +8,7 @@ public class GameEvent {
         /// enum field left unassigned.
         /// </summary>
         None,       
+        ERROR = None,
 		
 		/// <summary>
 		/// Members carry no explicit values, so each one is numbered by its position from 0.

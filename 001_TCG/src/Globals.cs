@@ -2,15 +2,12 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using DashFireSafe;
 using System.IO;
 using teltaRix;
 using UniRx;
 using TCGInput;
 using TCGTimer;
-using Network;
 using System.Linq;
-using 共通客户端;
 
 [AddComponentMenu("M/Globals")]
 public class Globals : MonoBehaviour {

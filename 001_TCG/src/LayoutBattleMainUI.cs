@@ -387,7 +387,7 @@ public class LayoutBattleMainUI : UIBase
         // In a tutorial PVE battle whose teaching is not all complete, settings and friends are
         // hidden so the player cannot leave the script.
         if (BattleMain.m_bIsHaveTeach && !Singleton<TeachManager>.Instance.IsAllBattleTeachComplete(true)
-            && BattleData.Instance.m_battleEnterInfo != null && BattleData.Instance.m_battleEnterInfo.nType == (int)GameDefine.BATTLE_TYPE.TEACH_PVE)
+            && BattleData.Instance.m_battleEnterInfo != null && BattleData.Instance.m_battleEnterInfo.nType == (int)PVE_BATTLE_TYPE.BAT_TYPE_TEACH)
         {
             setBtn.SetActive(false);
             friendsBtn.SetActive(false);
@@ -442,7 +442,7 @@ public class LayoutBattleMainUI : UIBase
         if (!BattleData.Instance.m_bIsReConnect)
         {
             Singleton<SoundManager>.Instance.PlaySFXWithAnim(m_aniBattleMain, "State", (int)GameDefine.BATTLE_MAIN_TYPE_AUDIO.BATTLE_DEFAULT, true);
-            Globals.Instance.m_dicTypeDelay[(int)Globals.BATTLE_DELAY.BATTLE_VS] = true;
+            Globals.Instance.m_dicTypeDelay[(int)GameDefine.TYPE_DELAY.BATTLE] = true;
             if (StaticData.ms_dicEnterInfo.ContainsKey(BattleData.Instance.m_enemyData.m_nNetId))
             {
                 // For listed enemies with nBossHide non-zero, the enemy panel, its portrait and
@@ -673,7 +673,7 @@ public class LayoutBattleMainUI : UIBase
             return;
         }
         else if(BattleMain.m_bIsHaveTeach && BattleData.Instance.m_battleEnterInfo != null 
-            && BattleData.Instance.m_battleEnterInfo.nType == (int)GameDefine.BATTLE_TYPE.TEACH_PVE 
+            && BattleData.Instance.m_battleEnterInfo.nType == (int)PVE_BATTLE_TYPE.BAT_TYPE_TEACH 
             &&BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_EMBATTLE_SEL_TARGET)
         {
             return;

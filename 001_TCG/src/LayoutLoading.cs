@@ -37,6 +37,11 @@ public class LayoutLoading : TCG.ViewMediator
     }
 
     /// <summary>
+    /// The values of State, in the order of strState.
+    /// </summary>
+    public enum LoadingState { Version, Downloading, Loading, Notice }
+
+    /// <summary>
     /// Message ids for the State setter; index 0..3 maps to one entry each.
     /// </summary>
     int[] strState = new int[] { 2007, 2008, 2009, 2010 };

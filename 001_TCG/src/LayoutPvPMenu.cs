@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TCG;
 using TCGTimer;
-using TeltaRix;
+using teltaRix;
 using UniRx;
 
 public class LayoutPvPMenu : UIBase

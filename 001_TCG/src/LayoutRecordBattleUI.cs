@@ -297,7 +297,7 @@ public class LayoutRecordBattleUI : UIBase
         {
             if (Singleton<TeachManager>.Instance.IsAllBattleTeachComplete(true) == false
                 && BattleData.Instance.m_battleEnterInfo != null
-                && BattleData.Instance.m_battleEnterInfo.nType == (int)GameDefine.BATTLE_ENTER_TYPE.AUTO_BATTLE)
+                && BattleData.Instance.m_battleEnterInfo.nType == (int)PVE_BATTLE_TYPE.BAT_TYPE_TEACH)
             {
                 setBtn.SetActive(false);
                 friendsBtn.SetActive(false);
@@ -510,7 +510,7 @@ public class LayoutRecordBattleUI : UIBase
         }
         if (BattleMain.m_bIsHaveTeach
             && BattleData.Instance.m_battleEnterInfo != null
-            && BattleData.Instance.m_battleEnterInfo.nType == (int)GameDefine.BATTLE_ENTER_TYPE.AUTO_BATTLE
+            && BattleData.Instance.m_battleEnterInfo.nType == (int)PVE_BATTLE_TYPE.BAT_TYPE_TEACH
             && BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_EMBATTLE_SEL_TARGET)
         {
             return;
@@ -574,7 +574,7 @@ public class LayoutRecordBattleUI : UIBase
     /// </summary>
     void OnClickSelfIcon(GameObject obj)
     {
-        if (BattleData.Instance.m_battleType == GameDefine.BATTLE_TYPE.BT_PVE)
+        if (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_PVE)
         {
             Debug.Log("这是PVE，怎么可能会有人跟你聊天,二货，哈哈哈哈！！！");
             return;
@@ -856,11 +856,11 @@ public class LayoutRecordBattleUI : UIBase
         GameDefine.COLOR_TYPE tempColor = GameDefine.COLOR_TYPE.COLOR_WHITE;
         if (bIsHp)
         {
-            tempColor = (nCurNum < nMaxNum) ? GameDefine.COLOR_TYPE.COLOR_NEGATIVE : GameDefine.COLOR_TYPE.COLOR_WHITE;
+            tempColor = (nCurNum < nMaxNum) ? GameDefine.COLOR_TYPE.COLOR_RED : GameDefine.COLOR_TYPE.COLOR_WHITE;
         }
         else
         {
-            tempColor = (nCurNum > nMaxNum) ? GameDefine.COLOR_TYPE.COLOR_POSITIVE : GameDefine.COLOR_TYPE.COLOR_WHITE;
+            tempColor = (nCurNum > nMaxNum) ? GameDefine.COLOR_TYPE.COLOR_GREEN : GameDefine.COLOR_TYPE.COLOR_WHITE;
         }
         // for show 
         int tempMaxNum = nCurNum;

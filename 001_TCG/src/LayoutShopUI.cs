@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Linq;
 using System.Collections.Generic;
+using TCG;
 
 // 商店画面
 [BindInterface(typeof(ILayoutShopUI))]

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using TCG;
-using NGUI_TS;
 using UnityEngine;
 using System.Collections;
-using GameDataEnum;
 using LitJson;
 
 [BindInterface(typeof(ILayoutStoryTalkUI))]

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TCG;
-using NGUI_TS;
 using UnityEngine;
-using GameDataEnum;
 using LitJson;
 using UniRx;
 

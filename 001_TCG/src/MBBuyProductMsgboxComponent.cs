@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using TCG;
 
 /// <summary>
 /// Purchase confirmation for an item pack. Every button destroys the box at once.

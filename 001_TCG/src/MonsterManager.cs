@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 using teltaRix;
 
 public class MonsterManager

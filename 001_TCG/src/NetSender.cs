@@ -304,6 +304,21 @@ public class NetSender : Singleton<NetSender>
         NetManager.Instance.Send(packet, false, true);
     }
 
+    public void CS_LoginServerForJALBEBEX(string accid, string token, string sergmntflg)
+    {
+        PlatformUser user = new PlatformUser()
+        {
+            platform = PlatformUser.PlatformType.PLATFORM_JALBEBEX,
+            platformSession = token,
+            channelId = sergmntflg,
+            platformId = accid,
+            serverID = 0,
+            version = GameDefine.VERSION
+        };
+        Packet packet = Packet.BuildForGameServer(Packet.PacketTypeC2S.C2S_LOGIN, user);
+        NetManager.Instance.Send(packet, false, true);
+    }
+
     public void CS_LoginServerForMI(string session, int uid)
     {
         PlatformUser user = new PlatformUser()
@@ -823,21 +838,21 @@ public class NetSender : Singleton<NetSender>
     public void C2S_GROUPCARD_INFO(int cardIndex, int jobId, List<TCG.DeckCardData> groupCard, string name, List<int> equipList, Action<int> callback = null, bool bIsLock = true)
     {
         this.RegisterConfirm(Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO, callback, false, Packet.PacketTypeS2C.S2C_CONNECTED, null);
-        List<CardInfo> list = new List<CardInfo>();
+        List<teltaRix.CardInfo> list = new List<teltaRix.CardInfo>();
         foreach (TCG.DeckCardData deckCardData in groupCard)
         {
             if (!deckCardData.isHave.Value)
             {
                 continue;
             }
-            CardInfo cardInfo = new CardInfo();
+            teltaRix.CardInfo cardInfo = new teltaRix.CardInfo();
             cardInfo.cardId = deckCardData.cardId.Value;
             cardInfo.num = deckCardData.num.Value;
             list.Add(cardInfo);
         }
         C2S_GroupCardInfo c2S_GroupCardInfo = new C2S_GroupCardInfo
         {
-            groupCardInfo = new GroupCardInfo
+            groupCardInfo = new teltaRix.GroupCardInfo
             {
                 cardIndex = cardIndex,
                 cardList = list,

@@ -174,6 +174,8 @@ public class Packet
     }
     public enum PacketTypeS2C
     {
+        S2C_BEGIN = 0,
+        S2C_CONNECTED = 0,
         S2C_CONFIRM = 1,
         S2C_LOGIN_END = 2,
         S2C_LOGIN_CHAR_INFO = 3,

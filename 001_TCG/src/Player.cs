@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.LogicObj;
 using System.Linq;
-using GameEvent;
+using static GameEvent;
 using HutongGames.PlayMaker.Actions;
 using System;
 using EventType = GameEvent.EventType;

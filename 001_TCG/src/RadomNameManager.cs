@@ -57,10 +57,10 @@ public class RadomNameManager :Singleton<RadomNameManager>
 		int iRandIndex = 0;
 		//权重的总数
 
-		TCG.RandomName first = RandomNameInfo.m_dicFirstList[60001];
-		TCG.RandomName second = RandomNameInfo.m_dicSecondList[70001];
-		TCG.RandomName third = RandomNameInfo.m_dicThirdList[80001];
-		TCG.RandomName fourth = RandomNameInfo.m_dicFourthList[90001];
+		NameStruct first = RandomNameInfo.m_dicFirstList[60001];
+		NameStruct second = RandomNameInfo.m_dicSecondList[70001];
+		NameStruct third = RandomNameInfo.m_dicThirdList[80001];
+		NameStruct fourth = RandomNameInfo.m_dicFourthList[90001];
 
 		int iWeightNum = first.nWieghtNum + second.nWieghtNum + third.nWieghtNum + fourth.nWieghtNum;
 		//随机一个权重数

@@ -98,7 +98,7 @@ public class ReplayDeckInfo :MonoBehaviour
 		heroImage.shader = GameDefine.NGUI_SHADER_COLOR_ALPHA_SPLIT;
         heroImage.SetMainTexture(Singleton < GameDataManager >.Instance.LoadCardTexture(hero.nHeroCardId.ToString()), 
             Singleton < GameDataManager >.Instance.LoadCardTextureAlpha(hero.nHeroCardId.ToString()));
-        heroBack.mainTexture = Singleton<GameDataManager>.Instance.LoadObject<Texture>("Card/CardBg/Alignment/Alignment_" + LogicDataCenter.heroDataCacher.GetHero(hero.nID).heroConfig.mainAlign);
+        heroBack.mainTexture = Singleton<GameDataManager>.Instance.LoadObject<Texture>("Card/CardBg/Alignment/Alignment_" + hero.nMainAlign);
 
         int i = 0;
         // Slots are filled in set iteration order, Skill0, Skill1 and so on; the prefab must have

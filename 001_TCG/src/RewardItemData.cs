@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public class RewardItemData  {
+    // Reward ids that TemplateBattleEnd picks an icon by: the gold and item ids of GameDefine.SpecialIconType.
+    public enum REWARD_TYPE { GOLD_TYPE = (int)GameDefine.SpecialIconType.GOLD, ITEM_TYPE = (int)GameDefine.SpecialIconType.Other_Item }
 
     public ItemInfo m_itemInfo { get; private set; }    //数据结构
     public int m_nID;               //物品ID

@@ -27,7 +27,7 @@ public class ShopMgr
 
     public IShopCardInfo CreateShopCard()
     {
-        return new ShopCardBagInfo();
+        return new ShopCardInfo();
     }
 
     public List<TCG.ShopHeroInfo> ShopHeroDatas

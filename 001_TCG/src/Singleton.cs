@@ -4,7 +4,7 @@ using UnityEngine;
 /// Lazily creates one T on first access; not thread-safe. Release only drops the reference, and the
 /// next Instance call builds a fresh one.
 /// </summary>
-public abstract class Singleton<T> where T : class, new()
+public abstract class Singleton<T> : Object where T : class, new()
 {
   private static T _instance;
 

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Threading;
 
 using tcg;
-using tcg.TData;
 using teltaRix;
 using UnityEngine;
 using Object = UnityEngine.Object;

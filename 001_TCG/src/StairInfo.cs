@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using tcg;
-using tcg.TData;
 
 public class StairInfo
 {

@@ -1,5 +1,4 @@
 using tcg;
-using tcg.TData;
 
 
 /// <summary>

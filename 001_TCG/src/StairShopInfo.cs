@@ -1,4 +1,3 @@
-using tcg.TData;
 using tcg;
 
 

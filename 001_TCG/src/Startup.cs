@@ -22,7 +22,7 @@ public class Startup : Singleton<Startup>
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
  
         //检查当前游戏状态
-        if ( Globals.Instance.m_gameStatus != Globals.GameStatus.GAME_NORMAL )
+        if ( Globals.Instance.m_gameStatus != GameDefine.GAME_STATUS.GAME_STA_NONE )
         {
             LogMgr.Log( string.Format( "Interrupt the process of start up since the current game status is '{0}'", Globals.Instance.m_gameStatus.ToString() ), LogType.Error );
             yield break;
@@ -50,7 +50,7 @@ public class Startup : Singleton<Startup>
         if ( Singleton<GameVersionSystem>.Instance.CheckAndUpdateVersion() )
         {
             //Loading界面显示进度
-            LayoutLoading.Instance.State = (int)LayoutLoading.State.Downloading;
+            LayoutLoading.Instance.State = (int)LayoutLoading.LoadingState.Downloading;
             LayoutLoading.Instance.Percent = 0;
             LayoutLoading.Instance.ShowProgressBar = true;
 
@@ -81,7 +81,7 @@ public class Startup : Singleton<Startup>
         }
 
         //开始进入加载流程，读取资源
-        LayoutLoading.Instance.State = (int)LayoutLoading.State.Loading;
+        LayoutLoading.Instance.State = (int)LayoutLoading.LoadingState.Loading;
         LayoutLoading.Instance.Percent = 0;
         LayoutLoading.Instance.ShowProgressBar = true;
 
@@ -94,7 +94,7 @@ public class Startup : Singleton<Startup>
         LayoutLoading.Instance.Percent = 1;
 
         //加载公告数据
-        LayoutLoading.Instance.State = (int)LayoutLoading.State.Notice;
+        LayoutLoading.Instance.State = (int)LayoutLoading.LoadingState.Notice;
         // Runs after StaticData and after GetUrls, because it reads the notice URL that GetUrls
         // filled in.
         yield return Globals.Instance.StartCoroutine(GetNotice());

@@ -2,13 +2,10 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CardAllInfoNameSpace;
-using ProtoTable;
 using System.Reflection;
 using System.Xml.Serialization;
 using tcgData;
 using ProtoBuf;
-using tcg_data;
 
 public static class StaticData
 {

@@ -522,7 +522,7 @@ public class TemplateBattleEnd : TemplateBase
                 type = GameDefine.SpecialIconType.GOLD;
                 break;
             case (int)RewardItemData.REWARD_TYPE.ITEM_TYPE:
-                type = GameDefine.SpecialIconType.ITEM;
+                type = GameDefine.SpecialIconType.Other_Item;
                 break;
             default:
                 type = GameDefine.SpecialIconType.ROLL;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using TCG;
-using BindDataStructDef;
 
 [BindInterface(typeof(LayoutShopUI.ITemplateCardBag))]
 public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag

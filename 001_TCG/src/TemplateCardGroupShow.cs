@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using TCG.Extension;
 using System.Collections.Generic;
 using TCG;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using TCG;
-using TCG.UI.Binding;
 
 public class TemplateCardView : TemplateBase
 {
@@ -102,7 +101,7 @@ public class TemplateCardView_Bind : TemplateBase, ITemplateCardView
     /// 关联数据
     /// </summary>
 
-    [TCG.UI.Binding.BindTarget("BackIcon")]
+    [BindTarget("BackIcon")]
     public UIButton m_BackIcon
     {
         // Cached lookups use object.Equals(null, ...) rather than Unity's == null, so a destroyed
@@ -116,7 +115,7 @@ public class TemplateCardView_Bind : TemplateBase, ITemplateCardView
     }
     private UIButton _m_BackIcon;
 
-    [TCG.UI.Binding.BindTarget("BackIcon/Text")]
+    [BindTarget("BackIcon/Text")]
     public UILabel m_BackIconText
     {
         get

@@ -41,7 +41,7 @@ public class TemplateChoseBuildHeroGroup : TemplateBase
 
     public void SetBuildHeroGroupInfo()
     {
-        List<HeroIdInfo> ltHeroInfo = GameDataTranslater.StaticData.GetDataList<HeroIdInfo>(GameDataTranslater.StaticData.DataType.DT_HeroIdInfo);
+        List<HeroIdInfo> ltHeroInfo = StaticData.GetDataList<HeroIdInfo>(StaticData.DataType.DT_HeroIdInfo);
         foreach (HeroIdInfo heroInfo in ltHeroInfo)
         {
             // Hero 100 is never listed, yet CreateNewDeck always lets it through, so it is handled

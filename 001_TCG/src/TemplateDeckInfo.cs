@@ -90,7 +90,7 @@ public class TemplateDeckInfo : MonoBehaviour
                 // equipment is owned and has a positive id.
                 if (_index > 0)
                 {
-                    _equipInfo = GameDataTranslater.StaticData.ms_equipDic[deckDetailData.equips.Value[i]];
+                    _equipInfo = StaticData.ms_equipDic[deckDetailData.equips.Value[i]];
 
                 }
                 else
@@ -99,7 +99,7 @@ public class TemplateDeckInfo : MonoBehaviour
                     // When the equipment is not owned, the first owned equipment of the same
                     // nEquipType whose alignment's hero list includes this deck's hero takes its
                     // place.
-                    EquipInfo _initEquip = GameDataTranslater.StaticData.ms_equipDic[deckDetailData.equips.Value[i]];
+                    EquipInfo _initEquip = StaticData.ms_equipDic[deckDetailData.equips.Value[i]];
 
                     if (_initEquip != null)
                     {
@@ -107,7 +107,7 @@ public class TemplateDeckInfo : MonoBehaviour
                         {
                             int id = Globals.Instance.m_Items.AllEquip[j];
 
-                            EquipInfo _equip = GameDataTranslater.StaticData.ms_equipDic[id];
+                            EquipInfo _equip = StaticData.ms_equipDic[id];
 
                             if (_equip == null)
                             {
@@ -121,7 +121,7 @@ public class TemplateDeckInfo : MonoBehaviour
                             }
 
                             //不是当前英雄
-                            if (GameDataTranslater.StaticData.GetDataList<ElementInfo>(GameDataTranslater.StaticData.DataType.DT_ElementInfo)[_equip.nAlignment].strHeroID.Contains(deckDetailData.heroId.Value.ToString()) == false)
+                            if (StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[_equip.nAlignment].strHeroID.Contains(deckDetailData.heroId.Value.ToString()) == false)
                             {
                                 continue;
                             }
@@ -138,7 +138,7 @@ public class TemplateDeckInfo : MonoBehaviour
                     // The deck's slot is overwritten with the replacement id, or set to -1 when
                     // none was found, so the stored deck changes along with the display.
                     deckDetailData.equips.Value[i] = _equipInfo.nID;
-                    ItemInfo _iteminfo = GameDataTranslater.StaticData.ms_itemInfoDic[_equipInfo.nID];
+                    ItemInfo _iteminfo = StaticData.ms_itemInfoDic[_equipInfo.nID];
                     heroCostNum += _equipInfo.nCost;
                     heroDefNum += _equipInfo.nDef;
                     heroAtkNum += _equipInfo.nAtk;
@@ -243,7 +243,7 @@ public class TemplateDeckInfo : MonoBehaviour
             int index = Equiplist[i];
             if (index != -1)
             {
-                EquipInfo iteminfo = GameDataTranslater.StaticData.ms_equipDic[index];
+                EquipInfo iteminfo = StaticData.ms_equipDic[index];
                 heroCostNum += iteminfo.nCost;
                 heroDefNum += iteminfo.nDef;
                 heroAtkNum += iteminfo.nAtk;

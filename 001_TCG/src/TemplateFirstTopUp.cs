@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using TCG.Data;
 using TCG;
 
 [BindInterface(typeof(ITemplateFirstTopUp))]
@@ -134,7 +133,7 @@ public class TemplateFirstTopUp : TemplateBase
             i++;
         }
         m_Grid.Reposition();
-        TCG.FirstTopUpModule ftumodule = TCG.Globals.Instance.m_AdvanceRewardMgr.FirstTopUpModule;
+        TCG.FirstTopUpModule ftumodule = Globals.Instance.m_AdvanceRewardMgr.FirstTopUpModule;
         // Both flags share one handler, so the label is refreshed whichever flag changes first.
         RespondData(ftumodule, "hasDeposit", delegate (ViewHandlerArgs<UnityEngine.Component> args)
         {
@@ -155,7 +154,7 @@ public class TemplateFirstTopUp : TemplateBase
             
             // The module is fetched again so the branch uses the current manager state, not the
             // one captured at start.
-            ftumodule = TCG.Globals.Instance.m_AdvanceRewardMgr.FirstTopUpModule;
+            ftumodule = Globals.Instance.m_AdvanceRewardMgr.FirstTopUpModule;
             // With no deposit the store opens; with a deposit but no claimed reward the reward is
             // claimed; once claimed the button only closes the window.
             if (!ftumodule.hasDeposit.Value)

@@ -6,7 +6,6 @@
  */
 
 using System;
-using TCE.ComLogic;
 using UnityEngine;
 
 #region GeneratedExtension方案(可支持多人协同)

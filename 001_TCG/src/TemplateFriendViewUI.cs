@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FavorInfo;
-using Att;
+using static FavorInfo;
 using TCG;
 
 [BindInterface(typeof(ITemplateFriendViewUI))]

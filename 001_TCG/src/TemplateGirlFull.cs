@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TCG.Tool;
 using TCG;
-using TCG.TUnity;
 using System;
 using UniRx;
 

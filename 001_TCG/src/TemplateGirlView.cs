@@ -1,12 +1,7 @@
 using UnityEngine;
 using TCG;
 using System.Collections.Generic;
-using TCG.Tool;
 using System;
-using Protocol;
-using MiniJSON;
-using TCGUI;
-using TCG.TUnity;
 using TMPro;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Message;
 using TCG;
 using UnityEngine;
 

@@ -811,11 +811,11 @@ public class TemplateHeroBuyUI : CustomItem
         HeroType = 1;
         m_checkui = GameDataManager.Instance.LoadObject<GameObject>(BuyCheckUIPrefabPath);
         m_IconFram.SetActive(false);
-        heroId = heroInfo.nID;
+        heroId = heroInfo.ID;
         m_HeroName.text = heroInfo.Name;
         
         HeroSkinInfo heroSkinInfo;
-        StaticData.ms_heroDic.TryGetValue(heroInfo.nID, out heroSkinInfo);
+        StaticData.ms_heroDic.TryGetValue(heroInfo.ID, out heroSkinInfo);
         MGUtility.GetCompt<UILabel>(gameObject, m_AligmentLabel_PATH).text = heroSkinInfo.strViceAlign;
         MGUtility.GetCompt<UILabel>(gameObject, m_AligmentIcon_PATH).text = heroSkinInfo.strViceAlign;
         MGUtility.ChangeAtlas(m_HeroIcon, heroInfo.Atlas, heroInfo.Icon);
@@ -1134,19 +1134,19 @@ public class TemplateHeroBuyUI : CustomItem
     }
 
     #region 天梯商店
-    public void SetCardBagInfo(ShopCardBagInfo baginfo)//商城卡包信息显示
+    public void SetCardBagInfo(ShopCardInfo baginfo)//商城卡包信息显示
     {
         HeroType = 3;
 
         m_checkui = GameDataManager.Instance.LoadObject<GameObject>(BuyCheckUIPrefabPath);
         
         m_IconFram.SetActive(false);
-        heroId = baginfo.nID;
+        heroId = baginfo.ID;
         m_HeroName.text = baginfo.Name;
-        MGUtility.ChangeAtlas(m_HeroIcon, "OpenBagAtals", baginfo.Spirtename);
+        MGUtility.ChangeAtlas(m_HeroIcon, "OpenBagAtals", baginfo.BagSprite);
         m_HeroIcon.MakePixelPerfect();
         // A type 1 bag shows as free when the player has no new card bags.
-        if (Globals.Instance.m_havenewcardbag.Count == 0 && baginfo.Type == 1)
+        if (Globals.Instance.m_havenewcardbag.Count == 0 && baginfo.BagType == 1)
         {
             m_Costlab2.text = MessageManager.Instance.GetMessageInfo(884);
             m_Costlab2.transform.localPosition = new Vector3(27.29f, -1f, 0f);

@@ -1,5 +1,5 @@
 using TCG;
-using FavorData;
+using static FavorData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

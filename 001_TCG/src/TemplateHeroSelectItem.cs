@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TCG;
-using FavorData;
+using static FavorData;
 using UnityEngine;
 using UniRx;
 

@@ -1,10 +1,9 @@
 using TCG;
-using FavorData;
+using static FavorData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
-using ConfigSerializer0;
 
 /// <summary>
 /// Reward icon for a hero; the sprite name is the hero ID itself, e.g. ID 1005 selects sprite

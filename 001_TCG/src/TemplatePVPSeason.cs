@@ -2,7 +2,6 @@ using TCG;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using ConfigSerializer0;
 
 /// <summary>
 /// Season reward panel for a rank stair; the collect button runs the optional callback and then

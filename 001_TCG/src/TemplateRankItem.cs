@@ -1,6 +1,5 @@
 using TCG;
 using UnityEngine;
-using XUtils;
 
 /// <summary>
 /// One row of a ranking list; clicking it fetches the row's details and opens a player view or the

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TCG;
 using UnityEngine;
-using ConfigContext = tcg.ConfigDataContext;
 
 [BindInterface(typeof(ITemplateReadMailUI))]
 public class TemplateReadMailUI : TemplateBase, ITemplateReadMailUI, IComBindExtension

@@ -1,10 +1,8 @@
-using NetworkLib;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using TCG;
 using UnityEngine;
-using XUtils;
 
 /// <summary>
 /// PVE关卡界面

@@ -1,8 +1,6 @@
-using NetworkLib;
 using System;
 using TCG;
 using UnityEngine;
-using XUtils;
 
 /// <summary>
 /// Chapter header: banner, name, chapter and daily reward buttons, and previous/next chapter

@@ -1,7 +1,5 @@
-using NetworkLib;
 using TCG;
 using UnityEngine;
-using XUtils;
 
 /// <summary>
 /// One stage entry in the chapter list; its data module is injected per instance by the list that

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TCG;
 using UnityEngine;
-using ConfigContext = tcg.ConfigDataContext;
 
 [BindInterface(typeof(ITemplateSetHomeHero))]
 public class TemplateSetHomeHero : TemplateBase

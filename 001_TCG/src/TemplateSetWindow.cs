@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
  
  	/// <summary>
  	/// Settings menu popup with three panels switched through SimpleStateControl: the main menu,

@@ -1,5 +1,4 @@
 using TCG;
-using XUtils;
 
 public class TemplateShareCard : TemplateBase
 {

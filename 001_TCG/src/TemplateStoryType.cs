@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CutSceneMgr;
+using static CutSceneMgr;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using DataTable;
 
 // pve奖励显示的UI，用于扫荡
 public class TemplateSweepReward : TemplateBase

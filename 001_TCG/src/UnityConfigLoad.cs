@@ -90,6 +90,7 @@ public class ShieldWordInfo
 }
 
 
+#if REPEATED_SHOP_INFO // repeats of TCG.ShopCardInfo, TCG.ShopHeroInfo and TCG.ShopItemInfo, which are built instead
 /// <summary>
 /// 卡背配置信息
 /// </summary>
@@ -873,6 +874,7 @@ public class ShopItemInfo : IShopItemInfo
         return result ? this : null;
     }
 }
+#endif
 
 #region =========当前玩家信息=========
 

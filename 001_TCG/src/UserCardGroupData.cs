@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using cmd = cmd_item_service;
 
 /// <summary>
 /// 用户卡牌组数据

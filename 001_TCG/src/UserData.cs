@@ -1,7 +1,6 @@
 using System;
 using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
-using cmd = cmd_item_service;
 using UniRx;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using cmd = cmd_item_service;
-using cmd_arena = cmd_arena_service;
 
 /// <summary>
 /// 用户装备数据

@@ -1,4 +1,3 @@
-using cmd = cmd_item_service;
 using teltaRix;
 using tcgData;
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using class_type_setting;
 using UniRx;
 using teltaRix;
 using tcgData;

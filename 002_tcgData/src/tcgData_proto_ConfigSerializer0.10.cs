@@ -18,16 +18,16 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         // Int32 fields are always written, even when zero, so a zero value read back is present
         // rather than absent. Under the protobuf varint encoding a negative value takes ten bytes,
         // for example -1, while 0 to 127 take one byte.
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field19, writer);
         int field20 = obj.BuffID;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field20, writer);
         int field21 = obj.IsBlur;
-        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field21, writer);
         int field22 = obj.IsShowAtkDef;
-        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field22, writer);
         string field23 = obj.AniName1;
         // A null string writes no field at all, so a reader keeps whatever AniName1 its target
@@ -39,7 +39,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
             global::ProtoBuf.ProtoWriter.WriteString(field23, writer);
         }
         int field24 = obj.EffectID1;
-        ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field24, writer);
         string field25 = obj.AniName2;
         if (field25 != null)
@@ -48,7 +48,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
             global::ProtoBuf.ProtoWriter.WriteString(field25, writer);
         }
         int field26 = obj.EffectID2;
-        ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field26, writer);
         // Unknown fields kept on read are appended after the known ones, so a record read and
         // written again still carries fields this code has no case for.
@@ -213,10 +213,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.GlobalConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.GlobalConfig), ((object)obj).GetType());
         int field35 = obj.ID;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field35, writer);
         int field36 = obj.Value;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field36, writer);
         // Trailing unknown fields from an earlier read are written back unchanged.
         global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, writer);
@@ -287,10 +287,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.GuildBossIdConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.GuildBossIdConfig), ((object)obj).GetType());
         int field39 = obj.BossId;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field39, writer);
         int field40 = obj.BossHp;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field40, writer);
         string field41 = obj.BossContext;
         // BossContext and BossIdPIC are each skipped when null. A record without them reads back
@@ -307,22 +307,22 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
             global::ProtoBuf.ProtoWriter.WriteString(field42, writer);
         }
         int field43 = obj.BossReward1;
-        ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field43, writer);
         int field44 = obj.RewardNum1;
-        ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field44, writer);
         int field45 = obj.BossReward2;
-        ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field45, writer);
         int field46 = obj.RewardNum2;
-        ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field46, writer);
         int field47 = obj.BossReward3;
-        ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field47, writer);
         int field48 = obj.RewardNum3;
-        ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field48, writer);
         global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, writer);
     }
@@ -497,7 +497,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.GuildIconConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.GuildIconConfig), ((object)obj).GetType());
         int field59 = obj.ID;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field59, writer);
         string field60 = obj.Icon;
         if (field60 != null)
@@ -597,13 +597,13 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.GuildLevelConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.GuildLevelConfig), ((object)obj).GetType());
         int field65 = obj.Level;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field65, writer);
         int field66 = obj.Member;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field66, writer);
         int field67 = obj.Exp;
-        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field67, writer);
         global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, writer);
     }
@@ -684,36 +684,36 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.GuildPveConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.GuildPveConfig), ((object)obj).GetType());
         int field71 = obj.ID;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field71, writer);
         // Need1 and NeedNum1 form a pair under fields 2 and 3, and each of the three reward pairs
         // follows at 5 and 6, 7 and 8, and 9 and 10.
         int field72 = obj.Need1;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field72, writer);
         int field73 = obj.NeedNum1;
-        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field73, writer);
         int field74 = obj.BossHp;
-        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field74, writer);
         int field75 = obj.Reward1;
-        ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field75, writer);
         int field76 = obj.RewardNum1;
-        ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field76, writer);
         int field77 = obj.Reward2;
-        ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field77, writer);
         int field78 = obj.RewardNum2;
-        ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field78, writer);
         int field79 = obj.Reward3;
-        ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field79, writer);
         int field80 = obj.RewardNum3;
-        ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field80, writer);
         global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, writer);
     }
@@ -877,19 +877,19 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.GuildShopItemConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.GuildShopItemConfig), ((object)obj).GetType());
         int field91 = obj.ID;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field91, writer);
         int field92 = obj.ItemID;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field92, writer);
         int field93 = obj.ItemNum;
-        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field93, writer);
         int field94 = obj.CostNum;
-        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field94, writer);
         int field95 = obj.GuildLv;
-        ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field95, writer);
         global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, writer);
     }
@@ -993,10 +993,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)obj).GetType() != typeof(global::tcgData.HeroConfig))
             ThrowUnexpectedSubtype(typeof(global::tcgData.HeroConfig), ((object)obj).GetType());
         int field101 = obj.ID;
-        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field101, writer);
         int field102 = obj.Align_Main;
-        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(field102, writer);
         string field103 = obj.Hero_Name;
         if (field103 != null)

@@ -19,7 +19,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         if (obj.GetType() != typeof(tcgData.BuffConfig)) ThrowUnexpectedSubtype(typeof(tcgData.BuffConfig), obj.GetType());
         {
             var tmp = obj.ID;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             // WriteInt32 on a Varint field writes negative numbers as ten bytes, because they are
             // sign-extended to 64 bits. A value of -1 therefore takes ten bytes on the wire, while
             // 1 takes one byte.
@@ -36,207 +36,207 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         }
         {
             var tmp = obj.BuffName;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.BuffIcon;
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.BuffDescription;
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.BattleShow;
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.TriggerEffect;
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EndCondition;
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectA;
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.TargetA;
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.Order;
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectAData1;
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectAData2;
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectAData3;
-            ProtoWriter.WriteFieldHeader(14, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectAData4;
-            ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectAData5;
-            ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectAData6;
-            ProtoWriter.WriteFieldHeader(17, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(17, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCondtionA;
-            ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCondtionEndA;
-            ProtoWriter.WriteFieldHeader(19, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(19, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectASE_ID;
-            ProtoWriter.WriteFieldHeader(20, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectB;
-            ProtoWriter.WriteFieldHeader(21, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.TargetB;
-            ProtoWriter.WriteFieldHeader(22, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(22, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBData1;
-            ProtoWriter.WriteFieldHeader(23, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(23, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBData2;
-            ProtoWriter.WriteFieldHeader(24, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(24, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBData3;
-            ProtoWriter.WriteFieldHeader(25, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(25, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBData4;
-            ProtoWriter.WriteFieldHeader(26, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(26, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBData5;
-            ProtoWriter.WriteFieldHeader(27, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(27, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBData6;
-            ProtoWriter.WriteFieldHeader(28, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(28, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCondtionB;
-            ProtoWriter.WriteFieldHeader(29, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(29, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCondtionEndB;
-            ProtoWriter.WriteFieldHeader(30, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(30, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectBSE_ID;
-            ProtoWriter.WriteFieldHeader(31, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(31, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectC;
-            ProtoWriter.WriteFieldHeader(32, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(32, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.TargetC;
-            ProtoWriter.WriteFieldHeader(33, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(33, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCData1;
-            ProtoWriter.WriteFieldHeader(34, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(34, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCData2;
-            ProtoWriter.WriteFieldHeader(35, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(35, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCData3;
-            ProtoWriter.WriteFieldHeader(36, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(36, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCData4;
-            ProtoWriter.WriteFieldHeader(37, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(37, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCData5;
-            ProtoWriter.WriteFieldHeader(38, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(38, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCData6;
-            ProtoWriter.WriteFieldHeader(39, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(39, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.EffectCSE_ID;
-            ProtoWriter.WriteFieldHeader(40, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(40, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.ToGaintEffect;
-            ProtoWriter.WriteFieldHeader(41, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(41, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.Hold;
-            ProtoWriter.WriteFieldHeader(42, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(42, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.HoldVar;
-            ProtoWriter.WriteFieldHeader(43, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(43, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         // Unknown fields that were captured by the Read method are written again after the known
@@ -457,12 +457,12 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         if (obj.GetType() != typeof(tcgData.BuyEliteStageConfig)) ThrowUnexpectedSubtype(typeof(tcgData.BuyEliteStageConfig), obj.GetType());
         {
             var tmp = obj.ID;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.Cost;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         // Unknown fields captured by the Read method are written again after the known ones.
@@ -507,22 +507,22 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         if (obj.GetType() != typeof(tcgData.BuyGoldConfig)) ThrowUnexpectedSubtype(typeof(tcgData.BuyGoldConfig), obj.GetType());
         {
             var tmp = obj.ID;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.Rmb;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.Gold;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.type;
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         // Unknown fields captured by the Read method are written again after the known ones.
@@ -575,12 +575,12 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         if (obj.GetType() != typeof(tcgData.BuyVitalityConfig)) ThrowUnexpectedSubtype(typeof(tcgData.BuyVitalityConfig), obj.GetType());
         {
             var tmp = obj.ID;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         {
             var tmp = obj.Cost;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(tmp, writer);
         }
         // Unknown fields captured by the Read method are written again after the known ones.

@@ -487,13 +487,13 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         // The int fields are written every time, even when they are zero. The output therefore
         // always contains fields 1 to 3.
         int num = value.ID;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num, (ProtoWriter)dest);
         int num1 = value.Position;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num1, (ProtoWriter)dest);
         int num2 = value.DeckId;
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num2, (ProtoWriter)dest);
         string str = value.Name;
 		// A null string is left out of the stream entirely. On read, the member then keeps
@@ -593,10 +593,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)value).GetType() != typeof(global::tcgData.DefaultSE_Config))
             TypeModel.ThrowUnexpectedSubtype(typeof(global::tcgData.DefaultSE_Config), ((object)value).GetType());
         int num = value.ID;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num, (ProtoWriter)dest);
         int num1 = value.SE_ID;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num1, (ProtoWriter)dest);
         ProtoWriter.AppendExtensionData((IExtensible)value, dest);
     }
@@ -650,7 +650,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
         if(((object)value).GetType() != typeof(global::tcgData.DepositConfig))
             TypeModel.ThrowUnexpectedSubtype(typeof(global::tcgData.DepositConfig), ((object)value).GetType());
         int num = value.ID;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num, (ProtoWriter)dest);
         // The store product IDs are written one per field. A product that is missing on one store
         // is simply absent from the output, not written as an empty string.
@@ -667,18 +667,18 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
 			ProtoWriter.WriteString(str1, (ProtoWriter)dest);
 		}
         int num1 = value.ShopCardId;
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num1, (ProtoWriter)dest);
         int num2 = value.Money;
-        ProtoWriter.WriteFieldHeader(5, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(5, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num2, (ProtoWriter)dest);
         // Amounts are stored as Int32 varints with no scaling applied here. Any unit or fraction
         // convention belongs to the code that consumes these values.
         int num3 = value.RMB;
-        ProtoWriter.WriteFieldHeader(6, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(6, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num3, (ProtoWriter)dest);
         int num4 = value.monthId;
-        ProtoWriter.WriteFieldHeader(7, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(7, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num4, (ProtoWriter)dest);
         string str2 = value.type;
 		if (str2 != null)
@@ -687,10 +687,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
 			ProtoWriter.WriteString(str2, (ProtoWriter)dest);
 		}
         int num5 = value.ishot;
-        ProtoWriter.WriteFieldHeader(9, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(9, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num5, (ProtoWriter)dest);
         int num6 = value.returnnum;
-        ProtoWriter.WriteFieldHeader(10, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(10, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num6, (ProtoWriter)dest);
         string str3 = value.iosProductId;
 		if (str3 != null)
@@ -705,7 +705,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.M
 			ProtoWriter.WriteString(str4, (ProtoWriter)dest);
 		}
         int num7 = value.firstRMB;
-        ProtoWriter.WriteFieldHeader(13, WireType.Varint, (ProtoWriter)dest);
+        ProtoWriter.WriteFieldHeader(13, WireType.Variant, (ProtoWriter)dest);
         ProtoWriter.WriteInt32(num7, (ProtoWriter)dest);
         ProtoWriter.AppendExtensionData((IExtensible)value, dest);
     }

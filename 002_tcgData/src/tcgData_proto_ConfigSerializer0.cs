@@ -15,10 +15,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         // The int fields are always written, zero included, so a zero value is still on the wire.
         // Strings are written only when they are non-null.
         var id = value.ID;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         var type = value.Type;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(type, writer);
         var subTypes = value.SubTypes;
         // A null string writes nothing, so on read the property keeps whatever its constructor
@@ -94,7 +94,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         }
 
         var bannerPriority = value.BannerPriority;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(bannerPriority, writer);
         var innerDescription = value.InnerDescription;
         if (innerDescription == null)
@@ -408,16 +408,16 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         // The int fields are always written, zero included. The string fields 5, 8 and 20 to 25
         // are written only when they are non-null.
         var id = value.ID;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         var activityType = value.ActivityType;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(activityType, writer);
         var returnReward = value.ReturnReward;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(returnReward, writer);
         var varValue = value.Var;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(varValue, writer);
         var goodsId = value.GoodsID;
         if (goodsId == null)
@@ -432,10 +432,10 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         // StartTime and EndTime are written as Int32 varints. A negative value costs 10 bytes on
         // the wire, because varints are not zigzag-encoded.
         var startTime = value.StartTime;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(startTime, writer);
         var endTime = value.EndTime;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(endTime, writer);
         var multipleType = value.MultipleType;
         if (multipleType == null)
@@ -448,39 +448,39 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         }
 
         var multiple = value.Multiple;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(multiple, writer);
         // Reward and count pairs take consecutive field numbers: RewardN is field 8+2N and
         // RewardNumN is field 9+2N. For example, Reward3 is 14 and RewardNum3 is 15.
         var reward1 = value.Reward1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(reward1, writer);
         var rewardNum1 = value.RewardNum1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rewardNum1, writer);
         var reward2 = value.Reward2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(reward2, writer);
         var rewardNum2 = value.RewardNum2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rewardNum2, writer);
         var reward3 = value.Reward3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(reward3, writer);
         var rewardNum3 = value.RewardNum3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rewardNum3, writer);
         var reward4 = value.Reward4;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(reward4, writer);
         var rewardNum4 = value.RewardNum4;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rewardNum4, writer);
         var reward5 = value.Reward5;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(reward5, writer);
         var rewardNum5 = value.RewardNum5;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rewardNum5, writer);
         var title = value.Title;
         if (title == null)
@@ -545,7 +545,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         // Var2 was given field 26, after the strings. Field numbers, not position, identify it, so
         // these numbers must never be renumbered.
         var var2Value = value.Var2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(26, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(26, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(var2Value, writer);
         // Kept unknown fields are written last, after all the known ones.
         ProtoBuf.ProtoWriter.AppendExtensionData(value, writer);
@@ -1118,7 +1118,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
         }
 
         var id = value.ID;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         var adName = value.ADName;
         if (adName == null)
@@ -1174,7 +1174,7 @@ public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.Type
 
         // UI is always written, even when it is zero.
         var ui = value.UI;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(ui, writer);
         ProtoBuf.ProtoWriter.AppendExtensionData(value, writer);
     }

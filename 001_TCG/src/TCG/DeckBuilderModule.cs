@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cross;
 
 namespace TCG
 {
@@ -271,7 +270,7 @@ namespace TCG
                 }
 
                 Dictionary<int, List<CardInfo>> dicCost = dicCostMonsterCardData;
-                if (cardInfo.nCardType == (int)CARD_TYPE.Magic)
+                if (cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
                 {
                     dicCost = dicCostMagicCardData;
                 }
@@ -320,7 +319,7 @@ namespace TCG
 
             //寻找列表
             List<DeckCardData> listSameCard = new List<DeckCardData>();
-            bool bIsMonsterCard = (cardInfo.nCardType == (int)CARD_TYPE.Monster);
+            bool bIsMonsterCard = (cardInfo.nCardType == (int)GameDefine.CARD_TYPE.MONSTER);
             int nCount = FindSameCard(listSameCard, bIsMonsterCard, cardInfo);
             // Same-type candidates only need to cover two full sets, one for each list. The other
             // card type is searched only when fewer than num times 2 copies were found.

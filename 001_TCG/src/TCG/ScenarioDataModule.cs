@@ -1,10 +1,8 @@
 using UnityEngine;
-using Cross;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using Pathfinding.Serialization.JsonFx;
-using Protocol;
 
 namespace TCG
 {

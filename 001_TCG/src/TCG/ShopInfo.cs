@@ -437,6 +437,16 @@ namespace TCG
             }
         }
 
+        public IReadOnlyReactiveProperty<bool> Cost1Afford
+        {
+            get { return Globals.Instance.m_userData.ReactCurrency.Select(currency => currency.GOLD >= Gold).ToReadOnlyReactiveProperty(); }
+        }
+
+        public IReadOnlyReactiveProperty<bool> Cost3Afford
+        {
+            get { return Globals.Instance.m_userData.ReactCurrency.Select(currency => currency.RMB >= Rmb).ToReadOnlyReactiveProperty(); }
+        }
+
         public string AligmentLabel
         {
             get
@@ -933,6 +943,24 @@ namespace TCG
                     return currency.GOLD >= Gold || currency.RMB >= Rmb;
                 }).ToReadOnlyReactiveProperty();
             }
+        }
+
+        /// <summary>
+        /// The diamond (RMB) price, marked red while diamonds are below it.
+        /// </summary>
+        public IReadOnlyReactiveProperty<string> Cost3
+        {
+            get { return Globals.Instance.m_userData.ReactCurrency.Select(currency => currency.RMB < Rmb ? GameDefine.GetColorStr(GameDefine.COLOR_TYPE.COLOR_RED) + Rmb.ToString() : Rmb.ToString()).ToReadOnlyReactiveProperty(); }
+        }
+
+        public IReadOnlyReactiveProperty<bool> Cost1Afford
+        {
+            get { return Globals.Instance.m_userData.ReactCurrency.Select(currency => currency.GOLD >= Gold).ToReadOnlyReactiveProperty(); }
+        }
+
+        public IReadOnlyReactiveProperty<bool> Cost3Afford
+        {
+            get { return Globals.Instance.m_userData.ReactCurrency.Select(currency => currency.RMB >= Rmb).ToReadOnlyReactiveProperty(); }
         }
 
         public bool IconFramEnable

@@ -518,7 +518,7 @@ namespace TCGInput
             #region 原始的input检测
             if (Globals.Instance.m_gameStatus == GameDefine.GAME_STATUS.GAME_STA_BATTLE)
             {
-                if (BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_NULL
+                if (BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_NONE
                     || BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_INTO
                     || BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_END)
                 {

@@ -1,5 +1,5 @@
-using Serializer = tcgData.tcgData_proto_ConfigSerializer0;
-namespace tcgData { public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.TypeModel {
+using Serializer = global::tcgData_proto_ConfigSerializer0;
+public sealed partial class tcgData_proto_ConfigSerializer0 : ProtoBuf.Meta.TypeModel {
 		/// <summary>
 		/// Fills obj from the reader, or creates an EV_FunctionConfig when obj is null, and returns
 		/// it. Fields may arrive in any order and a field seen twice keeps its last value. An empty
@@ -502,4 +502,3 @@ namespace tcgData { public sealed partial class tcgData_proto_ConfigSerializer0 
 			ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
 			}
 	}
-}

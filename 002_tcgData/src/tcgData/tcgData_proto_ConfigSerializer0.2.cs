@@ -10,7 +10,6 @@ using global::System.Collections.Generic;
 #pragma warning restore 1591, 0612, 3021
 #region Designer generated code
 
-namespace tcgData {
 
 	public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.Meta.TypeModel {
 		/// <summary>
@@ -665,6 +664,5 @@ namespace tcgData {
 		}
 	}
 	
-}
 
 #endregion

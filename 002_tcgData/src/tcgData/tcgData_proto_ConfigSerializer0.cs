@@ -1,5 +1,4 @@
 #pragma warning disable CS1591, CS0612, CS0618, CS3021, IDE1006
-namespace tcgData {
   public sealed partial class tcgData_proto_ConfigSerializer0 : global::ProtoBuf.Meta.TypeModel {
     #pragma warning disable CS0693
     /// <summary>
@@ -776,5 +775,4 @@ namespace tcgData {
     #pragma warning restore CS0693
   }
   
-}
 #pragma warning restore CS1591, CS0612, CS0618, CS3021, IDE1006

@@ -1,7 +1,6 @@
 #if  PROTOBUF_NET20 || PROTOBUF_NET30 || PROTOBUF_NET35 || PROTOBUF_NET40 || PROTOBUF_NET45 || PROTOBUF_COREFX
 #pragma warning disable 1591
-namespace ProtoBuf.Meta
-{
+using ProtoBuf.Meta;
     public sealed partial class tcgData_proto_ConfigSerializer0 : TypeModel
     {
         private static void Write(tcgData.ArenaHeroConfig obj, ProtoBuf.ProtoWriter dest)
@@ -462,6 +461,5 @@ namespace ProtoBuf.Meta
             global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
         }
     }
-}
 #pragma warning restore 1591
 #endif

@@ -1,0 +1,14 @@
+/// <summary>
+/// Kind of the battle being played (BattleData.m_battleType), parsed from the room id the server
+/// hands over (Globals), by name or number. NONE is 0, the room id's default.
+/// </summary>
+public enum BATTLE_TYPE
+{
+    BATTLE_NONE = 0,
+    BATTLE_PVE,
+    BATTLE_PVP,
+    BATTLE_FRIEND,
+    BATTLE_TEAM,
+    BATTLE_ARENA,
+    BATTLE_MAP,
+}

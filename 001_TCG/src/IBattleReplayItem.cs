@@ -1,0 +1,6 @@
+/// <summary>
+/// Binding interface of a replay list entry (BattleReplayItem); the scripts read no member of it.
+/// </summary>
+public interface IBattleReplayItem
+{
+}

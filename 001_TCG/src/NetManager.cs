@@ -1,0 +1,494 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using teltaRix;
+
+/// <summary>
+/// The client's two connections, the game server and the battle server. Sockets are read on
+/// background threads; what they read is queued and handed on during Update on the main thread
+/// (Globals.Update polls it every frame).
+/// Every packet, both ways, is framed as the battle record files are: a 2-byte size (little
+/// endian) counting the 7 header bytes after it plus the payload, a type byte, a request byte
+/// (in a server packet: the request it answers), a flag byte (bit 0 compressed, bit 1 encrypted;
+/// always 0 here), a 4-byte sequence number, then the message bytes.
+/// </summary>
+public class NetManager : Singleton<NetManager>
+{
+    public const int HEAD_SIZE = 7;
+
+    /// <summary>
+    /// Collects the bytes read from a socket and cuts them into packets, whatever the reads' sizes:
+    /// two packets in one read, or one packet over several reads.
+    /// </summary>
+    public class PacketBuffer
+    {
+        private byte[] m_data = new byte[4096];
+        private int m_count;
+
+        public void Append(byte[] data, int offset, int count)
+        {
+            if (m_count + count > m_data.Length)
+            {
+                Array.Resize(ref m_data, Math.Max(m_data.Length * 2, m_count + count));
+            }
+            Buffer.BlockCopy(data, offset, m_data, m_count, count);
+            m_count += count;
+        }
+
+        /// <summary>
+        /// Takes the next whole packet; false while its bytes have not all arrived. A packet whose
+        /// head has no parser gives null, as Packet.Parse does.
+        /// </summary>
+        public bool TryRead(out Packet packet)
+        {
+            packet = null;
+            if (m_count < 2)
+            {
+                return false;
+            }
+            int size = m_data[0] | (m_data[1] << 8);
+            if (size < HEAD_SIZE)
+            {
+                throw new InvalidDataException("bad packet size " + size);
+            }
+            if (m_count < 2 + size)
+            {
+                return false;
+            }
+            Packet.PacketTypeS2C type = (Packet.PacketTypeS2C)m_data[2];
+            int requestType = m_data[3];
+            int sno = BitConverter.ToInt32(m_data, 5);
+            byte[] body = new byte[size - HEAD_SIZE];
+            Buffer.BlockCopy(m_data, 2 + HEAD_SIZE, body, 0, body.Length);
+            m_count -= 2 + size;
+            Buffer.BlockCopy(m_data, 2 + size, m_data, 0, m_count);
+            packet = Packet.Parse(type, body, requestType, sno);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The bytes of one packet on the wire.
+    /// </summary>
+    public static byte[] Frame(int type, int requestType, int sno, byte[] body)
+    {
+        int bodyLen = body == null ? 0 : body.Length;
+        int size = HEAD_SIZE + bodyLen;
+        byte[] bytes = new byte[2 + size];
+        bytes[0] = (byte)(size & 0xff);
+        bytes[1] = (byte)(size >> 8);
+        bytes[2] = (byte)type;
+        bytes[3] = (byte)requestType;
+        bytes[4] = 0;
+        Buffer.BlockCopy(BitConverter.GetBytes(sno), 0, bytes, 5, 4);
+        if (bodyLen > 0)
+        {
+            Buffer.BlockCopy(body, 0, bytes, 2 + HEAD_SIZE, bodyLen);
+        }
+        return bytes;
+    }
+
+    private class Connection
+    {
+        public Packet.SOCKET_TYPE m_type;
+        public TcpClient m_client;
+        public NetworkStream m_stream;
+        public volatile bool m_closed;
+        /// <summary>Closed by the client: what it read but was not yet handed on is dropped.</summary>
+        public volatile bool m_dropped;
+    }
+
+    private enum NetEvent
+    {
+        CONNECTED,
+        CONNECT_FAILED,
+        DISCONNECTED,
+    }
+
+    private readonly object m_lock = new object();
+    private readonly Queue<object[]> m_received = new Queue<object[]>();
+    private readonly HashSet<int> m_lockedHeads = new HashSet<int>();
+    private Connection m_game;
+    private Connection m_battle;
+    private int m_sno;
+
+    public NetManager()
+    {
+    }
+
+    public void Initialize()
+    {
+        lock (m_lock)
+        {
+            m_received.Clear();
+        }
+        m_lockedHeads.Clear();
+    }
+
+    /// <summary>
+    /// Connects the game socket to a server of the server list; NETWORK_CONNECT_OK follows.
+    /// </summary>
+    public void BeginConnect(string host, int port)
+    {
+        Close(ref m_game);
+        m_game = Open(Packet.SOCKET_TYPE.GAME_SOCKET, host, port);
+    }
+
+    public void BeginConnectBattleServerForReconnect(string host, int port)
+    {
+        Close(ref m_battle);
+        m_battle = Open(Packet.SOCKET_TYPE.BATTLE_SOCKET, host, port);
+    }
+
+    /// <summary>
+    /// bIsLock: the request's head stays locked (IsPackageLock) until a packet answering it comes.
+    /// bIsCheckConnect: a request with no open connection is logged as an error.
+    /// </summary>
+    public void Send(Packet packet, bool bIsLock, bool bIsCheckConnect)
+    {
+        Connection conn = packet.m_socketType == Packet.SOCKET_TYPE.BATTLE_SOCKET ? m_battle : m_game;
+        if (conn == null || conn.m_closed || conn.m_stream == null)
+        {
+            if (bIsCheckConnect)
+            {
+                LogMgr.Log("Send " + (Packet.PacketTypeC2S)packet.m_type + ": " + packet.m_socketType + " not connected", LogType.Error);
+            }
+            return;
+        }
+        if (bIsLock)
+        {
+            m_lockedHeads.Add(packet.m_type);
+        }
+        byte[] bytes = Frame(packet.m_type, 0, ++m_sno, packet.Serialize());
+        try
+        {
+            conn.m_stream.Write(bytes, 0, bytes.Length);
+        }
+        catch (Exception e)
+        {
+            LogMgr.Log("Send failed: " + e.Message, LogType.Error);
+            m_lockedHeads.Remove(packet.m_type);
+        }
+    }
+
+    public bool IsPackageLock(Packet.PacketTypeC2S head)
+    {
+        return m_lockedHeads.Contains((int)head);
+    }
+
+    public void CloseBattleSer()
+    {
+        Close(ref m_battle);
+    }
+
+    public void Disconnect()
+    {
+        Close(ref m_game);
+        Close(ref m_battle);
+        m_lockedHeads.Clear();
+    }
+
+    public void OnRestartGame()
+    {
+        Disconnect();
+        Initialize();
+    }
+
+    /// <summary>
+    /// The battle could not be reconnected: drop the connections and go back to the title.
+    /// </summary>
+    public void ReConnectToTitle()
+    {
+        Disconnect();
+        Globals.Instance.RestartGame();
+    }
+
+    public CardDataVo CreateCardDVByServerData(HandCard card)
+    {
+        CardDataVo vo = new CardDataVo(card.cardId);
+        vo.m_nCardIndex = card.cardIndex;
+        vo.m_nCurCost = card.cost;
+        vo.m_nCurAtk = card.Atk;
+        vo.m_nCurDef = card.Def;
+        for (int i = 0; i < card.equipList.Count && i < vo.m_listEquip.Count; i++)
+        {
+            vo.m_listEquip[i] = card.equipList[i];
+        }
+        return vo;
+    }
+
+    /// <summary>
+    /// Main thread, once a frame: hands on what the sockets read since the last frame, and while a
+    /// battle record plays, the record's next packet.
+    /// </summary>
+    public void Update()
+    {
+        Globals g = Globals.Instance;
+        if (g != null && g.m_isRecord && g.record_Queue != null && g.record_Queue.Count > 0)
+        {
+            Packet recorded = g.record_Queue.Dequeue();
+            if (recorded != null)
+            {
+                Dispatch(recorded);
+            }
+        }
+        while (true)
+        {
+            object[] item;
+            lock (m_lock)
+            {
+                if (m_received.Count == 0)
+                {
+                    break;
+                }
+                item = m_received.Dequeue();
+            }
+            if (item[1] is NetEvent)
+            {
+                OnNetEvent((Connection)item[0], (NetEvent)item[1], item[2] as string);
+            }
+            else if (!((Connection)item[0]).m_dropped)
+            {
+                Dispatch((Packet)item[1]);
+            }
+        }
+    }
+
+    private void OnNetEvent(Connection conn, NetEvent ev, string error)
+    {
+        bool battle = conn.m_type == Packet.SOCKET_TYPE.BATTLE_SOCKET;
+        switch (ev)
+        {
+        case NetEvent.CONNECTED:
+            LogMgr.Log(conn.m_type + " connected", LogType.Log);
+            EventManager.SendEvent(battle ? GameEvent.EventType.NETWORK_CONNECT_BATTLE_OK : GameEvent.EventType.NETWORK_CONNECT_OK);
+            break;
+        case NetEvent.CONNECT_FAILED:
+            LogMgr.Log(conn.m_type + " connect failed: " + error, LogType.Error);
+            if (!battle)
+            {
+                // Without its two arguments the login screen takes this as a failed login and
+                // lets the player try again.
+                EventManager.SendEvent(GameEvent.EventType.NETWORK_LOGIN_END);
+            }
+            break;
+        case NetEvent.DISCONNECTED:
+            LogMgr.Log(conn.m_type + " disconnected " + error, LogType.Warning);
+            if (battle && conn == m_battle && Globals.Instance.m_gameStatus == GameDefine.GAME_STATUS.GAME_STA_BATTLE)
+            {
+                Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_BAT_RECONNECT);
+            }
+            break;
+        }
+    }
+
+    /// <summary>
+    /// Hands one server packet to the code that waits for its head.
+    /// </summary>
+    private void Dispatch(Packet packet)
+    {
+        m_lockedHeads.Remove(packet.m_requestType);
+        Globals g = Globals.Instance;
+        switch ((Packet.PacketTypeS2C)packet.m_type)
+        {
+        case Packet.PacketTypeS2C.S2C_CONFIRM:
+            {
+                // The head byte after the type names the request confirmed.
+                S2C_ConfirmInfo info = (S2C_ConfirmInfo)packet.m_object;
+                Singleton<NetSender>.Instance.OnConfirm(packet.m_requestType, info.errorCode);
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_LOGIN_END:
+            {
+                LoginReturn info = (LoginReturn)packet.m_object;
+                EventManager.SendEvent(GameEvent.EventType.NETWORK_LOGIN_END, info.errCode, info.serverTime);
+                if (info.errCode == 0)
+                {
+                    g.OnLoginComplete(info.bFirst != 0);
+                }
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO:
+            {
+                S2C_LoginChar info = (S2C_LoginChar)packet.m_object;
+                g.m_userData.m_nUserID = info.uid;
+                g.m_userData.strUserName = info.username;
+                g.m_userData.m_nLv = info.lv;
+                g.m_userData.m_nExp = info.exp;
+                g.m_userData.m_nGold = info.gold;
+                g.m_userData.m_nRmb = info.rmb;
+                g.m_userData.m_nTicket = info.ticket;
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_SERVER_TIME:
+            {
+                S2C_ServerTime info = (S2C_ServerTime)packet.m_object;
+                TimeMgr.ServerTimeZone = info.timezone;
+                TimeMgr.ServerSyncTime = info.serverTime;
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_BATTLE_SERVER_TIME:
+            {
+                S2C_ServerTime info = (S2C_ServerTime)packet.m_object;
+                TimeMgr.SetBatTime(info.clientNo, info.timezone, info.serverTime);
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_BATTLE_INFO:
+            {
+                // The room to play in: kept for reconnecting, then the battle socket is opened and
+                // NETWORK_CONNECT_BATTLE_OK starts the battle (Globals).
+                S2C_BattleRoomInfo info = (S2C_BattleRoomInfo)packet.m_object;
+                g.m_userData.m_strRoomType = info.roomId;
+                g.m_userData.m_strRoomKey = info.roomKey;
+                g.m_userData.m_strBatSerIp = info.ip;
+                g.m_userData.m_strBatSerPort = info.port;
+                EventManager.SendEvent(GameEvent.EventType.NETWORK_INTO_BATTLE_ROOM_OK);
+                Close(ref m_battle);
+                m_battle = Open(Packet.SOCKET_TYPE.BATTLE_SOCKET, info.ip, int.Parse(info.port));
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_VIP_INFO:
+            g.m_vipMgr.Process((S2C_VipInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_DEPOSIT_INFO:
+            Singleton<PurchaseMgr>.Instance.Process((S2C_DepositInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_FRIEND_INFO:
+            g.m_socialMgr.ProcessFriendInfo((S2C_FriendInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_WATCH_FRIEND:
+            g.m_socialMgr.ProcessFriendDetail((S2C_WatchInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_CHAT_INFO:
+            g.m_socialMgr.ProcessChat((S2C_ChatInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_FIGHT_INFO:
+            g.m_socialMgr.ProcessFriendBattle((S2C_FightInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_MAIN_QUEST_INFO:
+            g.m_questInfo.ProcessNetMassage((S2C_MainQuestInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_DAILY_QUEST_INFO:
+            g.m_questInfo.ProcessNetMassage((S2C_DailyQuestInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_FAVOR_INFO:
+            g.m_favorInfo.Process_S2C_HeroFavorInfo((S2C_HeroFavorInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_LIMIT_SHOP_INFO:
+            g.m_ActivityMgr.mActivityClasses.UpdateLimitShopInfo((S2C_LimitShopInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_LV_REWARD_INFO:
+            g.m_SevenBagMgr.ProcessLevelReward((S2C_LvRewardInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_STAIR_INFO:
+            g.stairInfo = (S2C_StairInfo)packet.m_object;
+            break;
+        }
+        Singleton<NetSender>.Instance.OnRespond(packet.m_type, packet.m_object);
+    }
+
+    private Connection Open(Packet.SOCKET_TYPE type, string host, int port)
+    {
+        Connection conn = new Connection();
+        conn.m_type = type;
+        Thread thread = new Thread(() => ReadLoop(conn, host, port));
+        thread.IsBackground = true;
+        thread.Name = "NetManager " + type;
+        thread.Start();
+        return conn;
+    }
+
+    private void Close(ref Connection conn)
+    {
+        if (conn == null)
+        {
+            return;
+        }
+        conn.m_closed = true;
+        conn.m_dropped = true;
+        try
+        {
+            if (conn.m_client != null)
+            {
+                conn.m_client.Close();
+            }
+        }
+        catch (Exception)
+        {
+        }
+        conn = null;
+    }
+
+    private void Post(Connection conn, object what, string text)
+    {
+        lock (m_lock)
+        {
+            m_received.Enqueue(new object[] { conn, what, text });
+        }
+    }
+
+    /// <summary>
+    /// Background thread: connects, then reads until the connection ends.
+    /// </summary>
+    private void ReadLoop(Connection conn, string host, int port)
+    {
+        try
+        {
+            TcpClient client = new TcpClient();
+            client.NoDelay = true;
+            client.Connect(host, port);
+            conn.m_client = client;
+            conn.m_stream = client.GetStream();
+            if (conn.m_closed)
+            {
+                client.Close();
+                return;
+            }
+        }
+        catch (Exception e)
+        {
+            if (!conn.m_closed)
+            {
+                Post(conn, NetEvent.CONNECT_FAILED, e.Message);
+            }
+            return;
+        }
+        Post(conn, NetEvent.CONNECTED, null);
+
+        PacketBuffer buffer = new PacketBuffer();
+        byte[] chunk = new byte[8192];
+        string reason = string.Empty;
+        try
+        {
+            while (!conn.m_closed)
+            {
+                int n = conn.m_stream.Read(chunk, 0, chunk.Length);
+                if (n <= 0)
+                {
+                    break;
+                }
+                buffer.Append(chunk, 0, n);
+                Packet packet;
+                while (buffer.TryRead(out packet))
+                {
+                    if (packet != null)
+                    {
+                        Post(conn, packet, null);
+                    }
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            reason = e.Message;
+        }
+        if (!conn.m_closed)
+        {
+            conn.m_closed = true;
+            Post(conn, NetEvent.DISCONNECTED, reason);
+        }
+    }
+}

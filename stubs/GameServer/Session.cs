@@ -1,0 +1,366 @@
+// Stand-in for the game server (part of the stubs/GameServer console program): one client
+// connection, game or battle socket, in the client's packet framing (see the client's NetManager:
+// 2-byte size, type, request, flag, 4-byte sequence number, message).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
+using teltaRix;
+
+namespace GameServer
+{
+    public class Session
+    {
+        public const int HEAD_SIZE = 7;
+
+        /// <summary>
+        /// Request head -> the response heads sent back before its S2C_CONFIRM, each built from
+        /// the player's state under that head's name.
+        /// </summary>
+        static readonly Dictionary<string, string[]> Answers = Routes(
+            "C2S_FRIEND_FIGHT_INFO=S2C_FIGHT_INFO C2S_GROUP_CARD_INFO=S2C_GROUP_CARD_INFO C2S_GROUP_CARD_DELETE=S2C_GROUP_CARD_INFO " +
+            "C2S_BALANCE=S2C_BATTLE_END C2S_BUY_VITALITY=S2C_VITALITY_INFO C2S_SWEEP=S2C_STAGE_SWEEP_REWARD C2S_RECIPE=S2C_BAG_INFO " +
+            "C2S_DRAW_REWARD_INFO=S2C_DRAW_REWARD_INFO C2S_ARENA_INFO=S2C_ARENA_INFO C2S_MAKE_CARD_INFO=S2C_OWN_CARD_INFO " +
+            "C2S_MAIN_QUEST_REWARD=S2C_MAIN_QUEST_INFO C2S_DAILY_QUEST_REWARD=S2C_DAILY_QUEST_INFO C2S_QUEST_FINISH=S2C_DAILY_QUEST_INFO " +
+            "C2S_CHALLENGE_QUEST_CHANGE=S2C_CHALLENGE_INFO C2S_FRIEND_INFO=S2C_FRIEND_INFO C2S_BUY_ELITE_COUNT=S2C_STAGE_COUNT_INFO " +
+            "C2S_GET_CHAPTER_REWARD=S2C_STAGE_SCHEDULE_INFO C2S_FAVOR_INFO=S2C_FAVOR_INFO C2S_TEAM_SHOP_BUY=S2C_TEAM_SHOP_INFO " +
+            "C2S_TEAM_SHOP_REFRESH=S2C_TEAM_SHOP_INFO C2S_MAIL_INFO=S2C_MAIL_INFO C2S_CDKEY_REWARD_INFO=S2C_CDKEY_REWARD_INFO " +
+            "C2S_SET_COMMON_PAIR=S2C_COMMON_PAIR C2S_SET_USERNAME=S2C_LOGIN_CHAR_INFO C2S_WATCH_FRIEND=S2C_WATCH_FRIEND " +
+            "C2S_SHOP_BUY=S2C_BAG_INFO C2S_STAIR_CHEST_START_OPEN=S2C_STAIR_CHEST_INFO C2S_STAIR_CHEST_OPEN=S2C_STAIR_CHEST_INFO " +
+            "C2S_GUILD_CREATE=S2C_GUILD_INFO C2S_GUILD_JOIN=S2C_GUILD_INFO C2S_GUILD_JOIN_APPLY=S2C_GUILD_INFO C2S_GUILD_DELETE=S2C_GUILD_INFO " +
+            "C2S_GUILD_EXIT=S2C_GUILD_INFO C2S_GUILD_GIVE_CHAIRMAN=S2C_GUILD_INFO C2S_GUILD_UPGRADE=S2C_GUILD_INFO " +
+            "C2S_GUILD_DOWNGRADE=S2C_GUILD_INFO C2S_GUILD_CHANGE_QQ_NOTICE=S2C_GUILD_INFO C2S_GUILD_CHANGE_NEED_STAIR=S2C_GUILD_INFO " +
+            "C2S_GUILD_CHANGE_IMAGE=S2C_GUILD_INFO C2S_GUILD_SHOW_GROUP_CARD=S2C_GUILD_INFO C2S_GUILD_SHOP_BUY=S2C_GUILD_INFO " +
+            "C2S_GUILD_START_CHALLENGE=S2C_GUILD_INFO C2S_GUILD_CANCEL_CHALLENGE=S2C_GUILD_INFO C2S_GUILD_CHALLENGE=S2C_GUILD_INFO " +
+            "C2S_GUILD_WATCH=S2C_WATCH_GUILD_INFO C2S_GUILD_SEARCH=S2C_SEARCH_GUILD_INFO C2S_GUILD_RECOMMEND=S2C_SEARCH_GUILD_INFO " +
+            "C2S_GUILD_CHAT=S2C_GUILD_INTERACTIVE_INFO C2S_GUILD_VIEW_GROUP_CARD=S2C_VIEW_GROUP_CARD C2S_GUILD_VIEW_APPLY=S2C_GUILD_VIEW_APPLY " +
+            "C2S_GUILD_START_CHANGE_SOUL=S2C_CHANG_SOUL_INFO C2S_GUILD_CANCEL_CHANGE_SOUL=S2C_CHANG_SOUL_INFO C2S_GUILD_CHANGE_SOUL=S2C_CHANG_SOUL_INFO " +
+            "C2S_GUILD_PVE_INFO=S2C_GUILD_PVE_INFO C2S_BUY_GOLD=S2C_LOGIN_CHAR_INFO C2S_SHOP_BUY_CARD=S2C_SHOP_CARD_REWARD " +
+            "C2S_SIGN=S2C_SIGN_INFO C2S_SIGN_ADD=S2C_SIGN_INFO C2S_LV_REWARD=S2C_LV_REWARD_INFO C2S_GET_SEVEN_LOGIN_REWARD=S2C_LV_REWARD_INFO " +
+            "C2S_STAIR_SHOP_BUY=S2C_STAIR_SHOP_INFO C2S_STAIR_SHOP_REFRESH=S2C_STAIR_SHOP_INFO C2S_RANK_INFO=S2C_RANK_INFO " +
+            "C2S_WX_CREATE_DEPOSIT=S2C_DEPOSIT_INFO C2S_WX_REFRESH_DEPOSIT=S2C_DEPOSIT_INFO C2S_APPSTORE_DEPOSIT=S2C_APPSTORE_PURCHASE " +
+            "C2S_MONTH=S2C_MONTH_INFO C2S_FIRST_DEPOSIT=S2C_FIRST_DEPOSIT C2S_SEVEN_DEPOSIT=S2C_SEVEN_DEPOSIT_INFO " +
+            "C2S_START_SHOW_CARD=S2C_SHOW_CARD_INFO C2S_SHOW_CARD_INFO=S2C_SHOW_CARD_INFO C2S_SHOW_CARD_DELETE=S2C_SHOW_CARD_INFO " +
+            "C2S_SHOW_CARD_DETAIL_INFO=S2C_SHOW_CARD_DETAIL_INFO C2S_SHOW_CARD_COLLECTION=S2C_SHOW_CARD_COLLECTION_INFO " +
+            "C2S_VIP_REWARD=S2C_VIP_INFO C2S_SEASON_REWARD=S2C_NEW_SEASON_CHEST_REWARD_INFO C2S_SEASON_WATCH=S2C_STAIR_INFO " +
+            "C2S_ACTIVITY_REWARD=S2C_ACTIVITY_INFO C2S_NEW_CHEST_REWARD=S2C_NEW_CHEST_REWARD_INFO C2S_STAGE_REWARD=S2C_STAIR_REWARD_INFO " +
+            "C2S_CHAPTER_REWARD_DAY_REWARD=S2C_CHAPTER_DAY_REWARD_INFO C2S_STAGE_BUY=S2C_STAGE_TICKET_INFO " +
+            "C2S_LIMIT_SHOP_BUY=S2C_LIMIT_SHOP_INFO C2S_LIMIT_CHEST_START=S2C_LIMIT_CHEST_INFO C2S_HERO_CHANGE_SKIN=S2C_SKIN_INFO " +
+            "C2S_START_GAME=S2C_BATTLE_START C2S_BATTLE_CHANGE_CARD=S2C_BATTLE_CHANGE_CARD,S2C_START_LAYOUT " +
+            "C2S_LAYOUT_CARD=S2C_LAYOUT_RETURN C2S_BATTLE_LAYOUT_END=S2C_BATTLE_EVENT C2S_BATTLE_PLAY_END=S2C_START_LAYOUT " +
+            "C2S_STOP_PVP=S2C_BATTLE_END C2S_BATTLE_FAIL=S2C_BATTLE_END C2S_BATTLE_SAY=S2C_BATTLE_SAY " +
+            "C2S_BATTLE_RECONNECT=S2C_BATTLE_RECONNECT C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT= C2S_BATTLE_ROLL_BACK=");
+
+        /// <summary>
+        /// Requests that start a battle: answered with the battle room on this server's battle
+        /// socket; the room's type is the battle type the client parses.
+        /// </summary>
+        static readonly Dictionary<string, string> Battles = new Dictionary<string, string>
+        {
+            { "C2S_START_PVE", "BATTLE_PVE" },
+            { "C2S_START_PVP", "BATTLE_PVP" },
+            { "C2S_GUILD_START_PVE", "BATTLE_PVE" },
+        };
+
+        /// <summary>
+        /// Payments: nothing is paid here, so their confirmation carries an error.
+        /// </summary>
+        static readonly HashSet<string> Unpaid = new HashSet<string> { "C2S_WX_CREATE_DEPOSIT", "C2S_WX_REFRESH_DEPOSIT", "C2S_APPSTORE_DEPOSIT" };
+        public const int UNPAID = -1;
+        public const int TOKEN_REFUSED = 1;
+
+        /// <summary>
+        /// The players of the battle sockets are found by the room key handed out on the game
+        /// socket.
+        /// </summary>
+        static readonly Dictionary<string, string> Rooms = new Dictionary<string, string>();
+
+        readonly TcpClient m_client;
+        readonly NetworkStream m_stream;
+        readonly bool m_battle;
+        string m_key;
+
+        public Session(TcpClient client, bool battle)
+        {
+            m_client = client;
+            m_stream = client.GetStream();
+            m_battle = battle;
+        }
+
+        static Dictionary<string, string[]> Routes(string text)
+        {
+            var d = new Dictionary<string, string[]>();
+            foreach (string p in text.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = p.Split('=');
+                d[kv[0]] = kv[1].Split(',', StringSplitOptions.RemoveEmptyEntries);
+            }
+            return d;
+        }
+
+        public void Run()
+        {
+            byte[] buffer = new byte[65536 + 2];
+            int count = 0;
+            try
+            {
+                while (true)
+                {
+                    if (count == buffer.Length) throw new InvalidDataException("packet too long");
+                    int n = m_stream.Read(buffer, count, buffer.Length - count);
+                    if (n <= 0) break;
+                    count += n;
+                    while (count >= 2)
+                    {
+                        int size = buffer[0] | (buffer[1] << 8);
+                        if (size < HEAD_SIZE) throw new InvalidDataException("bad packet size " + size);
+                        if (count < 2 + size) break;
+                        int type = buffer[2];
+                        int sno = BitConverter.ToInt32(buffer, 5);
+                        byte[] body = new byte[size - HEAD_SIZE];
+                        Buffer.BlockCopy(buffer, 2 + HEAD_SIZE, body, 0, body.Length);
+                        count -= 2 + size;
+                        Buffer.BlockCopy(buffer, 2 + size, buffer, 0, count);
+                        try
+                        {
+                            Handle(type, sno, body);
+                        }
+                        catch (Exception e) when (!(e is IOException))
+                        {
+                            Console.WriteLine("request " + type + " failed: " + e);
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("session ended: " + e.Message);
+            }
+            m_client.Close();
+        }
+
+        /// <summary>
+        /// Writes one packet: head, the request it answers, and the message.
+        /// </summary>
+        void Send(string head, int requestType, int sno, IProto message)
+        {
+            byte[] body = message == null ? new byte[0] : message.Serialize();
+            int size = HEAD_SIZE + body.Length;
+            byte[] bytes = new byte[2 + size];
+            bytes[0] = (byte)(size & 0xff);
+            bytes[1] = (byte)(size >> 8);
+            bytes[2] = (byte)Heads.S2C[head];
+            bytes[3] = (byte)requestType;
+            bytes[4] = 0;
+            Buffer.BlockCopy(BitConverter.GetBytes(sno), 0, bytes, 5, 4);
+            Buffer.BlockCopy(body, 0, bytes, 2 + HEAD_SIZE, body.Length);
+            lock (this)
+            {
+                m_stream.Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        /// <summary>
+        /// A response of the head's message type, from the player's state under that head, with
+        /// the request's fields of the same names; a head whose message type the protocol part
+        /// does not hold goes out with an empty message, which the client reads as its defaults.
+        /// </summary>
+        IProto Build(string head, object request)
+        {
+            string typeName;
+            Type t = Heads.S2CType.TryGetValue(head, out typeName) ? Messages.Find(typeName) : null;
+            if (t == null)
+            {
+                return null;
+            }
+            JsonObject state = m_key == null ? null : Program.Store.Player(m_key);
+            object o = Program.Store.Read(() => Messages.Build(t, state == null ? null : state[head]));
+            Messages.Overlay(o, request);
+            return (IProto)o;
+        }
+
+        void Handle(int type, int sno, byte[] body)
+        {
+            string name = Heads.C2SName(type);
+            if (name == null)
+            {
+                Console.WriteLine("unknown request head " + type);
+                return;
+            }
+            string reqType;
+            Heads.C2SType.TryGetValue(name, out reqType);
+            object req = Messages.Parse(reqType, body);
+            Console.WriteLine("{0} {1} {2}", m_battle ? "battle" : "game", name, req == null ? string.Empty : Messages.ToJson(req).ToJsonString());
+
+            switch (name)
+            {
+            case "C2S_LOGIN":
+                Login((PlatformUser)req, type, sno);
+                return;
+            case "C2S_HEART_INFO":
+            case "C2S_SLOG_CLIENT":
+                return;
+            case "C2S_SERVER_TIME":
+                {
+                    S2C_ServerTime time = new S2C_ServerTime { serverTime = Now(), timezone = Program.Settings.TimeZone };
+                    if (m_battle)
+                    {
+                        time.clientNo = req == null ? 0 : ((C2S_CommonIdInfo)req).id;
+                    }
+                    Send(m_battle ? "S2C_BATTLE_SERVER_TIME" : "S2C_SERVER_TIME", type, sno, time);
+                }
+                break;
+            case "C2S_START_GAME":
+                {
+                    C2S_StartGame start = (C2S_StartGame)req;
+                    lock (Rooms)
+                    {
+                        Rooms.TryGetValue(start.roomKey ?? string.Empty, out m_key);
+                    }
+                }
+                break;
+            }
+
+            string battleType;
+            if (Battles.TryGetValue(name, out battleType))
+            {
+                string roomKey = Guid.NewGuid().ToString("N");
+                lock (Rooms)
+                {
+                    Rooms[roomKey] = m_key;
+                }
+                S2C_BattleRoomInfo room = new S2C_BattleRoomInfo { roomId = battleType, roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() };
+                Send("S2C_BATTLE_INFO", type, sno, room);
+            }
+
+            if (m_key != null)
+            {
+                Remember(name, req);
+            }
+
+            string[] heads;
+            if (Answers.TryGetValue(name, out heads))
+            {
+                foreach (string head in heads)
+                {
+                    Send(head, type, sno, Build(head, req));
+                }
+            }
+            else if (!Battles.ContainsKey(name) && name != "C2S_SERVER_TIME" && name != "C2S_START_GAME")
+            {
+                Console.WriteLine("no answer but the confirm for " + name);
+            }
+            S2C_ConfirmInfo confirm = new S2C_ConfirmInfo { sessionId = 0, errorCode = Unpaid.Contains(name) ? UNPAID : 0, cno = sno };
+            Send("S2C_CONFIRM", type, sno, confirm);
+        }
+
+        /// <summary>
+        /// Keeps what the player sent that later answers show: the name chosen, the decks saved
+        /// or deleted, the pairs set.
+        /// </summary>
+        void Remember(string name, object req)
+        {
+            JsonObject state = Program.Store.Player(m_key);
+            Program.Store.Change(() =>
+            {
+                switch (name)
+                {
+                case "C2S_SET_USERNAME":
+                    if (((C2S_SetUsername)req).username == null) break;
+                    Under(state, "S2C_LOGIN_CHAR_INFO")["username"] = ((C2S_SetUsername)req).username;
+                    break;
+                case "C2S_GROUP_CARD_INFO":
+                    {
+                        JsonNode deck = Messages.ToJson(((C2S_GroupCardInfo)req).groupCardInfo);
+                        if (deck == null || deck["cardIndex"] == null)
+                        {
+                            break;
+                        }
+                        JsonArray decks = Decks(state);
+                        RemoveDeck(decks, (int)deck["cardIndex"]);
+                        decks.Add(deck);
+                    }
+                    break;
+                case "C2S_GROUP_CARD_DELETE":
+                    RemoveDeck(Decks(state), ((C2S_BattleDeck)req).deckId);
+                    break;
+                case "C2S_SET_COMMON_PAIR":
+                    {
+                        C2S_SetCommonPair pair = (C2S_SetCommonPair)req;
+                        if (pair.key == null) break;
+                        Under(state, "commonPairs")[pair.key] = pair.value;
+                    }
+                    break;
+                }
+            });
+        }
+
+        static JsonObject Under(JsonObject state, string head)
+        {
+            if (state[head] == null)
+            {
+                state[head] = new JsonObject();
+            }
+            return state[head].AsObject();
+        }
+
+        static JsonArray Decks(JsonObject state)
+        {
+            JsonObject decks = Under(state, "S2C_GROUP_CARD_INFO");
+            if (decks["groupCardInfo"] == null)
+            {
+                decks["groupCardInfo"] = new JsonArray();
+            }
+            return decks["groupCardInfo"].AsArray();
+        }
+
+        static void RemoveDeck(JsonArray decks, int cardIndex)
+        {
+            for (int i = decks.Count - 1; i >= 0; i--)
+            {
+                if (decks[i]["cardIndex"] != null && (int)decks[i]["cardIndex"] == cardIndex)
+                {
+                    decks.RemoveAt(i);
+                }
+            }
+        }
+
+        /// <summary>
+        /// C2S_LOGIN: a saved token names an account (refused when the server does not know it);
+        /// a guest or device login is known by its platform id. The player's state goes out under
+        /// the heads newplayer.json lists, then S2C_LOGIN_END.
+        /// </summary>
+        void Login(PlatformUser user, int type, int sno)
+        {
+            string key;
+            if (!string.IsNullOrEmpty(user.platformSession))
+            {
+                key = Program.Store.AccountOfToken(user.platformSession);
+                if (key == null)
+                {
+                    Send("S2C_LOGIN_END", type, sno, new LoginReturn { errCode = TOKEN_REFUSED, serverTime = Now() });
+                    return;
+                }
+            }
+            else
+            {
+                key = "device:" + (user.platformId ?? string.Empty) + ":" + user.platformUid;
+            }
+            m_key = key;
+            JsonObject state = Program.Store.Player(key);
+            foreach (JsonNode head in Program.Store.LoginHeads)
+            {
+                Send((string)head, type, sno, Build((string)head, null));
+            }
+            Send("S2C_SERVER_TIME", type, sno, new S2C_ServerTime { serverTime = Now(), timezone = Program.Settings.TimeZone });
+            string username = Program.Store.Read(() => (string)state["S2C_LOGIN_CHAR_INFO"]["username"]);
+            Send("S2C_LOGIN_END", type, sno, new LoginReturn { errCode = 0, serverTime = Now(), bFirst = string.IsNullOrEmpty(username) ? 1 : 0 });
+        }
+
+        static int Now()
+        {
+            return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+    }
+}

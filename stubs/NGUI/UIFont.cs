@@ -1,0 +1,9 @@
+// Stand-in for the UI library (NGUI): UIFont, a bitmap font asset for labels (held only).
+using UnityEngine;
+
+public class UIFont : MonoBehaviour
+{
+    public Material material;
+    public Font dynamicFont;
+    public int defaultSize = 16;
+}

@@ -1,0 +1,4 @@
+// Stand-in for the UI library (NGUI): UIScrollBar, a slider showing a scroll position.
+public class UIScrollBar : UISlider
+{
+}

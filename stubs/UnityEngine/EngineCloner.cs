@@ -1,0 +1,179 @@
+// Stand-in for the game engine (UnityEngine): what Instantiate does (deep copy of an object tree and its components, references inside the tree remapped).
+#pragma warning disable SYSLIB0050
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    internal static class EngineCloner
+    {
+        static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
+
+        internal static Component CreateComponent(Type t)
+        {
+            if (t == null || !typeof(Component).IsAssignableFrom(t)) throw new ArgumentException("AddComponent: not a component type: " + t);
+            if (t.IsAbstract || t.IsInterface) throw new ArgumentException("AddComponent: cannot add abstract type " + t.Name);
+            ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            if (ctor != null)
+            {
+                try { return (Component)ctor.Invoke(null); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            }
+            return (Component)RuntimeHelpers.GetUninitializedObject(t);
+        }
+
+        static FieldInfo[] FieldsOf(Type type)
+        {
+            FieldInfo[] r;
+            if (s_fields.TryGetValue(type, out r)) return r;
+            List<FieldInfo> list = new List<FieldInfo>();
+            for (Type t = type; t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Object) && t != typeof(Transform); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly) list.Add(f);
+            r = list.ToArray();
+            s_fields[type] = r;
+            return r;
+        }
+
+        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject;
+            Component srcComp = original as Component;
+            if (srcGo == null && srcComp != null) srcGo = srcComp.gameObject;
+            if (srcGo == null) return CloneAsset(original);
+
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject copy = CopyTree(srcGo, map);
+            foreach (KeyValuePair<Object, Object> kv in map)
+            {
+                Component sc = kv.Key as Component;
+                if (sc != null && !(sc is Transform)) CopyFields(sc, (Component)kv.Value, map);
+            }
+            copy.name = srcGo.name + "(Clone)";
+            Transform ct = copy.transform;
+            if (parent != null)
+            {
+                ct.SetParentQuiet(parent);
+                if (worldSpace) { ct.position = srcGo.transform.position; ct.rotation = srcGo.transform.rotation; }
+            }
+            else
+            {
+                EngineLoop.AddRoot(copy);
+            }
+            copy.m_inScene = true;
+            if (position.HasValue) ct.position = position.Value;
+            if (rotation.HasValue) ct.rotation = rotation.Value;
+            EngineLoop.RefreshTree(copy);
+            return srcComp != null ? map[srcComp] : copy;
+        }
+
+        static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
+        {
+            GameObject go = new GameObject(src.name, false);
+            go.m_activeSelf = src.m_activeSelf;
+            go.tag = src.tag; go.layer = src.layer; go.isStatic = src.isStatic;
+            go.IsPlaceholder = src.IsPlaceholder;
+            go.hideFlags = src.hideFlags;
+            map[src] = go;
+            map[src.transform] = go.transform;
+            go.transform.localPosition = src.transform.localPosition;
+            go.transform.localRotation = src.transform.localRotation;
+            go.transform.localScale = src.transform.localScale;
+            foreach (Component c in src.m_components)
+            {
+                if (c is Transform || c.m_destroyed) continue;
+                Component nc = CreateComponent(c.GetType());
+                nc.m_gameObject = go;
+                go.m_components.Add(nc);
+                Behaviour sb = c as Behaviour;
+                if (sb != null) ((Behaviour)nc).m_enabled = sb.m_enabled;
+                map[c] = nc;
+            }
+            foreach (Transform child in src.transform.m_children)
+            {
+                if (child.m_destroyed) continue;
+                GameObject cc = CopyTree(child.gameObject, map);
+                cc.transform.SetParentQuiet(go.transform);
+            }
+            return go;
+        }
+
+        static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
+        {
+            foreach (FieldInfo f in FieldsOf(src.GetType()))
+            {
+                object v = f.GetValue(src);
+                object nv;
+                if (TryCopyValue(f.FieldType, v, map, out nv)) f.SetValue(dst, nv);
+            }
+        }
+
+        // Values that the engine would copy: plain values, strings, engine objects (remapped inside the tree),
+        // arrays and lists of those. Delegates, dictionaries and other runtime state keep the new component's own value.
+        static bool TryCopyValue(Type declared, object v, Dictionary<Object, Object> map, out object result)
+        {
+            result = v;
+            if (v == null) return !typeof(Delegate).IsAssignableFrom(declared) && !IsRuntimeCollection(declared);
+            Type t = v.GetType();
+            if (t.IsPrimitive || t.IsEnum || v is string || v is decimal) return true;
+            if (v is Delegate) return false;
+            Object uo = v as Object;
+            if (uo != null)
+            {
+                Object mapped;
+                if (map.TryGetValue(uo, out mapped)) result = mapped;
+                return true;
+            }
+            if (t.IsValueType) return true;
+            if (t.IsArray)
+            {
+                Array a = (Array)v;
+                if (a.Rank != 1) return true;
+                Array na = Array.CreateInstance(t.GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++)
+                {
+                    object e = a.GetValue(i), ne;
+                    na.SetValue(TryCopyValue(t.GetElementType(), e, map, out ne) ? ne : e, i);
+                }
+                result = na;
+                return true;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList src = (IList)v;
+                IList nl = (IList)Activator.CreateInstance(t);
+                Type et = t.GetGenericArguments()[0];
+                foreach (object e in src)
+                {
+                    object ne;
+                    nl.Add(TryCopyValue(et, e, map, out ne) ? ne : e);
+                }
+                result = nl;
+                return true;
+            }
+            if (IsRuntimeCollection(t)) return false;
+            return (t.Attributes & TypeAttributes.Serializable) != 0;
+        }
+
+        static bool IsRuntimeCollection(Type t)
+        {
+            return typeof(IDictionary).IsAssignableFrom(t) || (t.IsGenericType && !t.IsArray &&
+                (t.GetGenericTypeDefinition() != typeof(List<>)) && typeof(IEnumerable).IsAssignableFrom(t));
+        }
+
+        static Object CloneAsset(Object original)
+        {
+            Object copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
+            for (Type t = original.GetType(); t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(copy, f.GetValue(original));
+            copy.m_destroyed = false;
+            copy.name = original.name + "(Clone)";
+            return copy;
+        }
+    }
+}
