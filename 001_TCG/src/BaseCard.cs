@@ -1070,7 +1070,7 @@ public class BaseCard : MonoBehaviour
     /// 变更卡牌选择状态
     /// </summary>
     /// <param name="state"></param>
-    public void ChangeSelState(CARD_SEL_STATE state)
+    public void ChangeSelState(CARD_SEL_STATE state = CARD_SEL_STATE.NONE)
     {
         m_selState = state;
         SetCardFlareState(0);

@@ -613,7 +613,7 @@ public class BattleMain : MonoBehaviour
         BattleData.Instance.m_battleStatus = GameDefine.BATTLE_STATUS.BAT_STA_DEAL_END;
         Singleton<NetSender>.Instance.CS_ReqChangeCard(BattleData.Instance.m_listKickCards, (int err) =>
         {
-            if (err == (int)teltaRix.ErrorCode.EC_Success)
+            if (err == ErrorCode.SUCCESS)
             {
                 // The swap animation runs only when there are cards to kick out, replacement cards
                 // have arrived, and swapping is allowed. Any other outcome skips the animation.
@@ -725,12 +725,12 @@ public class BattleMain : MonoBehaviour
                             bIsHave = true;
                             break;
                         }
-                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_FEMALE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex == (int)BaseCard.SEX_TYPE.SEX_TYPE_FEMALE)
+                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_FEMALE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex == (int)GameDefine.SEX.SEX_FEMALE)
                         {
                             bIsHave = true;
                             break;
                         }
-                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_MALE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex == (int)BaseCard.SEX_TYPE.SEX_TYPE_MALE)
+                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_MALE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex == (int)GameDefine.SEX.SEX_MALE)
                         {
                             bIsHave = true;
                             break;
@@ -806,14 +806,14 @@ public class BattleMain : MonoBehaviour
             }
             else if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_FEMALE_MON)
             {
-                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex != (int)BaseCard.SEX_TYPE.SEX_TYPE_FEMALE)
+                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex != (int)GameDefine.SEX.SEX_FEMALE)
                 {
                     continue;
                 }
             }
             else if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_MALE_MON)
             {
-                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex != (int)BaseCard.SEX_TYPE.SEX_TYPE_MALE)
+                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nSex != (int)GameDefine.SEX.SEX_MALE)
                 {
                     continue;
                 }
@@ -1000,13 +1000,13 @@ public class BattleMain : MonoBehaviour
                 }
                 break;
             case GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_FEMALE_MON:
-                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nSex == (int)BaseCard.SEX_TYPE.SEX_TYPE_FEMALE)
+                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nSex == (int)GameDefine.SEX.SEX_FEMALE)
                 {
                     return true;
                 }
                 break;
             case GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_MALE_MON:
-                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nSex == (int)BaseCard.SEX_TYPE.SEX_TYPE_MALE)
+                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nSex == (int)GameDefine.SEX.SEX_MALE)
                 {
                     return true;
                 }
@@ -1282,7 +1282,7 @@ public class BattleMain : MonoBehaviour
         // The status returns to normal embattle either way, which ends the target-selection state.
         BattleData.Instance.m_battleStatus = GameDefine.BATTLE_STATUS.BAT_STA_EMBATTLE;
         CaradEmbbattleRecord caradEmbbattleRecord;
-        if (errCode == (int)teltaRix.ErrorCode.EC_Success)
+        if (errCode == ErrorCode.SUCCESS)
         {
             // The rollback button is hidden only in tutorial battles whose uiBackType is 0.
             if (BattleData.Instance.m_battleEnterInfo == null || (BattleData.Instance.m_battleEnterInfo.nType != (int)PVE_BATTLE_TYPE.BAT_TYPE_TEACH && BattleData.Instance.m_battleEnterInfo.uiBackType == 0)

@@ -738,7 +738,7 @@ public class LayoutBattleMainUI : UIBase
 
     void OnClickSelfIcon(GameObject obj)
     {
-        if (BattleData.Instance.m_battleType == BattleULType.TYPE_PVE)
+        if (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_PVE)
         {
             Debug.Log("这是PVE，怎么可能会有人跟你聊天,二货，哈哈哈哈！！！");
             return;
@@ -792,10 +792,10 @@ public class LayoutBattleMainUI : UIBase
                     coll.enabled = true;
                 }
             }
-            GameObject obj = MGUtility.GetObj(m_objSelfTalkText[i], "MainWidget/TalkFram");
-            if (obj != null)
+            GameObject objTalkFram = MGUtility.GetObj(m_objSelfTalkText[i], "MainWidget/TalkFram");
+            if (objTalkFram != null)
             {
-                UIEventListener.Get(obj).onClick = OnClickHeroText;
+                UIEventListener.Get(objTalkFram).onClick = OnClickHeroText;
             }
         }
     }

@@ -421,7 +421,7 @@ public class LayoutPvPMenu : UIBase
                 MGUtility.GetObj(gameObject, "MainWidget/SmallBtnWidget/SevenBtn").SetActive(true);
                 RespondButtonClick("MainWidget/SmallBtnWidget/SevenBtn", delegate(GameObject go)
                 {
-                    Singleton<UIManager>.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.Seven_Bag, true);
+                    Singleton<UIManager>.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.Seven_Bag, true, false);
                 });
             }
             else

@@ -226,7 +226,7 @@ public class MonsterManager
     /// monsters and face-down cards are left alone unless bIsContainGiantMon is set, and face-down
     /// cards are left alone even then.
     /// </summary>
-    public void ShowOrHide(int nType, bool bIsShow, bool bIsContainGiantMon = false)
+    public void ShowOrHide(int nType, bool bIsShow = true, bool bIsContainGiantMon = false)
     {
         for (int i = 0; i < m_listObjMon.Count; i++)
         {
@@ -2352,7 +2352,7 @@ public class MonsterManager
     /// Starts the attack animation. A null event, or one that cannot attack, marks both the hit and
     /// the end as done at once so waiting callers go on.
     /// </summary>
-    public void OnEventAtack(CliBatSmallEventData curSmallBattleEvent, bool bIsSameTime)
+    public void OnEventAtack(CliBatSmallEventData curSmallBattleEvent, bool bIsSameTime = false)
     {
         if (curSmallBattleEvent == null || curSmallBattleEvent.m_bIsCanAtk == false)
         {

@@ -97,7 +97,9 @@ public class NetManager : Singleton<NetManager>
         public TcpClient m_client;
         public NetworkStream m_stream;
         public volatile bool m_closed;
-        /// <summary>Closed by the client: what it read but was not yet handed on is dropped.</summary>
+        /// <summary>
+        /// Closed by the client: what it read but was not yet handed on is dropped.
+        /// </summary>
         public volatile bool m_dropped;
     }
 
@@ -246,11 +248,15 @@ public class NetManager : Singleton<NetManager>
                 }
                 item = m_received.Dequeue();
             }
+            if (((Connection)item[0]).m_dropped)
+            {
+                continue;
+            }
             if (item[1] is NetEvent)
             {
                 OnNetEvent((Connection)item[0], (NetEvent)item[1], item[2] as string);
             }
-            else if (!((Connection)item[0]).m_dropped)
+            else
             {
                 Dispatch((Packet)item[1]);
             }

@@ -52,7 +52,7 @@ public class Player : IPlayer {
 
         // The card is not created here. It is built in GainReturnHandCardEffOver once this effect
         // reports that it has finished.
-        EffectManager.Inatance.AddCommonEffect((int)EffectManager.COMMON_EFFECT.QIANGHUA_ZHONG, transform.position, 5001, GainReturnHandCardEffOver);
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALLBACK_STEP2, transform.position, 5001, GainReturnHandCardEffOver);
 
     }
 
@@ -100,7 +100,7 @@ public class Player : IPlayer {
             m_objCardfab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>("Prefab/Card/BaseCard");
             m_objCardfab = GameObject.Instantiate(m_objCardfab, m_GainReturnTran.position, _quaternion) as GameObject;
             m_objCardfab.transform.rotation = m_GainReturnTran.rotation;
-            m_objCardfab.renderer.material.renderQueue = (int)BaseCard.MATERIAL_QUEUE.DEFAULT;
+            m_objCardfab.renderer.material.renderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD;
 
             BaseCard objBaseCard = m_objCardfab.GetComponent<BaseCard>();
             objBaseCard.SetCardData(m_GainReturnCardDV);
@@ -171,7 +171,7 @@ public class Player : IPlayer {
     {
         GameObject objCardTemp = Singleton<GameDataManager>.Instance.LoadObject<GameObject>("Prefab/Card/BaseCard");
         GameObject objCard = GameObject.Instantiate(objCardTemp, initPos, Quaternion.identity) as GameObject;
-        objCard.renderer.material.renderQueue = (int)BaseCard.MATERIAL_QUEUE.DEFAULT;
+        objCard.renderer.material.renderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD;
         objCard.transform.rotation = initRot;
 
         BaseCard objBaseCard = objCard.GetComponent<BaseCard>();

@@ -229,7 +229,7 @@ public class PurchaseMgr : Singleton<PurchaseMgr>
             }
             else if (channel == ChannelType.DEPOSIT_CHANNEL_KROneStore)
             {
-                Debugger.LogError("Type:" + dm.ID.Value + "-----tid:" + payData.payTradeNo);
+                LogMgr.Log("Type:" + dm.ID.Value + "-----tid:" + payData.payTradeNo, LogType.Error);
                 NativeUtil.Call("Pay", dm.oneStoreProductId.Value, payData.payTradeNo);
             }
             else if (channel == ChannelType.DEPOSIT_CHANNEL_KREDG)

@@ -52,7 +52,7 @@ public class QuestInfo
     {
         int nMainCount = CurrentMainQuestProgress.FindAll(quest => quest.IsComplete).Count;
         int nDayCount = CurrentDailyQuestProgress.FindAll(quest => quest.IsComplete).Count;
-        EventManager.SendEvent(nMainCount + nDayCount > 0 ? GameEvent.EventType.UILightPointShow : GameEvent.EventType.UILightPointHide, new object[] { UIDefine.UILightPointType.QuestReward ,0});
+        EventManager.SendEvent(nMainCount + nDayCount > 0 ? GameEvent.EventType.UI_SHOW_LIGHTPOINT : GameEvent.EventType.UI_HIDE_LIGHTPOINT, new object[] { UIDefine.UILightPointType.QuestReward ,0});
     }
     /// <summary>
     /// Publishes three badge counts: total, main only and daily only; each badge is marked active

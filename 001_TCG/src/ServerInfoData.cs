@@ -3,7 +3,7 @@ using TCG;
 /// <summary>
 /// One entry in the login server list, filled through injected data handlers.
 /// </summary>
-public class ServerInfoData : DataContainer
+public partial class ServerInfoData : DataContainer
 {
     [InjectData] public StrDataHandler name;
 

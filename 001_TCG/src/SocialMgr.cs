@@ -429,7 +429,7 @@ public class SocialMgr
     public void Net_AcceptBattle(int uid, bool accept)
     {
         // Accepting moves the player to PVP status, and refusing returns it to ONLINE.
-        Globals.Instance.m_userData.SetUserStatus(accept ? GameDefine.UserStatus.PVP : GameDefine.UserStatus.ONLINE, true);
+        Globals.Instance.m_userData.SetUserStatus(accept ? GameDefine.UserStatus.PRE_FRIEND_PK : GameDefine.UserStatus.ONLINE, true);
 
         Singleton<NetSender>.Instance.CS_FRIEND_FIGHT_INFO_Battle_Accept(uid, accept);
     }

@@ -63,7 +63,7 @@ public class TeachGroupInfo
 /// <summary>
 /// 主试练信息
 /// </summary>
-public class MainTeachInfo
+public partial class MainTeachInfo
 {
     public int m_nGroupID;                                          // 试练组ID 索引
     public int m_nIndexID;                                          // 试练ID 索引

@@ -97,7 +97,7 @@ public class TemplateActivityAd : TemplateBase
 	protected override void OnSafeDestroy()
 	{
 		if (!Globals.Instance.m_SevenBagMgr.isSevenBagOver.Value && Globals.Instance.m_SevenBagMgr.isHaveNew.Value) {
-			UIManager.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.Seven_Bag);
+			UIManager.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.Seven_Bag, true, false);
 		}
 	}
 }

@@ -444,7 +444,7 @@ public class TemplateBattleEnd : TemplateBase
 
             UILabel multiple = MGUtility.GetCompt<UILabel>(var_GoldTips, "multiple");
 
-            ActivityMgr.ActivityData activityData = Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByType((int)ACTIVITY_TYPE.ACTIVITY_VIP_WORK);
+            ActivityMgr.ActivityData activityData = Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByType((int)ActivityDefine.ACTIVITY_TYPE.ACTIVITY_VIP_WORK);
             if (activityData != null)
             {
                 multiple.gameObject.SetActive(true);

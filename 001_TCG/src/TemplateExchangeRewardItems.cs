@@ -66,7 +66,7 @@ public class TemplateExchangeRewardItems : TemplateBase
                 UIButtonScale buttscale = baseCard.GetComponent<UIButtonScale>();
                 if (buttscale != null)
                     buttscale.enabled = false;
-                baseCard.SetArrayCardData(rewardid, cardScale: 0, isBan: false);
+                baseCard.SetArrayCardData(rewardid, 0, false);
 
 
                 // The card is already a grid child from the earlier AddChild; position and scale

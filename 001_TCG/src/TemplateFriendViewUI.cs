@@ -522,18 +522,18 @@ public class TemplateFriendViewUI : TemplateBase
 	        // With no member given, transfer is offered only in the Playing layout when the viewer
 	        // is master and is looking at someone else.
 	        MGUtility.GetObj(gameObject, "MainWidget/GuildTransferMasterButton")
-	                .SetActive(friendInfo.layoutState == PlayerDetailLayoutState.Playing && guildDetail.IsGuildMaster(Globals.Instance.m_userData.m_nUserID) && friendInfo.uid != Globals.Instance.m_userData.m_nUserID);
+	                .SetActive(friendInfo.layoutState == PlayerDetailLayoutState.Player && guildDetail.IsGuildMaster(Globals.Instance.m_userData.m_nUserID) && friendInfo.uid != Globals.Instance.m_userData.m_nUserID);
 
 	        // Dismiss requires the viewer to be a manager and the target to hold plain Member
 	        // authority, so managers cannot be dismissed from here.
 	        MGUtility.GetObj(gameObject, "MainWidget/GuildDismissMemberButton")
-	                .SetActive(friendInfo.layoutState == PlayerDetailLayoutState.Playing && guildDetail.IsGuildManager(Globals.Instance.m_userData.m_nUserID) 
+	                .SetActive(friendInfo.layoutState == PlayerDetailLayoutState.Player && guildDetail.IsGuildManager(Globals.Instance.m_userData.m_nUserID) 
 	                && friendInfo.uid != Globals.Instance.m_userData.m_nUserID && guildDetail.IsGuildAuthority(friendInfo.uid, GuildDetailModule.Authority.Member));
 
 	        // Add Friend appears only for players who are not already friends and are not the
 	        // viewer.
 	        MGUtility.GetObj(gameObject, "MainWidget/AddFriendButton")
-	                .SetActive(friendInfo.layoutState == PlayerDetailLayoutState.Playing && Globals.Instance.m_socialMgr.GetFriend(friendInfo.uid) == null && friendInfo.uid != Globals.Instance.m_userData.m_nUserID);
+	                .SetActive(friendInfo.layoutState == PlayerDetailLayoutState.Player && Globals.Instance.m_socialMgr.GetFriend(friendInfo.uid) == null && friendInfo.uid != Globals.Instance.m_userData.m_nUserID);
 	    }
     }
 

@@ -83,7 +83,7 @@ public class TemplateGetHeroOrCard : TemplateBase
             cardPath.GetComponent<Collider>().enabled = false;
 
         BaseArrayCard cardmane = cardPath.GetComponent<BaseArrayCard>();
-        cardmane.SetArrayCardData(CardId, cardScale: 0, isBan: false);
+        cardmane.SetArrayCardData(CardId, 0, false);
 
         cardPath.transform.parent = m_GetheroWidget.transform;
         cardPath.transform.localPosition = Vector3.zero;

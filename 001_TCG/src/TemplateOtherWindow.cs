@@ -169,7 +169,7 @@ public class TemplateOtherWindow : TemplateBase
             MGUtility.GetCompt<UILabel>(m_objArenaPayWindow, "PayWidget/PayCoinBtn/Label").text = MessageManager.Instance.GetMessageInfo(410);
             m_labBuyOK.text = MessageManager.Instance.GetMessageInfo(411);
 
-            ActivityMgr.ActivityData act = Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByType((int)ActivityMgr.ActivityType.SPORTS_PURCHASE);
+            ActivityMgr.ActivityData act = Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByType((int)ActivityDefine.ACTIVITY_TYPE.SPORTS_PURCHASE);
             int buy = RMB_BUY;
             int ticket = TICKET_BUY;
             bool bRmbDiscount = false;

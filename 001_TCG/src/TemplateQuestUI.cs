@@ -294,12 +294,12 @@ public class TemplateQuestUI : TemplateBase, ITemplateQuestUI, IComBindExtension
         else
         {
             // An unfinished quest drops any earlier finish popup handler. It shows the go-to
-            // button only when the quest names an entry other than LAYOUT_NUL.
+            // button only when the quest names an entry other than LayoutNone.
             quest.OnFinished = null;
             m_GetBtn.alpha = 0;
             m_GotoBtn.alpha = 0;
             UIDefine.LAYOUT_TYPE questEntryType = (UIDefine.LAYOUT_TYPE)quest.QuestInfo.QuestEntry;
-            if (questEntryType != UIDefine.LAYOUT_TYPE.LAYOUT_NUL)
+            if (questEntryType != UIDefine.LAYOUT_TYPE.LayoutNone)
             {
                 m_GotoBtn.alpha = 1;
                 UIEventListener.Get(m_GotoBtn.gameObject).onClick = (GameObject btn) =>
@@ -352,7 +352,7 @@ public class TemplateQuestUI : TemplateBase, ITemplateQuestUI, IComBindExtension
             m_GotoBtn.alpha = 0;
             quest.OnFinished = null;
             UIDefine.LAYOUT_TYPE questEntryType = (UIDefine.LAYOUT_TYPE)quest.QuestInfo.QuestEntry;
-            if (questEntryType != UIDefine.LAYOUT_TYPE.LAYOUT_NUL)
+            if (questEntryType != UIDefine.LAYOUT_TYPE.LayoutNone)
             {
                 m_GotoBtn.alpha = 1;
                 UIEventListener.Get(m_GotoBtn.gameObject).onClick = (GameObject btn) =>

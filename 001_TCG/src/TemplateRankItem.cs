@@ -47,7 +47,7 @@ public class TemplateRankItem : TemplateBase
                         var friendView = TemplateFriendViewUI.Create();
                         friendView.ReInit(rankInfoModule.PlayerInfo);
                     }
-                    else if (rankInfoModule.TypeId.Value == (int)RankInfoModule.TYPE.GUILD)
+                    else if (rankInfoModule.TypeId.Value == (int)RankInfoModule.ETypeId.RANK_TYPE_GUILD_LV)
                     {
                         Singleton<UIManager>.Instance.Popup("Prefab/UI/TemplateUI/GuildUI/TemplateGuildDetail", UIDefine.LAYOUT_TYPE.LayoutRankUI);
                     }
@@ -130,7 +130,7 @@ public class TemplateRankItem : TemplateBase
         RespondData<UILabel>("Num", rankInfoModule, "Num", args =>
             {
                 args.target.text = args.updateData.Value.ToString();
-                if (rankInfoModule.TypeId.Value == (int)RankInfoModule.TYPE.LEVEL)
+                if (rankInfoModule.TypeId.Value == (int)RankInfoModule.ETypeId.RANK_TYPE_PLAYER_LV)
                 {
                     // Level rankings prefix the number with a localized label.
                     args.target.text = MessageManager.Instance.GetMessageInfo(8000) + args.target.text;

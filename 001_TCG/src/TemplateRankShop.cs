@@ -122,7 +122,7 @@ public class TemplateRankShop : TemplateBase
     }
     private void Init()
     {
-        _activityData = Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByType(ActivityMgr.ACTIVITY_TYPE.RANK_STORE);
+        _activityData = Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByType((int)ActivityDefine.ACTIVITY_TYPE.RANK_STORE);
         m_nowcoinnum.text = Globals.Instance.m_Items.getItemNum(711002).ToString();
         StairRefreshInfo info = null;         //默认刷新消耗
         // Refresh price is keyed by next reset count (resets + 1); past the end of the table the

@@ -43,7 +43,7 @@ public class TemplateRedPoint : TemplateBase
             if (item == null) continue;
             // Only the first entry matching this badge's type is bound; the break below stops
             // after it even if injection failed.
-            if (item.type.Value == (int)RedPointData.Type.NONE)             //未选中类型
+            if (item.type.Value == (int)RedPointData.Type.None)             //未选中类型
                 continue;
             if (item.type.Value != (int)m_redPointType)        //非当前类型
                 continue;
@@ -76,7 +76,7 @@ public class TemplateRedPoint : TemplateBase
     /// </summary>
     private void UpdateRedPointStatus(RedPointData data)
     {
-        if (data.type.Value == (int)RedPointData.Type.NONE)             //未选中类型
+        if (data.type.Value == (int)RedPointData.Type.None)             //未选中类型
             return;
         if (data.type.Value != (int)m_redPointType)        //非当前类型
             return;

@@ -182,7 +182,7 @@ public class UIToolsClass : Singleton<UIToolsClass>
     /// <param name="str"></param>
     /// <param name="len"></param>
     /// <returns></returns>
-    public string GetNewlineString(string str, int len,string targetChar = "\n")
+    public string GetNewlineString(string str, int len = 15,string targetChar = "\n")
     {
         string resultStr = string.Empty;
         int charLen = this.StrToCharLength(str);

@@ -17,6 +17,14 @@ namespace teltaRix
             YM = 3,
             GG = 4,
             DEVICE = 99,
+            // The names that the client's login requests (NetSender) use.
+            PLATFORM_MI = MI,
+            PLATFORM_OVERSEAS_GUEST = DEVICE,
+            PLATFORM_TCG = 5,
+            PLATFORM_EMA = 6,
+            PLATFORM_EDGEGAME = 7,
+            PLATFORM_MOCK = 8,
+            PLATFORM_JALBEBEX = 9,
         };
 
         private int __size = 0;

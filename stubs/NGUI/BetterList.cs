@@ -40,24 +40,6 @@ public class BetterList<T> : IEnumerable<T>
         return item;
     }
 
-    public void Clear() { size = 0; buffer = null; }
-
-    public bool Remove(T item)
-    {
-        EqualityComparer<T> eq = EqualityComparer<T>.Default;
-        for (int i = 0; i < size; ++i)
-        {
-            if (eq.Equals(buffer[i], item))
-            {
-                --size;
-                System.Array.Copy(buffer, i + 1, buffer, i, size - i);
-                buffer[size] = default(T);
-                return true;
-            }
-        }
-        return false;
-    }
-
     public T[] ToArray()
     {
         T[] arr = new T[size];

@@ -1,6 +1,7 @@
 // Stand-in for the UI library (NGUI): EventDelegate, a handler given as a callback or as (target, method name), kept in lists that widgets run.
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public class EventDelegate
@@ -14,12 +15,8 @@ public class EventDelegate
     /// <summary>Removed from its list after it has run once.</summary>
     public bool oneShot;
 
-    public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
     public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
-
-    public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCallback = null; } }
-    public string methodName { get { return mMethodName; } set { mMethodName = value; mCallback = null; } }
 
     public bool isValid { get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
 
@@ -40,7 +37,8 @@ public class EventDelegate
             Debug.LogError("EventDelegate: " + mTarget.GetType() + " has no method " + mMethodName + "()");
             return false;
         }
-        mi.Invoke(mTarget, null);
+        try { mi.Invoke(mTarget, null); }
+        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); }
         return true;
     }
 
@@ -73,14 +71,6 @@ public class EventDelegate
         }
     }
 
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list == null) return false;
-        foreach (EventDelegate del in list)
-            if (del != null && del.isValid) return true;
-        return false;
-    }
-
     /// <summary>Makes the callback the list's only handler.</summary>
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)
     {
@@ -89,13 +79,6 @@ public class EventDelegate
         list.Clear();
         list.Add(del);
         return del;
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
     }
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }

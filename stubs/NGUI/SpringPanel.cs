@@ -36,6 +36,5 @@ public class SpringPanel : MonoBehaviour
         if (sv != null && sv.onMomentumMove != null) sv.onMomentumMove();
         enabled = false;
         if (onFinished != null) onFinished();
-        if (sv != null && sv.onStoppedMoving != null) sv.onStoppedMoving();
     }
 }

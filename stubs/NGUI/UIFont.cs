@@ -4,6 +4,4 @@ using UnityEngine;
 public class UIFont : MonoBehaviour
 {
     public Material material;
-    public Font dynamicFont;
-    public int defaultSize = 16;
 }

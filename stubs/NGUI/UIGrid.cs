@@ -67,9 +67,9 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < list.Count; ++i) list[i] = keyed[i].Value;
     }
 
-    public static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
-    public static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
-    public static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
+    static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
+    static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
+    static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
 
     public Transform GetChild(int index)
     {
@@ -105,8 +105,8 @@ public class UIGrid : MonoBehaviour
         {
             float depth = t.localPosition.z;
             Vector3 pos = arrangement == Arrangement.Vertical
-                ? new Vector3(cellWidth * y, -cellHeight * x, depth)
-                : new Vector3(cellWidth * x, -cellHeight * y, depth);
+                ? new Vector3(cellWidth * y, 0f - cellHeight * x, depth)
+                : new Vector3(cellWidth * x, 0f - cellHeight * y, depth);
             if (arrangement == Arrangement.CellSnap)
             {
                 pos = t.localPosition;

@@ -17,8 +17,6 @@ public class UILabel : UIWidget
     public UIFont bitmapFont { get { return mFont; } set { mFont = value; } }
     public Font trueTypeFont { get { return mTrueTypeFont; } set { mTrueTypeFont = value; } }
     public Effect effectStyle = Effect.None;
-    public Color effectColor = Color.black;
-    public bool supportEncoding = true;
 
     public override Material material
     {

@@ -23,8 +23,6 @@ public class UIPanel : UIRect
     public int sortingOrder { get { return mSortingOrder; } set { mSortingOrder = value; } }
     public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
 
-    public bool hasClipping { get { return clipping == UIDrawCall.Clipping.SoftClip || clipping == UIDrawCall.Clipping.TextureMask; } }
-
     void OnEnable() { if (!list.Contains(this)) list.Add(this); }
     void OnDisable() { list.Remove(this); }
     void OnDestroy() { list.Remove(this); }

@@ -6,7 +6,6 @@ public abstract class UIRect : MonoBehaviour
     /// <summary>One side's anchor: the target it follows and the offset from it. Held only.</summary>
     public class AnchorPoint
     {
-        public Transform target;
         public float relative;
         public int absolute;
 
@@ -20,9 +19,6 @@ public abstract class UIRect : MonoBehaviour
         }
     }
 
-    public AnchorPoint leftAnchor = new AnchorPoint(0f);
-    public AnchorPoint rightAnchor = new AnchorPoint(1f);
-    public AnchorPoint bottomAnchor = new AnchorPoint(0f);
     public AnchorPoint topAnchor = new AnchorPoint(1f);
 
     public GameObject cachedGameObject { get { return gameObject; } }

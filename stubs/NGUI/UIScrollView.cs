@@ -12,7 +12,6 @@ public class UIScrollView : MonoBehaviour
     public OnDragNotification onDragStarted;
     public OnDragNotification onDragFinished;
     public OnDragNotification onMomentumMove;
-    public OnDragNotification onStoppedMoving;
 
     bool mPressed;
     bool mStartSet;

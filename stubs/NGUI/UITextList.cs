@@ -5,7 +5,7 @@ using UnityEngine;
 public class UITextList : MonoBehaviour
 {
     public UILabel textLabel;
-    public int paragraphHistory = 100;
+    const int paragraphHistory = 100;
 
     readonly List<string> mParagraphs = new List<string>();
 
@@ -20,6 +20,7 @@ public class UITextList : MonoBehaviour
     public void Clear()
     {
         mParagraphs.Clear();
+        if (textLabel == null) textLabel = GetComponentInChildren<UILabel>();
         if (textLabel != null) textLabel.text = "";
     }
 }

@@ -17,9 +17,6 @@ public abstract class UITweener : MonoBehaviour
 
     float mFactor;
 
-    /// <summary>Progress, 0 at `from` and 1 at `to`.</summary>
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
     void Update()
     {
         mFactor = duration > 0f ? Mathf.Clamp01(mFactor + Time.deltaTime / duration) : 1f;
@@ -35,7 +32,7 @@ public abstract class UITweener : MonoBehaviour
     }
 
     /// <summary>Applies the value at progress <paramref name="factor"/>.</summary>
-    public void Sample(float factor, bool isFinished)
+    void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
         if (method == Method.EaseIn) val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));

@@ -48,8 +48,6 @@ public class UIWidget : UIRect
     /// <summary>Shown greyed out (the grey shader is chosen when drawn; held only).</summary>
     public virtual bool Gray { get { return mGray; } set { mGray = value; } }
 
-    public bool isVisible { get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f; } }
-
     public bool hasBoxCollider { get { return GetComponent<BoxCollider>() != null; } }
 
     /// <summary>The panel this widget belongs to: the nearest UIPanel up the hierarchy.</summary>
@@ -89,8 +87,6 @@ public class UIWidget : UIRect
         int delta = depth - mDepth;
         foreach (UIWidget w in GetComponentsInChildren<UIWidget>(includeInactive)) w.mDepth += delta;
     }
-
-    public void SetDimensions(int w, int h) { width = w; height = h; }
 }
 
 /// <summary>The widget's filled vertices; nothing is drawn, so they stay empty.</summary>

@@ -25,7 +25,8 @@ namespace UnityEngine
         /// <summary>Simulated seconds per frame (default 1/30).</summary>
         public static float FrameDeltaTime = 1f / 30f;
 
-        /// <summary>Raised after a scene load, with the scene's name (after the old objects were cleared).</summary>
+        /// <summary>Raised during a scene load, with the scene's name, after the old objects were cleared and
+        /// before OnLevelWasLoaded is sent.</summary>
         public static event Action<string> SceneLoaded;
 
         /// <summary>Number of operations (HTTP requests, async loads) still running in the background.</summary>
@@ -208,6 +209,7 @@ namespace UnityEngine
 
         static void Step(Coroutine co)
         {
+            co.m_lastStepFrame = Time.frameCount;
             bool more;
             try { more = co.m_routine.MoveNext(); }
             catch (Exception e) { Debug.LogException(e, co.m_owner); more = false; }
@@ -236,6 +238,8 @@ namespace UnityEngine
             {
                 if (co.m_done) continue;
                 if (co.m_owner.m_destroyed) { co.m_done = true; continue; }
+                // A routine that yielded earlier in this frame goes on in the next one (end of frame excepted).
+                if (co.m_lastStepFrame == Time.frameCount && !(endOfFrame && co.m_waitKind == 2)) continue;
                 bool ready;
                 switch (co.m_waitKind)
                 {
@@ -347,8 +351,8 @@ namespace UnityEngine
             return s_pendingSceneOp;
         }
 
-        /// <summary>Loads a scene now: clears every root object not marked DontDestroyOnLoad, then raises
-        /// OnLevelWasLoaded on the scripts that remain and the SceneLoaded event.</summary>
+        /// <summary>Loads a scene now: clears every root object not marked DontDestroyOnLoad, raises the
+        /// SceneLoaded event (where the player builds the scene's objects), then OnLevelWasLoaded on the scripts.</summary>
         public static void LoadSceneNow(string name)
         {
             foreach (GameObject root in GetRootObjects())
@@ -356,6 +360,7 @@ namespace UnityEngine
             Application.s_loadedLevelName = name;
             Application.s_loadedLevel = Application.LevelIndex(name);
             Time.s_levelLoadTime = Time.time;
+            if (SceneLoaded != null) SceneLoaded(name);
             foreach (GameObject root in GetRootObjects())
                 foreach (Component c in root.GetComponentsInChildren(typeof(MonoBehaviour), true))
                 {
@@ -363,7 +368,6 @@ namespace UnityEngine
                     MethodInfo m = FindMethod(mb.GetType(), "OnLevelWasLoaded", true);
                     if (m != null) Call(mb, m, Application.s_loadedLevel);
                 }
-            if (SceneLoaded != null) SceneLoaded(name);
         }
 
         // ---- the frame ----

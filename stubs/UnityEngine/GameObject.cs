@@ -146,12 +146,38 @@ namespace UnityEngine
             return t != null && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
         }
 
+        // The type a placeholder makes when asked for t: t itself, or for an abstract class its first concrete
+        // subclass (nearest first, then by name).
+        static readonly Dictionary<Type, Type> s_placeholderTypes = new Dictionary<Type, Type>();
+        static Type PlaceholderType(Type t)
+        {
+            if (CanCreate(t)) return t;
+            if (t == null || !t.IsAbstract || t.IsInterface || !typeof(Component).IsAssignableFrom(t)) return null;
+            Type found;
+            lock (s_placeholderTypes)
+            {
+                if (s_placeholderTypes.TryGetValue(t, out found)) return found;
+                int bestDepth = int.MaxValue;
+                Type[] types;
+                try { types = t.Assembly.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (Type c in types)
+                {
+                    if (c == null || !CanCreate(c) || !t.IsAssignableFrom(c)) continue;
+                    int depth = 0;
+                    for (Type b = c.BaseType; b != null && b != t; b = b.BaseType) depth++;
+                    if (depth < bestDepth || (depth == bestDepth && string.CompareOrdinal(c.Name, found.Name) < 0)) { found = c; bestDepth = depth; }
+                }
+                s_placeholderTypes[t] = found;
+            }
+            return found;
+        }
+
         public Component GetComponent(Type type)
         {
             if (type == null) return null;
             foreach (Component c in m_components)
                 if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            if (IsPlaceholder && CanCreate(type)) return AddComponent(type);
+            if (IsPlaceholder && PlaceholderType(type) != null) return AddComponent(PlaceholderType(type));
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -180,7 +206,7 @@ namespace UnityEngine
                 foreach (Component c in t.m_gameObject.m_components)
                     if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
             }
-            if (IsPlaceholder && CanCreate(type)) return AddComponent(type);
+            if (IsPlaceholder && PlaceholderType(type) != null) return AddComponent(PlaceholderType(type));
             return null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }

@@ -58,6 +58,7 @@ namespace UnityEngine
         internal float m_until;
         internal Coroutine m_waitCoroutine;
         internal Func<bool> m_waitDone;
+        internal int m_lastStepFrame = -1;
 
         internal Coroutine() { }
         /// <summary>True once the routine has ended or was stopped.</summary>

@@ -92,7 +92,7 @@ namespace UnityEngine
             {
                 if (type == typeof(Object) || type == typeof(GameObject))
                     result = GameObject.CreatePlaceholder(Path.GetFileName(path));
-                else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+                else if (typeof(Component).IsAssignableFrom(type))
                     result = GameObject.CreatePlaceholder(Path.GetFileName(path)).GetComponent(type);
                 else if (IsBlankable(type))
                 {

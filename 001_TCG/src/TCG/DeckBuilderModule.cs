@@ -490,7 +490,7 @@ namespace TCG
            
         }
 
-        public DeckCardData(int _cardId, int _num, bool _ishave)
+        public DeckCardData(int _cardId, int _num, bool _ishave = true)
         {
             cardId.Value = _cardId;
             num.Value = _num;

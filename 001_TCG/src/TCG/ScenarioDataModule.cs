@@ -284,7 +284,7 @@ namespace TCG
         /// <summary>
         public static List<BattleEnterInfo> GetBattleStageList(int battleId)
         {
-            List<BattleEnterInfo> allList = StaticData.GetDataList<BattleEnterInfo>(StaticData.DataType.DT_BattleEnter_Config).FindAll(x => x.nType == (int)BattleEnterInfo.BATTLETYPE.CampaignBattle);
+            List<BattleEnterInfo> allList = StaticData.GetDataList<BattleEnterInfo>(StaticData.DataType.DT_BattleEnter_Config).FindAll(x => x.nType == (int)BattleEnterInfo.BattleEnterType.Campaign);
             List<BattleEnterInfo> campList = new List<BattleEnterInfo>();
             for(Int32 i = 0; i < allList.Count; ++i)
             {

@@ -40,6 +40,14 @@ namespace TCGTimer
             return listener;
         }
 
+        /// <summary>
+        /// Calls the action once the server's clock (TimeMgr.CurrentDateTime) reaches time.
+        /// </summary>
+        public static IDisposable AddTimeListener(Action action, DateTime time, TimerListerType type = TimerListerType.NULL)
+        {
+            return AddTimeListener(action, (float)(time - TimeMgr.CurrentDateTime).TotalSeconds, type);
+        }
+
         public static void DeleteTimeListener(TimerListerType type)
         {
             foreach (Listener listener in ms_listeners)

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Plays a recorded battle back: the packets of a replay file (Globals.record_Queue, filled by
+/// BattleReplayItem) are handed on one at a time to the code waiting for their heads (NetSender),
+/// while the replay's battle runs and is not paused. A packet waits until the battle events handed
+/// on before it have all been shown. The ORDER flags are read by the battle code while it replays.
+/// </summary>
+public class BattleRecord : MonoBehaviour
+{
+    private static BattleRecord s_instance;
+
+    /// <summary>
+    /// The replay player of the running replay. It is made on the first ask while a record plays
+    /// and goes with the replay scene; outside a replay it is null.
+    /// </summary>
+    public static BattleRecord Instance
+    {
+        get
+        {
+            if (s_instance == null && Globals.Instance != null && Globals.Instance.m_isRecord)
+            {
+                s_instance = new GameObject("BattleRecord").AddComponent<BattleRecord>();
+            }
+            return s_instance;
+        }
+    }
+
+    /// <summary>
+    /// Set by the replay screen's pause and close buttons; nothing is handed on while it is set.
+    /// </summary>
+    public bool m_isPause;
+
+    /// <summary>
+    /// When set, a replayed layout is the second of its round, and the round is not counted again
+    /// (BattleData).
+    /// </summary>
+    public bool ORDER_BATTLE_LAYOUT;
+
+    /// <summary>
+    /// Flipped by the replay screen after each portrait animation, so that the layout-end and
+    /// hero-end events take turns.
+    /// </summary>
+    public bool ORDER_BATTLE_LAYOUT_EVENT;
+
+    /// <summary>
+    /// When set, the opening hand swap being replayed is the other player's (BaseCard).
+    /// </summary>
+    public bool ORDER_BATTLE_CHANGE_CARD;
+
+    void Update()
+    {
+        // Nothing is handed on before the replay scene's battle is up.
+        if (m_isPause || !Globals.Instance.m_isRecord || BattleMain.Instance == null)
+        {
+            return;
+        }
+        Queue<Packet> queue = Globals.Instance.record_Queue;
+        if (queue == null || queue.Count == 0 || BattleData.Instance.m_queBattleEventShow.Count > 0)
+        {
+            return;
+        }
+        Packet packet = queue.Dequeue();
+        if (packet != null)
+        {
+            Singleton<NetSender>.Instance.OnRespond(packet.m_type, packet.m_object);
+        }
+    }
+
+    void OnDestroy()
+    {
+        if (s_instance == this)
+        {
+            s_instance = null;
+        }
+    }
+}

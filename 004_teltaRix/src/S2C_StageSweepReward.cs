@@ -1,0 +1,17 @@
+namespace teltaRix
+{
+    /// <summary>
+    /// Server-to-client stage sweep reward: a reward list laid out as S2C_DrawCardInfo (each reward a
+    /// length-prefixed DrawReward under field 1), as Packet also reuses that type for chest rewards.
+    /// </summary>
+    public class S2C_StageSweepReward : S2C_DrawCardInfo
+    {
+        public S2C_StageSweepReward()
+        {
+        }
+
+        public S2C_StageSweepReward(byte[] data) : base(data)
+        {
+        }
+    }
+}
