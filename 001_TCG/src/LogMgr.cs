@@ -187,6 +187,20 @@ public class LogMgr
     /// <param name="type">日志级别</param>
     public static void Log(System.Object message, [Optional, DefaultParameterValue(UnityEngine.LogType.Log)]UnityEngine.LogType type)
     {
+        switch (type)
+        {
+        case UnityEngine.LogType.Error:
+        case UnityEngine.LogType.Assert:
+        case UnityEngine.LogType.Exception:
+            UnityEngine.Debug.LogError(message);
+            break;
+        case UnityEngine.LogType.Warning:
+            UnityEngine.Debug.LogWarning(message);
+            break;
+        default:
+            UnityEngine.Debug.Log(message);
+            break;
+        }
     }
 
 

@@ -388,6 +388,30 @@ public class NetManager : Singleton<NetManager>
             break;
         case Packet.PacketTypeS2C.S2C_LV_REWARD_INFO:
             g.m_SevenBagMgr.ProcessLevelReward((S2C_LvRewardInfo)packet.m_object);
+            g.m_AdvanceRewardMgr.Process((S2C_LvRewardInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_SIGN_INFO:
+            g.m_AdvanceRewardMgr.Process((S2C_SignInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_MONTH_INFO:
+            g.m_AdvanceRewardMgr.Process((S2C_MonthInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_SEVEN_DEPOSIT_INFO:
+            g.m_AdvanceRewardMgr.Process((S2C_SevenDepositInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_MAIL_INFO:
+            g.m_MailMgr.ProcessMailInfo((S2C_MailInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_ACTIVITY_INFO:
+            {
+                // A first message replaces the activities; each one joins the class listing it.
+                S2C_ActivityInfo info = (S2C_ActivityInfo)packet.m_object;
+                if (info.bInit != 0)
+                {
+                    g.m_ActivityMgr.mActivityClasses.ClearData();
+                }
+                info.activityList.ForEach(g.m_ActivityMgr.mActivityClasses.AddRawActivity);
+            }
             break;
         case Packet.PacketTypeS2C.S2C_STAIR_INFO:
             g.stairInfo = (S2C_StairInfo)packet.m_object;

@@ -31,8 +31,9 @@ public abstract class UIRect : MonoBehaviour
         {
             for (Transform t = transform.parent; t != null; t = t.parent)
             {
-                UIRect r = t.GetComponent<UIRect>();
-                if (r != null) return r;
+                // Only a rect the object holds: a placeholder makes none on this look-up.
+                UIRect[] r = t.GetComponents<UIRect>();
+                if (r.Length > 0) return r[0];
             }
             return null;
         }

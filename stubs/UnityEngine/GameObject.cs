@@ -177,10 +177,41 @@ namespace UnityEngine
             if (type == null) return null;
             foreach (Component c in m_components)
                 if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            if (IsPlaceholder && PlaceholderType(type) != null) return AddComponent(PlaceholderType(type));
+            if (IsPlaceholder && (PrefabScript(type, name) ?? PlaceholderType(type)) != null) return AddComponent(PrefabScript(type, name) ?? PlaceholderType(type));
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        // The script a placeholder prefab carries when asked for t or a base class of it: the class named
+        // after the prefab, else the class whose RES_PATH names the prefab, else the longest class name that
+        // the prefab's name starts with ("TemplateLevelUpWindow" carries TemplateLevelUp).
+        static readonly Dictionary<string, Type> s_prefabScripts = new Dictionary<string, Type>();
+        static Type PrefabScript(Type t, string objName)
+        {
+            string prefab = objName ?? string.Empty;
+            while (prefab.EndsWith("(Clone)")) prefab = prefab.Substring(0, prefab.Length - 7);
+            if (t == null || prefab.Length == 0 || !typeof(Component).IsAssignableFrom(t)) return null;
+            Type found;
+            lock (s_prefabScripts)
+            {
+                if (s_prefabScripts.TryGetValue(t.FullName + "|" + prefab, out found)) return found;
+                Type byPath = null, byPrefix = null;
+                Type[] types;
+                try { types = t.Assembly.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (Type c in types)
+                {
+                    if (c == null || !CanCreate(c) || !t.IsAssignableFrom(c)) continue;
+                    if (c.Name == prefab) { found = c; break; }
+                    FieldInfo res = c.GetField("RES_PATH", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly);
+                    string path = res != null && res.IsLiteral ? res.GetRawConstantValue() as string : null;
+                    if (path != null && path.EndsWith("/" + prefab)) byPath = c;
+                    if (prefab.StartsWith(c.Name) && c.Name.StartsWith("Template") && (byPrefix == null || c.Name.Length > byPrefix.Name.Length)) byPrefix = c;
+                }
+                found = found ?? byPath ?? byPrefix;
+                s_prefabScripts[t.FullName + "|" + prefab] = found;
+            }
+            return found;
+        }
         public Component GetComponent(string type)
         {
             foreach (Component c in m_components)
