@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays a recorded battle back: the packets of a replay file (Globals.record_Queue, filled by
-/// BattleReplayItem) are handed on one at a time to the code waiting for their heads (NetSender),
+/// BattleReplayItem) are handed on one at a time to the code waiting for their heads (NetManager),
 /// while the replay's battle runs and is not paused. A packet waits until the battle events handed
 /// on before it have all been shown. The ORDER flags are read by the battle code while it replays.
 /// </summary>
@@ -64,7 +64,7 @@ public class BattleRecord : MonoBehaviour
         Packet packet = queue.Dequeue();
         if (packet != null)
         {
-            Singleton<NetSender>.Instance.OnRespond(packet.m_type, packet.m_object);
+            Singleton<NetManager>.Instance.Dispatch(packet);
         }
     }
 

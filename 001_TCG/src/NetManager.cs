@@ -15,7 +15,7 @@ using teltaRix;
 /// (in a server packet: the request it answers), a flag byte (bit 0 compressed, bit 1 encrypted;
 /// always 0 here), a 4-byte sequence number, then the message bytes.
 /// </summary>
-public class NetManager : Singleton<NetManager>
+public partial class NetManager : Singleton<NetManager>
 {
     public const int HEAD_SIZE = 7;
 
@@ -223,20 +223,11 @@ public class NetManager : Singleton<NetManager>
     }
 
     /// <summary>
-    /// Main thread, once a frame: hands on what the sockets read since the last frame, and while a
-    /// battle record plays, the record's next packet.
+    /// Main thread, once a frame: hands on what the sockets read since the last frame (a battle
+    /// record's packets are handed on by BattleRecord).
     /// </summary>
     public void Update()
     {
-        Globals g = Globals.Instance;
-        if (g != null && g.m_isRecord && g.record_Queue != null && g.record_Queue.Count > 0)
-        {
-            Packet recorded = g.record_Queue.Dequeue();
-            if (recorded != null)
-            {
-                Dispatch(recorded);
-            }
-        }
         while (true)
         {
             object[] item;
@@ -294,7 +285,7 @@ public class NetManager : Singleton<NetManager>
     /// <summary>
     /// Hands one server packet to the code that waits for its head.
     /// </summary>
-    private void Dispatch(Packet packet)
+    public void Dispatch(Packet packet)
     {
         m_lockedHeads.Remove(packet.m_requestType);
         Globals g = Globals.Instance;
@@ -362,6 +353,20 @@ public class NetManager : Singleton<NetManager>
         case Packet.PacketTypeS2C.S2C_DEPOSIT_INFO:
             Singleton<PurchaseMgr>.Instance.Process((S2C_DepositInfo)packet.m_object);
             break;
+        case Packet.PacketTypeS2C.S2C_DRAW_TIME_INFO:
+            {
+                // The free-draw timers of the shop's draw packs, one per pack id.
+                g.m_userCardShopCD.m_dicPackID2ShopInfo.Clear();
+                g.m_userCardShopCD.m_PackShopInfo.Clear();
+                foreach (DrawCardTime t in ((S2C_DrawTimeInfo)packet.m_object).drawTimes)
+                {
+                    UserCardShopCD.DrawCardCD cd = new UserCardShopCD.DrawCardCD { drawId = t.drawId, drawTime = t.drawTime, drawCount = t.drawCount, tenDrawTime = t.tenDrawTime };
+                    g.m_userCardShopCD.m_dicPackID2ShopInfo[t.drawId] = cd;
+                    g.m_userCardShopCD.m_PackShopInfo.Add(cd);
+                }
+                g.m_userCardShopCD.CheckRedPoint();
+            }
+            break;
         case Packet.PacketTypeS2C.S2C_FRIEND_INFO:
             g.m_socialMgr.ProcessFriendInfo((S2C_FriendInfo)packet.m_object);
             break;
@@ -373,6 +378,36 @@ public class NetManager : Singleton<NetManager>
             break;
         case Packet.PacketTypeS2C.S2C_FIGHT_INFO:
             g.m_socialMgr.ProcessFriendBattle((S2C_FightInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_GUILD_INFO:
+        case Packet.PacketTypeS2C.S2C_WATCH_GUILD_INFO:
+            {
+                // The player's own guild, or the one viewed; id 0 means no guild. The image is
+                // read as the icon id.
+                S2C_GuildInfo info = (S2C_GuildInfo)packet.m_object;
+                TCG.DataContainer guild = packet.m_type == (int)Packet.PacketTypeS2C.S2C_GUILD_INFO ? (TCG.DataContainer)TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>() : TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.GuildDetailModule>();
+                if (info.guildId == 0 && guild is TCG.PlayerGuildModule)
+                {
+                    ((TCG.PlayerGuildModule)guild).QuitGuild();
+                    break;
+                }
+                TCG.InjectDataFiller.Fill(guild, info);
+                guild["guildIconId"].Value = info.guildImage;
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_SEARCH_GUILD_INFO:
+            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.GuildSearchModule>().guilds.Value = ((S2C_SearchGuildInfo)packet.m_object).guildList.ConvertAll(guild =>
+            {
+                TCG.GuildInfo row = TCG.InjectDataFiller.Fill(new TCG.GuildInfo(), guild);
+                row.guildIconId.Value = guild.guildImage;
+                return row;
+            });
+            break;
+        case Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO:
+            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>().AddChatContent(((S2C_GuildInteractiveInfo)packet.m_object).interactiveList.ConvertAll(chat => (TCG.IDataModule)TCG.InjectDataFiller.Fill(new TCG.GuildInteractiveData(), chat)).ToArray());
+            break;
+        case Packet.PacketTypeS2C.S2C_GUILD_PVE_INFO:
+            TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.GuildBossInfoModule>(), packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_MAIN_QUEST_INFO:
             g.m_questInfo.ProcessNetMassage((S2C_MainQuestInfo)packet.m_object);
@@ -415,6 +450,133 @@ public class NetManager : Singleton<NetManager>
             break;
         case Packet.PacketTypeS2C.S2C_STAIR_INFO:
             g.stairInfo = (S2C_StairInfo)packet.m_object;
+            break;
+        case Packet.PacketTypeS2C.S2C_RANK_INFO:
+            g.m_RankMgr.Process((S2C_RankInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_NEW_CHEST_INFO:
+            {
+                // The PvP menu's chests follow these fields through their bindings.
+                S2C_NewChestInfo info = (S2C_NewChestInfo)packet.m_object;
+                TCG.TreasureChestData chests = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.TreasureChestData>();
+                chests.normalChestStartTime.Value = info.normalChestStartTime;
+                chests.winChestStartTime.Value = info.winChestStartTime;
+                chests.winCount.Value = info.winCount;
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_ARENA_INFO:
+            {
+                // The arena run: its status, hero draft and deck, then the arena screen refreshes.
+                S2C_ArenaInfo info = (S2C_ArenaInfo)packet.m_object;
+                ArenaData arena = g.m_arenaData;
+                arena.m_nStatus = info.status;
+                arena.m_nHeroId = info.heroId;
+                arena.m_nWin = info.win;
+                arena.m_nFail = info.fail;
+                arena.m_nBestWinNum = info.bestWin;
+                arena.m_listHeroID.Clear();
+                arena.m_listHeroID.AddRange(info.heroIdList);
+                arena.m_listBaseCard.Clear();
+                info.cardList.ForEach(c => arena.m_listBaseCard.Add(new CardInGroupData(c.cardId, c.num)));
+                EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_STATUS);
+                EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_CARD_GROUP);
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_OWN_CARD_INFO:
+            g.m_userCardGroupData.Process((S2C_OwnCardInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_GROUP_CARD_INFO:
+            g.m_userCardGroupData.Process((S2C_GroupCardInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_BAG_INFO:
+            {
+                // bInit set: the whole bag; else the items listed, with their new counts.
+                S2C_BagInfo info = (S2C_BagInfo)packet.m_object;
+                if (info.bInit != 0)
+                {
+                    g.m_Items.Clear();
+                }
+                foreach (Item item in info.itemList)
+                {
+                    g.m_Items.setItemNum(item.itemId, item.itemNum);
+                }
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_SKIN_INFO:
+            g.m_userSkinData.SetUserSkinData(((S2C_SkinInfo)packet.m_object).skinList);
+            break;
+        case Packet.PacketTypeS2C.S2C_STAGE_SCHEDULE_INFO:
+            {
+                // The furthest stage passed comes as its id; the campaign counts by its stage number.
+                S2C_StageScheduleInfo info = (S2C_StageScheduleInfo)packet.m_object;
+                PVEData pve = ModuleGIMainMenu.Instance.m_pveData;
+                int num;
+                if (BattleEnterInfo.m_dicDifStageNum.TryGetValue(info.stageId, out num))
+                {
+                    pve.m_nEliteStage = num;
+                }
+                else if (BattleEnterInfo.m_dicStageNum.TryGetValue(info.stageId, out num))
+                {
+                    pve.m_nNormalStage = num;
+                }
+                pve.chapterRewardedList = info.chapterRewardList;
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_STAGE_STAR_INFO:
+            {
+                S2C_StageStarInfo info = (S2C_StageStarInfo)packet.m_object;
+                PVEData pve = ModuleGIMainMenu.Instance.m_pveData;
+                if (info.bInit != 0)
+                {
+                    pve.m_dicStageStar.Clear();
+                }
+                info.stageStarList.ForEach(s => pve.m_dicStageStar[s.stageId] = s.starNum);
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_STAGE_COUNT_INFO:
+            {
+                S2C_StageCountInfo info = (S2C_StageCountInfo)packet.m_object;
+                PVEData pve = ModuleGIMainMenu.Instance.m_pveData;
+                if (info.bInit != 0)
+                {
+                    pve.m_dicStageCount.Clear();
+                }
+                info.stageCountList.ForEach(c => pve.m_dicStageCount[c.stageId] = new PVECountData(c.buyCount, c.maxCount, c.remainCount));
+                EventManager.SendEvent(GameEvent.EventType.UI_PVE_REFRESH_COUNT);
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_STAGE_SWEEP_REWARD:
+            {
+                // One sweep's rewards, shown by the sweep window.
+                S2C_StageSweepReward info = (S2C_StageSweepReward)packet.m_object;
+                ModuleGIMainMenu.Instance.m_pveData.m_listSweepRewards.Clear();
+                ModuleGIMainMenu.Instance.m_pveData.m_listSweepRewards.Add(new SweepRewardData(info.rewards.ConvertAll(r => new RewardObjectData(r.rewardId, r.rewardNum))));
+                EventManager.SendEvent(GameEvent.EventType.UI_PVE_REFESH_SWEEPREWARD);
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_STAGE_TICKET_INFO:
+            {
+                // The special campaigns' tickets the player holds and how far each is played.
+                S2C_StageTicketInfo info = (S2C_StageTicketInfo)packet.m_object;
+                PVEData pve = ModuleGIMainMenu.Instance.m_pveData;
+                if (info.bInit != 0)
+                {
+                    pve.ShopChapterList.Clear();
+                    pve.m_finishedTicketIndex.Clear();
+                }
+                foreach (StageTicketInfo ticket in info.stageTicketInfo)
+                {
+                    pve.ShopChapterList.Add(ticket);
+                    pve.m_finishedTicketIndex[ticket.ticketId] = ticket.stageIndex;
+                    if (!g.m_ShopMgr.OwnedStagePackage.Contains(ticket.ticketId))
+                    {
+                        g.m_ShopMgr.OwnedStagePackage.Add(ticket.ticketId);
+                    }
+                }
+            }
+            break;
+        default:
+            DispatchBattle(packet);
             break;
         }
         Singleton<NetSender>.Instance.OnRespond(packet.m_type, packet.m_object);

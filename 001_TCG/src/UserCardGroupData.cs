@@ -50,6 +50,37 @@ public class UserCardGroupData
         return 0;
     }
     /// <summary>
+    /// The server's card list (S2C_OWN_CARD_INFO): bInit set replaces the whole collection, else
+    /// the cards listed take their new counts.
+    /// </summary>
+    public void Process(teltaRix.S2C_OwnCardInfo info)
+    {
+        if (info.bInit != 0)
+        {
+            owncardinfo.Clear();
+        }
+        foreach (teltaRix.CardInfo card in info.cardList)
+        {
+            owncardinfo[card.cardId] = card.num;
+        }
+    }
+    /// <summary>
+    /// The server's decks (S2C_GROUP_CARD_INFO), every deck the player holds.
+    /// </summary>
+    public void Process(teltaRix.S2C_GroupCardInfo info)
+    {
+        grouplistinfo.Clear();
+        foreach (teltaRix.GroupCardInfo deck in info.groupCardInfo)
+        {
+            Dictionary<int, int> cards = new Dictionary<int, int>();
+            foreach (teltaRix.CardInfo card in deck.cardList)
+            {
+                cards[card.cardId] = card.num;
+            }
+            grouplistinfo.Add(new GroupListData(deck.cardIndex, deck.name, deck.jobId, deck.equipList, cards));
+        }
+    }
+    /// <summary>
     /// teamgrouplistinfo is not reset here.
     /// </summary>
     public void Clear()

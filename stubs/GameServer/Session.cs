@@ -10,7 +10,7 @@ using teltaRix;
 
 namespace GameServer
 {
-    public class Session
+    public partial class Session
     {
         public const int HEAD_SIZE = 7;
 
@@ -47,10 +47,7 @@ namespace GameServer
             "C2S_ACTIVITY_REWARD=S2C_ACTIVITY_INFO C2S_NEW_CHEST_REWARD=S2C_NEW_CHEST_REWARD_INFO C2S_STAGE_REWARD=S2C_STAIR_REWARD_INFO " +
             "C2S_CHAPTER_REWARD_DAY_REWARD=S2C_CHAPTER_DAY_REWARD_INFO C2S_STAGE_BUY=S2C_STAGE_TICKET_INFO " +
             "C2S_LIMIT_SHOP_BUY=S2C_LIMIT_SHOP_INFO C2S_LIMIT_CHEST_START=S2C_LIMIT_CHEST_INFO C2S_HERO_CHANGE_SKIN=S2C_SKIN_INFO " +
-            "C2S_START_GAME=S2C_BATTLE_START C2S_BATTLE_CHANGE_CARD=S2C_BATTLE_CHANGE_CARD,S2C_START_LAYOUT " +
-            "C2S_LAYOUT_CARD=S2C_LAYOUT_RETURN C2S_BATTLE_LAYOUT_END=S2C_BATTLE_EVENT C2S_BATTLE_PLAY_END=S2C_START_LAYOUT " +
-            "C2S_STOP_PVP=S2C_BATTLE_END C2S_BATTLE_FAIL=S2C_BATTLE_END C2S_BATTLE_SAY=S2C_BATTLE_SAY " +
-            "C2S_BATTLE_RECONNECT=S2C_BATTLE_RECONNECT C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT= C2S_BATTLE_ROLL_BACK=");
+            "C2S_BATTLE_SAY=S2C_BATTLE_SAY C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT=");
 
         /// <summary>
         /// Requests that start a battle: answered with the battle room on this server's battle
@@ -137,6 +134,7 @@ namespace GameServer
             {
                 Console.WriteLine("session ended: " + e.Message);
             }
+            SocialLogout();
             m_client.Close();
         }
 
@@ -175,7 +173,8 @@ namespace GameServer
                 return null;
             }
             JsonObject state = m_key == null ? null : Program.Store.Player(m_key);
-            object o = Program.Store.Read(() => Messages.Build(t, state == null ? null : state[head]));
+            JsonNode answer = TakeAnswer(head);
+            object o = Program.Store.Read(() => Messages.Build(t, answer ?? (state == null ? null : state[head])));
             Messages.Overlay(o, request);
             return (IProto)o;
         }
@@ -222,9 +221,22 @@ namespace GameServer
                 break;
             }
 
+            if (m_battle && AnswerBattle(name, req, type, sno))
+            {
+                return;
+            }
+            if (!m_battle && m_key != null && AnswerSocial(name, req, type, sno))
+            {
+                return;
+            }
+
             string battleType;
             if (Battles.TryGetValue(name, out battleType))
             {
+                if (m_key != null)
+                {
+                    Battle.Remember(m_key, req);
+                }
                 string roomKey = Guid.NewGuid().ToString("N");
                 lock (Rooms)
                 {
@@ -237,6 +249,8 @@ namespace GameServer
             if (m_key != null)
             {
                 Remember(name, req);
+                RememberQuestMail(name, req);
+                RememberPvpFavour(name, req, type, sno);
             }
 
             string[] heads;
@@ -253,6 +267,86 @@ namespace GameServer
             }
             S2C_ConfirmInfo confirm = new S2C_ConfirmInfo { sessionId = 0, errorCode = Unpaid.Contains(name) ? UNPAID : 0, cno = sno };
             Send("S2C_CONFIRM", type, sno, confirm);
+        }
+
+        /// <summary>
+        /// The battle socket's requests (Battle): each gets the messages that the client's battle
+        /// waits for, then its S2C_CONFIRM; false for a request that is not a battle's.
+        /// </summary>
+        bool AnswerBattle(string name, object req, int type, int sno)
+        {
+            Battle battle = m_key == null ? null : Battle.OfUid((int)Program.Store.Read(() => Program.Store.Player(m_key)["S2C_LOGIN_CHAR_INFO"]["uid"]));
+            int error = 0;
+            switch (name)
+            {
+            case "C2S_START_GAME":
+                if (m_key == null)
+                {
+                    error = Battle.REFUSED;
+                    break;
+                }
+                battle = new Battle(m_key);
+                Send("S2C_BATTLE_START", type, sno, battle.Start());
+                break;
+            case "C2S_BATTLE_RECONNECT":
+                battle = Battle.OfUid(((C2S_CommonIdInfo)req).id);
+                if (battle == null)
+                {
+                    error = Battle.REFUSED;
+                    break;
+                }
+                m_key = battle.Key;
+                Send("S2C_BATTLE_RECONNECT", type, sno, battle.Reconnect());
+                break;
+            case "C2S_BATTLE_CHANGE_CARD":
+            case "C2S_LAYOUT_CARD":
+            case "C2S_BATTLE_ROLL_BACK":
+            case "C2S_BATTLE_LAYOUT_END":
+            case "C2S_BATTLE_PLAY_END":
+            case "C2S_BATTLE_FAIL":
+            case "C2S_STOP_PVP":
+                if (battle == null)
+                {
+                    error = Battle.REFUSED;
+                    break;
+                }
+                switch (name)
+                {
+                case "C2S_BATTLE_CHANGE_CARD":
+                    Send("S2C_BATTLE_CHANGE_CARD", type, sno, battle.ChangeCards((C2S_BattleChangeInfo)req));
+                    Send("S2C_START_LAYOUT", type, sno, battle.NextRound());
+                    break;
+                case "C2S_LAYOUT_CARD":
+                    {
+                        S2C_LayoutReturn laid = battle.Lay((C2S_LayoutCard)req);
+                        if (laid == null)
+                        {
+                            error = Battle.REFUSED;
+                            break;
+                        }
+                        Send("S2C_LAYOUT_RETURN", type, sno, laid);
+                    }
+                    break;
+                case "C2S_BATTLE_ROLL_BACK":
+                    battle.RollBack();
+                    break;
+                case "C2S_BATTLE_LAYOUT_END":
+                    Send("S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.EnemyLayout());
+                    Send("S2C_BATTLE_EVENT", type, sno, battle.RoundEvents());
+                    break;
+                case "C2S_BATTLE_PLAY_END":
+                    Send("S2C_START_LAYOUT", type, sno, battle.NextRound());
+                    break;
+                default:
+                    Send("S2C_BATTLE_END", type, sno, battle.GiveUp());
+                    break;
+                }
+                break;
+            default:
+                return false;
+            }
+            Send("S2C_CONFIRM", type, sno, new S2C_ConfirmInfo { sessionId = 0, errorCode = error, cno = sno });
+            return true;
         }
 
         /// <summary>
@@ -290,6 +384,17 @@ namespace GameServer
                         C2S_SetCommonPair pair = (C2S_SetCommonPair)req;
                         if (pair.key == null) break;
                         Under(state, "commonPairs")[pair.key] = pair.value;
+                    }
+                    break;
+                case "C2S_GET_CHAPTER_REWARD":
+                    {
+                        // The chapters whose reward was taken go back in the campaign's schedule.
+                        JsonObject schedule = Under(state, "S2C_STAGE_SCHEDULE_INFO");
+                        if (schedule["chapterRewardList"] == null)
+                        {
+                            schedule["chapterRewardList"] = new JsonArray();
+                        }
+                        schedule["chapterRewardList"].AsArray().Add(((S2C_CommonIdInfo)req).id);
                     }
                     break;
                 }
@@ -349,6 +454,7 @@ namespace GameServer
             }
             m_key = key;
             JsonObject state = Program.Store.Player(key);
+            SocialLogin(type, sno);
             foreach (JsonNode head in Program.Store.LoginHeads)
             {
                 Send((string)head, type, sno, Build((string)head, null));

@@ -137,6 +137,59 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The state of the player whose uid this is, or null.
+        /// </summary>
+        public JsonObject PlayerOfUid(int uid)
+        {
+            lock (m_lock)
+            {
+                foreach (var kv in Players)
+                {
+                    JsonNode info = kv.Value["S2C_LOGIN_CHAR_INFO"];
+                    if (info != null && info["uid"] != null && (int)info["uid"] == uid)
+                    {
+                        return kv.Value.AsObject();
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The state of the player who took this name, or null.
+        /// </summary>
+        public JsonObject PlayerOfName(string username)
+        {
+            lock (m_lock)
+            {
+                foreach (var kv in Players)
+                {
+                    JsonNode info = kv.Value["S2C_LOGIN_CHAR_INFO"];
+                    if (info != null && !string.IsNullOrEmpty(username) && (string)info["username"] == username)
+                    {
+                        return kv.Value.AsObject();
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Data that all players share (the guilds), under name; made empty on first use.
+        /// </summary>
+        public JsonObject Shared(string name)
+        {
+            lock (m_lock)
+            {
+                if (m_data[name] == null)
+                {
+                    m_data[name] = new JsonObject();
+                }
+                return m_data[name].AsObject();
+            }
+        }
+
+        /// <summary>
         /// Runs a change of a player's state under the store's lock and keeps it.
         /// </summary>
         public void Change(Action change)

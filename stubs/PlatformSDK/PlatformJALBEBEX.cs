@@ -1,14 +1,12 @@
-// Stand-in for the JALBEBEX platform SDK (sign-in, role report, payment): signs in the account the player last typed (or a local guest); a payment answers unpaid.
+// Stand-in for the JALBEBEX platform SDK (sign-in, role report, payment): signs in the account the player logged in with in the game's account window (or a local guest); a payment answers unpaid.
 using System.Collections;
 using UnityEngine;
 
 public static class PlatformJALBEBEX
 {
     const string KEY_GUEST_ACCOUNT = "PlatformJALBEBEX.GuestAccount";
-    const string KEY_GUEST_TOKEN = "PlatformJALBEBEX.GuestToken";
 
     static string s_accountId;
-    static string s_token;
 
     /// <summary>
     /// The result the SDK sends back (as "5,&lt;result&gt;" to Globals.AndroidCallBack) after a
@@ -17,39 +15,48 @@ public static class PlatformJALBEBEX
     public static string PayResult = "CANCEL";
 
     /// <summary>
-    /// Signs in: the account saved by the game's own login (TemplateLoginAndRegister), else a
-    /// guest account made once on this machine and kept in PlayerPrefs.
+    /// Signs in. The first call of a run with an account saved by the game's own login
+    /// (TemplateLoginAndRegister) signs in that account at once; otherwise the SDK's sign-in window
+    /// stands as the game's own account window, on the login menu, where the player logs in,
+    /// registers or goes on as a guest.
     /// </summary>
     public static void InitSDK()
     {
         string token;
         int accountId;
-        if (Singleton<PlayerPrefsManager>.Instance.TryAndGetServerToken(out token, out accountId))
-        {
-            s_accountId = accountId.ToString();
-            s_token = token;
-        }
-        else
-        {
-            if (!PlayerPrefs.HasKey(KEY_GUEST_ACCOUNT))
-            {
-                PlayerPrefs.SetString(KEY_GUEST_ACCOUNT, "guest" + new System.Random().Next(100000, 1000000));
-                PlayerPrefs.SetString(KEY_GUEST_TOKEN, System.Guid.NewGuid().ToString("N"));
-                PlayerPrefs.Save();
-            }
-            s_accountId = PlayerPrefs.GetString(KEY_GUEST_ACCOUNT);
-            s_token = PlayerPrefs.GetString(KEY_GUEST_TOKEN);
-        }
-        Debug.Log("PlatformJALBEBEX: signed in as " + s_accountId);
+        bool saved = Singleton<PlayerPrefsManager>.Instance.TryAndGetServerToken(out token, out accountId);
+        bool window = s_accountId != null || !saved;
+        s_accountId = saved ? accountId.ToString() : string.Empty;
+        if (window && GameObject.Find("/UI Root/LayoutLoginMenu") != null && GameObject.Find("/UI Root/LayoutLoginMenu/TemplateLoginAndRegister") == null)
+            Singleton<UIManager>.Instance.Popup(TemplateLoginAndRegister.RES_PATH, UIDefine.LAYOUT_TYPE.LayoutLoginMenu, TemplateLoginAndRegister.InitArgs.DEFAULT);
+        Debug.Log("PlatformJALBEBEX: " + (window ? "sign-in window" : "signed in as account " + s_accountId));
     }
 
-    /// <summary>The signed-in account; false before InitSDK.</summary>
+    /// <summary>
+    /// The signed-in account: the one saved by the game's login, else a guest made once on this
+    /// machine and kept in PlayerPrefs (a guest has no token: the server knows it by its id);
+    /// false before InitSDK.
+    /// </summary>
     public static bool GetUserInfo(out string accid, out string tocken, out string sergmntflg)
     {
-        accid = s_accountId;
-        tocken = s_token;
         sergmntflg = string.Empty;
-        return !string.IsNullOrEmpty(s_accountId);
+        accid = null;
+        tocken = string.Empty;
+        if (s_accountId == null) return false;
+        int accountId;
+        if (Singleton<PlayerPrefsManager>.Instance.TryAndGetServerToken(out tocken, out accountId))
+        {
+            accid = accountId.ToString();
+            return true;
+        }
+        if (!PlayerPrefs.HasKey(KEY_GUEST_ACCOUNT))
+        {
+            PlayerPrefs.SetString(KEY_GUEST_ACCOUNT, "guest" + new System.Random().Next(100000, 1000000));
+            PlayerPrefs.Save();
+        }
+        accid = PlayerPrefs.GetString(KEY_GUEST_ACCOUNT);
+        tocken = string.Empty;
+        return true;
     }
 
     /// <summary>Reports the role entering a server; nothing is sent anywhere.</summary>

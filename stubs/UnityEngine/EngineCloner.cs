@@ -19,10 +19,18 @@ namespace UnityEngine
             ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             if (ctor != null)
             {
-                try { return (Component)ctor.Invoke(null); }
+                try { return SerializedDefaults((Component)ctor.Invoke(null)); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             }
-            return (Component)RuntimeHelpers.GetUninitializedObject(t);
+            return SerializedDefaults((Component)RuntimeHelpers.GetUninitializedObject(t));
+        }
+
+        /// <summary>The engine's serializer never leaves a serialized curve null: an unset one is an empty curve.</summary>
+        static Component SerializedDefaults(Component c)
+        {
+            foreach (FieldInfo f in FieldsOf(c.GetType()))
+                if (f.FieldType == typeof(AnimationCurve) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
+            return c;
         }
 
         static FieldInfo[] FieldsOf(Type type)

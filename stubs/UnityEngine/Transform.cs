@@ -178,6 +178,14 @@ namespace UnityEngine
                     GameObject child = new GameObject(part, false);
                     child.IsPlaceholder = true;
                     child.transform.SetParentQuiet(t);
+                    // A part that is a prefab of its own carries its script: the class named after an
+                    // enclosing prefab's script and the part ("TemplateScenario" + "Banner").
+                    for (Transform a = t; a != null && a.m_gameObject.IsPlaceholder; a = a.m_parent)
+                    {
+                        string owner = a.name.Replace("(Clone)", string.Empty);
+                        System.Type nested = owner.StartsWith("Template") || owner.StartsWith("Layout") ? GameObject.FindComponentType(owner + part) : null;
+                        if (nested != null) { child.AddComponent(nested); break; }
+                    }
                     EngineLoop.RefreshTree(child);
                     next = child.transform;
                 }

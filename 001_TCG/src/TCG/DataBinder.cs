@@ -5,8 +5,8 @@ using UnityEngine;
 namespace TCG
 {
     /// <summary>
-    /// Binds responders to one field of a data module: a responder runs when that field changes,
-    /// when the whole module is committed, and on Refresh.
+    /// Binds responders to one field of a data module (or, with no field, to all of them): a
+    /// responder runs when that field changes, when the whole module is committed, and on Refresh.
     /// </summary>
     public class DataBinder
     {
@@ -27,12 +27,13 @@ namespace TCG
             binding.respond = () => responder(new ViewHandlerArgs<T>
             {
                 target = target,
-                updateData = dataMdl.GetDataHandler(field) as DataHandler,
+                updateData = field == null ? null : dataMdl.GetDataHandler(field) as DataHandler,
                 dataMdl = dataMdl
             });
             binding.onUpdated = (sender, e) =>
             {
-                if (e.Data.Name == field || e.Data.Name == "$ANY$")
+                // A null field binds the responder to every change of the module.
+                if (field == null || e.Data.Name == field || e.Data.Name == "$ANY$")
                 {
                     binding.respond();
                 }

@@ -1,0 +1,280 @@
+// Stand-in for the game server (part of the stubs/GameServer console program): a battle on the
+// battle socket. It holds no battle rules: the sides, the opening hand, the cards drawn each round
+// and each round's mana come from the player's state (its "battle" entry, see newplayer.json) and
+// from the battle's start request; the server keeps the hand, the cards laid and the units on the
+// board, and answers each of the client's plays with the messages its code waits for.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using teltaRix;
+
+namespace GameServer
+{
+    public class Battle
+    {
+        /// <summary>Confirm error of a play that the battle cannot take (a card not in the hand).</summary>
+        public const int REFUSED = -1;
+
+        // BATTLE_STATUS of the client: laying cards, and showing the round's events.
+        const int STATUS_EMBATTLE = 4;
+        const int STATUS_PLAY_RECORD = 8;
+
+        /// <summary>The last battle start request of each player (game socket), by player key.</summary>
+        static readonly Dictionary<string, object> Requests = new Dictionary<string, object>();
+        /// <summary>The running battles, by the player's uid (a reconnect names only the uid).</summary>
+        static readonly Dictionary<int, Battle> Running = new Dictionary<int, Battle>();
+
+        public readonly string Key;
+        readonly int m_uid;
+        JsonObject m_start;
+        JsonObject m_layout;
+        readonly Queue<JsonNode> m_deck = new Queue<JsonNode>();
+        readonly List<JsonObject> m_hand = new List<JsonObject>();
+        readonly List<JsonObject> m_laid = new List<JsonObject>();
+        readonly List<LayoutCard> m_laidCards = new List<LayoutCard>();
+        readonly List<JsonObject> m_board = new List<JsonObject>();
+        int m_round;
+        int m_nextIndex;
+        int m_nextFighter = 1;
+        bool m_layoutEnded;
+
+        public static void Remember(string key, object startRequest)
+        {
+            lock (Requests)
+            {
+                Requests[key] = startRequest;
+            }
+        }
+
+        public static Battle OfUid(int uid)
+        {
+            lock (Running)
+            {
+                Battle b;
+                return Running.TryGetValue(uid, out b) ? b : null;
+            }
+        }
+
+        /// <summary>
+        /// A new battle of the player under key, from the player's state and the battle's start
+        /// request: the enemy is the boss that the request names.
+        /// </summary>
+        public Battle(string key)
+        {
+            Key = key;
+            JsonObject state = Program.Store.Player(key);
+            object request;
+            lock (Requests)
+            {
+                Requests.TryGetValue(key, out request);
+            }
+            Program.Store.Read(() =>
+            {
+                JsonObject template = (state["battle"] ?? new JsonObject()).DeepClone().AsObject();
+                JsonObject info = state["S2C_LOGIN_CHAR_INFO"].AsObject();
+                JsonObject fighter = (template["fighter"] ?? new JsonObject()).AsObject();
+                fighter["uid"] = (int)info["uid"];
+                fighter["name"] = info["username"] == null ? string.Empty : (string)info["username"];
+                JsonObject opp = (template["oppFighter"] ?? new JsonObject()).AsObject();
+                C2S_BattleDeck deck = request as C2S_BattleDeck;
+                if (deck != null && deck.bossId != 0)
+                {
+                    opp["uid"] = deck.bossId;
+                }
+                m_start = new JsonObject { ["fighter"] = fighter.DeepClone(), ["oppFighter"] = opp.DeepClone(), ["noChange"] = template["noChange"] == null ? 0 : (int)template["noChange"] };
+                m_layout = (template["layout"] ?? new JsonObject()).AsObject().DeepClone().AsObject();
+                foreach (JsonNode card in (template["hand"] ?? new JsonArray()).AsArray())
+                {
+                    m_hand.Add(NewCard(card));
+                }
+                foreach (JsonNode card in (template["deck"] ?? new JsonArray()).AsArray())
+                {
+                    m_deck.Enqueue(card);
+                }
+                return 0;
+            });
+            m_uid = (int)m_start["fighter"]["uid"];
+            m_start["handCards"] = Cards(m_hand);
+            lock (Running)
+            {
+                Running[m_uid] = this;
+            }
+        }
+
+        JsonObject NewCard(JsonNode card)
+        {
+            JsonObject c = card.DeepClone().AsObject();
+            c["cardIndex"] = ++m_nextIndex;
+            c["uid"] = m_uid;
+            return c;
+        }
+
+        static JsonArray Cards(List<JsonObject> cards)
+        {
+            JsonArray a = new JsonArray();
+            foreach (JsonObject c in cards) a.Add(c.DeepClone());
+            return a;
+        }
+
+        static T Build<T>(JsonNode json)
+        {
+            return (T)Messages.Build(typeof(T), json);
+        }
+
+        public S2C_BattleStartInfo Start()
+        {
+            return Build<S2C_BattleStartInfo>(m_start);
+        }
+
+        /// <summary>
+        /// The kicked cards leave the hand for as many of the deck's next cards.
+        /// </summary>
+        public S2C_BattleChangeInfo ChangeCards(C2S_BattleChangeInfo req)
+        {
+            List<JsonObject> fresh = new List<JsonObject>();
+            foreach (int index in req.cards)
+            {
+                JsonObject old = m_hand.Find(c => (int)c["cardIndex"] == index);
+                if (old == null || m_deck.Count == 0) continue;
+                m_hand.Remove(old);
+                JsonObject card = NewCard(m_deck.Dequeue());
+                m_hand.Add(card);
+                fresh.Add(card);
+            }
+            return Build<S2C_BattleChangeInfo>(new JsonObject { ["handCards"] = Cards(fresh) });
+        }
+
+        /// <summary>
+        /// The next round's layout: its mana from the state, the deck's next card drawn (a new
+        /// card carries its index; the hand's others come with none).
+        /// </summary>
+        public S2C_StartLayout NextRound()
+        {
+            m_round++;
+            m_laid.Clear();
+            m_laidCards.Clear();
+            m_layoutEnded = false;
+            JsonArray drawn = new JsonArray();
+            if (m_deck.Count > 0)
+            {
+                JsonObject card = NewCard(m_deck.Dequeue());
+                m_hand.Add(card);
+                drawn.Add(card.DeepClone());
+            }
+            return Layout(drawn);
+        }
+
+        S2C_StartLayout Layout(JsonArray handCards)
+        {
+            JsonObject layout = m_layout.DeepClone().AsObject();
+            layout["handCards"] = handCards;
+            layout["cardNum"] = m_hand.Count;
+            layout["serverTime"] = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return Build<S2C_StartLayout>(layout);
+        }
+
+        /// <summary>
+        /// A card laid on the grid: it leaves the hand and stands at the position asked as a new
+        /// unit; null (refused) when the hand holds no card of that index.
+        /// </summary>
+        public S2C_LayoutReturn Lay(C2S_LayoutCard req)
+        {
+            JsonObject card = m_hand.Find(c => (int)c["cardIndex"] == req.cardIndex);
+            if (card == null || m_layoutEnded)
+            {
+                return null;
+            }
+            m_hand.Remove(card);
+            JsonObject unit = new JsonObject
+            {
+                ["cardId"] = (int)card["cardId"],
+                ["fighterId"] = m_nextFighter++,
+                ["position"] = req.position,
+                ["uid"] = m_uid,
+                ["hp"] = card["Def"] == null ? 0 : (int)card["Def"],
+                ["maxHp"] = card["Def"] == null ? 0 : (int)card["Def"],
+                ["Atk"] = card["Atk"] == null ? 0 : (int)card["Atk"],
+            };
+            unit["card"] = card;
+            m_laid.Add(unit);
+            LayoutCard laid = new LayoutCard { cardIndex = req.cardIndex, position = req.position, side = req.side, targetId = req.targetId };
+            m_laidCards.Add(laid);
+            JsonObject plain = unit.DeepClone().AsObject();
+            plain.Remove("card");
+            return Build<S2C_LayoutReturn>(new JsonObject { ["success"] = 1, ["battleCards"] = new JsonArray(plain) });
+        }
+
+        /// <summary>The round's plays taken back: the cards go back to the hand.</summary>
+        public void RollBack()
+        {
+            foreach (JsonObject unit in m_laid)
+            {
+                m_hand.Add(unit["card"].AsObject());
+            }
+            m_laid.Clear();
+            m_laidCards.Clear();
+        }
+
+        /// <summary>The other side laid nothing (the state holds no plays of it).</summary>
+        public S2C_BattleLayoutEvent EnemyLayout()
+        {
+            m_layoutEnded = true;
+            return Build<S2C_BattleLayoutEvent>(new JsonObject());
+        }
+
+        /// <summary>
+        /// The round's events: each card laid opens (BATTLE_EVENT_OPEN), as the unit that it
+        /// became; the units stay on the board.
+        /// </summary>
+        public S2C_BattleEvents RoundEvents()
+        {
+            JsonArray events = new JsonArray();
+            foreach (JsonObject unit in m_laid)
+            {
+                JsonObject plain = unit.DeepClone().AsObject();
+                plain.Remove("card");
+                m_board.Add(plain);
+                events.Add(new JsonObject
+                {
+                    ["eventType"] = 4,
+                    ["events"] = new JsonArray(new JsonObject { ["attacker"] = m_uid + "_" + (int)unit["position"], ["battleCards"] = new JsonArray(plain.DeepClone()) }),
+                });
+            }
+            m_laid.Clear();
+            m_laidCards.Clear();
+            return Build<S2C_BattleEvents>(new JsonObject { ["events"] = events });
+        }
+
+        /// <summary>The player gave up: the other side wins.</summary>
+        public S2C_BattleEnd GiveUp()
+        {
+            lock (Running)
+            {
+                Running.Remove(m_uid);
+            }
+            return Build<S2C_BattleEnd>(new JsonObject { ["winner"] = (int)m_start["oppFighter"]["uid"] });
+        }
+
+        /// <summary>
+        /// The battle as it stands: the sides with the units on the board, the hand, the cards laid
+        /// this round, the phase and the round.
+        /// </summary>
+        public S2C_BattleReconnectInfo Reconnect()
+        {
+            JsonObject start = m_start.DeepClone().AsObject();
+            start["fighter"]["battleCards"] = Cards(m_board);
+            start["handCards"] = new JsonArray();
+            List<JsonObject> hand = new List<JsonObject>(m_hand);
+            foreach (JsonObject unit in m_laid) hand.Add(unit["card"].AsObject());
+            S2C_BattleReconnectInfo info = new S2C_BattleReconnectInfo
+            {
+                battleStartInfo = Build<S2C_BattleStartInfo>(start),
+                startLayout = Layout(Cards(hand)),
+                battleStatus = m_layoutEnded ? STATUS_PLAY_RECORD : STATUS_EMBATTLE,
+                round = m_round,
+            };
+            foreach (LayoutCard laid in m_laidCards) info.layoutCards_Add(laid);
+            return info;
+        }
+    }
+}

@@ -1,0 +1,97 @@
+// Stand-in for the game server (part of the stubs/GameServer console program): what the PvP chest,
+// arena, rank list and favour (date) requests change in the player's state, and the answers that
+// carry it. No game rules: a choice is only recorded, a chest taken only restarts its timer.
+using System;
+using System.Text.Json.Nodes;
+using teltaRix;
+
+namespace GameServer
+{
+    public partial class Session
+    {
+        /// <summary>The C2S_ARENA_INFO request kinds (LayoutArenaUI and its templates).</summary>
+        const int ARENA_BUY = 1, ARENA_CHOOSE = 2, ARENA_MATCH = 3, ARENA_GIVE_UP = 4, ARENA_REWARD = 5;
+        /// <summary>The C2S_FAVOR_INFO request kinds (TCG.ActionType).</summary>
+        const int FAVOR_USE_CARD = 1;
+
+        void RememberPvpFavour(string name, object req, int type, int sno)
+        {
+            JsonObject state = Program.Store.Player(m_key);
+            Program.Store.Change(() =>
+            {
+                switch (name)
+                {
+                case "C2S_NEW_CHEST_REWARD":
+                    {
+                        // The chest taken starts its timer again from now; the chest info goes out first.
+                        JsonObject chests = Under(state, "S2C_NEW_CHEST_INFO");
+                        chests[((C2S_CommonIdInfo)req).id == 1 ? "normalChestStartTime" : "winChestStartTime"] = Now();
+                        Send("S2C_NEW_CHEST_INFO", type, sno, Build("S2C_NEW_CHEST_INFO", null));
+                    }
+                    break;
+                case "C2S_ARENA_INFO":
+                    Arena(Under(state, "S2C_ARENA_INFO"), (C2S_ArenaInfo)req);
+                    break;
+                case "C2S_RANK_INFO":
+                    {
+                        // One list per rank type, as the player's state holds them.
+                        JsonNode lists = state["rankLists"];
+                        JsonNode list = lists == null ? null : lists[((C2S_CommonIdInfo)req).id.ToString()];
+                        m_answers["S2C_RANK_INFO"] = new JsonObject { ["rankList"] = list == null ? new JsonArray() : list.DeepClone() };
+                    }
+                    break;
+                case "C2S_FAVOR_INFO":
+                    {
+                        C2S_FavorInfo favor = (C2S_FavorInfo)req;
+                        if (favor.type != FAVOR_USE_CARD)
+                        {
+                            break;
+                        }
+                        // The date action used is kept on that heroine; the answer names her alone.
+                        JsonObject info = Under(state, "S2C_FAVOR_INFO");
+                        foreach (JsonNode hero in List(info, "heroFavors"))
+                        {
+                            if (hero["heroId"] != null && (int)hero["heroId"] == favor.heroId)
+                            {
+                                List(hero.AsObject(), "usedCardIdList").Add(favor.cardId);
+                                m_answers["S2C_FAVOR_INFO"] = new JsonObject { ["bInit"] = 0, ["heroFavors"] = new JsonArray(hero.DeepClone()) };
+                            }
+                        }
+                    }
+                    break;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The arena run as the player steers it: bought, a hero or deck chosen, matching, given up
+        /// or its reward taken.
+        /// </summary>
+        static void Arena(JsonObject arena, C2S_ArenaInfo req)
+        {
+            switch (req.type)
+            {
+            case ARENA_BUY:
+                arena["status"] = 1;
+                arena["heroId"] = -1;
+                arena["win"] = 0;
+                arena["fail"] = 0;
+                break;
+            case ARENA_CHOOSE:
+                if (arena["heroId"] == null || (int)arena["heroId"] == -1)
+                {
+                    arena["heroId"] = req.value;
+                }
+                break;
+            case ARENA_MATCH:
+                arena["status"] = 2;
+                break;
+            case ARENA_GIVE_UP:
+            case ARENA_REWARD:
+                arena["status"] = -1;
+                arena["heroId"] = -1;
+                break;
+            }
+        }
+    }
+}

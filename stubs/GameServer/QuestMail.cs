@@ -1,0 +1,150 @@
+// Stand-in for the game server (part of the stubs/GameServer console program): what the quest,
+// sign-in, level reward and mail requests change in the player's state, and the answers that tell
+// the client only what changed. No game rules: a reward taken is only marked taken.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using teltaRix;
+
+namespace GameServer
+{
+    public partial class Session
+    {
+        /// <summary>
+        /// Answers of the request being handled, by response head, sent in place of the state
+        /// under that head.
+        /// </summary>
+        readonly Dictionary<string, JsonNode> m_answers = new Dictionary<string, JsonNode>();
+
+        /// <summary>The C2S_MAIL_INFO request kinds (the client's MailMgr.MailOperate).</summary>
+        const int MAIL_SEND = 1, MAIL_READ = 2, MAIL_GET_ATTACH = 3, MAIL_GET_ALL_ATTACH = 4, MAIL_DELETE = 5;
+        const int MAIL_TYPE_FRIEND = 2;
+
+        JsonNode TakeAnswer(string head)
+        {
+            JsonNode answer;
+            if (m_answers.Remove(head, out answer))
+            {
+                return answer;
+            }
+            return null;
+        }
+
+        void RememberQuestMail(string name, object req)
+        {
+            JsonObject state = Program.Store.Player(m_key);
+            Program.Store.Change(() =>
+            {
+                switch (name)
+                {
+                case "C2S_MAIN_QUEST_REWARD":
+                    Taken(state, "S2C_MAIN_QUEST_INFO", "mainQuests", "GroupId", ((C2S_MainQuestRewardInfo)req).groupId);
+                    break;
+                case "C2S_DAILY_QUEST_REWARD":
+                    Taken(state, "S2C_DAILY_QUEST_INFO", "dailyQuests", "QuestId", ((C2S_DailyQuestRewardInfo)req).questId);
+                    break;
+                case "C2S_SIGN":
+                    {
+                        JsonObject sign = Under(state, "S2C_SIGN_INFO");
+                        if (sign["canSign"] != null && (int)sign["canSign"] != 0)
+                        {
+                            sign["signCount"] = (sign["signCount"] == null ? 0 : (int)sign["signCount"]) + 1;
+                            sign["canSign"] = 0;
+                        }
+                    }
+                    break;
+                case "C2S_LV_REWARD":
+                    {
+                        JsonObject lv = Under(state, "S2C_LV_REWARD_INFO");
+                        lv["rewardIndex"] = (lv["rewardIndex"] == null ? 0 : (int)lv["rewardIndex"]) + 1;
+                    }
+                    break;
+                case "C2S_MAIL_INFO":
+                    Mail(state, (C2S_MailInfo)req);
+                    break;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The quest whose reward was taken leaves the player's list; the answer names it removed.
+        /// </summary>
+        void Taken(JsonObject state, string head, string listName, string idName, int id)
+        {
+            JsonArray list = List(Under(state, head), listName);
+            for (int i = list.Count - 1; i >= 0; i--)
+            {
+                if (list[i][idName] != null && (int)list[i][idName] == id)
+                {
+                    list.RemoveAt(i);
+                }
+            }
+            m_answers[head] = new JsonObject { ["bInit"] = 0, ["removeQuestList"] = new JsonArray(id) };
+        }
+
+        void Mail(JsonObject state, C2S_MailInfo req)
+        {
+            JsonArray mails = List(Under(state, "S2C_MAIL_INFO"), "mails");
+            JsonArray changed = new JsonArray();
+            JsonArray removed = new JsonArray();
+            if (req.type == MAIL_SEND)
+            {
+                // Delivered to the player of that uid, when this server knows one.
+                JsonObject to = Program.Store.PlayerOfUid(req.uid);
+                if (to != null)
+                {
+                    JsonArray box = List(Under(to, "S2C_MAIL_INFO"), "mails");
+                    int index = 0;
+                    foreach (JsonNode m in box)
+                    {
+                        index = Math.Max(index, (int)m["mailIndex"]);
+                    }
+                    JsonNode from = state["S2C_LOGIN_CHAR_INFO"];
+                    box.Add(new JsonObject
+                    {
+                        ["mailIndex"] = index + 1, ["type"] = MAIL_TYPE_FRIEND, ["fromUid"] = (int)from["uid"],
+                        ["fromName"] = (string)from["username"] ?? string.Empty, ["head"] = req.head ?? string.Empty,
+                        ["message"] = req.message ?? string.Empty, ["receiveTime"] = Now(), ["read"] = 0, ["hasReward"] = 0,
+                    });
+                }
+            }
+            for (int i = mails.Count - 1; i >= 0; i--)
+            {
+                JsonNode mail = mails[i];
+                bool all = req.type == MAIL_GET_ALL_ATTACH && mail["hasReward"] != null && (int)mail["hasReward"] != 0;
+                if (!all && (int)mail["mailIndex"] != req.mailIndex)
+                {
+                    continue;
+                }
+                switch (req.type)
+                {
+                case MAIL_READ:
+                    mail["read"] = 1;
+                    break;
+                case MAIL_GET_ATTACH:
+                case MAIL_GET_ALL_ATTACH:
+                    mail["hasReward"] = 0;
+                    mail["read"] = 1;
+                    break;
+                case MAIL_DELETE:
+                    mails.RemoveAt(i);
+                    removed.Add(req.mailIndex);
+                    continue;
+                default:
+                    continue;
+                }
+                changed.Add(mail.DeepClone());
+            }
+            m_answers["S2C_MAIL_INFO"] = new JsonObject { ["bInit"] = 0, ["mails"] = changed, ["removeList"] = removed };
+        }
+
+        static JsonArray List(JsonObject o, string name)
+        {
+            if (o[name] == null)
+            {
+                o[name] = new JsonArray();
+            }
+            return o[name].AsArray();
+        }
+    }
+}

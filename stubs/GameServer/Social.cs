@@ -1,0 +1,442 @@
+// Stand-in for the game server (part of the stubs/GameServer console program): friends and guilds.
+// Who asked whom, who is whose friend, the guilds with their members and chat, kept in the
+// players' state and in the shared data; the players online are told at once. No game rules (no
+// limits, costs or ranks beyond the founder's).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using teltaRix;
+
+namespace GameServer
+{
+    public partial class Session
+    {
+        /// <summary>The game sockets of the players online, by uid.</summary>
+        static readonly Dictionary<int, Session> Online = new Dictionary<int, Session>();
+
+        /// <summary>Confirm error codes: no player or guild of that name or id; a name or a place taken.</summary>
+        public const int NOT_FOUND = 2, TAKEN = 3;
+
+        const int FRIEND_ADD = 1, FRIEND_ANSWER = 2, FRIEND_DELETE = 3, FRIEND_CHAT = 6;
+        const int CHAT = 1, MASTER = 3, MEMBER = 1;
+
+        int m_uid;
+
+        /// <summary>
+        /// At login: this player is online, its friend list goes out with the login heads, and its
+        /// guild and the guild's chat go out at once.
+        /// </summary>
+        void SocialLogin(int type, int sno)
+        {
+            JsonObject me = Program.Store.Player(m_key);
+            m_uid = Uid(me);
+            lock (Online)
+            {
+                Online[m_uid] = this;
+            }
+            Program.Store.Read(() =>
+            {
+                JsonArray friends = new JsonArray(), applies = new JsonArray();
+                foreach (int uid in Ids(me, "friends")) AddOf(friends, uid, FriendJson);
+                foreach (int uid in Ids(me, "friendApplies")) AddOf(applies, uid, ApplyJson);
+                m_answers["S2C_FRIEND_INFO"] = new JsonObject { ["bInit"] = 1, ["friends"] = friends, ["applyList"] = applies };
+                return 0;
+            });
+            JsonObject guild = GuildOf(me);
+            Push(this, "S2C_GUILD_INFO", Program.Store.Read(() => GuildJson(guild)), type, sno);
+            if (guild != null)
+            {
+                Push(this, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), type, sno);
+            }
+        }
+
+        void SocialLogout()
+        {
+            lock (Online)
+            {
+                Session s;
+                if (m_uid != 0 && Online.TryGetValue(m_uid, out s) && s == this)
+                {
+                    Online.Remove(m_uid);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The friend and guild requests: answered here, with their S2C_CONFIRM (true), or left to
+        /// the answers by head with the message set here (false).
+        /// </summary>
+        bool AnswerSocial(string name, object req, int type, int sno)
+        {
+            JsonObject me = Program.Store.Player(m_key);
+            int error = 0;
+            switch (name)
+            {
+            case "C2S_FRIEND_INFO":
+                error = AnswerFriend(me, (C2S_FriendInfo)req, type, sno);
+                break;
+            case "C2S_WATCH_FRIEND":
+                {
+                    JsonObject other = Program.Store.PlayerOfUid(((C2S_CommonIdInfo)req).id);
+                    if (other == null)
+                    {
+                        error = NOT_FOUND;
+                        break;
+                    }
+                    m_answers["S2C_WATCH_FRIEND"] = Program.Store.Read(() =>
+                    {
+                        JsonObject guild = GuildOf(other);
+                        return (JsonNode)new JsonObject { ["lv"] = Num(other, "lv", 1), ["bestWin"] = 0, ["heroIdList"] = new JsonArray(), ["stair"] = 0, ["star"] = 0, ["stairScore"] = 0, ["guildName"] = guild == null ? string.Empty : (string)guild["guildName"] };
+                    });
+                    return false;
+                }
+            case "C2S_GUILD_CREATE":
+                {
+                    C2S_GuildCreateInfo create = (C2S_GuildCreateInfo)req;
+                    JsonObject guilds = Program.Store.Shared("guilds");
+                    if (GuildOf(me) != null || string.IsNullOrWhiteSpace(create.name) || FindGuild(g => (string)g["guildName"] == create.name) != null)
+                    {
+                        error = TAKEN;
+                        break;
+                    }
+                    JsonObject guild = null;
+                    Program.Store.Change(() =>
+                    {
+                        int id = guilds["next"] == null ? 1 : (int)guilds["next"];
+                        guilds["next"] = id + 1;
+                        guild = new JsonObject
+                        {
+                            ["guildId"] = id, ["guildName"] = create.name, ["lv"] = 1, ["exp"] = 0, ["guildImage"] = 0, ["qq"] = create.qq,
+                            ["notice"] = create.notice ?? string.Empty, ["needStair"] = 0, ["isRecruitOpen"] = 1,
+                            ["members"] = new JsonArray(new JsonObject { ["uid"] = m_uid, ["power"] = MASTER }), ["chat"] = new JsonArray(),
+                        };
+                        guilds[id.ToString()] = guild;
+                        me["guildId"] = id;
+                    });
+                    Push(this, "S2C_GUILD_INFO", Program.Store.Read(() => GuildJson(guild)), type, sno);
+                }
+                break;
+            case "C2S_GUILD_SEARCH":
+            case "C2S_GUILD_RECOMMEND":
+                {
+                    string text = name == "C2S_GUILD_SEARCH" ? ((C2S_GuildInfo)req).name ?? string.Empty : string.Empty;
+                    JsonArray rows = new JsonArray();
+                    Program.Store.Read(() =>
+                    {
+                        foreach (var kv in Program.Store.Shared("guilds"))
+                        {
+                            if (kv.Value is JsonObject g && ((string)g["guildName"]).Contains(text, StringComparison.OrdinalIgnoreCase))
+                            {
+                                rows.Add(RowJson(g));
+                            }
+                        }
+                        return 0;
+                    });
+                    Push(this, "S2C_SEARCH_GUILD_INFO", new JsonObject { ["guildList"] = rows }, type, sno);
+                }
+                break;
+            case "C2S_GUILD_WATCH":
+                {
+                    JsonObject guild = FindGuild(g => (int)g["guildId"] == ((C2S_GuildInfo)req).id);
+                    if (guild == null)
+                    {
+                        error = NOT_FOUND;
+                        break;
+                    }
+                    Push(this, "S2C_WATCH_GUILD_INFO", Program.Store.Read(() => GuildJson(guild)), type, sno);
+                }
+                break;
+            case "C2S_GUILD_JOIN":
+                {
+                    JsonObject guild = FindGuild(g => (int)g["guildId"] == ((C2S_GuildInfo)req).id);
+                    if (guild == null)
+                    {
+                        error = NOT_FOUND;
+                        break;
+                    }
+                    if (GuildOf(me) != null)
+                    {
+                        error = TAKEN;
+                        break;
+                    }
+                    Program.Store.Change(() =>
+                    {
+                        guild["members"].AsArray().Add(new JsonObject { ["uid"] = m_uid, ["power"] = MEMBER });
+                        me["guildId"] = (int)guild["guildId"];
+                    });
+                    TellGuild(guild, type, sno);
+                    Push(this, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), type, sno);
+                }
+                break;
+            case "C2S_GUILD_EXIT":
+                {
+                    JsonObject guild = GuildOf(me);
+                    if (guild == null)
+                    {
+                        error = NOT_FOUND;
+                        break;
+                    }
+                    Program.Store.Change(() =>
+                    {
+                        JsonArray members = guild["members"].AsArray();
+                        for (int i = members.Count - 1; i >= 0; i--)
+                        {
+                            if ((int)members[i]["uid"] == m_uid) members.RemoveAt(i);
+                        }
+                        me.Remove("guildId");
+                    });
+                    Push(this, "S2C_GUILD_INFO", new JsonObject { ["guildId"] = 0 }, type, sno);
+                    TellGuild(guild, 0, 0);
+                }
+                break;
+            case "C2S_GUILD_CHAT":
+                {
+                    JsonObject guild = GuildOf(me);
+                    if (guild == null)
+                    {
+                        error = NOT_FOUND;
+                        break;
+                    }
+                    JsonObject chat = null;
+                    Program.Store.Change(() =>
+                    {
+                        JsonArray list = guild["chat"].AsArray();
+                        chat = new JsonObject
+                        {
+                            ["rtype"] = CHAT, ["uid"] = m_uid, ["username"] = Name(me), ["chat"] = ((C2S_GuildChatInfo)req).chat ?? string.Empty,
+                            ["guildInfoIndex"] = list.Count + 1, ["chatTime"] = Now(),
+                        };
+                        list.Add(chat);
+                    });
+                    foreach (Session s in MembersOnline(guild))
+                    {
+                        Push(s, "S2C_GUILD_INTERACTIVE_INFO", new JsonObject { ["interactiveList"] = new JsonArray(chat.DeepClone()) }, s == this ? type : 0, s == this ? sno : 0);
+                    }
+                }
+                break;
+            default:
+                return false;
+            }
+            Send("S2C_CONFIRM", type, sno, new S2C_ConfirmInfo { sessionId = 0, errorCode = error, cno = sno });
+            return true;
+        }
+
+        int AnswerFriend(JsonObject me, C2S_FriendInfo req, int type, int sno)
+        {
+            if (req.type == FRIEND_ADD)
+            {
+                JsonObject other = Program.Store.PlayerOfName(req.username);
+                if (other == null || Uid(other) == m_uid)
+                {
+                    return NOT_FOUND;
+                }
+                int uid = Uid(other);
+                Program.Store.Change(() => AddId(other, "friendApplies", m_uid));
+                Push(OnlineOf(uid), "S2C_FRIEND_INFO", Program.Store.Read(() => new JsonObject { ["applyList"] = new JsonArray(ApplyJson(me)) }), 0, 0);
+                return 0;
+            }
+            JsonObject peer = Program.Store.PlayerOfUid(req.uid);
+            if (peer == null)
+            {
+                return NOT_FOUND;
+            }
+            switch (req.type)
+            {
+            case FRIEND_ANSWER:
+                Program.Store.Change(() =>
+                {
+                    RemoveId(me, "friendApplies", req.uid);
+                    if (req.agree == 1)
+                    {
+                        AddId(me, "friends", req.uid);
+                        AddId(peer, "friends", m_uid);
+                    }
+                });
+                if (req.agree == 1)
+                {
+                    Push(this, "S2C_FRIEND_INFO", Program.Store.Read(() => new JsonObject { ["friends"] = new JsonArray(FriendJson(peer)) }), type, sno);
+                    Push(OnlineOf(req.uid), "S2C_FRIEND_INFO", Program.Store.Read(() => new JsonObject { ["friends"] = new JsonArray(FriendJson(me)) }), 0, 0);
+                }
+                else
+                {
+                    Push(this, "S2C_FRIEND_INFO", new JsonObject { ["removeList"] = new JsonArray(req.uid) }, type, sno);
+                }
+                break;
+            case FRIEND_DELETE:
+                Program.Store.Change(() =>
+                {
+                    RemoveId(me, "friends", req.uid);
+                    RemoveId(peer, "friends", m_uid);
+                });
+                Push(this, "S2C_FRIEND_INFO", new JsonObject { ["removeList"] = new JsonArray(req.uid) }, type, sno);
+                Push(OnlineOf(req.uid), "S2C_FRIEND_INFO", new JsonObject { ["removeList"] = new JsonArray(m_uid) }, 0, 0);
+                break;
+            case FRIEND_CHAT:
+                Push(OnlineOf(req.uid), "S2C_CHAT_INFO", Program.Store.Read(() => new JsonObject { ["fromUid"] = m_uid, ["name"] = Name(me), ["message"] = req.message ?? string.Empty }), 0, 0);
+                break;
+            }
+            return 0;
+        }
+
+        /// <summary>Sends a message of the head's type, made from json, to a session (none: nothing).</summary>
+        static void Push(Session to, string head, JsonNode json, int type, int sno)
+        {
+            if (to == null)
+            {
+                return;
+            }
+            try
+            {
+                to.Send(head, type, sno, (IProto)Messages.Build(Messages.Find(Heads.S2CType[head]), json));
+            }
+            catch (Exception e) when (to.m_uid != 0)
+            {
+                Console.WriteLine("push " + head + " to " + to.m_uid + " failed: " + e.Message);
+            }
+        }
+
+        /// <summary>Every member online gets the guild as it is now.</summary>
+        void TellGuild(JsonObject guild, int type, int sno)
+        {
+            JsonNode json = Program.Store.Read(() => GuildJson(guild));
+            foreach (Session s in MembersOnline(guild))
+            {
+                Push(s, "S2C_GUILD_INFO", json.DeepClone(), s == this ? type : 0, s == this ? sno : 0);
+            }
+        }
+
+        static List<Session> MembersOnline(JsonObject guild)
+        {
+            List<Session> list = new List<Session>();
+            foreach (int uid in Program.Store.Read(() => MemberIds(guild)))
+            {
+                Session s = OnlineOf(uid);
+                if (s != null) list.Add(s);
+            }
+            return list;
+        }
+
+        static Session OnlineOf(int uid)
+        {
+            lock (Online)
+            {
+                Session s;
+                return Online.TryGetValue(uid, out s) ? s : null;
+            }
+        }
+
+        static JsonObject FindGuild(Func<JsonObject, bool> match)
+        {
+            return Program.Store.Read(() =>
+            {
+                foreach (var kv in Program.Store.Shared("guilds"))
+                {
+                    if (kv.Value is JsonObject g && match(g)) return g;
+                }
+                return null;
+            });
+        }
+
+        static JsonObject GuildOf(JsonObject player)
+        {
+            int id = Program.Store.Read(() => player["guildId"] == null ? 0 : (int)player["guildId"]);
+            return id == 0 ? null : FindGuild(g => (int)g["guildId"] == id);
+        }
+
+        static List<int> MemberIds(JsonObject guild)
+        {
+            List<int> ids = new List<int>();
+            foreach (JsonNode m in guild["members"].AsArray()) ids.Add((int)m["uid"]);
+            return ids;
+        }
+
+        static JsonObject GuildJson(JsonObject guild)
+        {
+            if (guild == null)
+            {
+                return new JsonObject { ["guildId"] = 0 };
+            }
+            JsonObject json = guild.DeepClone().AsObject();
+            json.Remove("chat");
+            JsonArray members = new JsonArray();
+            foreach (JsonNode m in guild["members"].AsArray())
+            {
+                JsonObject p = Program.Store.PlayerOfUid((int)m["uid"]);
+                if (p == null) continue;
+                members.Add(new JsonObject
+                {
+                    ["uid"] = (int)m["uid"], ["power"] = (int)m["power"], ["username"] = Name(p), ["lv"] = Num(p, "lv", 1),
+                    ["stair"] = 0, ["star"] = 0, ["stairScore"] = 0, ["guildScore"] = 0, ["lastTime"] = Now(),
+                });
+            }
+            json["members"] = members;
+            return json;
+        }
+
+        static JsonObject RowJson(JsonObject guild)
+        {
+            int totalLv = 0;
+            foreach (int uid in MemberIds(guild))
+            {
+                JsonObject p = Program.Store.PlayerOfUid(uid);
+                if (p != null) totalLv += Num(p, "lv", 1);
+            }
+            return new JsonObject
+            {
+                ["guildId"] = (int)guild["guildId"], ["guildName"] = (string)guild["guildName"], ["lv"] = (int)guild["lv"],
+                ["guildImage"] = (int)guild["guildImage"], ["memberCount"] = guild["members"].AsArray().Count, ["totalLv"] = totalLv,
+            };
+        }
+
+        static JsonObject FriendJson(JsonObject p)
+        {
+            int uid = Uid(p);
+            return new JsonObject { ["uid"] = uid, ["username"] = Name(p), ["lv"] = Num(p, "lv", 1), ["status"] = OnlineOf(uid) != null ? 1 : -1, ["friendShip"] = 0, ["lastTime"] = Now() };
+        }
+
+        static JsonObject ApplyJson(JsonObject p)
+        {
+            return new JsonObject { ["uid"] = Uid(p), ["username"] = Name(p), ["stair"] = 0, ["stairScore"] = 0 };
+        }
+
+        static void AddOf(JsonArray list, int uid, Func<JsonObject, JsonObject> json)
+        {
+            JsonObject p = Program.Store.PlayerOfUid(uid);
+            if (p != null) list.Add(json(p));
+        }
+
+        static int Uid(JsonObject p) { return (int)p["S2C_LOGIN_CHAR_INFO"]["uid"]; }
+
+        static string Name(JsonObject p) { return (string)p["S2C_LOGIN_CHAR_INFO"]["username"] ?? string.Empty; }
+
+        static int Num(JsonObject p, string field, int def)
+        {
+            JsonNode n = p["S2C_LOGIN_CHAR_INFO"][field];
+            return n == null ? def : (int)n;
+        }
+
+        static List<int> Ids(JsonObject p, string field)
+        {
+            List<int> ids = new List<int>();
+            if (p[field] != null) foreach (JsonNode n in p[field].AsArray()) ids.Add((int)n);
+            return ids;
+        }
+
+        static void AddId(JsonObject p, string field, int uid)
+        {
+            if (Ids(p, field).Contains(uid)) return;
+            if (p[field] == null) p[field] = new JsonArray();
+            p[field].AsArray().Add(uid);
+        }
+
+        static void RemoveId(JsonObject p, string field, int uid)
+        {
+            if (p[field] == null) return;
+            JsonArray list = p[field].AsArray();
+            for (int i = list.Count - 1; i >= 0; i--)
+            {
+                if ((int)list[i] == uid) list.RemoveAt(i);
+            }
+        }
+    }
+}
