@@ -353,6 +353,14 @@ public partial class NetManager : Singleton<NetManager>
         case Packet.PacketTypeS2C.S2C_DEPOSIT_INFO:
             Singleton<PurchaseMgr>.Instance.Process((S2C_DepositInfo)packet.m_object);
             break;
+        case Packet.PacketTypeS2C.S2C_DRAW_REWARD_INFO:
+            {
+                // A draw's cards, for the shop's draw pack that asked (TemplateCardBag).
+                CardShopData.DrawCardData draw = new CardShopData.DrawCardData();
+                draw.Parse((S2C_DrawCardInfo)packet.m_object);
+                EventManager.SendEvent(GameEvent.EventType.UI_DRAWCARD_GET_REWARD, draw);
+            }
+            break;
         case Packet.PacketTypeS2C.S2C_DRAW_TIME_INFO:
             {
                 // The free-draw timers of the shop's draw packs, one per pack id.

@@ -116,7 +116,7 @@ public class QuestInfo
             if (a.IsComplete && !b.IsComplete)
                 return -1;
             else if (!a.IsComplete && b.IsComplete)
-                return 0;
+                return 1;
             else if(oldMainQuestOrder.IndexOf(a) < oldMainQuestOrder.IndexOf(b))
                 return -1;
             else
@@ -127,7 +127,7 @@ public class QuestInfo
             if (a.IsComplete && !b.IsComplete)
                 return -1;
             else if (!a.IsComplete && b.IsComplete)
-                return 0;
+                return 1;
             else if (oldDailyQuestOrder.IndexOf(a) < oldDailyQuestOrder.IndexOf(b))
                 return -1;
             else

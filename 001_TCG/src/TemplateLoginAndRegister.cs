@@ -372,7 +372,8 @@ public class TemplateLoginAndRegister : TemplateBase
     {
       LogMgr.Log(string.Format("Request: {0}", urlId), LogType.Log);
 
-      yield return StartCoroutine(http.Download(StaticData.ms_misc[urlId], resParams));
+      // The web api is on the host that served the url list (the setting TCG_URLS).
+      yield return StartCoroutine(http.Download(urls.pack2(new System.Uri(StaticData.ms_misc[urlId]).AbsolutePath), resParams));
 
       // A download that did not finish shows message 1057 and stops without calling back.
       if (http.IsDone == false)

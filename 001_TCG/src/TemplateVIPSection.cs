@@ -130,7 +130,7 @@ public class TemplateVIPSection : TemplateBase, ITemplateRewardUI
                     rewardIconSprite.Gray = (!b && vipInfo.IsRewardCandiate);
                 });
             }
-        });
+        }).AddTo(Disposable);
         // Repositioned once after all description labels are added.
         m_Descriptions.Reposition();
     }

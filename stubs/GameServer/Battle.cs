@@ -38,6 +38,64 @@ namespace GameServer
         int m_nextFighter = 1;
         bool m_layoutEnded;
 
+        /// <summary>
+        /// The battles played to their end, as replays: each battle's messages in the order sent,
+        /// framed as on the socket (a replay file), and the list entry the replay list reads.
+        /// </summary>
+        static readonly List<KeyValuePair<JsonObject, byte[]>> Records = new List<KeyValuePair<JsonObject, byte[]>>();
+        readonly System.IO.MemoryStream m_record = new System.IO.MemoryStream();
+        readonly List<int> m_played = new List<int>();
+
+        /// <summary>Keeps one message that the battle sent for its replay.</summary>
+        public void Record(byte[] frame)
+        {
+            m_record.Write(frame, 0, frame.Length);
+        }
+
+        /// <summary>The replay list (fvf 1: the friends' battles, none here).</summary>
+        public static JsonArray RecordList(bool fvf)
+        {
+            JsonArray list = new JsonArray();
+            lock (Records)
+            {
+                if (!fvf) foreach (var r in Records) list.Add(r.Key.DeepClone());
+            }
+            return list;
+        }
+
+        public static byte[] RecordOf(string name)
+        {
+            lock (Records)
+            {
+                foreach (var r in Records) if ((string)r.Key["recordName"] == name) return r.Value;
+            }
+            return null;
+        }
+
+        /// <summary>Keeps the ended battle's replay (its end message recorded last).</summary>
+        public void Keep()
+        {
+            JsonObject fighter = m_start["fighter"].AsObject(), opp = m_start["oppFighter"].AsObject();
+            lock (Records)
+            {
+                JsonObject entry = new JsonObject
+                {
+                    ["recordIndex"] = Records.Count + 1,
+                    ["recordName"] = "battle-" + (Records.Count + 1),
+                    ["watchCount"] = 0,
+                    ["name1"] = (string)fighter["name"],
+                    ["name2"] = opp["name"] == null ? string.Empty : (string)opp["name"],
+                    ["heroId1"] = fighter["job"] == null ? "0" : fighter["job"].ToJsonString(),
+                    ["heroId2"] = opp["job"] == null ? "0" : opp["job"].ToJsonString(),
+                    ["score1"] = 0, ["score2"] = 0, ["stair1"] = 0, ["stair2"] = 0,
+                    // The lists as the replay list reads them: the text of a JSON array.
+                    ["equipList1"] = "[]", ["equipList2"] = "[]",
+                    ["cardList1"] = "[" + string.Join(",", m_played) + "]", ["cardList2"] = "[]",
+                };
+                Records.Add(new KeyValuePair<JsonObject, byte[]>(entry, m_record.ToArray()));
+            }
+        }
+
         public static void Remember(string key, object startRequest)
         {
             lock (Requests)
@@ -185,6 +243,7 @@ namespace GameServer
                 return null;
             }
             m_hand.Remove(card);
+            m_played.Add((int)card["cardId"]);
             JsonObject unit = new JsonObject
             {
                 ["cardId"] = (int)card["cardId"],

@@ -201,9 +201,21 @@ namespace GameServer
                 text = Program.Store.Login(Get(form, "account"), Get(form, "passwd")).ToJsonString();
                 break;
             case "/records":
-                // No battle is recorded here: both replay lists are empty.
-                text = new JsonObject { ["result"] = 0, ["data"] = new JsonArray() }.ToJsonString();
+                // The battles played here to their end (Battle); no friends' battles (fvf=1).
+                text = new JsonObject { ["result"] = 0, ["data"] = Battle.RecordList(Get(form, "fvf") == "1") }.ToJsonString();
                 break;
+            case "/record":
+                {
+                    // A replay file: the battle's messages as they were sent.
+                    byte[] record = Battle.RecordOf(Get(form, "name"));
+                    if (record == null)
+                    {
+                        break;
+                    }
+                    ctx.Response.ContentType = "application/octet-stream";
+                    ctx.Response.OutputStream.Write(record, 0, record.Length);
+                    return;
+                }
             default:
                 if (path.StartsWith("/webapi/"))
                 {

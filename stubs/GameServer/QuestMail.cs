@@ -59,6 +59,19 @@ namespace GameServer
                         lv["rewardIndex"] = (lv["rewardIndex"] == null ? 0 : (int)lv["rewardIndex"]) + 1;
                     }
                     break;
+                case "C2S_ACTIVITY_REWARD":
+                    {
+                        // The activity whose gift was taken leaves the player's list.
+                        JsonArray list = List(Under(state, "S2C_ACTIVITY_INFO"), "activityList");
+                        for (int i = list.Count - 1; i >= 0; i--)
+                        {
+                            if ((int)list[i]["activityId"] == ((C2S_CommonIdInfo)req).id)
+                            {
+                                list.RemoveAt(i);
+                            }
+                        }
+                    }
+                    break;
                 case "C2S_MAIL_INFO":
                     Mail(state, (C2S_MailInfo)req);
                     break;

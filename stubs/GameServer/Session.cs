@@ -39,7 +39,7 @@ namespace GameServer
             "C2S_GUILD_PVE_INFO=S2C_GUILD_PVE_INFO C2S_BUY_GOLD=S2C_LOGIN_CHAR_INFO C2S_SHOP_BUY_CARD=S2C_SHOP_CARD_REWARD " +
             "C2S_SIGN=S2C_SIGN_INFO C2S_SIGN_ADD=S2C_SIGN_INFO C2S_LV_REWARD=S2C_LV_REWARD_INFO C2S_GET_SEVEN_LOGIN_REWARD=S2C_LV_REWARD_INFO " +
             "C2S_STAIR_SHOP_BUY=S2C_STAIR_SHOP_INFO C2S_STAIR_SHOP_REFRESH=S2C_STAIR_SHOP_INFO C2S_RANK_INFO=S2C_RANK_INFO " +
-            "C2S_WX_CREATE_DEPOSIT=S2C_DEPOSIT_INFO C2S_WX_REFRESH_DEPOSIT=S2C_DEPOSIT_INFO C2S_APPSTORE_DEPOSIT=S2C_APPSTORE_PURCHASE " +
+            "C2S_APPSTORE_DEPOSIT=S2C_APPSTORE_PURCHASE " +
             "C2S_MONTH=S2C_MONTH_INFO C2S_FIRST_DEPOSIT=S2C_FIRST_DEPOSIT C2S_SEVEN_DEPOSIT=S2C_SEVEN_DEPOSIT_INFO " +
             "C2S_START_SHOW_CARD=S2C_SHOW_CARD_INFO C2S_SHOW_CARD_INFO=S2C_SHOW_CARD_INFO C2S_SHOW_CARD_DELETE=S2C_SHOW_CARD_INFO " +
             "C2S_SHOW_CARD_DETAIL_INFO=S2C_SHOW_CARD_DETAIL_INFO C2S_SHOW_CARD_COLLECTION=S2C_SHOW_CARD_COLLECTION_INFO " +
@@ -61,9 +61,10 @@ namespace GameServer
         };
 
         /// <summary>
-        /// Payments: nothing is paid here, so their confirmation carries an error.
+        /// Payments: nothing is paid here, so their confirmation carries an error. An order is
+        /// made (C2S_WX_CREATE_DEPOSIT) for the billing SDK, which answers unpaid.
         /// </summary>
-        static readonly HashSet<string> Unpaid = new HashSet<string> { "C2S_WX_CREATE_DEPOSIT", "C2S_WX_REFRESH_DEPOSIT", "C2S_APPSTORE_DEPOSIT" };
+        static readonly HashSet<string> Unpaid = new HashSet<string> { "C2S_WX_REFRESH_DEPOSIT", "C2S_APPSTORE_DEPOSIT" };
         public const int UNPAID = -1;
         public const int TOKEN_REFUSED = 1;
 
@@ -139,9 +140,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Writes one packet: head, the request it answers, and the message.
+        /// Writes one packet: head, the request it answers, and the message; gives its bytes.
         /// </summary>
-        void Send(string head, int requestType, int sno, IProto message)
+        byte[] Send(string head, int requestType, int sno, IProto message)
         {
             byte[] body = message == null ? new byte[0] : message.Serialize();
             int size = HEAD_SIZE + body.Length;
@@ -157,6 +158,7 @@ namespace GameServer
             {
                 m_stream.Write(bytes, 0, bytes.Length);
             }
+            return bytes;
         }
 
         /// <summary>
@@ -200,6 +202,11 @@ namespace GameServer
             case "C2S_HEART_INFO":
             case "C2S_SLOG_CLIENT":
                 return;
+            case "C2S_WX_CREATE_DEPOSIT":
+                // The order the client hands to the billing SDK (PurchaseMgr.Process reads its
+                // number and signature).
+                Send("S2C_DEPOSIT_INFO", type, sno, new S2C_DepositInfo { depositId = Guid.NewGuid().ToString("N"), sign = new byte[0] });
+                break;
             case "C2S_SERVER_TIME":
                 {
                     S2C_ServerTime time = new S2C_ServerTime { serverTime = Now(), timezone = Program.Settings.TimeZone };
@@ -261,7 +268,7 @@ namespace GameServer
                     Send(head, type, sno, Build(head, req));
                 }
             }
-            else if (!Battles.ContainsKey(name) && name != "C2S_SERVER_TIME" && name != "C2S_START_GAME")
+            else if (!Battles.ContainsKey(name) && name != "C2S_SERVER_TIME" && name != "C2S_START_GAME" && name != "C2S_WX_CREATE_DEPOSIT")
             {
                 Console.WriteLine("no answer but the confirm for " + name);
             }
@@ -286,7 +293,7 @@ namespace GameServer
                     break;
                 }
                 battle = new Battle(m_key);
-                Send("S2C_BATTLE_START", type, sno, battle.Start());
+                Out(battle, "S2C_BATTLE_START", type, sno, battle.Start());
                 break;
             case "C2S_BATTLE_RECONNECT":
                 battle = Battle.OfUid(((C2S_CommonIdInfo)req).id);
@@ -313,8 +320,8 @@ namespace GameServer
                 switch (name)
                 {
                 case "C2S_BATTLE_CHANGE_CARD":
-                    Send("S2C_BATTLE_CHANGE_CARD", type, sno, battle.ChangeCards((C2S_BattleChangeInfo)req));
-                    Send("S2C_START_LAYOUT", type, sno, battle.NextRound());
+                    Out(battle, "S2C_BATTLE_CHANGE_CARD", type, sno, battle.ChangeCards((C2S_BattleChangeInfo)req));
+                    Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
                     break;
                 case "C2S_LAYOUT_CARD":
                     {
@@ -324,21 +331,22 @@ namespace GameServer
                             error = Battle.REFUSED;
                             break;
                         }
-                        Send("S2C_LAYOUT_RETURN", type, sno, laid);
+                        Out(battle, "S2C_LAYOUT_RETURN", type, sno, laid);
                     }
                     break;
                 case "C2S_BATTLE_ROLL_BACK":
                     battle.RollBack();
                     break;
                 case "C2S_BATTLE_LAYOUT_END":
-                    Send("S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.EnemyLayout());
-                    Send("S2C_BATTLE_EVENT", type, sno, battle.RoundEvents());
+                    Out(battle, "S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.EnemyLayout());
+                    Out(battle, "S2C_BATTLE_EVENT", type, sno, battle.RoundEvents());
                     break;
                 case "C2S_BATTLE_PLAY_END":
-                    Send("S2C_START_LAYOUT", type, sno, battle.NextRound());
+                    Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
                     break;
                 default:
-                    Send("S2C_BATTLE_END", type, sno, battle.GiveUp());
+                    Out(battle, "S2C_BATTLE_END", type, sno, battle.GiveUp());
+                    battle.Keep();
                     break;
                 }
                 break;
@@ -347,6 +355,12 @@ namespace GameServer
             }
             Send("S2C_CONFIRM", type, sno, new S2C_ConfirmInfo { sessionId = 0, errorCode = error, cno = sno });
             return true;
+        }
+
+        /// <summary>Sends one of the battle's messages, and keeps it for the battle's replay.</summary>
+        void Out(Battle battle, string head, int requestType, int sno, IProto message)
+        {
+            battle.Record(Send(head, requestType, sno, message));
         }
 
         /// <summary>
@@ -378,6 +392,26 @@ namespace GameServer
                     break;
                 case "C2S_GROUP_CARD_DELETE":
                     RemoveDeck(Decks(state), ((C2S_BattleDeck)req).deckId);
+                    break;
+                case "C2S_MAKE_CARD_INFO":
+                    {
+                        // The cards made join the player's cards (what they cost is the client's check).
+                        C2S_MakeCardInfo make = (C2S_MakeCardInfo)req;
+                        JsonObject own = Under(state, "S2C_OWN_CARD_INFO");
+                        own["bInit"] = 1;
+                        if (own["cardList"] == null) own["cardList"] = new JsonArray();
+                        JsonNode card = null;
+                        foreach (JsonNode c in own["cardList"].AsArray())
+                        {
+                            if ((int)c["cardId"] == make.cardId) card = c;
+                        }
+                        if (card == null)
+                        {
+                            card = new JsonObject { ["cardId"] = make.cardId, ["num"] = 0 };
+                            own["cardList"].AsArray().Add(card);
+                        }
+                        card["num"] = (int)card["num"] + make.cardNum;
+                    }
                     break;
                 case "C2S_SET_COMMON_PAIR":
                     {

@@ -27,6 +27,8 @@ public class UISprite : UIBasicSprite
     /// <summary>The data of the current sprite in its atlas, or null.</summary>
     public UISpriteData GetAtlasSprite()
     {
+        // A sprite of a placeholder prefab stands for one whose atlas is missing art: its sprite is blank.
+        if (mAtlas == null && gameObject != null && gameObject.IsPlaceholder) return new UISpriteData { name = mSpriteName };
         return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
     }
 

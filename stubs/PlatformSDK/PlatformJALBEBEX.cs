@@ -27,7 +27,7 @@ public static class PlatformJALBEBEX
         bool saved = Singleton<PlayerPrefsManager>.Instance.TryAndGetServerToken(out token, out accountId);
         bool window = s_accountId != null || !saved;
         s_accountId = saved ? accountId.ToString() : string.Empty;
-        if (window && GameObject.Find("/UI Root/LayoutLoginMenu") != null && GameObject.Find("/UI Root/LayoutLoginMenu/TemplateLoginAndRegister") == null)
+        if (window && GameObject.Find("/UI Root/LayoutLoginMenu") != null && EngineLoop.FindByPath("UI Root/LayoutLoginMenu/TemplateLoginAndRegister") == null)
             Singleton<UIManager>.Instance.Popup(TemplateLoginAndRegister.RES_PATH, UIDefine.LAYOUT_TYPE.LayoutLoginMenu, TemplateLoginAndRegister.InitArgs.DEFAULT);
         Debug.Log("PlatformJALBEBEX: " + (window ? "sign-in window" : "signed in as account " + s_accountId));
     }

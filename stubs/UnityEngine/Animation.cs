@@ -224,9 +224,46 @@ namespace UnityEngine
         readonly Dictionary<int, string> m_hashes = new Dictionary<int, string>();
         readonly Dictionary<int, string> m_layerState = new Dictionary<int, string>();
         readonly Dictionary<int, float> m_layerStart = new Dictionary<int, float>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        RuntimeAnimatorController m_controller;
+        string[][] m_transitions;
+        /// <summary>On a blank prefab the controller the prefab held: a blank one named after the prefab.</summary>
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get
+            {
+                if (m_controller == null && gameObject != null && gameObject.IsPlaceholder)
+                    m_controller = new RuntimeAnimatorController { name = gameObject.name.Replace("(Clone)", string.Empty) };
+                return m_controller;
+            }
+            set { m_controller = value; m_transitions = null; }
+        }
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
+
+        /// <summary>
+        /// The transitions of the controller, where the project ships them as a plain text asset
+        /// AnimatorController/&lt;controller name&gt; ("parameter value layer state" a line: setting the
+        /// parameter to the value plays the state on that layer); none otherwise.
+        /// </summary>
+        void Transit(string param, object value)
+        {
+            if (m_transitions == null)
+            {
+                RuntimeAnimatorController c = runtimeAnimatorController;
+                TextAsset text = c == null ? null : Resources.Load<TextAsset>("AnimatorController/" + c.name);
+                List<string[]> lines = new List<string[]>();
+                if (text != null)
+                    foreach (string line in text.text.Split('\n'))
+                    {
+                        string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                        if (f.Length == 4 && !f[0].StartsWith("#")) lines.Add(f);
+                    }
+                m_transitions = lines.ToArray();
+            }
+            string v = value is bool ? ((bool)value ? "true" : "false") : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            foreach (string[] t in m_transitions)
+                if (t[0] == param && t[1] == v) Play(t[3], int.Parse(t[2]), 0f);
+        }
         public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
         public Avatar avatar { get; set; }
@@ -255,15 +292,15 @@ namespace UnityEngine
         public void SetFloat(int id, float value) { m_params[Name(id)] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public float GetFloat(int id) { return Get<float>(Name(id)); }
-        public void SetInteger(string name, int value) { m_params[Remember(name)] = value; }
+        public void SetInteger(string name, int value) { m_params[Remember(name)] = value; Transit(name, value); }
         public void SetInteger(int id, int value) { m_params[Name(id)] = value; }
         public int GetInteger(string name) { return Get<int>(name); }
         public int GetInteger(int id) { return Get<int>(Name(id)); }
-        public void SetBool(string name, bool value) { m_params[Remember(name)] = value; }
+        public void SetBool(string name, bool value) { m_params[Remember(name)] = value; Transit(name, value); }
         public void SetBool(int id, bool value) { m_params[Name(id)] = value; }
         public bool GetBool(string name) { return Get<bool>(name); }
         public bool GetBool(int id) { return Get<bool>(Name(id)); }
-        public void SetTrigger(string name) { m_params[Remember(name)] = true; LastTrigger = name; }
+        public void SetTrigger(string name) { m_params[Remember(name)] = true; LastTrigger = name; Transit(name, true); }
         public void SetTrigger(int id) { SetTrigger(Name(id)); }
         public void ResetTrigger(string name) { m_params[Remember(name)] = false; if (LastTrigger == name) LastTrigger = null; }
         public void ResetTrigger(int id) { ResetTrigger(Name(id)); }

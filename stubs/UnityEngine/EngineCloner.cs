@@ -25,12 +25,23 @@ namespace UnityEngine
             return SerializedDefaults((Component)RuntimeHelpers.GetUninitializedObject(t));
         }
 
-        /// <summary>The engine's serializer never leaves a serialized curve null: an unset one is an empty curve.</summary>
+        /// <summary>The engine's serializer never leaves a serialized curve, array or list null: an unset one is empty.</summary>
         static Component SerializedDefaults(Component c)
         {
             foreach (FieldInfo f in FieldsOf(c.GetType()))
-                if (f.FieldType == typeof(AnimationCurve) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
+            {
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.GetValue(c) != null) continue;
+                Type ft = f.FieldType;
+                if (ft == typeof(AnimationCurve)) f.SetValue(c, new AnimationCurve());
+                else if (ft.IsArray && ft.GetArrayRank() == 1 && IsSerializedElement(ft.GetElementType())) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsSerializedElement(ft.GetGenericArguments()[0])) f.SetValue(c, Activator.CreateInstance(ft));
+            }
             return c;
+        }
+
+        static bool IsSerializedElement(Type t)
+        {
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (!t.IsArray && !t.IsGenericType && (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract);
         }
 
         static FieldInfo[] FieldsOf(Type type)

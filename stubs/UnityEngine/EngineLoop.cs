@@ -111,6 +111,18 @@ namespace UnityEngine
             if (!go.activeInHierarchy) StopCoroutines(mb, co => true);
         }
 
+        /// <summary>A script that a placeholder prefab held woke with the prefab, even when its object is
+        /// inactive now: it is awoken (not enabled) at once.</summary>
+        internal static Component Awaken(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb == null || mb.m_awoken || mb.m_destroyed) return c;
+            mb.m_awoken = true;
+            if (!mb.m_registered) { mb.m_registered = true; s_behaviours.Add(mb); }
+            CallMessage(mb, "Awake");
+            return c;
+        }
+
         static MethodInfo FindMethod(Type type, string name, bool withArgAllowed)
         {
             string key = type.FullName + "::" + name;

@@ -177,7 +177,9 @@ namespace UnityEngine
             if (type == null) return null;
             foreach (Component c in m_components)
                 if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            if (IsPlaceholder && (PrefabScript(type, name) ?? PlaceholderType(type)) != null) return AddComponent(PrefabScript(type, name) ?? PlaceholderType(type));
+            // A part of a placeholder asked for a screen script that no prefab of its name carries has none.
+            Type made = !IsPlaceholder ? null : PrefabScript(type, name) ?? (type.IsAbstract && typeof(TCG.ViewMediator).IsAssignableFrom(type) ? null : PlaceholderType(type));
+            if (made != null) return EngineLoop.Awaken(AddComponent(made));
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -350,12 +352,17 @@ namespace UnityEngine
         static GameObject Descend(Transform t, string[] parts, int index)
         {
             if (index == parts.Length) return t.m_gameObject;
+            bool named = false;
             foreach (Transform c in t.m_children)
-                if (c.name == parts[index] && c.m_gameObject.activeInHierarchy)
+                if (c.name == parts[index] && !c.m_destroyed)
                 {
+                    named = true;
+                    if (!c.m_gameObject.activeInHierarchy) continue;
                     GameObject g = Descend(c, parts, index + 1);
                     if (g != null) return g;
                 }
+            // A blank prefab holds the child that the path names.
+            if (!named && t.m_gameObject.IsPlaceholder) return Descend(t.Find(parts[index]), parts, index + 1);
             return null;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }

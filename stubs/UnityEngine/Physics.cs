@@ -25,7 +25,8 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
     }
 
-    public class Collider : Component
+    // Abstract as no script makes a plain one: a placeholder asked for a collider holds a box.
+    public abstract class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
