@@ -318,6 +318,8 @@ public partial class NetManager : Singleton<NetManager>
                 g.m_userData.m_nGold = info.gold;
                 g.m_userData.m_nRmb = info.rmb;
                 g.m_userData.m_nTicket = info.ticket;
+                // The title bar shows the player's name, level and money.
+                EventManager.SendEvent(GameEvent.EventType.UI_REFRESH_TITLE);
             }
             break;
         case Packet.PacketTypeS2C.S2C_SERVER_TIME:

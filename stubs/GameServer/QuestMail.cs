@@ -30,9 +30,14 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>A mail just sent to a player, for that player's session when online.</summary>
+        JsonObject m_delivered;
+        int m_deliveredTo;
+
         void RememberQuestMail(string name, object req)
         {
             JsonObject state = Program.Store.Player(m_key);
+            m_delivered = null;
             Program.Store.Change(() =>
             {
                 switch (name)
@@ -77,6 +82,10 @@ namespace GameServer
                     break;
                 }
             });
+            if (m_delivered != null)
+            {
+                Push(OnlineOf(m_deliveredTo), "S2C_MAIL_INFO", new JsonObject { ["mails"] = new JsonArray(m_delivered) }, 0, 0);
+            }
         }
 
         /// <summary>
@@ -102,7 +111,8 @@ namespace GameServer
             JsonArray removed = new JsonArray();
             if (req.type == MAIL_SEND)
             {
-                // Delivered to the player of that uid, when this server knows one.
+                // Delivered to the player of that uid, when this server knows one, and to that
+                // player's session at once when online.
                 JsonObject to = Program.Store.PlayerOfUid(req.uid);
                 if (to != null)
                 {
@@ -113,12 +123,15 @@ namespace GameServer
                         index = Math.Max(index, (int)m["mailIndex"]);
                     }
                     JsonNode from = state["S2C_LOGIN_CHAR_INFO"];
-                    box.Add(new JsonObject
+                    JsonObject mail = new JsonObject
                     {
                         ["mailIndex"] = index + 1, ["type"] = MAIL_TYPE_FRIEND, ["fromUid"] = (int)from["uid"],
                         ["fromName"] = (string)from["username"] ?? string.Empty, ["head"] = req.head ?? string.Empty,
                         ["message"] = req.message ?? string.Empty, ["receiveTime"] = Now(), ["read"] = 0, ["hasReward"] = 0,
-                    });
+                    };
+                    box.Add(mail);
+                    m_delivered = (JsonObject)mail.DeepClone();
+                    m_deliveredTo = req.uid;
                 }
             }
             for (int i = mails.Count - 1; i >= 0; i--)

@@ -43,8 +43,6 @@ public class UIToggle : MonoBehaviour
     public void Set(bool state)
     {
         if (!list.Contains(this)) list.Add(this);
-        // Before it starts, a toggle only records the state: Start switches it and runs its handlers.
-        if (!mStarted) { startsActive = state; return; }
         bool was = value;
         if (state == was)
         {

@@ -83,6 +83,7 @@ namespace UnityEngine
             {
                 EngineLoop.AddRoot(copy);
             }
+            copy.AddPrefabScript();
             copy.m_inScene = true;
             if (position.HasValue) ct.position = position.Value;
             if (rotation.HasValue) ct.rotation = rotation.Value;

@@ -188,6 +188,13 @@ namespace UnityEngine
         // after the prefab, else the class whose RES_PATH names the prefab, else the longest class name that
         // the prefab's name starts with ("TemplateLevelUpWindow" carries TemplateLevelUp).
         static readonly Dictionary<string, Type> s_prefabScripts = new Dictionary<string, Type>();
+        /// <summary>A blank screen prefab (Template*) instantiated carries its screen script, as the prefab held it.</summary>
+        internal void AddPrefabScript()
+        {
+            Type t = IsPlaceholder && name.StartsWith("Template") ? PrefabScript(typeof(MonoBehaviour), name) : null;
+            if (t != null && GetComponent(t) == null) AddComponent(t);
+        }
+
         static Type PrefabScript(Type t, string objName)
         {
             string prefab = objName ?? string.Empty;

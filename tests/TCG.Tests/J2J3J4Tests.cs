@@ -1,0 +1,210 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J2 login, J3 main menu, J4 settings and sound: the client's own screens in the engine's frame loop,
+/// against the game server's stand-in run as a child process on free loopback ports.
+/// </summary>
+public class J2J3J4Tests
+{
+    static readonly List<string> Log = new List<string>();
+    static bool s_ready;
+    static Process s_server;
+    static int s_port;
+
+    const string Menu = "/UI Root/LayoutLoginMenu/";
+    const string Window = Menu + "TemplateLoginAndRegister/";
+    const string Confirm = "/UI Root/TemplateConfirmUI(Clone)/MainWidget/";
+    const string Title = "/UI Root/TemplateTitle(Clone)/MainWidget/";
+    const string Settings = "/UI Root/TemplateSetWindow(Clone)/MainWiget/";
+
+    static void Ready()
+    {
+        if (s_ready) return;
+        s_ready = true;
+        StartServer();
+        Application.logMessageReceived += (text, stack, type) => { lock (Log) Log.Add(type + ": " + text); };
+        // The scenes' own objects, as the player builds them (stubs/UnityPlayer/player.settings).
+        EngineLoop.SceneLoaded += scene =>
+        {
+            GameObject root = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            if (root.GetComponent<UIRoot>() == null) root.AddComponent<UIRoot>();
+            if (scene == "SceneLogin")
+            {
+                GameObject menu = UnityEngine.Object.Instantiate(GameObject.CreatePlaceholder("LayoutLoginMenu"));
+                menu.name = "LayoutLoginMenu";
+                menu.transform.SetParent(root.transform, false);
+                menu.AddComponent<LayoutLoginMenu>();
+            }
+            if (scene == "SceneMain")
+            {
+                GameObject camera = new GameObject("Camera0");
+                camera.transform.SetParent(root.transform, false);
+                camera.AddComponent<Camera>();
+                camera.AddComponent<UICamera>();
+                camera.AddComponent<CameraEffectBlur>();
+                if (Prerender.InstanceUI == null)
+                {
+                    GameObject baker = new GameObject("PrerenderUI");
+                    baker.SetActive(false);
+                    baker.AddComponent<Camera>();
+                    Prerender prerender = baker.AddComponent<Prerender>();
+                    prerender.bakeType = Prerender.BakeType.BaseArrayCard;
+                    prerender.PrerenderUIRoot = new GameObject("PrerenderUIRoot").transform;
+                    prerender.PrerenderUIRoot.gameObject.AddComponent<UIPanel>();
+                    baker.SetActive(true);
+                }
+                new GameObject("MainUI").AddComponent<MainUI>();
+            }
+        };
+        if (Globals.Instance == null)
+        {
+            new GameObject("GlobalObject").AddComponent<Globals>();
+            // Start-up (J1) is run by its own tests: here the steps the login scene needs are run below.
+            Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_LOGIN;
+        }
+        bool done = false;
+        Globals.Instance.StartCoroutine(Load(() => done = true));
+        Frames(() => done, 3000);
+    }
+
+    static IEnumerator Load(Action done)
+    {
+        Singleton<NetManager>.Instance.Initialize();
+        Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
+        if (StaticData.ms_misc.Count == 0)
+        {
+            yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
+        }
+        urls.ServerListURL = "http://127.0.0.1:" + s_port + "/serverlist";
+        yield return Globals.Instance.StartCoroutine(Singleton<GameDataManager>.Instance.PullServerList());
+        done();
+    }
+
+    /// <summary>The game server's stand-in on free loopback ports (http, two game sockets, battle).</summary>
+    static void StartServer()
+    {
+        string dll = null;
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null && dll == null; d = d.Parent)
+        {
+            string f = Path.Combine(d.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+            if (File.Exists(f)) dll = f;
+        }
+        for (int tries = 0; tries < 20 && s_port == 0; tries++)
+        {
+            int p = new System.Random().Next(30000, 60000);
+            try
+            {
+                for (int i = 0; i < 4; i++) { TcpListener l = new TcpListener(IPAddress.Loopback, p + i); l.Start(); l.Stop(); }
+                s_port = p;
+            }
+            catch (SocketException) { }
+        }
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+        foreach (string a in new[] { dll, s_port.ToString(), "--data", Directory.CreateTempSubdirectory("tcg-j2j3j4-server-").FullName }) psi.ArgumentList.Add(a);
+        s_server = Process.Start(psi);
+        s_server.StandardOutput.ReadLine();
+        AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { s_server.Kill(); } catch (Exception) { } };
+        Environment.SetEnvironmentVariable(urls.URLS_SETTING, "http://127.0.0.1:" + s_port + "/urls.txt");
+    }
+
+    static void Frames(Func<bool> until, int max = 600)
+    {
+        for (int i = 0; i < max && !until(); i++)
+        {
+            EngineLoop.RunFrame();
+            // Answers come on the sockets' threads in real time.
+            System.Threading.Thread.Sleep(2);
+        }
+    }
+
+    static bool Exists(string path) { GameObject go = EngineLoop.FindByPath(path); return go != null && go.activeInHierarchy; }
+
+    /// <summary>An object of the screen; a part of a blank prefab is there as the prefab would hold it.</summary>
+    static GameObject Find(string path)
+    {
+        string[] parts = path.Trim('/').Split(new[] { '/' }, 2);
+        GameObject root = EngineLoop.FindByPath(parts[0]);
+        if (root == null || parts.Length == 1) return root;
+        Transform t = root.transform.Find(parts[1]);
+        return t == null ? null : t.gameObject;
+    }
+
+    /// <summary>A touch on a button, as the UI library hands it on.</summary>
+    static void Click(string path)
+    {
+        GameObject go = Find(path);
+        Assert.True(go != null && go.activeInHierarchy, path);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        EngineLoop.RunFrames(2);
+    }
+
+    static void Type(string path, string text) { Find(path).GetComponent<UIInput>().value = text; }
+
+    static string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
+
+    /// <summary>The login scene, as start-up changes to it, with nobody signed in.</summary>
+    static void ToLoginScene()
+    {
+        Ready();
+        Singleton<NetManager>.Instance.Disconnect();
+        Singleton<PlayerPrefsManager>.Instance.ClearServerToken();
+        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_LOGIN);
+        Frames(() => Exists(Window), 20);
+        Assert.True(Exists(Window), "sign-in window");
+    }
+
+    /// <summary>Registers an account in the sign-in window, picks a server of the list, and starts.</summary>
+    static void RegisterAndStart(string account, int server)
+    {
+        Click(Window + "Login/RegisterButton");
+        Type(Window + "Register/NameInput", account);
+        Type(Window + "Register/PasswordInput", "secret1");
+        Type(Window + "Register/Password2Input", "secret1");
+        Click(Window + "Register/YesButton");
+        Frames(() => !Exists(Window), 300);
+        Assert.False(Exists(Window), "the window closes once registered");
+        Click(Menu + "MainWidget/ServerChoose");
+        Click(Menu + "MainWidget/ServerChooseWindowWidget/AllServers/LoginSeverScrollView/" + server);
+        Click(Menu + "MainWidget/OKBtn");
+        Frames(() => Application.loadedLevelName == "SceneMain", 1500);
+        Assert.Equal("SceneMain", Application.loadedLevelName);
+        Frames(() => Exists("/UI Root/TemplateRandomNameUI(Clone)"), 60);
+    }
+
+    static void NameThePlayer(string name)
+    {
+        Type("/UI Root/TemplateRandomNameUI(Clone)/MainWidget/Input", name);
+        Click("/UI Root/TemplateRandomNameUI(Clone)/MainWidget/OKBtn");
+        Frames(() => !Exists("/UI Root/TemplateRandomNameUI(Clone)"), 300);
+    }
+
+    [Fact]
+    public void J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene()
+    {
+        ToLoginScene();
+        // The harmless mistake: start with no account name.
+        Click(Window + "Login/YesButton");
+        Assert.Equal(StaticData.ms_dicErrorInfo[1037].strError, Text(Confirm + "Grid/Content"));
+        Click(Confirm + "OKBtn");
+
+        RegisterAndStart("ann" + s_port, 1);
+        string host;
+        int port;
+        Assert.True(Singleton<PlayerPrefsManager>.Instance.TryAndGetServerAddr(out host, out port));
+        Assert.Equal(s_port + 2, port);
+        Assert.Equal("ann" + s_port, Singleton<PlayerPrefsManager>.Instance.GetServerAccountName());
+
+        NameThePlayer("Ann");
+        Assert.False(Exists("/UI Root/TemplateRandomNameUI(Clone)"));
+        Assert.Equal("Ann", Globals.Instance.m_userData.realName);
+        Assert.Equal("Ann", Text(Title + "NameWidget/Label"));
+    }
+}
