@@ -322,6 +322,17 @@ public partial class NetManager : Singleton<NetManager>
                 EventManager.SendEvent(GameEvent.EventType.UI_REFRESH_TITLE);
             }
             break;
+        case Packet.PacketTypeS2C.S2C_COMMON_PAIR:
+            // The pairs the server keeps for the player (home hero, tutorial state, ...), by key name.
+            foreach (CommonPair pair in ((S2C_SetCommonPair)packet.m_object).commonPairs)
+            {
+                UserData.COMMON_PAIR_KEY key;
+                if (System.Enum.TryParse(pair.key, out key))
+                {
+                    g.m_userData.SetCommonPair(key, pair.value, false);
+                }
+            }
+            break;
         case Packet.PacketTypeS2C.S2C_SERVER_TIME:
             {
                 S2C_ServerTime info = (S2C_ServerTime)packet.m_object;

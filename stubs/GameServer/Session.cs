@@ -417,7 +417,18 @@ namespace GameServer
                     {
                         C2S_SetCommonPair pair = (C2S_SetCommonPair)req;
                         if (pair.key == null) break;
-                        Under(state, "commonPairs")[pair.key] = pair.value;
+                        // Kept as S2C_COMMON_PAIR holds them: its answer and the login send them back.
+                        JsonObject pairs = Under(state, "S2C_COMMON_PAIR");
+                        if (pairs["commonPairs"] == null)
+                        {
+                            pairs["commonPairs"] = new JsonArray();
+                        }
+                        JsonArray list = pairs["commonPairs"].AsArray();
+                        for (int i = list.Count - 1; i >= 0; i--)
+                        {
+                            if ((string)list[i]["key"] == pair.key) list.RemoveAt(i);
+                        }
+                        list.Add(new JsonObject { ["key"] = pair.key, ["value"] = pair.value ?? string.Empty });
                     }
                     break;
                 case "C2S_GET_CHAPTER_REWARD":

@@ -191,8 +191,31 @@ namespace UnityEngine
         /// <summary>A blank screen prefab (Template*) instantiated carries its screen script, as the prefab held it.</summary>
         internal void AddPrefabScript()
         {
-            Type t = IsPlaceholder && name.StartsWith("Template") ? PrefabScript(typeof(MonoBehaviour), name) : null;
+            Type t = IsPlaceholder && name.StartsWith("Template") && !SharedPrefab(name) ? PrefabScript(typeof(MonoBehaviour), name) : null;
             if (t != null && GetComponent(t) == null) AddComponent(t);
+        }
+
+        // A prefab that the path constants of more than one of its scripts name (TemplateProduct and
+        // TemplateProductDiamond both make their tiles of TemplateProduct) carries none: each adds its own.
+        static readonly Dictionary<string, bool> s_sharedPrefabs = new Dictionary<string, bool>();
+        static bool SharedPrefab(string prefab)
+        {
+            while (prefab.EndsWith("(Clone)")) prefab = prefab.Substring(0, prefab.Length - 7);
+            lock (s_sharedPrefabs)
+            {
+                bool shared;
+                if (s_sharedPrefabs.TryGetValue(prefab, out shared)) return shared;
+                HashSet<Type> users = new HashSet<Type>();
+                Type[] types;
+                try { types = typeof(TCG.ViewMediator).Assembly.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (Type c in types)
+                {
+                    if (c == null || !typeof(MonoBehaviour).IsAssignableFrom(c) || !c.Name.StartsWith(prefab)) continue;
+                    foreach (FieldInfo f in c.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                        if (f.IsLiteral && f.FieldType == typeof(string) && ((string)f.GetRawConstantValue()).EndsWith("/" + prefab)) users.Add(c);
+                }
+                return s_sharedPrefabs[prefab] = users.Count > 1;
+            }
         }
 
         static Type PrefabScript(Type t, string objName)

@@ -207,4 +207,37 @@ public class J2J3J4Tests
         Assert.Equal("Ann", Globals.Instance.m_userData.realName);
         Assert.Equal("Ann", Text(Title + "NameWidget/Label"));
     }
+
+    [Fact]
+    public void J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer()
+    {
+        ToLoginScene();
+        RegisterAndStart("bob" + s_port, 0);
+        NameThePlayer("Bob");
+        UserData user = Globals.Instance.m_userData;
+        Assert.Equal(user.m_nLv.ToString(), Text(Title + "LevelWidget/LevelLabel"));
+        Assert.Equal(user.m_nGold.ToString(), Text(Title + "TopRightWidget/Grid/Money1/CoinNum"));
+        Assert.Equal(MessageManager.Instance.GetMessageInfo(2413), Text("/UI Root/LayoutMainMenu/MainWidget/ButtonWidget/ButtonDownPanel/ChildShop/ActiveBtn/Label"));
+
+        Click(Title + "ButtonWidget/ConfigBtn");
+        Click(Settings + "GameSetting/Grid/HeroSettingButton");
+        Assert.False(Exists("/UI Root/TemplateSetWindow(Clone)"));
+        GameObject home = EngineLoop.FindByPath("UI Root/TemplateSetHomeHero(Clone)");
+        Frames(() => home.transform.Find("MainWidget/Scroll View/Grid").childCount > 0, 10);
+        Transform hero = home.transform.Find("MainWidget/Scroll View/Grid").GetChild(0);
+        hero.GetComponent<UIToggle>().value = true;
+        Click("/UI Root/TemplateSetHomeHero(Clone)/MainWidget/Confirm");
+        string chosen = Globals.Instance.m_favorInfo.CurrentHomeHero.curFavorHero.ID.ToString();
+        Assert.Equal(chosen, user.GetCommonPair(UserData.COMMON_PAIR_KEY.HOME_HERO_CONFIG));
+        Assert.True(Exists(Settings), "the settings window comes back");
+
+        // Signed in again, the player finds the home hero the server kept.
+        Click(Settings + "Menu/Grid/LogoutButton");
+        Frames(() => Exists(Menu + "MainWidget/OKBtn"), 60);
+        Assert.Null(user.GetCommonPair(UserData.COMMON_PAIR_KEY.HOME_HERO_CONFIG));
+        Click(Menu + "MainWidget/OKBtn");
+        Frames(() => Application.loadedLevelName == "SceneMain", 1500);
+        Assert.Equal(chosen, Globals.Instance.m_userData.GetCommonPair(UserData.COMMON_PAIR_KEY.HOME_HERO_CONFIG));
+        Assert.Equal("Bob", Globals.Instance.m_userData.realName);
+    }
 }
