@@ -128,7 +128,7 @@ public class Startup : Singleton<Startup>
             {
                 yield return Globals.Instance.StartCoroutine(
                     httpDownloader.Download(
-                        StaticData.ms_misc["webapi_verify"],
+                        urls.pack2(new Uri(StaticData.ms_misc["webapi_verify"]).AbsolutePath),
                         new string[] { "token", strToken, "accountId", nAccountId.ToString() }
                     ));
 

@@ -234,6 +234,8 @@ public static class StaticData
     {
         Clear();
 
+        // A restart (Globals.RestartGame) runs start-up again: the names are registered anew.
+        ms_dicStaticData.Clear();
         InitProtoName();
 
         yield return Globals.Instance.StartCoroutine(LoadProtoData());

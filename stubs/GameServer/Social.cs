@@ -235,6 +235,10 @@ namespace GameServer
                 Push(OnlineOf(uid), "S2C_FRIEND_INFO", Program.Store.Read(() => new JsonObject { ["applyList"] = new JsonArray(ApplyJson(me)) }), 0, 0);
                 return 0;
             }
+            if (req.type != FRIEND_ANSWER && req.type != FRIEND_DELETE && req.type != FRIEND_CHAT)
+            {
+                return 0;
+            }
             JsonObject peer = Program.Store.PlayerOfUid(req.uid);
             if (peer == null)
             {

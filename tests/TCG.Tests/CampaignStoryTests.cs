@@ -112,9 +112,10 @@ public class CampaignStoryTests
             if (GameObject.Find("UI Root") == null) new GameObject("UI Root").AddComponent<UIRoot>();
             Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
         }
-        // The tables, unless loaded (another test may have loaded them, or emptied them by a
-        // second start-up, whose file names are then known already).
-        bool done = StaticData.ms_dicEnterInfo.Count > 0;
+        // The tables, unless loaded once (another test may have loaded them, or emptied them or
+        // loaded them twice by a second start-up, whose file names are then known already).
+        bool done = StaticData.ms_dicEnterInfo.Count > 0
+            && StaticData.GetDataList<BattleEnterInfo>(StaticData.DataType.DT_BattleEnter_Config).Count == StaticData.ms_dicEnterInfo.Count;
         if (!done) Globals.Instance.StartCoroutine(Load(() => done = true));
         for (int i = 0; i < 2000 && !done; i++) EngineLoop.RunFrame();
 
@@ -143,6 +144,7 @@ public class CampaignStoryTests
                 if (f.GetValue(null) is IList list) list.Clear();
                 else if (f.GetValue(null) is IDictionary dict && dict != names) dict.Clear();
             }
+            ((IDictionary)typeof(MultiLanguageMgr).GetField("m_dicMultiLanguageConfig", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MultiLanguageMgr.Instance)).Clear();
         }
         IEnumerator load = names.Count == 0 ? StaticData.Initialize() : (IEnumerator)typeof(StaticData).GetMethod("LoadProtoData", flags).Invoke(null, null);
         yield return Globals.Instance.StartCoroutine(load);
@@ -153,6 +155,9 @@ public class CampaignStoryTests
     {
         for (int i = 0; i < max && !until(); i++)
         {
+            // What the sockets read is handed on each frame (as Globals does, whose object an
+            // earlier test may have left without its frames).
+            NetManager.Instance.Update();
             EngineLoop.RunFrame();
             Thread.Sleep(1);
         }
@@ -230,7 +235,9 @@ public class CampaignStoryTests
     }
 
     [Fact]
-    public void CampaignOpensAtTheNextStagesChapterAndEntersAStagesBattle()
+    public static void CampaignOpensAtTheNextStagesChapterAndEntersAStagesBattle() { Isolated.Run(typeof(CampaignStoryTests), nameof(CampaignOpensAtTheNextStagesChapterAndEntersAStagesBattle_InOwnContext)); }
+
+    public void CampaignOpensAtTheNextStagesChapterAndEntersAStagesBattle_InOwnContext()
     {
         Ready();
         OpenCampaign();
@@ -258,7 +265,9 @@ public class CampaignStoryTests
     }
 
     [Fact]
-    public void StoryBeforeAStageOffersTwoWaysThenTheBattleIsAskedFor()
+    public static void StoryBeforeAStageOffersTwoWaysThenTheBattleIsAskedFor() { Isolated.Run(typeof(CampaignStoryTests), nameof(StoryBeforeAStageOffersTwoWaysThenTheBattleIsAskedFor_InOwnContext)); }
+
+    public void StoryBeforeAStageOffersTwoWaysThenTheBattleIsAskedFor_InOwnContext()
     {
         Ready();
         OpenCampaign();
@@ -304,7 +313,9 @@ public class CampaignStoryTests
     }
 
     [Fact]
-    public void StageAboveThePlayersLevelIsRefusedWithoutAsking()
+    public static void StageAboveThePlayersLevelIsRefusedWithoutAsking() { Isolated.Run(typeof(CampaignStoryTests), nameof(StageAboveThePlayersLevelIsRefusedWithoutAsking_InOwnContext)); }
+
+    public void StageAboveThePlayersLevelIsRefusedWithoutAsking_InOwnContext()
     {
         Ready();
         OpenCampaign();
@@ -322,7 +333,9 @@ public class CampaignStoryTests
     }
 
     [Fact]
-    public void ChapterRewardIsTakenOnceItsLastStageIsPassed()
+    public static void ChapterRewardIsTakenOnceItsLastStageIsPassed() { Isolated.Run(typeof(CampaignStoryTests), nameof(ChapterRewardIsTakenOnceItsLastStageIsPassed_InOwnContext)); }
+
+    public void ChapterRewardIsTakenOnceItsLastStageIsPassed_InOwnContext()
     {
         Ready();
         OpenCampaign();
@@ -354,7 +367,9 @@ public class CampaignStoryTests
     }
 
     [Fact]
-    public void StoryWaitsForAChoiceAndSkippingItStillAsksForTheBattle()
+    public static void StoryWaitsForAChoiceAndSkippingItStillAsksForTheBattle() { Isolated.Run(typeof(CampaignStoryTests), nameof(StoryWaitsForAChoiceAndSkippingItStillAsksForTheBattle_InOwnContext)); }
+
+    public void StoryWaitsForAChoiceAndSkippingItStillAsksForTheBattle_InOwnContext()
     {
         Ready();
         OpenCampaign();

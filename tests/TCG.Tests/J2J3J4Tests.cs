@@ -157,6 +157,8 @@ public class J2J3J4Tests
         Singleton<NetManager>.Instance.Disconnect();
         Singleton<PlayerPrefsManager>.Instance.ClearServerToken();
         Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_LOGIN);
+        // The scene is loaded at the end of the frame.
+        EngineLoop.RunFrame();
         Frames(() => Exists(Window), 20);
         Assert.True(Exists(Window), "sign-in window");
     }
@@ -187,7 +189,9 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public void J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene()
+    public static void J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene() { Isolated.Run(typeof(J2J3J4Tests), nameof(J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene_InOwnContext)); }
+
+    public void J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene_InOwnContext()
     {
         ToLoginScene();
         // The harmless mistake: start with no account name.
@@ -209,7 +213,9 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public void J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer()
+    public static void J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer() { Isolated.Run(typeof(J2J3J4Tests), nameof(J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer_InOwnContext)); }
+
+    public void J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer_InOwnContext()
     {
         ToLoginScene();
         RegisterAndStart("bob" + s_port, 0);
@@ -239,5 +245,104 @@ public class J2J3J4Tests
         Frames(() => Application.loadedLevelName == "SceneMain", 1500);
         Assert.Equal(chosen, Globals.Instance.m_userData.GetCommonPair(UserData.COMMON_PAIR_KEY.HOME_HERO_CONFIG));
         Assert.Equal("Bob", Globals.Instance.m_userData.realName);
+    }
+
+    /// <summary>The lobby music's source, on the object that SoundManager plays from.</summary>
+    static AudioSource Music()
+    {
+        foreach (AudioSource a in Globals.Instance.GetComponents<AudioSource>())
+            if (a.loop && a.isPlaying) return a;
+        return null;
+    }
+
+    [Fact]
+    public static void J4_TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt() { Isolated.Run(typeof(J2J3J4Tests), nameof(J4_TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt_InOwnContext)); }
+
+    public void J4_TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt_InOwnContext()
+    {
+        ToLoginScene();
+        RegisterAndStart("cy" + s_port, 0);
+        NameThePlayer("Cy");
+        Frames(() => Music() != null && Music().volume >= Singleton<PlayerPrefsManager>.Instance.GetBGMVolume(), 300);
+        Assert.Equal(Singleton<PlayerPrefsManager>.Instance.GetBGMVolume(), Music().volume);
+
+        Click(Title + "ButtonWidget/ConfigBtn");
+        UISlider music = Find(Settings + "Setting/LongMusicSlider").GetComponent<UISlider>();
+        Assert.Equal(Singleton<PlayerPrefsManager>.Instance.GetBGMVolume(), music.value);
+        music.value = 0.25f;
+        Find(Settings + "Setting/ShortMusicSlider").GetComponent<UISlider>().value = 0.5f;
+        Assert.Equal(0.25f, Music().volume);
+        Click(Settings + "BackBtn");
+        Assert.False(Exists("/UI Root/TemplateSetWindow(Clone)"));
+
+        Assert.Equal(0.25f, PlayerPrefs.GetFloat("BGMVolume"));
+        Click(Title + "ButtonWidget/ConfigBtn");
+        Assert.Equal(0.25f, Find(Settings + "Setting/LongMusicSlider").GetComponent<UISlider>().value);
+        Assert.Equal(0.5f, Find(Settings + "Setting/ShortMusicSlider").GetComponent<UISlider>().value);
+        Click(Settings + "BackBtn");
+    }
+
+    static string ErrorText(int id)
+    {
+        ErrorInfo e;
+        return StaticData.ms_dicErrorInfo.TryGetValue(id, out e) ? e.strError : MessageManager.Instance.GetMessageInfo(635) + id + ")";
+    }
+
+    [Fact]
+    public static void RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount() { Isolated.Run(typeof(J2J3J4Tests), nameof(RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount_InOwnContext)); }
+
+    public void RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount_InOwnContext()
+    {
+        ToLoginScene();
+        Click(Window + "Login/RegisterButton");
+        Type(Window + "Register/NameInput", "dee" + s_port);
+        Type(Window + "Register/PasswordInput", "abc12");
+        Click(Window + "Register/YesButton");
+        Assert.Equal(ErrorText(1039), Text(Confirm + "Grid/Content"));
+        Click(Confirm + "OKBtn");
+
+        Type(Window + "Register/PasswordInput", "abc123");
+        Type(Window + "Register/Password2Input", "abc124");
+        Click(Window + "Register/YesButton");
+        Assert.Equal(ErrorText(1040), Text(Confirm + "Grid/Content"));
+        Click(Confirm + "OKBtn");
+
+        Type(Window + "Register/Password2Input", "abc123");
+        Click(Window + "Register/YesButton");
+        Frames(() => !Exists(Window), 300);
+        Assert.Equal("dee" + s_port, Singleton<PlayerPrefsManager>.Instance.GetServerAccountName());
+
+        // The same account again: the server answers 1, the window stays open with its message.
+        ToLoginScene();
+        Click(Window + "Login/RegisterButton");
+        Type(Window + "Register/NameInput", "dee" + s_port);
+        Type(Window + "Register/PasswordInput", "abc123");
+        Type(Window + "Register/Password2Input", "abc123");
+        Click(Window + "Register/YesButton");
+        Frames(() => Exists(Confirm + "Grid/Content"), 300);
+        Assert.Equal(ErrorText(1059), Text(Confirm + "Grid/Content"));
+        Assert.True(Exists(Window));
+        Assert.Null(Singleton<PlayerPrefsManager>.Instance.GetServerAccountName());
+        Click(Confirm + "OKBtn");
+    }
+
+    [Fact]
+    public static void AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain() { Isolated.Run(typeof(J2J3J4Tests), nameof(AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain_InOwnContext)); }
+
+    public void AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain_InOwnContext()
+    {
+        ToLoginScene();
+        Click(Window + "Login/GuestButton");
+        Assert.False(Exists(Window));
+        // A token the server does not know (another server's, or an old one).
+        Singleton<PlayerPrefsManager>.Instance.SaveServerToken("stale", 99, "ghost");
+        Click(Menu + "MainWidget/ServerChoose");
+        Click(Menu + "MainWidget/ServerChooseWindowWidget/AllServers/LoginSeverScrollView/0");
+        Click(Menu + "MainWidget/OKBtn");
+        Frames(() => Exists(Confirm + "Grid/Content"), 300);
+        Assert.Equal(ErrorText(1081), Text(Confirm + "Grid/Content"));
+        Assert.Equal(MessageManager.Instance.GetMessageInfo(2006), Text(Menu + "MainWidget/OKBtn/Label"));
+        Assert.Equal("SceneLogin", Application.loadedLevelName);
+        Click(Confirm + "OKBtn");
     }
 }

@@ -17,7 +17,9 @@ public class NetManagerTests
     }
 
     [Fact]
-    public void PacketsAreCutFromReadsOfAnySize()
+    public static void PacketsAreCutFromReadsOfAnySize() { Isolated.Run(typeof(NetManagerTests), nameof(PacketsAreCutFromReadsOfAnySize_InOwnContext)); }
+
+    public void PacketsAreCutFromReadsOfAnySize_InOwnContext()
     {
         byte[] first = NetManager.Frame((int)Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, 1, 5, new S2C_LoginChar { uid = 7, username = "Ann", lv = 3 }.Serialize());
         byte[] second = NetManager.Frame((int)Packet.PacketTypeS2C.S2C_LOGIN_END, 1, 5, new LoginReturn { errCode = 0, serverTime = 1234 }.Serialize());
@@ -54,7 +56,9 @@ public class NetManagerTests
     }
 
     [Fact]
-    public void SizeShorterThanTheHeadIsRefused()
+    public static void SizeShorterThanTheHeadIsRefused() { Isolated.Run(typeof(NetManagerTests), nameof(SizeShorterThanTheHeadIsRefused_InOwnContext)); }
+
+    public void SizeShorterThanTheHeadIsRefused_InOwnContext()
     {
         NetManager.PacketBuffer buffer = new NetManager.PacketBuffer();
         buffer.Append(new byte[] { 3, 0, 1, 0, 0 }, 0, 5);
@@ -79,7 +83,9 @@ public class NetManagerTests
     /// reaches the request's callback in Update.
     /// </summary>
     [Fact]
-    public void ConfirmReachesTheRequestsCallbackAndUnlocksItsHead()
+    public static void ConfirmReachesTheRequestsCallbackAndUnlocksItsHead() { Isolated.Run(typeof(NetManagerTests), nameof(ConfirmReachesTheRequestsCallbackAndUnlocksItsHead_InOwnContext)); }
+
+    public void ConfirmReachesTheRequestsCallbackAndUnlocksItsHead_InOwnContext()
     {
         TcpListener server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();

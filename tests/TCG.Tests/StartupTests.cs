@@ -36,6 +36,11 @@ public class StartupTests
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet") { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardInput = true, RedirectStandardOutput = true };
         psi.ArgumentList.Add(dll);
+        // The program's settings come from its arguments, not from what this process has set.
+        foreach (string key in new System.Collections.Generic.List<string>(psi.Environment.Keys))
+        {
+            if (key.StartsWith("TCG_")) psi.Environment.Remove(key);
+        }
         foreach (string a in args) psi.ArgumentList.Add(a);
         return Process.Start(psi);
     }

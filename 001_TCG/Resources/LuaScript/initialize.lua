@@ -1,0 +1,1 @@
+-- Run once when the Lua system starts (GameDataManager.InitLuaSystem), before any LuaBehavior script.

@@ -1,0 +1,447 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using teltaRix;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+using WireCard = teltaRix.CardInfo;
+using WireDeck = teltaRix.GroupCardInfo;
+
+// J13 decks and J14 cards and heroes, run through the client's own screens and network code: the
+// game socket is a loopback listener that answers as the server would.
+[Collection("Engine")]
+public class DeckCardHeroTests
+{
+    readonly ITestOutputHelper output;
+    public DeckCardHeroTests(ITestOutputHelper o) { output = o; }
+
+    static readonly List<string> Errors = new List<string>();
+    static bool s_ready;
+
+    /// <summary>
+    /// The objects the game's scenes hold (Globals, the UI root, the lobby's card baker) and the
+    /// config tables, loaded as start-up loads them; start-up itself stops at once, as the game
+    /// is already running.
+    /// </summary>
+    static void Ready()
+    {
+        if (!s_ready)
+        {
+            s_ready = true;
+            Application.logMessageReceived += (text, stack, type) =>
+            {
+                if (type == LogType.Exception) lock (Errors) Errors.Add(text + "\n" + stack);
+            };
+        }
+        // A Globals that an earlier run's scene change took away runs no frames: a new one is made.
+        if (Globals.Instance == null || !Globals.Instance.gameObject.activeInHierarchy || !Globals.Instance.enabled)
+        {
+            new GameObject("GlobalObject").AddComponent<Globals>();
+            Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
+            Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
+        }
+        if (GameObject.Find("UI Root") == null)
+        {
+            new GameObject("UI Root").AddComponent<UIRoot>();
+        }
+        if (Prerender.InstanceUI == null)
+        {
+            GameObject baker = new GameObject("PrerenderUI");
+            baker.SetActive(false);
+            baker.AddComponent<Camera>();
+            Prerender prerender = baker.AddComponent<Prerender>();
+            prerender.bakeType = Prerender.BakeType.BaseArrayCard;
+            prerender.PrerenderUIRoot = new GameObject("PrerenderUIRoot").transform;
+            prerender.PrerenderUIRoot.gameObject.AddComponent<UIPanel>();
+            baker.SetActive(true);
+            EngineLoop.RunFrame();
+        }
+        if (!StaticData.ms_cardConfigDic.ContainsKey(10007) || GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.NORMAL_SINGLE_CARDNUM_MAX) == 0)
+        {
+            bool done = false;
+            Globals.Instance.StartCoroutine(Load(() => done = true));
+            for (int i = 0; i < 2000 && !done; i++) EngineLoop.RunFrame();
+            Assert.True(done);
+        }
+        lock (Errors) Errors.Clear();
+    }
+
+    /// <summary>The deck screen, opened anew as the main menu opens it.</summary>
+    static LayoutArrayCard OpenDeckScreen()
+    {
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutArrayCard);
+        Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutArrayCard);
+        EngineLoop.RunFrames(5);
+        return Singleton<UIManager>.Instance.FindUI<LayoutArrayCard>();
+    }
+
+    static GameObject At(string path)
+    {
+        GameObject go = EngineLoop.FindByPath("UI Root/LayoutArrayCard/" + path);
+        Assert.NotNull(go);
+        return go;
+    }
+
+    static void Login(Server server, WireCard[] cards, int dust, params WireDeck[] decks)
+    {
+        server.Send(Packet.PacketTypeS2C.S2C_OWN_CARD_INFO, Packet.PacketTypeC2S.C2S_LOGIN, new S2C_OwnCardInfo { bInit = 1, cardList = cards.ToList() });
+        server.Send(Packet.PacketTypeS2C.S2C_GROUP_CARD_INFO, Packet.PacketTypeC2S.C2S_LOGIN, new S2C_GroupCardInfo { groupCardInfo = decks.ToList() });
+        server.Send(Packet.PacketTypeS2C.S2C_BAG_INFO, Packet.PacketTypeC2S.C2S_LOGIN, new S2C_BagInfo { bInit = 1, itemList = new List<Item> { new Item { itemId = DUST, itemNum = dust } } });
+        UserCardGroupData data = Globals.Instance.m_userCardGroupData;
+        Frames(() => Globals.Instance.m_Items.getItemNum(DUST) == dust && data.CardCound == cards.Sum(c => c.num)
+            && data.grouplistinfo.Select(d => d.m_strGroupName).SequenceEqual(decks.Select(d => d.name))
+            && data.grouplistinfo.Select(d => d.m_listCardInfo.Values.Sum()).SequenceEqual(decks.Select(d => d.cardList.Sum(c => c.num))));
+        Assert.Equal(dust, Globals.Instance.m_Items.getItemNum(DUST));
+    }
+
+    const int DUST = 710002;
+
+    static IEnumerator Load(Action done)
+    {
+        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
+        done();
+    }
+
+    /// <summary>The game server's side of the game socket.</summary>
+    sealed class Server : IDisposable
+    {
+        readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
+        TcpClient m_peer;
+        NetworkStream m_stream;
+        public readonly List<byte[]> Requests = new List<byte[]>();
+
+        public Server()
+        {
+            m_listener.Start();
+            NetManager.Instance.BeginConnect("127.0.0.1", ((IPEndPoint)m_listener.LocalEndpoint).Port);
+            m_peer = m_listener.AcceptTcpClient();
+            m_stream = m_peer.GetStream();
+            new Thread(ReadLoop) { IsBackground = true }.Start();
+        }
+
+        void ReadLoop()
+        {
+            try
+            {
+                while (true)
+                {
+                    byte[] size = new byte[2];
+                    if (!Fill(size)) return;
+                    byte[] rest = new byte[size[0] | (size[1] << 8)];
+                    if (!Fill(rest)) return;
+                    lock (Requests) Requests.Add(rest);
+                }
+            }
+            catch (Exception) { }
+        }
+
+        bool Fill(byte[] b)
+        {
+            int got = 0;
+            while (got < b.Length)
+            {
+                int n = m_stream.Read(b, got, b.Length - got);
+                if (n <= 0) return false;
+                got += n;
+            }
+            return true;
+        }
+
+        public void Send(Packet.PacketTypeS2C head, Packet.PacketTypeC2S answers, IProto message)
+        {
+            byte[] f = NetManager.Frame((int)head, (int)answers, 0, message.Serialize());
+            m_stream.Write(f, 0, f.Length);
+        }
+
+        /// <summary>Waits (running frames) for the next request of this head; its message bytes.</summary>
+        public byte[] Next(Packet.PacketTypeC2S head)
+        {
+            for (int i = 0; i < 2000; i++)
+            {
+                lock (Requests)
+                {
+                    int at = Requests.FindIndex(r => r[0] == (int)head);
+                    if (at >= 0)
+                    {
+                        byte[] r = Requests[at];
+                        Requests.RemoveRange(0, at + 1);
+                        return r.Skip(NetManager.HEAD_SIZE).ToArray();
+                    }
+                }
+                EngineLoop.RunFrame();
+                Thread.Sleep(2);
+            }
+            return null;
+        }
+
+        public bool Has(Packet.PacketTypeC2S head)
+        {
+            EngineLoop.RunFrames(3);
+            lock (Requests) return Requests.Any(r => r[0] == (int)head);
+        }
+
+        public void Confirm(Packet.PacketTypeC2S head, int error = 0)
+        {
+            Send(Packet.PacketTypeS2C.S2C_CONFIRM, head, new S2C_ConfirmInfo { errorCode = error });
+        }
+
+        public void Dispose()
+        {
+            NetManager.Instance.Disconnect();
+            m_peer.Close();
+            m_listener.Stop();
+        }
+    }
+
+    static WireCard Card(int id, int num) { return new WireCard { cardId = id, num = num }; }
+
+    static WireDeck Deck(int index, int hero, string name, params WireCard[] cards)
+    {
+        return new WireDeck { cardIndex = index, jobId = hero, name = name, cardList = cards.ToList(), equipList = new List<int> { -1, -1, -1, -1 } };
+    }
+
+    static void Frames(Func<bool> until)
+    {
+        for (int i = 0; i < 2000 && !until(); i++)
+        {
+            EngineLoop.RunFrame();
+            Thread.Sleep(1);
+        }
+    }
+
+    static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        EngineLoop.RunFrames(2);
+    }
+
+    static TemplateConfirm OpenConfirm()
+    {
+        EngineLoop.RunFrames(3);
+        return UnityEngine.Object.FindObjectsOfType<TemplateConfirm>().LastOrDefault(c => c.gameObject.activeInHierarchy);
+    }
+
+    void AssertNoException()
+    {
+        lock (Errors)
+        {
+            foreach (string e in Errors) output.WriteLine(e);
+            Assert.Empty(Errors);
+        }
+    }
+
+    /// <summary>
+    /// J13: the player's cards and decks come with the login; the deck screen shows the decks;
+    /// a deck is opened, a card dragged into it, and it is saved with too few cards: the screen
+    /// asks first, and on OK sends the deck, whose answer replaces the player's decks.
+    /// </summary>
+    [Fact]
+    public static void DeckIsEditedAndSavedAfterTheTooFewCardsWarning() { Isolated.Run(typeof(DeckCardHeroTests), nameof(DeckIsEditedAndSavedAfterTheTooFewCardsWarning_InOwnContext)); }
+
+    public void DeckIsEditedAndSavedAfterTheTooFewCardsWarning_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            Login(server, new[] { Card(10001, 3), Card(10002, 3), Card(10005, 1) }, 0,
+                Deck(1, 100, "First", Card(10001, 2), Card(10002, 1)), Deck(2, 101, "Second", Card(10004, 1)));
+            UserCardGroupData data = Globals.Instance.m_userCardGroupData;
+            Assert.Equal(3, data.GetCardNum(10001));
+            Assert.Equal(new[] { "First", "Second" }, data.grouplistinfo.Select(d => d.m_strGroupName));
+
+            LayoutArrayCard screen = OpenDeckScreen();
+            GameObject first = GameObject.Find("groupCardHero_1");
+            Assert.NotNull(first);
+            Assert.NotNull(GameObject.Find("groupCardHero_2"));
+            Click(first.GetComponentInChildren<GroupBaseCard>().gameObject);
+
+            TCG.DeckDetailData deck = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>();
+            Assert.Equal(3, deck.GetCardNum(true));
+            screen.DragOver(GameObject.Find("10002"), 10002, 1, true);
+            Assert.Equal(4, deck.GetCardNum(true));
+
+            screen.ClickFinishGroupCard(null);
+            TemplateConfirm confirm = OpenConfirm();
+            Assert.NotNull(confirm);
+            Assert.Equal("The deck has fewer than 30 cards. Save it anyway?", MGUtility.GetCompt<UILabel>(confirm.gameObject, "MainWidget/Grid/Content").text);
+            Assert.False(server.Has(Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO));
+            Click(MGUtility.GetObj(confirm.gameObject, "MainWidget/OKBtn"));
+
+            C2S_GroupCardInfo sent = new C2S_GroupCardInfo(server.Next(Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO));
+            Assert.Equal(1, sent.groupCardInfo.cardIndex);
+            Assert.Equal(100, sent.groupCardInfo.jobId);
+            Assert.Equal(new[] { "10001x2", "10002x2" }, sent.groupCardInfo.cardList.Select(c => c.cardId + "x" + c.num).OrderBy(x => x));
+
+            server.Send(Packet.PacketTypeS2C.S2C_GROUP_CARD_INFO, Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO,
+                new S2C_GroupCardInfo { groupCardInfo = new List<WireDeck> { sent.groupCardInfo, Deck(2, 101, "Second", Card(10004, 1)) } });
+            server.Confirm(Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO);
+            Frames(() => data.grouplistinfo[0].m_listCardInfo[10002] == 2);
+            Assert.Equal(2, data.grouplistinfo[0].m_listCardInfo[10002]);
+        }
+        AssertNoException();
+    }
+
+    /// <summary>
+    /// J14: in the making view a card is shown big and made with the dust it needs; leaving the
+    /// view sends the make, and the answer gives the player the new copy. A legend that the dust
+    /// does not pay for is not made, and nothing is sent.
+    /// </summary>
+    [Fact]
+    public static void CardIsMadeWithItsDustAndNotWithoutIt() { Isolated.Run(typeof(DeckCardHeroTests), nameof(CardIsMadeWithItsDustAndNotWithoutIt_InOwnContext)); }
+
+    public void CardIsMadeWithItsDustAndNotWithoutIt_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            Login(server, new[] { Card(10001, 3), Card(10004, 2) }, 60);
+            OpenDeckScreen();
+            Click(At("TemplateAllCardViewUI/MainWidget/BuildBtn"));
+
+            Click(GameObject.Find("10005"));
+            Click(At("TemplateShowCardView/TemplateBuildUI/MainWidget/BuildingBtn"));
+            EngineLoop.RunFrames(60);
+            Click(At("TemplateShowCardView/BlackGlass"));
+            Assert.False(server.Has(Packet.PacketTypeC2S.C2S_MAKE_CARD_INFO));
+            Assert.False(At("TemplateShowCardView").activeSelf);
+
+            Click(GameObject.Find("10004"));
+            Click(At("TemplateShowCardView/TemplateBuildUI/MainWidget/BuildingBtn"));
+            EngineLoop.RunFrames(60);
+            Assert.Equal("3", MGUtility.GetCompt<UILabel>(At("TemplateShowCardView"), "ShowCard/CardNumImage/CardNum").text);
+            Click(At("TemplateShowCardView/BlackGlass"));
+            C2S_MakeCardInfo make = new C2S_MakeCardInfo(server.Next(Packet.PacketTypeC2S.C2S_MAKE_CARD_INFO));
+            Assert.Equal(10004, make.cardId);
+            Assert.Equal(1, make.cardNum);
+
+            server.Send(Packet.PacketTypeS2C.S2C_OWN_CARD_INFO, Packet.PacketTypeC2S.C2S_MAKE_CARD_INFO,
+                new S2C_OwnCardInfo { bInit = 1, cardList = new List<WireCard> { Card(10001, 3), Card(10004, 3) } });
+            server.Confirm(Packet.PacketTypeC2S.C2S_MAKE_CARD_INFO);
+            Frames(() => !At("TemplateShowCardView").activeSelf);
+            Assert.Equal(3, Globals.Instance.m_userCardGroupData.GetCardNum(10004));
+            Assert.False(At("TemplateShowCardView").activeSelf);
+        }
+        AssertNoException();
+    }
+
+    /// <summary>
+    /// The server's lists as the handlers take them: a full card list replaces the cards, a
+    /// partial one changes only the cards it names; the skins owned are the ones sent and every
+    /// free one.
+    /// </summary>
+    [Fact]
+    public static void CardAndSkinListsReplaceOrChangeWhatThePlayerHolds() { Isolated.Run(typeof(DeckCardHeroTests), nameof(CardAndSkinListsReplaceOrChangeWhatThePlayerHolds_InOwnContext)); }
+
+    public void CardAndSkinListsReplaceOrChangeWhatThePlayerHolds_InOwnContext()
+    {
+        Ready();
+        UserCardGroupData data = Globals.Instance.m_userCardGroupData;
+        using (Server server = new Server())
+        {
+            server.Send(Packet.PacketTypeS2C.S2C_OWN_CARD_INFO, Packet.PacketTypeC2S.C2S_LOGIN,
+                new S2C_OwnCardInfo { bInit = 1, cardList = new List<WireCard> { Card(10001, 3), Card(10002, 1) } });
+            server.Send(Packet.PacketTypeS2C.S2C_OWN_CARD_INFO, Packet.PacketTypeC2S.C2S_MAKE_CARD_INFO,
+                new S2C_OwnCardInfo { cardList = new List<WireCard> { Card(10002, 2) } });
+            Frames(() => data.GetCardNum(10002) == 2);
+            Assert.Equal(3, data.GetCardNum(10001));
+            Assert.Equal(2, data.GetCardNum(10002));
+
+            server.Send(Packet.PacketTypeS2C.S2C_OWN_CARD_INFO, Packet.PacketTypeC2S.C2S_LOGIN,
+                new S2C_OwnCardInfo { bInit = 1, cardList = new List<WireCard> { Card(10004, 1) } });
+            Frames(() => data.GetCardNum(10004) == 1);
+            Assert.Equal(0, data.GetCardNum(10001));
+            Assert.Equal(1, data.CardCound);
+
+            UserSkinData skins = Globals.Instance.m_userSkinData;
+            server.Send(Packet.PacketTypeS2C.S2C_SKIN_INFO, Packet.PacketTypeC2S.C2S_LOGIN, new S2C_SkinInfo { skinList = new List<int>() });
+            Frames(() => skins.IsUserHaveSkin(100));
+            Assert.True(skins.IsUserHaveSkin(101));
+            Assert.False(skins.IsUserHaveSkin(102));
+            server.Send(Packet.PacketTypeS2C.S2C_SKIN_INFO, Packet.PacketTypeC2S.C2S_HERO_CHANGE_SKIN, new S2C_SkinInfo { skinList = new List<int> { 102 } });
+            Frames(() => skins.IsUserHaveSkin(102));
+            Assert.True(skins.IsUserHaveSkin(102));
+            Assert.True(skins.IsUserHaveSkin(100));
+        }
+        AssertNoException();
+    }
+
+    /// <summary>
+    /// A deck takes a normal card up to the copy limit, a legend once, and no more copies than the
+    /// player owns; a card refused is not added on a drop, and a card of another hero's alignment
+    /// is not offered.
+    /// </summary>
+    [Fact]
+    public static void DeckTakesNoMoreCopiesThanTheLimitOrThanOwned() { Isolated.Run(typeof(DeckCardHeroTests), nameof(DeckTakesNoMoreCopiesThanTheLimitOrThanOwned_InOwnContext)); }
+
+    public void DeckTakesNoMoreCopiesThanTheLimitOrThanOwned_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            Login(server, new[] { Card(10004, 4), Card(10006, 2), Card(10001, 3), Card(10007, 2) }, 0,
+                Deck(1, 101, "Full", Card(10004, 3), Card(10006, 2), Card(10007, 1)));
+            LayoutArrayCard screen = OpenDeckScreen();
+            Click(GameObject.Find("groupCardHero_1").GetComponentInChildren<GroupBaseCard>().gameObject);
+            TCG.DeckDetailData deck = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>();
+            Assert.Equal(6, deck.GetCardNum(true));
+
+            Assert.Equal(1, screen.CheckCardCanDrag(10004, true));
+            Assert.Equal(2, screen.CheckCardCanDrag(10006, true));
+            Assert.Equal(1, screen.CheckCardCanDrag(10007, true));
+            Assert.Null(GameObject.Find("10001"));
+
+            screen.DragOver(GameObject.Find("10004"), 10004, 1, true);
+            screen.DragOver(GameObject.Find("10006"), 10006, 1, true);
+            screen.DragOver(GameObject.Find("10007"), 10007, 1, true);
+            Assert.Equal(6, deck.GetCardNum(true));
+        }
+        AssertNoException();
+    }
+
+    /// <summary>
+    /// Deleting a deck asks first; a refusal keeps the deck open, and a deletion the server
+    /// accepts goes back to the card view without that deck.
+    /// </summary>
+    [Fact]
+    public static void DeletedDeckIsGoneOnlyWhenTheServerAccepts() { Isolated.Run(typeof(DeckCardHeroTests), nameof(DeletedDeckIsGoneOnlyWhenTheServerAccepts_InOwnContext)); }
+
+    public void DeletedDeckIsGoneOnlyWhenTheServerAccepts_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            Login(server, new[] { Card(10001, 3), Card(10004, 2) }, 0,
+                Deck(1, 100, "Light", Card(10001, 2)), Deck(2, 101, "Dark", Card(10004, 2)));
+            LayoutArrayCard screen = OpenDeckScreen();
+            Click(GameObject.Find("groupCardHero_2").GetComponentInChildren<GroupBaseCard>().gameObject);
+            Assert.True(At("TemplateGroupCardUI").activeSelf);
+
+            screen.ClickDeleteGroupCard(null);
+            TemplateConfirm confirm = OpenConfirm();
+            Assert.Equal("Delete this deck?", MGUtility.GetCompt<UILabel>(confirm.gameObject, "MainWidget/Grid/Content").text);
+            Click(MGUtility.GetObj(confirm.gameObject, "MainWidget/OKBtn"));
+            Assert.Equal(2, new C2S_BattleDeck(server.Next(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE)).deckId);
+            server.Confirm(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE, 1);
+            EngineLoop.RunFrames(5);
+            Assert.True(At("TemplateGroupCardUI").activeSelf);
+
+            screen.ClickDeleteGroupCard(null);
+            Click(MGUtility.GetObj(OpenConfirm().gameObject, "MainWidget/OKBtn"));
+            Assert.Equal(2, new C2S_BattleDeck(server.Next(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE)).deckId);
+            server.Send(Packet.PacketTypeS2C.S2C_GROUP_CARD_INFO, Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE,
+                new S2C_GroupCardInfo { groupCardInfo = new List<WireDeck> { Deck(1, 100, "Light", Card(10001, 2)) } });
+            server.Confirm(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE);
+            Frames(() => !At("TemplateGroupCardUI").activeSelf);
+            Assert.False(At("TemplateGroupCardUI").activeSelf);
+            Assert.True(At("TemplateAllCardViewUI").activeSelf);
+            Assert.NotNull(GameObject.Find("groupCardHero_1"));
+            Assert.Null(GameObject.Find("groupCardHero_2"));
+        }
+        AssertNoException();
+    }
+}

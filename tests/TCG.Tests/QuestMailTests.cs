@@ -1,0 +1,491 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using teltaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Quests, sign-in, level rewards, activities and mail (J17, J18): the screens open as the main
+/// menu opens them, the server's messages come in on the game socket and reach their handlers
+/// through NetManager, and the requests the screens send are read back from the socket.
+/// </summary>
+public class QuestMailTests : IDisposable
+{
+    readonly TcpListener m_listener;
+    readonly TcpClient m_peer;
+    readonly NetworkStream m_stream;
+
+    public QuestMailTests()
+    {
+        // The start scene's objects, then the config tables as start-up loads them (once a
+        // process: another test class may have loaded them already).
+        if (GameObject.Find("/UI Root") == null)
+        {
+            new GameObject("UI Root").AddComponent<UIRoot>();
+        }
+        Globals globals = Globals.Instance != null ? Globals.Instance : new GameObject("GlobalObject").AddComponent<Globals>();
+        globals.enabled = false;
+        // The sounds are set up on the Globals object before the tables, as start-up does.
+        Singleton<SoundManager>.Instance.Initialize(globals.gameObject);
+        if (StaticData.ms_dicMessageInfo.Count == 0)
+        {
+            bool done = false;
+            globals.StartCoroutine(Load(() => done = true));
+            for (int i = 0; i < 2000 && !done; i++)
+            {
+                EngineLoop.RunFrame();
+            }
+            Assert.True(done);
+        }
+        // Logged in, in the main scene, as the screens are opened there.
+        globals.m_userData.m_bIsLoginEnd = true;
+        globals.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
+        globals.m_bIsPlayMainUIAniEnd = true;
+        m_listener = new TcpListener(IPAddress.Loopback, 0);
+        m_listener.Start();
+        NetManager.Instance.BeginConnect("127.0.0.1", ((IPEndPoint)m_listener.LocalEndpoint).Port);
+        m_peer = m_listener.AcceptTcpClient();
+        m_stream = m_peer.GetStream();
+        m_stream.ReadTimeout = 5000;
+        Frames(() => false, 3);
+    }
+
+    public void Dispose()
+    {
+        // The screens and pop-ups go, as a restart clears them.
+        List<Transform> shown = new List<Transform>();
+        foreach (Transform t in GameObject.Find("/UI Root").transform)
+        {
+            shown.Add(t);
+        }
+        shown.ForEach(t => UnityEngine.Object.DestroyImmediate(t.gameObject));
+        Singleton<UIManager>.Instance.Clear(true);
+        EngineLoop.RunFrame();
+        NetManager.Instance.Disconnect();
+        NetSender.Instance.Reset();
+        m_peer.Close();
+        m_listener.Stop();
+    }
+
+    static IEnumerator Load(Action done)
+    {
+        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
+        done();
+    }
+
+    /// <summary>
+    /// Runs frames (each handing on what the socket read) until the condition holds.
+    /// </summary>
+    static void Frames(Func<bool> until, int atLeast = 0)
+    {
+        for (int i = 0; i < 300 && (i < atLeast || !until()); i++)
+        {
+            Thread.Sleep(2);
+            NetManager.Instance.Update();
+            Singleton<UIManager>.Instance.Update();
+            EngineLoop.RunFrame();
+        }
+    }
+
+    void Push(Packet.PacketTypeS2C head, IProto message, int request = 0)
+    {
+        byte[] bytes = NetManager.Frame((int)head, request, 0, message.Serialize());
+        m_stream.Write(bytes, 0, bytes.Length);
+    }
+
+    void Confirm(Packet.PacketTypeC2S request, int errorCode = 0)
+    {
+        Push(Packet.PacketTypeS2C.S2C_CONFIRM, new S2C_ConfirmInfo { errorCode = errorCode }, (int)request);
+    }
+
+    /// <summary>
+    /// The server's answer to a request: the response head, then the request's confirmation.
+    /// </summary>
+    void Answer(Packet.PacketTypeC2S request, Packet.PacketTypeS2C head, IProto message)
+    {
+        Push(head, message, (int)request);
+        Confirm(request);
+    }
+
+    /// <summary>
+    /// The next request the client sent: its head and its message bytes.
+    /// </summary>
+    byte[] Read(out Packet.PacketTypeC2S head)
+    {
+        byte[] size = new byte[2];
+        int got = 0;
+        while (got < 2) got += m_stream.Read(size, got, 2 - got);
+        byte[] rest = new byte[size[0] | (size[1] << 8)];
+        got = 0;
+        while (got < rest.Length) got += m_stream.Read(rest, got, rest.Length - got);
+        head = (Packet.PacketTypeC2S)rest[0];
+        byte[] body = new byte[rest.Length - NetManager.HEAD_SIZE];
+        Buffer.BlockCopy(rest, NetManager.HEAD_SIZE, body, 0, body.Length);
+        return body;
+    }
+
+    /// <summary>
+    /// The message of the next request of that head (requests of other screens may come first).
+    /// </summary>
+    byte[] Expect(Packet.PacketTypeC2S want)
+    {
+        while (true)
+        {
+            Packet.PacketTypeC2S head;
+            byte[] body = Read(out head);
+            if (head == want)
+            {
+                return body;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The heads of the requests sent since the last read.
+    /// </summary>
+    List<Packet.PacketTypeC2S> Sent()
+    {
+        Thread.Sleep(50);
+        List<Packet.PacketTypeC2S> heads = new List<Packet.PacketTypeC2S>();
+        while (m_stream.DataAvailable)
+        {
+            Packet.PacketTypeC2S head;
+            Read(out head);
+            heads.Add(head);
+        }
+        return heads;
+    }
+
+    static GameObject Open(UIDefine.LAYOUT_TYPE layout)
+    {
+        GameObject go = Singleton<UIManager>.Instance.OpenLayout(layout);
+        Frames(() => false, 5);
+        return go;
+    }
+
+    /// <summary>
+    /// The grid's rows (children holding a template of the project).
+    /// </summary>
+    static List<Transform> Rows(GameObject screen, string grid)
+    {
+        return screen.transform.FindChild(grid).GetComponent<UIGrid>().GetChildList().FindAll(t => Array.Exists(t.GetComponents<Component>(), c => c is TCG.ViewMediator));
+    }
+
+    static string Text(Transform row, string path)
+    {
+        return row.FindChild(path).GetComponent<UILabel>().text;
+    }
+
+    static void Click(Transform t)
+    {
+        t.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    // ---- J17: quests ----
+
+    /// <summary>
+    /// Two daily quests come at login, one of them done: the quest screen opens on the daily tab
+    /// with both; taking the done one's reward asks the server by its id, and the server's answer
+    /// removing it takes its row away and shows the quest's finish popup.
+    /// </summary>
+    [Fact]
+    public static void QuestScreen_ShowsTheQuestsAndTakesADoneQuestsReward() { Isolated.Run(typeof(QuestMailTests), nameof(QuestScreen_ShowsTheQuestsAndTakesADoneQuestsReward_InOwnContext)); }
+
+    public void QuestScreen_ShowsTheQuestsAndTakesADoneQuestsReward_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_MAIN_QUEST_INFO, new S2C_MainQuestInfo { bInit = 1, mainQuests = new List<MainQuestInfo> { new MainQuestInfo { GroupId = 1, GroupNumber = 1, num = 0 }, new MainQuestInfo { GroupId = 2, GroupNumber = 1, num = 0 } } });
+        Push(Packet.PacketTypeS2C.S2C_DAILY_QUEST_INFO, new S2C_DailyQuestInfo { bInit = 1, dailyQuests = new List<DailyQuestInfo> { new DailyQuestInfo { QuestId = 1, num = 2 }, new DailyQuestInfo { QuestId = 2, num = 0 } } });
+        Frames(() => Globals.Instance.m_questInfo.CurrentDailyQuestProgress.Count == 2 && Globals.Instance.m_questInfo.CurrentMainQuestProgress.Count == 2);
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutQuestUI);
+        List<Transform> rows = Rows(screen, "MainWidget/DaylyScrollView/DaylyGrid");
+        Assert.Equal(new[] { "Daily battles", "Daily pack" }, rows.ConvertAll(r => Text(r, "MainWidget/QuestName")));
+        Assert.Equal("2", Text(rows[0], "MainWidget/QuestNow"));
+        Assert.Equal(1f, rows[0].FindChild("MainWidget/GetBtn").GetComponent<UIWidget>().alpha);
+        Assert.Equal(0f, rows[1].FindChild("MainWidget/GetBtn").GetComponent<UIWidget>().alpha);
+
+        Click(rows[0].FindChild("MainWidget/GetBtn"));
+        byte[] body = Expect(Packet.PacketTypeC2S.C2S_DAILY_QUEST_REWARD);
+        Assert.Equal(1, new C2S_DailyQuestRewardInfo(body).questId);
+
+        Answer(Packet.PacketTypeC2S.C2S_DAILY_QUEST_REWARD, Packet.PacketTypeS2C.S2C_DAILY_QUEST_INFO, new S2C_DailyQuestInfo { bInit = 0, removeQuestList = new List<int> { 1 } });
+        Frames(() => Rows(screen, "MainWidget/DaylyScrollView/DaylyGrid").Count == 1 && UnderRoot("TemplateFinishQuestUI") != null);
+        Assert.NotNull(UnderRoot("TemplateFinishQuestUI"));
+        Assert.Equal(new[] { "Daily pack" }, Rows(screen, "MainWidget/DaylyScrollView/DaylyGrid").ConvertAll(r => Text(r, "MainWidget/QuestName")));
+        Assert.False(NetManager.Instance.IsPackageLock(Packet.PacketTypeC2S.C2S_DAILY_QUEST_REWARD));
+    }
+
+    /// <summary>
+    /// Finds a child of the UI Root by name (the popups and templates are put there).
+    /// </summary>
+    static Transform UnderRoot(string name)
+    {
+        foreach (Transform t in GameObject.Find("/UI Root").transform)
+        {
+            if (t.name.StartsWith(name) && t.gameObject.activeSelf)
+            {
+                return t;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The month's sign-in days come from the config; the server says one day is signed and today
+    /// can be signed: only the next day signs (C2S_SIGN), and once the server says today is signed,
+    /// clicking a day again sends nothing.
+    /// </summary>
+    [Fact]
+    public static void SignIn_SignsTheNextDayOnceADay() { Isolated.Run(typeof(QuestMailTests), nameof(SignIn_SignsTheNextDayOnceADay_InOwnContext)); }
+
+    public void SignIn_SignsTheNextDayOnceADay_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_SIGN_INFO, new S2C_SignInfo { signMonth = "202612", signCount = 1, canSign = 1 });
+        Frames(() => Globals.Instance.m_AdvanceRewardMgr.AdvanceRewardMdule.CurrentMonth.Value == 202612);
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutAdvanceReward);
+        List<Transform> days = Rows(screen, "MainWidget/ContentMonthReward/Items/Scroll View/Grid");
+        Assert.Equal(5, days.Count);
+        Assert.Equal("Signed 1/5", screen.transform.FindChild("MainWidget/ContentMonthReward/signLabel").GetComponent<UILabel>().text);
+
+        Click(days[2].FindChild("Bg"));
+        Assert.DoesNotContain(Packet.PacketTypeC2S.C2S_SIGN, Sent());
+        Click(days[1].FindChild("Bg"));
+        Expect(Packet.PacketTypeC2S.C2S_SIGN);
+        Answer(Packet.PacketTypeC2S.C2S_SIGN, Packet.PacketTypeS2C.S2C_SIGN_INFO, new S2C_SignInfo { signMonth = "202612", signCount = 2, canSign = 0 });
+        Frames(() => screen.transform.FindChild("MainWidget/ContentMonthReward/signLabel").GetComponent<UILabel>().text == "Signed 2/5");
+        Assert.True(Globals.Instance.m_AdvanceRewardMgr.MonthSignInfos[202612][2].IsSigned.Value);
+
+        Click(days[1].FindChild("Bg"));
+        Click(days[2].FindChild("Bg"));
+        Assert.DoesNotContain(Packet.PacketTypeC2S.C2S_SIGN, Sent());
+    }
+
+    /// <summary>
+    /// Level rewards: the one the player's level reaches is taken with C2S_LV_REWARD and shows as
+    /// taken once the server counts it; one above the level sends nothing.
+    /// </summary>
+    [Fact]
+    public static void LevelRewards_TakeTheRewardsTheLevelReaches() { Isolated.Run(typeof(QuestMailTests), nameof(LevelRewards_TakeTheRewardsTheLevelReaches_InOwnContext)); }
+
+    public void LevelRewards_TakeTheRewardsTheLevelReaches_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 10001, username = "Ann", lv = 3 });
+        Push(Packet.PacketTypeS2C.S2C_LV_REWARD_INFO, new S2C_LvRewardInfo { rewardIndex = 0 });
+        Push(Packet.PacketTypeS2C.S2C_SIGN_INFO, new S2C_SignInfo { signMonth = "202612", signCount = 1, canSign = 0 });
+        Frames(() => Globals.Instance.m_userData.m_nLv == 3, 3);
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutAdvanceReward);
+        Click(screen.transform.FindChild("MainWidget/tabs/Tab2"));
+        Frames(() => false, 3);
+        Transform grid = screen.transform.FindChild("MainWidget/ContentLevelReward/Scroll View/Grid");
+        Transform lv1 = grid.FindChild("1");
+        Transform lv5 = grid.FindChild("5");
+        Assert.False(lv1.FindChild("getReward").GetComponent<UISprite>().Gray);
+        Assert.True(lv5.FindChild("getReward").GetComponent<UISprite>().Gray);
+
+        Click(lv5.FindChild("getReward"));
+        Assert.DoesNotContain(Packet.PacketTypeC2S.C2S_LV_REWARD, Sent());
+        Click(lv1.FindChild("getReward"));
+        Expect(Packet.PacketTypeC2S.C2S_LV_REWARD);
+        Answer(Packet.PacketTypeC2S.C2S_LV_REWARD, Packet.PacketTypeS2C.S2C_LV_REWARD_INFO, new S2C_LvRewardInfo { rewardIndex = 1 });
+        Frames(() => StaticData.ms_levelRewardInfos[1].HasRetrive.Value);
+        Assert.False(StaticData.ms_levelRewardInfos[5].HasRetrive.Value);
+    }
+
+    /// <summary>
+    /// The server's activities join the class that lists them; the activity screen shows that
+    /// class with both, and taking a login gift asks the server by the activity's id.
+    /// </summary>
+    [Fact]
+    public static void Activities_ShowTheServersActivitiesAndTakeALoginGift() { Isolated.Run(typeof(QuestMailTests), nameof(Activities_ShowTheServersActivitiesAndTakeALoginGift_InOwnContext)); }
+
+    public void Activities_ShowTheServersActivitiesAndTakeALoginGift_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_ACTIVITY_INFO, new S2C_ActivityInfo { bInit = 1, activityList = new List<Activity> { new Activity { activityId = 101, num = 1, maxNum = 1 }, new Activity { activityId = 102, num = 1, maxNum = 3 }, new Activity { activityId = 999, num = 1 } } });
+        Frames(() => Globals.Instance.m_ActivityMgr.mActivityClasses.HasActiveActivity());
+        Assert.Equal(new[] { 101, 102 }, Globals.Instance.m_ActivityMgr.mActivityClasses.CurrActivityClasses[0].SubActivityDatas.ConvertAll(a => a.Activity.ID));
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutActivity);
+        List<Transform> classes = screen.transform.FindChild("Scroll View/Table").GetComponent<UITable>().GetChildList();
+        Assert.Single(classes);
+        TemplateActivitySubItem[] gifts = classes[0].GetComponentsInChildren<TemplateActivitySubItem>();
+        Assert.Equal(2, gifts.Length);
+
+        Click(gifts[0].transform.FindChild("Get"));
+        byte[] body = Expect(Packet.PacketTypeC2S.C2S_ACTIVITY_REWARD);
+        Assert.Equal(101, new C2S_CommonIdInfo(body).id);
+        Confirm(Packet.PacketTypeC2S.C2S_ACTIVITY_REWARD);
+        Frames(() => classes[0].GetComponentsInChildren<TemplateActivitySubItem>().Length == 1);
+    }
+
+    // ---- J18: mail ----
+
+    static S2C_MailInfo TwoMails()
+    {
+        return new S2C_MailInfo
+        {
+            bInit = 1,
+            mails = new List<Mail>
+            {
+                new Mail { mailIndex = 1, type = 1, fromName = "GM", head = "Welcome", message = "A gift.", receiveTime = 1796000000, hasReward = 1, mailRewards = new List<Arg> { new Arg { key = 1, value = 500 } } },
+                new Mail { mailIndex = 2, type = 1, fromName = "GM", head = "Maintenance", message = "Monday.", receiveTime = 1796100000 },
+            },
+        };
+    }
+
+    /// <summary>
+    /// Two mails, newest first; reading the one with a gift marks it read and shows the gift,
+    /// taking it closes the reader once the server says it is taken, and reading it again shows
+    /// the gift as taken, with nothing more to send for it.
+    /// </summary>
+    [Fact]
+    public static void Mail_ReadsAMailAndTakesItsGiftOnce() { Isolated.Run(typeof(QuestMailTests), nameof(Mail_ReadsAMailAndTakesItsGiftOnce_InOwnContext)); }
+
+    public void Mail_ReadsAMailAndTakesItsGiftOnce_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_MAIL_INFO, TwoMails());
+        Frames(() => MailMgr.Instance.NormalMail.Count == 2);
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutMailUI);
+        List<Transform> rows = Rows(screen, "MainWidget/MailScrollView/Grid");
+        Assert.Equal(new[] { "Maintenance", "Welcome" }, rows.ConvertAll(r => Text(r, "MainWidget/MailTitle")));
+        Assert.False(screen.transform.FindChild("MainWidget/GetRewardBtn").GetComponent<UISprite>().Gray);
+
+        Click(rows[1].FindChild("MainWidget"));
+        C2S_MailInfo read = new C2S_MailInfo(Expect(Packet.PacketTypeC2S.C2S_MAIL_INFO));
+        Assert.Equal((int)MailMgr.MailOperate.READ, read.type);
+        Assert.Equal(1, read.mailIndex);
+        Transform reader = UnderRoot("TemplateReadMailUI");
+        Assert.Equal("Welcome", reader.FindChild("MainWidget/LabelScrollView/MailTitleLab").GetComponent<UILabel>().text);
+        Assert.Single(reader.FindChild("MainWidget/LabelScrollView/GridWidget/MailRewardGrid").GetComponent<UIGrid>().GetChildList());
+        Mail seen = TwoMails().mails[0];
+        seen.read = 1;
+        Answer(Packet.PacketTypeC2S.C2S_MAIL_INFO, Packet.PacketTypeS2C.S2C_MAIL_INFO, new S2C_MailInfo { mails = new List<Mail> { seen } });
+        Frames(() => !NetManager.Instance.IsPackageLock(Packet.PacketTypeC2S.C2S_MAIL_INFO));
+
+        Click(reader.FindChild("MainWidget/GetRewardBtn"));
+        C2S_MailInfo take = new C2S_MailInfo(Expect(Packet.PacketTypeC2S.C2S_MAIL_INFO));
+        Assert.Equal((int)MailMgr.MailOperate.GET_ATTACH, take.type);
+        Assert.Equal(1, take.mailIndex);
+        Mail taken = TwoMails().mails[0];
+        taken.read = 1;
+        taken.hasReward = 0;
+        Answer(Packet.PacketTypeC2S.C2S_MAIL_INFO, Packet.PacketTypeS2C.S2C_MAIL_INFO, new S2C_MailInfo { mails = new List<Mail> { taken } });
+        Frames(() => UnderRoot("TemplateReadMailUI") == null);
+        Assert.True(rows[1].FindChild("MainWidget/GiftType").GetComponent<UISprite>().Gray);
+        Assert.True(screen.transform.FindChild("MainWidget/GetRewardBtn").GetComponent<UISprite>().Gray);
+
+        Click(rows[1].FindChild("MainWidget"));
+        Expect(Packet.PacketTypeC2S.C2S_MAIL_INFO);
+        reader = UnderRoot("TemplateReadMailUI");
+        Assert.True(reader.FindChild("MainWidget/HaveGetPanel").gameObject.activeSelf);
+        Confirm(Packet.PacketTypeC2S.C2S_MAIL_INFO);
+        Frames(() => !NetManager.Instance.IsPackageLock(Packet.PacketTypeC2S.C2S_MAIL_INFO));
+        Click(reader.FindChild("MainWidget/GetRewardBtn"));
+        Assert.DoesNotContain(Packet.PacketTypeC2S.C2S_MAIL_INFO, Sent());
+    }
+
+    /// <summary>
+    /// Writing a mail: the title takes 20 characters at most; sending before a friend is chosen
+    /// sends nothing; after choosing a friend of the friend list, the title and text go to that
+    /// friend's uid.
+    /// </summary>
+    [Fact]
+    public static void Mail_WritesToAChosenFriend() { Isolated.Run(typeof(QuestMailTests), nameof(Mail_WritesToAChosenFriend_InOwnContext)); }
+
+    public void Mail_WritesToAChosenFriend_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_FRIEND_INFO, new S2C_FriendInfo { bInit = 1, friends = new List<Friend> { new Friend { uid = 10002, username = "Bob", lv = 2 } } });
+        Frames(() => Globals.Instance.m_socialMgr.GetFriend(10002) != null);
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutMailUI);
+        Click(screen.transform.FindChild("MainWidget/WriteMailBtn"));
+        Frames(() => false, 3);
+        Transform writer = UnderRoot("TemplateWriteMailUI");
+        writer.FindChild("MainWidget/TitleInput").GetComponent<UIInput>().Insert("Hello, shall we duel tonight?");
+        writer.FindChild("MainWidget/ContentInput").GetComponent<UIInput>().Insert("A duel tonight?");
+        Click(writer.FindChild("MainWidget/SendBtn"));
+        Assert.DoesNotContain(Packet.PacketTypeC2S.C2S_MAIL_INFO, Sent());
+
+        Click(writer.FindChild("MainWidget/ChoosePlayerBtn"));
+        Frames(() => false, 3);
+        Transform chooser = UnderRoot("TemplateChooseFriendMailUI");
+        List<Transform> friends = chooser.FindChild("MainWidget/FriendChooseScrollView/ChooseGrid").GetComponent<UIGrid>().GetChildList();
+        Click(friends[0].FindChild("FramWidget/Fram"));
+        Frames(() => false, 3);
+        Click(writer.FindChild("MainWidget/SendBtn"));
+        C2S_MailInfo sent = new C2S_MailInfo(Expect(Packet.PacketTypeC2S.C2S_MAIL_INFO));
+        Assert.Equal((int)MailMgr.MailOperate.SEND, sent.type);
+        Assert.Equal(10002, sent.uid);
+        Assert.Equal("Hello, shall we duel", sent.head);
+        Assert.Equal("A duel tonight?", sent.message);
+    }
+
+    // ---- the rules the jobs rest on ----
+
+    /// <summary>
+    /// Done quests are listed first; a main quest's group moving on to its next step finishes the
+    /// old step (its finish popup shows) and the row shows the next step with the progress the
+    /// server sent, in the list's order.
+    /// </summary>
+    [Fact]
+    public static void MainQuest_NextStepOfTheGroupFinishesTheOldStep() { Isolated.Run(typeof(QuestMailTests), nameof(MainQuest_NextStepOfTheGroupFinishesTheOldStep_InOwnContext)); }
+
+    public void MainQuest_NextStepOfTheGroupFinishesTheOldStep_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_DAILY_QUEST_INFO, new S2C_DailyQuestInfo { bInit = 1 });
+        Push(Packet.PacketTypeS2C.S2C_MAIN_QUEST_INFO, new S2C_MainQuestInfo { bInit = 1, mainQuests = new List<MainQuestInfo> { new MainQuestInfo { GroupId = 2, GroupNumber = 1, num = 0 }, new MainQuestInfo { GroupId = 1, GroupNumber = 1, num = 1 } } });
+        Frames(() => Globals.Instance.m_questInfo.CurrentMainQuestProgress.Count == 2 && Globals.Instance.m_questInfo.CurrentDailyQuestProgress.Count == 0);
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutQuestUI);
+        List<Transform> rows = Rows(screen, "MainWidget/MainScrollView/DaylyGrid");
+        Assert.Equal(new[] { "First victory", "Deck builder" }, rows.ConvertAll(r => Text(r, "MainWidget/QuestName")));
+
+        Push(Packet.PacketTypeS2C.S2C_MAIN_QUEST_INFO, new S2C_MainQuestInfo { mainQuests = new List<MainQuestInfo> { new MainQuestInfo { GroupId = 1, GroupNumber = 2, num = 1 } } });
+        Frames(() => UnderRoot("TemplateFinishQuestUI") != null && Text(Rows(screen, "MainWidget/MainScrollView/DaylyGrid")[0], "MainWidget/QuestName") != "First victory");
+        Assert.NotNull(UnderRoot("TemplateFinishQuestUI"));
+        rows = Rows(screen, "MainWidget/MainScrollView/DaylyGrid");
+        Assert.Equal(new[] { "Five victories", "Deck builder" }, rows.ConvertAll(r => Text(r, "MainWidget/QuestName")));
+        Assert.Equal("1", Text(rows[0], "MainWidget/QuestNow"));
+        Assert.Equal("5", Text(rows[0], "MainWidget/QuestNeed"));
+    }
+
+    /// <summary>
+    /// Later mail messages add and change mails by index and drop those of the remove list; a
+    /// system mail with a template id shows the template's title and text with its arguments
+    /// filled in; "get all" is offered while some gift is left and asks for all of them.
+    /// </summary>
+    [Fact]
+    public static void Mail_ChangesByIndexFillsTemplatesAndTakesAllGifts() { Isolated.Run(typeof(QuestMailTests), nameof(Mail_ChangesByIndexFillsTemplatesAndTakesAllGifts_InOwnContext)); }
+
+    public void Mail_ChangesByIndexFillsTemplatesAndTakesAllGifts_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_MAIL_INFO, TwoMails());
+        Frames(() => MailMgr.Instance.NormalMail.Count == 2);
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutMailUI);
+
+        Mail arena = new Mail { mailIndex = 3, type = 1, showId = 1, receiveTime = 1796200000, hasReward = 1, mailRewards = new List<Arg> { new Arg { key = 2, value = 20 } },
+            args = new List<KeyVal> { new KeyVal { key = "rank", value = "3" }, new KeyVal { key = "season", value = "2" } } };
+        Push(Packet.PacketTypeS2C.S2C_MAIL_INFO, new S2C_MailInfo { mails = new List<Mail> { arena }, removeList = new List<int> { 2 } });
+        Frames(() => Rows(screen, "MainWidget/MailScrollView/Grid").Count == 2 && MailMgr.Instance.NormalMail.Count == 2, 2);
+        List<Transform> rows = Rows(screen, "MainWidget/MailScrollView/Grid");
+        Assert.Equal(new[] { "Arena reward", "Welcome" }, rows.ConvertAll(r => Text(r, "MainWidget/MailTitle")));
+        Assert.Equal("You ranked 3 in season 2.", MailMgr.Instance.NormalMail.Find(m => m.mailIndex == 3).Content);
+
+        Click(screen.transform.FindChild("MainWidget/GetRewardBtn"));
+        C2S_MailInfo all = new C2S_MailInfo(Expect(Packet.PacketTypeC2S.C2S_MAIL_INFO));
+        Assert.Equal((int)MailMgr.MailOperate.GET_ALL_ATTACH, all.type);
+        Mail welcome = TwoMails().mails[0];
+        welcome.hasReward = 0;
+        arena.hasReward = 0;
+        Answer(Packet.PacketTypeC2S.C2S_MAIL_INFO, Packet.PacketTypeS2C.S2C_MAIL_INFO, new S2C_MailInfo { mails = new List<Mail> { welcome, arena } });
+        Frames(() => screen.transform.FindChild("MainWidget/GetRewardBtn").GetComponent<UISprite>().Gray);
+        Assert.False(MailMgr.Instance.HasRewardtoGet);
+        Assert.Equal(2, Rows(screen, "MainWidget/MailScrollView/Grid").Count);
+    }
+}
