@@ -93,32 +93,8 @@ public class BattleTests : IDisposable
     static void StartServer()
     {
         if (s_server != null) return;
-        string dll = null;
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null && dll == null; d = d.Parent)
-        {
-            string bin = Path.Combine(d.FullName, "stubs", "GameServer", "bin");
-            if (!Directory.Exists(bin)) continue;
-            foreach (string f in Directory.GetFiles(bin, "GameServer.dll", SearchOption.AllDirectories)) { dll = f; break; }
-        }
-        for (int tries = 0; tries < 20 && s_port == 0; tries++)
-        {
-            int p = new System.Random().Next(30000, 60000);
-            bool free = true;
-            for (int i = 0; i < 4 && free; i++)
-            {
-                try { TcpListener l = new TcpListener(IPAddress.Loopback, p + i); l.Start(); l.Stop(); } catch (SocketException) { free = false; }
-            }
-            if (free) s_port = p;
-        }
-        string data = Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid().ToString("N"));
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
-        foreach (string a in new[] { dll, s_port.ToString(), "--data", data }) psi.ArgumentList.Add(a);
-        s_server = Process.Start(psi);
-        System.Threading.ManualResetEventSlim up = new System.Threading.ManualResetEventSlim();
-        s_server.OutputDataReceived += (o, e) => { up.Set(); if (e.Data != null) lock (Log) Log.Add("server: " + e.Data); };
-        s_server.BeginOutputReadLine();
-        up.Wait(10000);
-        AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { s_server.Kill(); } catch { } };
+        s_port = TestServer.FreePorts();
+        s_server = TestServer.Start(s_port, line => { lock (Log) Log.Add("server: " + line); });
     }
 
     static bool Frames(Func<bool> until, int max = 600)

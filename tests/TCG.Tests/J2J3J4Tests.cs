@@ -91,27 +91,8 @@ public class J2J3J4Tests
     /// <summary>The game server's stand-in on free loopback ports (http, two game sockets, battle).</summary>
     static void StartServer()
     {
-        string dll = null;
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null && dll == null; d = d.Parent)
-        {
-            string f = Path.Combine(d.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-            if (File.Exists(f)) dll = f;
-        }
-        for (int tries = 0; tries < 20 && s_port == 0; tries++)
-        {
-            int p = new System.Random().Next(30000, 60000);
-            try
-            {
-                for (int i = 0; i < 4; i++) { TcpListener l = new TcpListener(IPAddress.Loopback, p + i); l.Start(); l.Stop(); }
-                s_port = p;
-            }
-            catch (SocketException) { }
-        }
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
-        foreach (string a in new[] { dll, s_port.ToString(), "--data", Directory.CreateTempSubdirectory("tcg-j2j3j4-server-").FullName }) psi.ArgumentList.Add(a);
-        s_server = Process.Start(psi);
-        s_server.StandardOutput.ReadLine();
-        AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { s_server.Kill(); } catch (Exception) { } };
+        s_port = TestServer.FreePorts();
+        s_server = TestServer.Start(s_port, null);
         Environment.SetEnvironmentVariable(urls.URLS_SETTING, "http://127.0.0.1:" + s_port + "/urls.txt");
     }
 

@@ -73,35 +73,10 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
     /// <summary>The stand-in server as a child on four free loopback ports; stopped when the tests end.</summary>
     static void StartServer()
     {
-        string dll = null;
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null && dll == null; d = d.Parent)
-        {
-            string bin = Path.Combine(d.FullName, "stubs", "GameServer", "bin");
-            if (!Directory.Exists(bin)) continue;
-            foreach (string f in Directory.GetFiles(bin, "GameServer.dll", SearchOption.AllDirectories)) { dll = f; break; }
-        }
-        Assert.NotNull(dll);
-        for (int tries = 0; tries < 20 && s_port == 0; tries++)
-        {
-            int p = new System.Random().Next(30000, 60000);
-            bool free = true;
-            for (int i = 0; i < 4 && free; i++)
-            {
-                try { TcpListener l = new TcpListener(IPAddress.Loopback, p + i); l.Start(); l.Stop(); } catch (SocketException) { free = false; }
-            }
-            if (free) s_port = p;
-        }
-        string data = Path.Combine(Path.GetTempPath(), "shop-" + Guid.NewGuid().ToString("N"));
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
-        foreach (string a in new[] { dll, s_port.ToString(), "--data", data }) psi.ArgumentList.Add(a);
-        s_server = Process.Start(psi);
+        s_port = TestServer.FreePorts();
         // The server prints a line when it listens, then each request it reads: the tests look
         // there for what the client sent.
-        System.Threading.ManualResetEventSlim up = new System.Threading.ManualResetEventSlim();
-        s_server.OutputDataReceived += (o, e) => { up.Set(); if (e.Data != null) lock (Sent) Sent.Add(e.Data); };
-        s_server.BeginOutputReadLine();
-        Assert.True(up.Wait(20000));
-        AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { s_server.Kill(); } catch { } };
+        s_server = TestServer.Start(s_port, line => { lock (Sent) Sent.Add(line); });
     }
 
     /// <summary>A device login on the game socket, as the login screen sends it: the server answers with the player's state.</summary>

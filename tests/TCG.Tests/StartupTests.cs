@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 /// <summary>
@@ -11,27 +9,6 @@ using Xunit;
 /// </summary>
 public class StartupTests
 {
-    static string Root()
-    {
-        DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(d.FullName, "TCG.sln"))) d = d.Parent;
-        return d.FullName;
-    }
-
-    static int FreePorts()
-    {
-        for (int tries = 0; ; tries++)
-        {
-            int p = new Random().Next(30000, 60000);
-            try
-            {
-                for (int i = 0; i < 4; i++) { TcpListener l = new TcpListener(IPAddress.Loopback, p + i); l.Start(); l.Stop(); }
-                return p;
-            }
-            catch (SocketException) when (tries < 20) { }
-        }
-    }
-
     static Process Start(string dll, string dir, params string[] args)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet") { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardInput = true, RedirectStandardOutput = true };
@@ -48,16 +25,14 @@ public class StartupTests
     /// <summary>Starts the server, runs the player with the commands and gives what it printed.</summary>
     static string Play(string data, string commands)
     {
-        string root = Root();
-        string bin = Path.Combine("bin", "Debug", "net10.0");
-        int port = FreePorts();
-        using (Process server = Start(Path.Combine(root, "stubs", "GameServer", bin, "GameServer.dll"), root, port.ToString()))
+        string root = TestServer.Root();
+        int port = TestServer.FreePorts();
+        using (Process server = TestServer.Start(port, null))
         {
             try
             {
-                server.StandardOutput.ReadLine();
                 string playerDir = Path.Combine(root, "stubs", "UnityPlayer");
-                using (Process player = Start(Path.Combine(playerDir, bin, "UnityPlayer.dll"), playerDir,
+                using (Process player = Start(Path.Combine(playerDir, "bin", "Debug", "net10.0", "UnityPlayer.dll"), playerDir,
                     "data=" + data, "speed=0", "urls=http://127.0.0.1:" + port + "/urls.txt"))
                 {
                     player.StandardInput.Write(commands);
