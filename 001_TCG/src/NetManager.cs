@@ -392,6 +392,8 @@ public partial class NetManager : Singleton<NetManager>
             g.m_socialMgr.ProcessFriendInfo((S2C_FriendInfo)packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_WATCH_FRIEND:
+            // The guild's member view reads the watched player from PlayerWatchData.
+            TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerWatchData>(), packet.m_object);
             g.m_socialMgr.ProcessFriendDetail((S2C_WatchInfo)packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_CHAT_INFO:
@@ -471,9 +473,23 @@ public partial class NetManager : Singleton<NetManager>
             break;
         case Packet.PacketTypeS2C.S2C_STAIR_INFO:
             g.stairInfo = (S2C_StairInfo)packet.m_object;
+            // The player's own ladder standing, which the rank and friend screens read.
+            g.m_userData.m_stair = g.stairInfo.stair;
+            g.m_userData.m_star = g.stairInfo.star;
+            g.m_userData.m_stairScore = g.stairInfo.stairScore;
             break;
         case Packet.PacketTypeS2C.S2C_RANK_INFO:
             g.m_RankMgr.Process((S2C_RankInfo)packet.m_object);
+            break;
+        case Packet.PacketTypeS2C.S2C_STAIR_SHOP_INFO:
+            {
+                // The rank shop: the goods already bought and the refreshes done; an open shop redraws.
+                S2C_StairShopInfo shop = (S2C_StairShopInfo)packet.m_object;
+                g.m_stairshopData.Clear();
+                g.m_stairshopData.AddRange(shop.shopIndexList);
+                g.m_stairResetcount = shop.resetCount;
+                EventManager.SendEvent(GameEvent.EventType.UI_REFRESH_RANK_STORE);
+            }
             break;
         case Packet.PacketTypeS2C.S2C_NEW_CHEST_INFO:
             {

@@ -39,11 +39,10 @@ public class UIBase : TCG.ViewMediator
         UIDefine.LAYOUT_TYPE lastType = Singleton<UIManager>.Instance.GetLastOpenLayout();
 
         // Pops entries until the result is not the layout being left, which skips stacked copies
-        // of the current screen. It loops forever if GetLastOpenLayout keeps returning the same
-        // type.
+        // of the current screen.
         while (lastType == type)
         {
-            lastType = Singleton<UIManager>.Instance.GetLastOpenLayout();
+            lastType = Singleton<UIManager>.Instance.GetLastOpenLayout(true);
         }
 
         // When going back lands on the main menu, the PvP menu is opened instead.

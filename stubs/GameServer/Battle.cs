@@ -185,10 +185,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The kicked cards leave the hand for as many of the deck's next cards.
+        /// The kicked cards leave the hand for as many of the deck's next cards; the swap is the
+        /// opening deal's only (none once the rounds have begun).
         /// </summary>
         public S2C_BattleChangeInfo ChangeCards(C2S_BattleChangeInfo req)
         {
+            if (m_round > 0) return null;
             List<JsonObject> fresh = new List<JsonObject>();
             foreach (int index in req.cards)
             {

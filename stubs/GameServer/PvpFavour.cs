@@ -1,5 +1,5 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): what the PvP chest,
-// arena, rank list and favour (date) requests change in the player's state, and the answers that
+// arena, rank list, rank shop and favour (date) requests change in the player's state, and the answers that
 // carry it. No game rules: a choice is only recorded, a chest taken only restarts its timer.
 using System;
 using System.Text.Json.Nodes;
@@ -38,6 +38,17 @@ namespace GameServer
                         JsonNode lists = state["rankLists"];
                         JsonNode list = lists == null ? null : lists[((C2S_CommonIdInfo)req).id.ToString()];
                         m_answers["S2C_RANK_INFO"] = new JsonObject { ["rankList"] = list == null ? new JsonArray() : list.DeepClone() };
+                    }
+                    break;
+                case "C2S_STAIR_SHOP_BUY":
+                    // The goods bought stay sold out until the shop is refreshed.
+                    List(Under(state, "S2C_STAIR_SHOP_INFO"), "shopIndexList").Add(((C2S_CommonIdInfo)req).id);
+                    break;
+                case "C2S_STAIR_SHOP_REFRESH":
+                    {
+                        JsonObject shop = Under(state, "S2C_STAIR_SHOP_INFO");
+                        shop["shopIndexList"] = new JsonArray();
+                        shop["resetCount"] = (shop["resetCount"] == null ? 0 : (int)shop["resetCount"]) + 1;
                     }
                     break;
                 case "C2S_FAVOR_INFO":

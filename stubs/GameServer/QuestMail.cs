@@ -75,6 +75,8 @@ namespace GameServer
                                 list.RemoveAt(i);
                             }
                         }
+                        // The client drops the claimed row itself; the answer changes no other activity.
+                        m_answers["S2C_ACTIVITY_INFO"] = new JsonObject { ["bInit"] = 0, ["activityList"] = new JsonArray() };
                     }
                     break;
                 case "C2S_MAIL_INFO":

@@ -20,7 +20,7 @@ namespace GameServer
         /// </summary>
         static readonly Dictionary<string, string[]> Answers = Routes(
             "C2S_FRIEND_FIGHT_INFO=S2C_FIGHT_INFO C2S_GROUP_CARD_INFO=S2C_GROUP_CARD_INFO C2S_GROUP_CARD_DELETE=S2C_GROUP_CARD_INFO " +
-            "C2S_BALANCE=S2C_BATTLE_END C2S_BUY_VITALITY=S2C_VITALITY_INFO C2S_SWEEP=S2C_STAGE_SWEEP_REWARD C2S_RECIPE=S2C_BAG_INFO " +
+            "C2S_BALANCE= C2S_BUY_VITALITY=S2C_VITALITY_INFO C2S_SWEEP=S2C_STAGE_SWEEP_REWARD C2S_RECIPE=S2C_BAG_INFO " +
             "C2S_DRAW_REWARD_INFO=S2C_DRAW_REWARD_INFO C2S_ARENA_INFO=S2C_ARENA_INFO C2S_MAKE_CARD_INFO=S2C_OWN_CARD_INFO " +
             "C2S_MAIN_QUEST_REWARD=S2C_MAIN_QUEST_INFO C2S_DAILY_QUEST_REWARD=S2C_DAILY_QUEST_INFO C2S_QUEST_FINISH=S2C_DAILY_QUEST_INFO " +
             "C2S_CHALLENGE_QUEST_CHANGE=S2C_CHALLENGE_INFO C2S_FRIEND_INFO=S2C_FRIEND_INFO C2S_BUY_ELITE_COUNT=S2C_STAGE_COUNT_INFO " +
@@ -320,8 +320,16 @@ namespace GameServer
                 switch (name)
                 {
                 case "C2S_BATTLE_CHANGE_CARD":
-                    Out(battle, "S2C_BATTLE_CHANGE_CARD", type, sno, battle.ChangeCards((C2S_BattleChangeInfo)req));
-                    Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
+                    {
+                        S2C_BattleChangeInfo changed = battle.ChangeCards((C2S_BattleChangeInfo)req);
+                        if (changed == null)
+                        {
+                            error = Battle.REFUSED;
+                            break;
+                        }
+                        Out(battle, "S2C_BATTLE_CHANGE_CARD", type, sno, changed);
+                        Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
+                    }
                     break;
                 case "C2S_LAYOUT_CARD":
                     {

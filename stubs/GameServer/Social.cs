@@ -60,6 +60,11 @@ namespace GameServer
                     Online.Remove(m_uid);
                 }
             }
+            if (m_uid != 0)
+            {
+                JsonObject me = Program.Store.Player(m_key);
+                Program.Store.Change(() => me["lastTime"] = Now());
+            }
         }
 
         /// <summary>
@@ -74,6 +79,9 @@ namespace GameServer
             {
             case "C2S_FRIEND_INFO":
                 error = AnswerFriend(me, (C2S_FriendInfo)req, type, sno);
+                break;
+            case "C2S_FRIEND_FIGHT_INFO":
+                error = AnswerFight((C2S_FriendFightInfo)req, type, sno);
                 break;
             case "C2S_WATCH_FRIEND":
                 {
@@ -189,6 +197,24 @@ namespace GameServer
                     TellGuild(guild, 0, 0);
                 }
                 break;
+            case "C2S_GUILD_CHANGE_QQ_NOTICE":
+            case "C2S_GUILD_CHANGE_NEED_STAIR":
+            case "C2S_GUILD_CHANGE_IMAGE":
+            case "C2S_GUILD_UPGRADE":
+            case "C2S_GUILD_DOWNGRADE":
+            case "C2S_GUILD_GIVE_CHAIRMAN":
+            case "C2S_GUILD_DELETE":
+                error = ManageGuild(me, name, req, type, sno);
+                break;
+            case "C2S_GUILD_SHOW_GROUP_CARD":
+            case "C2S_GUILD_SHOP_BUY":
+            case "C2S_GUILD_START_CHALLENGE":
+            case "C2S_GUILD_CANCEL_CHALLENGE":
+            case "C2S_GUILD_CHALLENGE":
+            case "C2S_GUILD_JOIN_APPLY":
+                // No rules of these are kept here: the answer is the player's guild as it is.
+                Push(this, "S2C_GUILD_INFO", Program.Store.Read(() => GuildJson(GuildOf(me))), type, sno);
+                break;
             case "C2S_GUILD_CHAT":
                 {
                     JsonObject guild = GuildOf(me);
@@ -282,6 +308,144 @@ namespace GameServer
             return 0;
         }
 
+        /// <summary>
+        /// The guild's settings and members: notice and QQ, who may join, the badge, a member's
+        /// rank up or down, the founder's place handed on, a member sent away; then every member
+        /// online gets the guild as it is now (the one sent away: no guild).
+        /// </summary>
+        int ManageGuild(JsonObject me, string name, object req, int type, int sno)
+        {
+            JsonObject guild = GuildOf(me);
+            if (guild == null)
+            {
+                return NOT_FOUND;
+            }
+            int id = req is C2S_CommonIdInfo ? ((C2S_CommonIdInfo)req).id : req is C2S_GuildInfo ? ((C2S_GuildInfo)req).id : 0;
+            JsonObject member = null;
+            foreach (JsonNode m in guild["members"].AsArray())
+            {
+                if ((int)m["uid"] == id) member = m.AsObject();
+            }
+            if (member == null && (name == "C2S_GUILD_UPGRADE" || name == "C2S_GUILD_DOWNGRADE" || name == "C2S_GUILD_GIVE_CHAIRMAN" || name == "C2S_GUILD_DELETE"))
+            {
+                return NOT_FOUND;
+            }
+            JsonObject gone = name == "C2S_GUILD_DELETE" ? Program.Store.PlayerOfUid(id) : null;
+            Program.Store.Change(() =>
+            {
+                switch (name)
+                {
+                case "C2S_GUILD_CHANGE_QQ_NOTICE":
+                    guild["qq"] = ((C2S_GuildChangeQQNotice)req).qq;
+                    guild["notice"] = ((C2S_GuildChangeQQNotice)req).notice ?? string.Empty;
+                    break;
+                case "C2S_GUILD_CHANGE_NEED_STAIR":
+                    guild["needStair"] = ((C2S_GuildJoinCondition)req).stair;
+                    guild["isRecruitOpen"] = ((C2S_GuildJoinCondition)req).canAutoJoin;
+                    break;
+                case "C2S_GUILD_CHANGE_IMAGE":
+                    guild["guildImage"] = id;
+                    break;
+                case "C2S_GUILD_UPGRADE":
+                    member["power"] = Math.Min((int)member["power"] + 1, MASTER - 1);
+                    break;
+                case "C2S_GUILD_DOWNGRADE":
+                    member["power"] = Math.Max((int)member["power"] - 1, MEMBER);
+                    break;
+                case "C2S_GUILD_GIVE_CHAIRMAN":
+                    foreach (JsonNode m in guild["members"].AsArray())
+                    {
+                        if ((int)m["power"] == MASTER) m["power"] = MEMBER;
+                    }
+                    member["power"] = MASTER;
+                    break;
+                case "C2S_GUILD_DELETE":
+                    guild["members"].AsArray().Remove(member);
+                    gone?.Remove("guildId");
+                    break;
+                }
+            });
+            if (gone != null)
+            {
+                Push(OnlineOf(id), "S2C_GUILD_INFO", new JsonObject { ["guildId"] = 0 }, 0, 0);
+            }
+            TellGuild(guild, type, sno);
+            return 0;
+        }
+
+        /// <summary>The friend challenges waiting for an answer: challenger uid -> challenged uid.</summary>
+        static readonly Dictionary<int, int> Challenges = new Dictionary<int, int>();
+
+        const int FIGHT_ASK = 1, FIGHT_CANCEL = 2, FIGHT_ANSWER = 3, FIGHT_DECK = 4;
+        const int FIGHT_REFUSED = 2, FIGHT_CANCELLED = 4;
+
+        /// <summary>
+        /// A friend challenge: the challenged friend is asked (1); a cancel (2) tells the other
+        /// side that it was cancelled (4); an answer (3) either sends both to choose a deck (3) or
+        /// tells the challenger it was refused (2); a chosen deck (4) opens the battle room.
+        /// </summary>
+        int AnswerFight(C2S_FriendFightInfo req, int type, int sno)
+        {
+            Session peer = OnlineOf(req.uid);
+            int asked;
+            switch (req.type)
+            {
+            case FIGHT_ASK:
+                if (peer == null || req.uid == m_uid)
+                {
+                    return NOT_FOUND;
+                }
+                lock (Challenges) Challenges[m_uid] = req.uid;
+                Push(peer, "S2C_FIGHT_INFO", new JsonObject { ["uid"] = m_uid, ["type"] = FIGHT_ASK }, 0, 0);
+                break;
+            case FIGHT_CANCEL:
+                bool waiting;
+                lock (Challenges)
+                {
+                    waiting = (Challenges.TryGetValue(m_uid, out asked) && asked == req.uid && Challenges.Remove(m_uid))
+                        || (Challenges.TryGetValue(req.uid, out asked) && asked == m_uid && Challenges.Remove(req.uid));
+                }
+                if (waiting)
+                {
+                    Push(peer, "S2C_FIGHT_INFO", new JsonObject { ["uid"] = m_uid, ["type"] = FIGHT_CANCELLED }, 0, 0);
+                }
+                break;
+            case FIGHT_ANSWER:
+                lock (Challenges)
+                {
+                    if (!Challenges.TryGetValue(req.uid, out asked) || asked != m_uid)
+                    {
+                        return NOT_FOUND;
+                    }
+                    if (req.agree != 1)
+                    {
+                        Challenges.Remove(req.uid);
+                    }
+                }
+                Push(peer, "S2C_FIGHT_INFO", new JsonObject { ["uid"] = m_uid, ["type"] = req.agree == 1 ? FIGHT_ANSWER : FIGHT_REFUSED }, 0, 0);
+                if (req.agree == 1)
+                {
+                    Push(this, "S2C_FIGHT_INFO", new JsonObject { ["uid"] = req.uid, ["type"] = FIGHT_ANSWER }, type, sno);
+                }
+                break;
+            case FIGHT_DECK:
+                {
+                    lock (Challenges)
+                    {
+                        Challenges.Remove(m_uid);
+                    }
+                    string roomKey = Guid.NewGuid().ToString("N");
+                    lock (Rooms)
+                    {
+                        Rooms[roomKey] = m_key;
+                    }
+                    Send("S2C_BATTLE_INFO", type, sno, new S2C_BattleRoomInfo { roomId = "BATTLE_FRIEND", roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() });
+                }
+                break;
+            }
+            return 0;
+        }
+
         /// <summary>Sends a message of the head's type, made from json, to a session (none: nothing).</summary>
         static void Push(Session to, string head, JsonNode json, int type, int sno)
         {
@@ -370,7 +534,9 @@ namespace GameServer
                 members.Add(new JsonObject
                 {
                     ["uid"] = (int)m["uid"], ["power"] = (int)m["power"], ["username"] = Name(p), ["lv"] = Num(p, "lv", 1),
-                    ["stair"] = 0, ["star"] = 0, ["stairScore"] = 0, ["guildScore"] = 0, ["lastTime"] = Now(),
+                    ["stair"] = 0, ["star"] = 0, ["stairScore"] = 0, ["guildScore"] = 0,
+                    // A member online now is told apart by the largest time; the others by when they left.
+                    ["lastTime"] = OnlineOf((int)m["uid"]) != null ? int.MaxValue : Num(p, "lastTime", Now()),
                 });
             }
             json["members"] = members;

@@ -240,17 +240,30 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
 
+        // A part's controller may ship under its prefab's name (AnimatorController/<prefab>/<part>): the nearest
+        // enclosing prefab copy ("X(Clone)") or screen script (Template*, Layout*).
+        string Owner()
+        {
+            for (Transform t = transform.parent; t != null; t = t.parent)
+            {
+                if (t.name.EndsWith("(Clone)")) return t.name.Replace("(Clone)", string.Empty) + "/";
+                foreach (MonoBehaviour m in t.GetComponents<MonoBehaviour>())
+                    if (m.GetType().Name.StartsWith("Template") || m.GetType().Name.StartsWith("Layout")) return m.GetType().Name + "/";
+            }
+            return string.Empty;
+        }
+
         /// <summary>
         /// The transitions of the controller, where the project ships them as a plain text asset
         /// AnimatorController/&lt;controller name&gt; ("parameter value layer state" a line: setting the
-        /// parameter to the value plays the state on that layer); none otherwise.
+        /// parameter to the value plays the state on that layer; "* *" names the state a layer enters first); none otherwise.
         /// </summary>
         void Transit(string param, object value)
         {
             if (m_transitions == null)
             {
                 RuntimeAnimatorController c = runtimeAnimatorController;
-                TextAsset text = c == null ? null : Resources.Load<TextAsset>("AnimatorController/" + c.name);
+                TextAsset text = c == null ? null : Resources.Load<TextAsset>("AnimatorController/" + Owner() + c.name) ?? Resources.Load<TextAsset>("AnimatorController/" + c.name);
                 List<string[]> lines = new List<string[]>();
                 if (text != null)
                     foreach (string line in text.text.Split('\n'))
@@ -322,6 +335,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             string s; float start;
+            if (!m_layerState.ContainsKey(layerIndex)) Transit("*", "*");
             m_layerState.TryGetValue(layerIndex, out s);
             m_layerStart.TryGetValue(layerIndex, out start);
             return new AnimatorStateInfo { m_name = s, m_length = 1f, m_normalizedTime = s == null ? 0f : (Time.time - start) * speed };

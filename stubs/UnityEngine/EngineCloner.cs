@@ -39,6 +39,14 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>On a blank prefab, a serialized reference to a prefab that nothing sets is a blank prefab too.</summary>
+        internal static void BlankPrefabs(Component c)
+        {
+            foreach (FieldInfo f in FieldsOf(c.GetType()))
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.FieldType == typeof(GameObject) && f.GetValue(c) == null)
+                    f.SetValue(c, GameObject.CreatePlaceholder(f.Name));
+        }
+
         static bool IsSerializedElement(Type t)
         {
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (!t.IsArray && !t.IsGenericType && (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract);

@@ -42,6 +42,17 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(name, false);
             go.IsPlaceholder = true;
+            // The parts that a code walks without naming them, where the project lists them as a plain text
+            // asset PrefabTree/<name> ("path Type ..." a line), are made at once.
+            TextAsset parts = name == null ? null : Resources.Load<TextAsset>("PrefabTree/" + name);
+            if (parts != null)
+                foreach (string line in parts.text.Split('\n'))
+                {
+                    string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (f.Length == 0 || f[0].StartsWith("#")) continue;
+                    GameObject part = go.transform.Find(f[0]).gameObject;
+                    for (int i = 1; i < f.Length; i++) part.AddComponent(f[i]);
+                }
             return go;
         }
 
@@ -97,9 +108,22 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return m_transform;
             Component c = EngineCloner.CreateComponent(componentType);
+            if (IsPlaceholder) EngineCloner.BlankPrefabs(c);
+            if (IsPlaceholder) WidgetParts(c);
             AttachComponent(c);
             EngineLoop.RefreshComponent(c);
             return c;
+        }
+
+        /// <summary>On a blank prefab, a screen script's serialized reference to a widget that nothing sets is the
+        /// prefab's part named after it ("m_Face": the part "Face"), as the prefab held it.</summary>
+        void WidgetParts(Component c)
+        {
+            if (!(c is TCG.ViewMediator)) return;
+            for (Type t = c.GetType(); t != null && t != typeof(TCG.ViewMediator); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && typeof(global::UIWidget).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
+                        f.SetValue(c, m_transform.Find(f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name).gameObject.GetComponent(f.FieldType));
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         /// <summary>Adds the script whose class has that name (the old engine API).</summary>
@@ -297,7 +321,11 @@ namespace UnityEngine
             for (Transform t = m_transform; t != null; t = t.parent)
                 foreach (Component c in t.m_gameObject.m_components)
                     if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
+            // A part of a placeholder asked for a component above it that none holds: its parent part holds it
+            // (a scroll view above its grid), as the prefab would have held it.
+            if (!IsPlaceholder || PlaceholderType(type) == null) return null;
+            GameObject holder = m_transform.parent != null && m_transform.parent.m_gameObject.IsPlaceholder ? m_transform.parent.m_gameObject : this;
+            return EngineLoop.Awaken(holder.AddComponent(PlaceholderType(type)));
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)

@@ -139,7 +139,13 @@ namespace UnityEngine
             get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; }
         }
         public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int index) { return m_children[index]; }
+        public Transform GetChild(int index)
+        {
+            // A placeholder asked for a child by its index that it lacks makes its children up to there (blank ones,
+            // as the prefab held them).
+            while (m_gameObject.IsPlaceholder && index >= m_children.Count && index >= 0) Find("Child" + m_children.Count);
+            return m_children[index];
+        }
         public bool IsChildOf(Transform p)
         {
             for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true;

@@ -70,7 +70,14 @@ public class BattleTests : IDisposable
                 cam.AddComponent<UICamera>();
                 new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
             }
-            if (scene == "SceneBattle") new GameObject("BattleMain").AddComponent<BattleMain>();
+            if (scene != "SceneBattle") return;
+            new GameObject("BattleMain").AddComponent<BattleMain>();
+            new GameObject("Texts").AddComponent<UIPanel>();
+            new GameObject("TeachCamera").AddComponent<Camera>();
+            new GameObject("TeachCamera2D").AddComponent<Camera>();
+            GameObject bake = new GameObject("Prerender");
+            bake.IsPlaceholder = true;
+            bake.AddComponent<Prerender>();
         };
     }
 
@@ -225,6 +232,44 @@ public class BattleTests : IDisposable
         Assert.True(Frames(() => end != null));
         Assert.Equal(0, (int)end[0]);
         Assert.Equal(0, bd.m_nBatResult);
+        Assert.Empty(Errors());
+    }
+
+    /// <summary>
+    /// J6 on screen: the battle scene that the matching screen loads deals the opening hand as
+    /// cards, its swap button ends the swap, two cards dropped on the grid use up the mana so that
+    /// the third can no longer be moved, and giving up brings the battle-end screen.
+    /// </summary>
+    [Fact]
+    public static void BattleSceneDealsPlaysAndEnds() { Isolated.Run(typeof(BattleTests), nameof(BattleSceneDealsPlaysAndEnds_InOwnContext)); }
+
+    public void BattleSceneDealsPlaysAndEnds_InOwnContext()
+    {
+        LoggedIn();
+        StartBattle();
+        Application.LoadLevel("SceneBattle");
+        Func<string, GameObject> ui = path => GameObject.Find("UI Root/LayoutBattleMainUI/" + path);
+        // The hand is dealt once the opening show is over.
+        Assert.True(Frames(() => BattleData.Instance.m_bInitLoad, 900));
+        Assert.Equal(3, GameObject.FindObjectsOfType<BaseCard>().Length);
+        Func<string> round = () => ui("Center/Center/RoundNumBg/NumBg/Num").GetComponent<UILabel>().text;
+        ui("Top-Center/Finish").SendMessage("OnClick");
+        Assert.True(Frames(() => round() == "1", 900));
+        Func<string> mana = () => ui("Bottom-Center/Bottom-Center/Mldt-Right/UseManaLabel").GetComponent<UILabel>().text;
+        Assert.Equal("3/3", mana());
+        // Two cards dropped on grids 1 and 2 as the touch input hands them on (costs 1 and 2); the
+        // card of cost 3 can no longer be moved with the mana left.
+        List<BaseCard> hand = new List<BaseCard>(GameObject.FindObjectsOfType<BaseCard>());
+        hand.Sort((x, y) => x.m_cardDataVo.m_nCurCost - y.m_cardDataVo.m_nCurCost);
+        Assert.True(Frames(() => hand[2].m_bIsCanMove, 300));
+        EventManager.SendEvent(GameEvent.EventType.BATTLE_READY_EMBATTLE_CARD, GRID_INDEX.GRID_1, hand[0].m_cardDataVo, 0);
+        Assert.True(Frames(() => mana() == "2/3", 300));
+        EventManager.SendEvent(GameEvent.EventType.BATTLE_READY_EMBATTLE_CARD, GRID_INDEX.GRID_2, hand[1].m_cardDataVo, 0);
+        Assert.True(Frames(() => mana() == "0/3", 300));
+        Assert.False(hand[2].m_bIsCanMove);
+        NetSender.Instance.C2S_BATTLE_FAIL();
+        Assert.True(Frames(() => ui("TemplateBattleEndAni") != null, 900));
+        foreach (string e in Errors()) output.WriteLine(e);
         Assert.Empty(Errors());
     }
 

@@ -444,4 +444,39 @@ public class DeckCardHeroTests
         }
         AssertNoException();
     }
+
+    /// <summary>
+    /// J14: a slot of the hero's equipment offers the owned pieces of that slot whose alignment
+    /// the hero may use; the one chosen shows on the hero and is saved with the deck.
+    /// </summary>
+    [Fact]
+    public static void EquipmentOfTheHerosAlignmentIsChosenAndSavedWithTheDeck() { Isolated.Run(typeof(DeckCardHeroTests), nameof(EquipmentOfTheHerosAlignmentIsChosenAndSavedWithTheDeck_InOwnContext)); }
+
+    public void EquipmentOfTheHerosAlignmentIsChosenAndSavedWithTheDeck_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            Login(server, new[] { Card(10001, 3) }, 0, Deck(1, 100, "Light", Card(10001, 2)));
+            // Swords of the light, of no alignment and of the dark, all for the second slot.
+            server.Send(Packet.PacketTypeS2C.S2C_BAG_INFO, Packet.PacketTypeC2S.C2S_LOGIN,
+                new S2C_BagInfo { bInit = 0, itemList = new[] { 720001, 720002, 720003 }.Select(id => new Item { itemId = id, itemNum = 1 }).ToList() });
+            Frames(() => Globals.Instance.m_Items.AllEquip.Count == 3);
+            LayoutArrayCard screen = OpenDeckScreen();
+            Click(GameObject.Find("groupCardHero_1").GetComponentInChildren<GroupBaseCard>().gameObject);
+            Click(At("TemplateGroupCardUI/TemplateDeckInfo/EquipBtnPanel/EquipBtn"));
+            Click(At("TemplateGroupCardUI/TemplateDeckInfo/HeroView/HeroEq/Skill1/SkillFrame"));
+
+            TemplateEquip[] offered = UnityEngine.Object.FindObjectsOfType<TemplateEquipList>().Single().GetComponentsInChildren<TemplateEquip>();
+            Assert.Equal(new[] { "Light sword", "Plain sword" }, offered.Select(e => MGUtility.GetCompt<UILabel>(e.gameObject, "EqName/EqNameLabel").text.Split(']').Last()));
+            Click(MGUtility.GetObj(offered[0].gameObject, "EqName"));
+            Assert.EndsWith("Light sword", MGUtility.GetCompt<UILabel>(At("TemplateGroupCardUI/TemplateDeckInfo/HeroView/HeroEq"), "Skill1/SkillNameFrame/SkillName").text);
+
+            screen.ClickFinishGroupCard(null);
+            Click(MGUtility.GetObj(OpenConfirm().gameObject, "MainWidget/OKBtn"));
+            C2S_GroupCardInfo sent = new C2S_GroupCardInfo(server.Next(Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO));
+            Assert.Equal(new[] { -1, 720001, -1, -1 }, sent.groupCardInfo.equipList);
+        }
+        AssertNoException();
+    }
 }

@@ -393,6 +393,32 @@ public class FriendGuildLuaTests : IDisposable
         NoErrors();
     }
 
+    /// <summary>
+    /// The guild's details list the members; a member's row asks the server to watch that player
+    /// (C2S_WATCH_FRIEND) and, once answered, opens the player's card with what the server sent.
+    /// </summary>
+    [Fact]
+    public static void Guild_MemberRowShowsTheWatchedPlayer() { Isolated.Run(typeof(FriendGuildLuaTests), nameof(Guild_MemberRowShowsTheWatchedPlayer_InOwnContext)); }
+
+    public void Guild_MemberRowShowsTheWatchedPlayer_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_GUILD_INFO, new S2C_GuildInfo { guildId = 7, guildName = "Knights", lv = 1, members = new List<GuildMember> { Member(10001, "Ann", 3), Member(10002, "Bob", 1) } });
+        Frames(() => TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>().guildId.Value == 7, 3);
+        GameObject screen = OpenGuild();
+        Click(screen.transform.FindChild("Container/ChatGuildPage/TopBar/DetailButton"));
+        Transform rows = null;
+        Frames(() => (rows = screen.GetComponentsInChildren<TemplateGuildDetail>().Select(d => d.transform.FindChild("Container/ConntentWidget/Content/ScrollList")).FirstOrDefault()) != null && rows.childCount == 2);
+        Click(rows.FindChild("1"));
+        Assert.Equal(10002, new C2S_CommonIdInfo(ReadHead(Packet.PacketTypeC2S.C2S_WATCH_FRIEND)).id);
+        Push(Packet.PacketTypeS2C.S2C_WATCH_FRIEND, new S2C_WatchInfo { lv = 1, guildName = "Knights" }, (int)Packet.PacketTypeC2S.C2S_WATCH_FRIEND);
+        Confirm(Packet.PacketTypeC2S.C2S_WATCH_FRIEND);
+        Frames(() => UnderRoot("TemplateFriendViewUI") != null);
+        Frames(() => false, 2);
+        NoErrors();
+        Assert.Equal("Bob", Text(UnderRoot("TemplateFriendViewUI"), "MainWidget/PlayerName"));
+        Assert.EndsWith("Knights", Text(UnderRoot("TemplateFriendViewUI"), "MainWidget/GroupName"));
+    }
+
     // ---- J22: Lua scripts ----
 
     /// <summary>

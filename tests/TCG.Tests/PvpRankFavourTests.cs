@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// PvP menu and its chests, the arena, the rank list, the stair info, and favour (heroines and
+/// PvP menu and its chests, the arena, the rank list and shop, the stair info, and favour (heroines and
 /// dates): the screens open as the program opens them, and the server's packets reach them through
 /// NetManager from a socket the test serves as the game server would.
 /// </summary>
@@ -167,6 +167,25 @@ public class PvpRankFavourTests
         NoErrors();
     }
 
+    [Fact]
+    public static void MatchingFromThePvpMenuSendsTheChosenReadyMadeDeck() { Isolated.Run(typeof(PvpRankFavourTests), nameof(MatchingFromThePvpMenuSendsTheChosenReadyMadeDeck_InOwnContext)); }
+
+    public void MatchingFromThePvpMenuSendsTheChosenReadyMadeDeck_InOwnContext()
+    {
+        Ready();
+        LayoutPvPMenu menu = Open<LayoutPvPMenu>(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
+        Click(MGUtility.GetObj(menu.gameObject, "MainWidget/BtnWidget/ChildPVP/ActiveBtn"));
+        TemplateGroupChooseWindow window = UnityEngine.Object.FindObjectOfType<TemplateGroupChooseWindow>();
+        GameObject ok = MGUtility.GetObj(window.gameObject, "MainWidget/OKBtn");
+        // No full deck of the player's own: the ready-made decks show, none chosen yet.
+        Assert.False(ok.GetComponent<BoxCollider>().enabled);
+        Click(window.transform.Find("MainWidget/CardGroup/DefaultGrid/TemplateDeckButton00").gameObject);
+        Click(ok);
+        Assert.Equal(8001, new C2S_BattleDeck(Request(Packet.PacketTypeC2S.C2S_START_PVP)).deckId);
+        NoErrors();
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
+    }
+
     // ---- J10: the arena ----
 
     [Fact]
@@ -250,6 +269,36 @@ public class PvpRankFavourTests
         Assert.Equal(new[] { 1, 2 }, list.Select(r => r.Rank.Value).ToArray());
     }
 
+    [Fact]
+    public static void RankShopFromThePvpMenuShowsWhatIsBoughtAsSoldOutAndOnlyThenRefreshes() { Isolated.Run(typeof(PvpRankFavourTests), nameof(RankShopFromThePvpMenuShowsWhatIsBoughtAsSoldOutAndOnlyThenRefreshes_InOwnContext)); }
+
+    public void RankShopFromThePvpMenuShowsWhatIsBoughtAsSoldOutAndOnlyThenRefreshes_InOwnContext()
+    {
+        Ready();
+        LayoutPvPMenu menu = Open<LayoutPvPMenu>(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
+        Click(MGUtility.GetObj(menu.gameObject, "MainWidget/BtnWidget/ChildPVPShop/ActiveBtn"));
+        TemplateRankShop shop = UnityEngine.Object.FindObjectOfType<TemplateRankShop>();
+        Transform grid = shop.transform.Find("MainWidget/ItemScrollView/ItemGrid");
+        GameObject refresh = MGUtility.GetObj(shop.gameObject, "MainWidget/RefreshBtn");
+        // Two goods on sale; nothing bought yet, so there is nothing to refresh.
+        Assert.Equal(2, grid.childCount);
+        Assert.False(refresh.GetComponent<BoxCollider>().enabled);
+
+        // The server's shop info: the first goods bought, one refresh done.
+        S2C_StairShopInfo info = new S2C_StairShopInfo { resetCount = 1 };
+        info.shopIndexList_Add(1);
+        Push(Packet.PacketTypeS2C.S2C_STAIR_SHOP_INFO, info);
+        Assert.True(MGUtility.GetObj(grid.Find("1").gameObject, "SoldOut").activeSelf);
+        Assert.False(MGUtility.GetObj(grid.Find("2").gameObject, "SoldOut").activeSelf);
+        Assert.True(refresh.GetComponent<BoxCollider>().enabled);
+        // The next refresh is the second: its price is the second row's.
+        Assert.EndsWith("20", MGUtility.GetCompt<UILabel>(shop.gameObject, "MainWidget/FreshNum").text);
+        Click(MGUtility.GetObj(shop.gameObject, "MainWidget/BackBtn"));
+        NoErrors();
+        // Leaves the menu, as going to another screen does.
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
+    }
+
     // ---- J12: the stair ----
 
     [Fact]
@@ -265,6 +314,7 @@ public class PvpRankFavourTests
         Open<LayoutPvPMenu>(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
         Assert.NotNull(seen);
         Assert.Equal(7, seen.stair);
+        Assert.Equal(900, Globals.Instance.m_userData.m_stairScore);
         Assert.Null(Globals.Instance.delegateMethod);
     }
 
@@ -303,6 +353,23 @@ public class PvpRankFavourTests
         Assert.Equal(1, favor.UsedDateCount.Value);
         Assert.Single(favor.CurrentFavorHero.First(h => h.curFavorHero.ID == heroId).UsedActions);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<TemplateRewardUI>());
+    }
+
+    [Fact]
+    public static void TheHeroinesFullViewShowsHerFavourAndACardForEachOfHerSkins() { Isolated.Run(typeof(PvpRankFavourTests), nameof(TheHeroinesFullViewShowsHerFavourAndACardForEachOfHerSkins_InOwnContext)); }
+
+    public void TheHeroinesFullViewShowsHerFavourAndACardForEachOfHerSkins_InOwnContext()
+    {
+        Ready();
+        LayoutGalUI gal = Open<LayoutGalUI>(UIDefine.LAYOUT_TYPE.LayoutGalUI);
+        lock (Errors) Errors.Clear();
+        Click(gal.m_detail.gameObject);
+        LayoutViewFavorShow view = Singleton<UIManager>.Instance.FindUI<LayoutViewFavorShow>();
+        NoErrors();
+        // The first heroine, Hero A (100): favour 20 of 100 at level 1, her two skins (100, 102) as cards.
+        Assert.Equal(StaticData.ms_heroDic[100].strHeroName, view.m_HeroName.text);
+        Assert.Equal(StaticData.ms_heroDic[100].CV, view.m_cv.text);
+        Assert.Equal(new[] { "100", "102" }, view.m_heroStates.GetChildList().Select(t => t.name).ToArray());
     }
 
     static int FindAction(TemplateDateActionItem item)

@@ -267,7 +267,8 @@ public class QuestMailTests : IDisposable
 
     /// <summary>
     /// Level rewards: the one the player's level reaches is taken with C2S_LV_REWARD and shows as
-    /// taken once the server counts it; one above the level sends nothing.
+    /// taken once the server counts it; one above the level sends nothing. The back button closes
+    /// the screen and opens the menu under it.
     /// </summary>
     [Fact]
     public static void LevelRewards_TakeTheRewardsTheLevelReaches() { Isolated.Run(typeof(QuestMailTests), nameof(LevelRewards_TakeTheRewardsTheLevelReaches_InOwnContext)); }
@@ -295,6 +296,10 @@ public class QuestMailTests : IDisposable
         Answer(Packet.PacketTypeC2S.C2S_LV_REWARD, Packet.PacketTypeS2C.S2C_LV_REWARD_INFO, new S2C_LvRewardInfo { rewardIndex = 1 });
         Frames(() => StaticData.ms_levelRewardInfos[1].HasRetrive.Value);
         Assert.False(StaticData.ms_levelRewardInfos[5].HasRetrive.Value);
+
+        Click(screen.transform.FindChild("BackBtnPanel/BackBtn"));
+        Assert.Null(Singleton<UIManager>.Instance.FindUI<LayoutAdvanceReward>());
+        Assert.Equal(UIDefine.LAYOUT_TYPE.LayoutPvPMenu, Singleton<UIManager>.Instance.GetLastOpenLayout());
     }
 
     /// <summary>

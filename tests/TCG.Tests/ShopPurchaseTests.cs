@@ -213,6 +213,33 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
     }
 
     /// <summary>
+    /// J15 opening a pack: a draw waits for the packs to fade out, then asks the server for the
+    /// cards and shows the draw's view; the back button closes it once it has left.
+    /// </summary>
+    [Fact]
+    public static void ShopJob_DrawsAPackAndTheBackButtonClosesTheDrawView() { Isolated.Run(typeof(ShopPurchaseTests), nameof(ShopJob_DrawsAPackAndTheBackButtonClosesTheDrawView_InOwnContext)); }
+
+    public void ShopJob_DrawsAPackAndTheBackButtonClosesTheDrawView_InOwnContext()
+    {
+        Ready();
+        GameObject shop = Open(UIDefine.LAYOUT_TYPE.LayoutShopUI, 0, Shop);
+        // The shop holds a draw view of its own; the draw adds the one it shows.
+        Func<int> views = () => { int n = 0; foreach (Transform t in shop.transform) if (t.name == "TemplateDrawBagUI(Clone)") n++; return n; };
+        int before = views();
+        Named(shop, "TemplateCardBagUI_1").transform.FindChild("MainWidget/DrawOneBtnPanel/DrawOneBtn").SendMessage("OnClick");
+        Frames(() => Requested("C2S_DRAW_REWARD_INFO"), 200);
+        Assert.Equal("game C2S_DRAW_REWARD_INFO {\"id\":1,\"num\":1,\"free\":0}", Confirmed("C2S_DRAW_REWARD_INFO"));
+        Assert.Equal(before + 1, views());
+        EngineLoop.RunFrames(30);
+        Click(Shop + "/BackBtnPanel/BackBtn");
+        Frames(() => views() == before, 200);
+        Assert.Equal(before, views());
+        Assert.True(Find(Shop + "/BackBtnPanel/BackBtn").GetComponent<Collider>().enabled);
+        NoExceptions();
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutShopUI);
+    }
+
+    /// <summary>
     /// J15's harmless mistake: an item dearer than the player's gold is not asked for; the gold
     /// tab of the purchase screen opens instead.
     /// </summary>
