@@ -429,6 +429,20 @@ public partial class NetManager : Singleton<NetManager>
         case Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO:
             TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>().AddChatContent(((S2C_GuildInteractiveInfo)packet.m_object).interactiveList.ConvertAll(chat => (TCG.IDataModule)TCG.InjectDataFiller.Fill(new TCG.GuildInteractiveData(), chat)).ToArray());
             break;
+        case Packet.PacketTypeS2C.S2C_CHANG_SOUL_INFO:
+            {
+                // Rune trade offers join the guild chat (an offer already there takes the new counts);
+                // the player's own offer also gives its trade time and the trades left.
+                TCG.PlayerGuildModule playerGuild = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>();
+                List<ChangeSoulInfo> offers = ((S2C_ChangeSoulInfo)packet.m_object).changeSoulInfos;
+                foreach (ChangeSoulInfo offer in offers.FindAll(o => o.uid == g.m_userData.m_nUserID))
+                {
+                    playerGuild.selfTradeRemainCout.Value = offer.remainCount;
+                    playerGuild.selfTradeStartTime.Value = offer.startTime;
+                }
+                playerGuild.AddChatContent(offers.ConvertAll(offer => (TCG.IDataModule)TCG.InjectDataFiller.Fill(new TCG.ChangeSoulInfoData(), offer)).ToArray());
+            }
+            break;
         case Packet.PacketTypeS2C.S2C_GUILD_PVE_INFO:
             TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.GuildBossInfoModule>(), packet.m_object);
             break;
@@ -525,6 +539,51 @@ public partial class NetManager : Singleton<NetManager>
         case Packet.PacketTypeS2C.S2C_GROUP_CARD_INFO:
             g.m_userCardGroupData.Process((S2C_GroupCardInfo)packet.m_object);
             break;
+        case Packet.PacketTypeS2C.S2C_SHOW_CARD_INFO:
+            // The decks players shared, which the deck store lists.
+            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.RecommendDeckModule>().serverRecommendList.Value = ((S2C_ShowCardInfo)packet.m_object).showCardList.ConvertAll(s =>
+            {
+                TCG.ServerRecommendDeckData d = new TCG.ServerRecommendDeckData();
+                d.showCardIndex.Value = s.showCardIndex;
+                d.jobId.Value = s.jobId;
+                d.stair.Value = s.stair;
+                d.stairScore.Value = s.stairScore;
+                d.collectionCount.Value = s.collectionTime;
+                d.showCardName.Value = s.showCardName;
+                d.playerName.Value = s.playerName;
+                return d;
+            });
+            break;
+        case Packet.PacketTypeS2C.S2C_SHOW_CARD_DETAIL_INFO:
+            {
+                // A shared deck, shown by the deck display in the mode its opener set.
+                teltaRix.GroupCardInfo deck = ((S2C_ShowCardDetailInfo)packet.m_object).groupCardInfo;
+                TCG.DeckDetailData detail = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>();
+                detail.cardList.Value = new List<TCG.DeckCardData>();
+                foreach (teltaRix.CardInfo c in deck.cardList)
+                {
+                    int own;
+                    g.m_userCardGroupData.owncardinfo.TryGetValue(c.cardId, out own);
+                    detail.AddCard(c.cardId, own, c.num);
+                }
+                detail.equips.Value = deck.equipList;
+                detail.groupCardName.Value = deck.name;
+                detail.heroId.Value = deck.jobId;
+                detail.deckIndex.Value = deck.cardIndex;
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_SHOW_CARD_COLLECTION_INFO:
+            // The shared decks the player collected, which the recommended decks list.
+            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.RecommendDeckModule>().userCollectionList.Value = ((S2C_ShowCardCollectionInfo)packet.m_object).collectionInfo.ConvertAll(c =>
+            {
+                TCG.DeckCellData d = new TCG.DeckCellData();
+                d.type.Value = (int)TCG.DeckCellData.TYPE.CollectionDeck;
+                d.jobId.Value = c.jobId;
+                d.showCardIndex.Value = c.showCardIndex;
+                d.showCardName.Value = c.showCardName;
+                return d;
+            });
+            break;
         case Packet.PacketTypeS2C.S2C_BAG_INFO:
             {
                 // bInit set: the whole bag; else the items listed, with their new counts.
@@ -590,6 +649,11 @@ public partial class NetManager : Singleton<NetManager>
                 ModuleGIMainMenu.Instance.m_pveData.m_listSweepRewards.Add(new SweepRewardData(info.rewards.ConvertAll(r => new RewardObjectData(r.rewardId, r.rewardNum))));
                 EventManager.SendEvent(GameEvent.EventType.UI_PVE_REFESH_SWEEPREWARD);
             }
+            break;
+        case Packet.PacketTypeS2C.S2C_STAGE_BATTLE_END_REWARD:
+            // A won stage's rewards, for the battle-end screen (TemplateBattleEnd).
+            ModuleGIMainMenu.Instance.m_pveData.m_listBattleReward = ((S2C_StageBattleEndReward)packet.m_object).rewards.ConvertAll(r => new RewardObjectData(r.rewardId, r.rewardNum));
+            EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATTLE_END_REWARD);
             break;
         case Packet.PacketTypeS2C.S2C_STAGE_TICKET_INFO:
             {

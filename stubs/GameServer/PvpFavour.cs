@@ -91,7 +91,9 @@ namespace GameServer
             case ARENA_CHOOSE:
                 if (arena["heroId"] == null || (int)arena["heroId"] == -1)
                 {
-                    arena["heroId"] = req.value;
+                    // The value is the 1-based place of the hero among those offered.
+                    JsonArray offered = arena["heroIdList"] as JsonArray;
+                    arena["heroId"] = offered != null && req.value >= 1 && req.value <= offered.Count ? (int)offered[req.value - 1] : req.value;
                 }
                 break;
             case ARENA_MATCH:

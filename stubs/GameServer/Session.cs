@@ -232,7 +232,7 @@ namespace GameServer
             {
                 return;
             }
-            if (!m_battle && m_key != null && AnswerSocial(name, req, type, sno))
+            if (!m_battle && m_key != null && (AnswerSocial(name, req, type, sno) || AnswerDeckShare(name, req, type, sno)))
             {
                 return;
             }

@@ -47,6 +47,7 @@ namespace GameServer
             if (guild != null)
             {
                 Push(this, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), type, sno);
+                PushTrades(guild, type, sno);
             }
         }
 
@@ -174,6 +175,7 @@ namespace GameServer
                     });
                     TellGuild(guild, type, sno);
                     Push(this, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), type, sno);
+                    PushTrades(guild, type, sno);
                 }
                 break;
             case "C2S_GUILD_EXIT":
@@ -214,6 +216,11 @@ namespace GameServer
             case "C2S_GUILD_JOIN_APPLY":
                 // No rules of these are kept here: the answer is the player's guild as it is.
                 Push(this, "S2C_GUILD_INFO", Program.Store.Read(() => GuildJson(GuildOf(me))), type, sno);
+                break;
+            case "C2S_GUILD_START_CHANGE_SOUL":
+            case "C2S_GUILD_CANCEL_CHANGE_SOUL":
+            case "C2S_GUILD_CHANGE_SOUL":
+                error = ChangeSoul(me, name, req, type, sno);
                 break;
             case "C2S_GUILD_CHAT":
                 {
@@ -306,6 +313,71 @@ namespace GameServer
                 break;
             }
             return 0;
+        }
+
+        /// <summary>
+        /// A member's rune trade offer (the rune it gives, the rune it wants, how many times), kept
+        /// in its guild: started, withdrawn, or taken once by another member (who joins the offer's
+        /// list); every member online gets the offer as it is now. No runes are counted here.
+        /// </summary>
+        int ChangeSoul(JsonObject me, string name, object req, int type, int sno)
+        {
+            JsonObject guild = GuildOf(me);
+            if (guild == null)
+            {
+                return NOT_FOUND;
+            }
+            int owner = name == "C2S_GUILD_CHANGE_SOUL" ? ((C2S_CommonIdInfo)req).id : m_uid;
+            JsonObject offer = null;
+            Program.Store.Change(() =>
+            {
+                if (guild["trades"] == null) guild["trades"] = new JsonObject();
+                JsonObject trades = guild["trades"].AsObject();
+                offer = trades[owner.ToString()] as JsonObject;
+                if (name == "C2S_GUILD_START_CHANGE_SOUL")
+                {
+                    C2S_GuildChangeSoul start = (C2S_GuildChangeSoul)req;
+                    offer = new JsonObject
+                    {
+                        ["uid"] = m_uid, ["username"] = Name(me), ["fromKind"] = start.fromKind, ["toKind"] = start.toKind,
+                        ["totalCount"] = start.count, ["remainCount"] = start.count, ["startTime"] = Now(), ["changeUidList"] = new JsonArray(),
+                    };
+                    trades[owner.ToString()] = offer;
+                }
+                else if (offer != null && name == "C2S_GUILD_CANCEL_CHANGE_SOUL")
+                {
+                    offer["remainCount"] = 0;
+                }
+                else if (offer != null && name == "C2S_GUILD_CHANGE_SOUL" && (int)offer["remainCount"] > 0)
+                {
+                    offer["remainCount"] = (int)offer["remainCount"] - 1;
+                    offer["changeUidList"].AsArray().Add(m_uid);
+                }
+                else
+                {
+                    offer = null;
+                }
+            });
+            if (offer == null)
+            {
+                return name == "C2S_GUILD_CANCEL_CHANGE_SOUL" ? 0 : NOT_FOUND;
+            }
+            foreach (Session s in MembersOnline(guild))
+            {
+                Push(s, "S2C_CHANG_SOUL_INFO", Program.Store.Read(() => new JsonObject { ["changeSoulInfos"] = new JsonArray(offer.DeepClone()) }), s == this ? type : 0, s == this ? sno : 0);
+            }
+            return 0;
+        }
+
+        /// <summary>The guild's rune trade offers, to a member who logs in or joins.</summary>
+        void PushTrades(JsonObject guild, int type, int sno)
+        {
+            Push(this, "S2C_CHANG_SOUL_INFO", Program.Store.Read(() =>
+            {
+                JsonArray list = new JsonArray();
+                foreach (var t in (guild["trades"] as JsonObject) ?? new JsonObject()) list.Add(t.Value.DeepClone());
+                return (JsonNode)new JsonObject { ["changeSoulInfos"] = list };
+            }), type, sno);
         }
 
         /// <summary>

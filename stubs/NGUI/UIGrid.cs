@@ -22,6 +22,8 @@ public class UIGrid : MonoBehaviour
     public bool repositionNow;
     public OnReposition onReposition;
     public Comparison<Transform> onCustomSort;
+    /// <summary>Children taken out of the grid that are still under it (until they are destroyed).</summary>
+    readonly HashSet<Transform> m_removed = new HashSet<Transform>();
 
     void Start() { Reposition(); }
 
@@ -41,6 +43,7 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < transform.childCount; ++i)
         {
             Transform t = transform.GetChild(i);
+            if (m_removed.Contains(t)) continue;
             if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
         }
         if (sorting != Sorting.None && arrangement != Arrangement.CellSnap)
@@ -83,15 +86,15 @@ public class UIGrid : MonoBehaviour
     public void AddChild(Transform trans)
     {
         if (trans == null) return;
+        m_removed.Remove(trans);
         trans.parent = transform;
         Reposition();
     }
 
-    /// <summary>Takes the object out of the grid (it is left without a parent) and lays the rest out again.</summary>
+    /// <summary>Takes the object out of the grid's cells (it stays under the grid until destroyed) and lays the rest out again.</summary>
     public bool RemoveChild(Transform t)
     {
-        if (t == null || t.parent != transform) return false;
-        t.parent = null;
+        if (t == null || t.parent != transform || !m_removed.Add(t)) return false;
         Reposition();
         return true;
     }

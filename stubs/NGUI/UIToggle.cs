@@ -21,38 +21,32 @@ public class UIToggle : MonoBehaviour
 
     bool mIsActive;
     bool mStarted;
-    bool mValueSet;
 
     void Awake() { if (!list.Contains(this)) list.Add(this); }
     void OnDestroy() { list.Remove(this); }
 
+    /// <summary>The starting state (startsActive, or what Set gave before Start) is notified here, after the owners added their handlers.</summary>
     void Start()
     {
         if (mStarted) return;
         mStarted = true;
-        if (!mValueSet && startsActive != mIsActive) Set(startsActive);
+        mIsActive = false;
+        if (startsActive) Set(true);
     }
 
     public bool value
     {
-        get { return mValueSet || mStarted ? mIsActive : startsActive; }
+        get { return mStarted ? mIsActive : startsActive; }
         set { Set(value); }
     }
 
-    /// <summary>Switches the toggle; on a change, the others of its group go off first, then its onChange handlers run.</summary>
+    /// <summary>Before Start it only sets the starting state; after, it switches the toggle; on a change, the others of its group go off first, then its onChange handlers run.</summary>
     public void Set(bool state)
     {
         if (!list.Contains(this)) list.Add(this);
-        bool was = value;
-        if (state == was)
-        {
-            mIsActive = state;
-            mValueSet = true;
-            return;
-        }
+        if (!mStarted) { startsActive = state; return; }
+        if (state == mIsActive) return;
         if (validator != null && !validator(state)) return;
-        if (!mStarted) startsActive = state;
-        mValueSet = true;
         mIsActive = state;
         if (state && group != 0)
         {

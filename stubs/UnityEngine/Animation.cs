@@ -336,6 +336,8 @@ namespace UnityEngine
         {
             string s; float start;
             if (!m_layerState.ContainsKey(layerIndex)) Transit("*", "*");
+            // A blank prefab's animator whose controller ships no states enters a blank state first.
+            if (!m_layerState.ContainsKey(layerIndex) && m_transitions.Length == 0 && gameObject != null && gameObject.IsPlaceholder) Play(string.Empty, layerIndex, 0f);
             m_layerState.TryGetValue(layerIndex, out s);
             m_layerStart.TryGetValue(layerIndex, out start);
             return new AnimatorStateInfo { m_name = s, m_length = 1f, m_normalizedTime = s == null ? 0f : (Time.time - start) * speed };

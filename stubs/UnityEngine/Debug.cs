@@ -65,6 +65,9 @@ namespace UnityEngine
         public static int frameCount { get { return s_frameCount; } }
         public static int renderedFrameCount { get { return s_frameCount; } }
 
+        // The application is away (paused): real time passes, no frame runs.
+        internal static void Sleep(float seconds) { s_unscaledTime += seconds; }
+
         internal static void Advance(float dt)
         {
             s_frameCount++;

@@ -47,6 +47,38 @@ namespace UnityEngine
                     f.SetValue(c, GameObject.CreatePlaceholder(f.Name));
         }
 
+        /// <summary>On a blank prefab, the entries of a script's serialized list that the project ships in plain form as the
+        /// text asset PrefabFields/&lt;prefab&gt; ("Type.field member=value ..." an entry a line; a GameObject member is a
+        /// path in the prefab, several split by ','), for the script on the prefab's root.</summary>
+        internal static void PrefabFields(Component c)
+        {
+            TextAsset a = Array.Exists(FieldsOf(c.GetType()), EntryList) ? Resources.Load<TextAsset>("PrefabFields/" + c.gameObject.name.Replace("(Clone)", string.Empty)) : null;
+            if (a == null) return;
+            foreach (string line in a.text.Split('\n'))
+            {
+                string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (f.Length == 0 || !f[0].StartsWith(c.GetType().Name + ".")) continue;
+                FieldInfo list = Array.Find(FieldsOf(c.GetType()), x => x.Name == f[0].Substring(c.GetType().Name.Length + 1));
+                Type et = list.FieldType.GetGenericArguments()[0];
+                object item = Activator.CreateInstance(et);
+                for (int i = 1; i < f.Length; i++)
+                {
+                    string[] kv = f[i].Split(new[] { '=' }, 2);
+                    FieldInfo m = et.GetField(kv[0]);
+                    if (m.FieldType == typeof(GameObject)) m.SetValue(item, c.transform.Find(kv[1]).gameObject);
+                    else if (m.FieldType == typeof(GameObject[])) m.SetValue(item, Array.ConvertAll(kv[1].Split(','), p => c.transform.Find(p).gameObject));
+                    else m.SetValue(item, Convert.ChangeType(kv[1], m.FieldType));
+                }
+                ((IList)list.GetValue(c)).Add(item);
+            }
+        }
+
+        static bool EntryList(FieldInfo f)
+        {
+            Type t = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
+            return t != null && t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && IsSerializedElement(t);
+        }
+
         static bool IsSerializedElement(Type t)
         {
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (!t.IsArray && !t.IsGenericType && (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract);

@@ -424,6 +424,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The application goes to the background for the given seconds and comes back: the scripts get
+        /// OnApplicationPause(true), real time passes with no frame run, then OnApplicationPause(false).</summary>
+        public static void PauseApplication(float seconds)
+        {
+            foreach (bool paused in new[] { true, false })
+            {
+                foreach (MonoBehaviour mb in s_behaviours.ToArray())
+                {
+                    MethodInfo m = mb.m_destroyed || !mb.m_onEnabled ? null : FindMethod(mb.GetType(), "OnApplicationPause", true);
+                    if (m != null) Call(mb, m, paused);
+                }
+                if (paused) Time.Sleep(seconds);
+            }
+        }
+
         /// <summary>Runs n frames.</summary>
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
 

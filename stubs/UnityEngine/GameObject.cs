@@ -43,15 +43,22 @@ namespace UnityEngine
             GameObject go = new GameObject(name, false);
             go.IsPlaceholder = true;
             // The parts that a code walks without naming them, where the project lists them as a plain text
-            // asset PrefabTree/<name> ("path Type ..." a line), are made at once.
+            // asset PrefabTree/<name> ("path Type ..." a line; "!path" a part saved hidden; "." the prefab itself;
+            // "@x,y,z" its local position), are made at once.
             TextAsset parts = name == null ? null : Resources.Load<TextAsset>("PrefabTree/" + name);
             if (parts != null)
                 foreach (string line in parts.text.Split('\n'))
                 {
                     string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                     if (f.Length == 0 || f[0].StartsWith("#")) continue;
-                    GameObject part = go.transform.Find(f[0]).gameObject;
-                    for (int i = 1; i < f.Length; i++) part.AddComponent(f[i]);
+                    GameObject part = f[0] == "." ? go : go.transform.Find(f[0].TrimStart('!')).gameObject;
+                    if (f[0].StartsWith("!")) part.SetActive(false); // a part that the prefab saves hidden
+                    for (int i = 1; i < f.Length; i++)
+                    {
+                        string[] v = f[i].Substring(1).Split(',');
+                        if (f[i][0] == '@') part.transform.localPosition = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
+                        else part.AddComponent(f[i]);
+                    }
                 }
             return go;
         }
@@ -111,6 +118,7 @@ namespace UnityEngine
             if (IsPlaceholder) EngineCloner.BlankPrefabs(c);
             if (IsPlaceholder) WidgetParts(c);
             AttachComponent(c);
+            if (IsPlaceholder) EngineCloner.PrefabFields(c);
             EngineLoop.RefreshComponent(c);
             return c;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the game engine (UnityEngine): physics holders (colliders, rigid bodies, rays); no simulation, ray casts hit nothing.
+// Stand-in for the game engine (UnityEngine): physics holders (colliders, rigid bodies, rays); no simulation, RaycastAll hits the scene's colliders' bounds.
 using System;
 
 namespace UnityEngine
@@ -92,7 +92,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>No physics world: ray casts hit nothing.</summary>
+    /// <summary>No physics world: RaycastAll hits the bounds of the scene's enabled colliders, other ray casts hit nothing.</summary>
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
@@ -105,10 +105,18 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray, maxDistance, DefaultRaycastLayers); }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+        {
+            System.Collections.Generic.List<RaycastHit> hits = new System.Collections.Generic.List<RaycastHit>();
+            float d;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.IntersectRay(ray, out d) && d <= maxDistance)
+                    hits.Add(new RaycastHit { collider = c, point = ray.GetPoint(d), distance = d });
+            return hits.ToArray();
+        }
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return RaycastAll(new Ray(origin, direction), maxDistance, layerMask); }
         public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
     }
 }

@@ -57,10 +57,20 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Menu = 319
     }
 
-    /// <summary>No device input: the mouse stays where the player puts it, no key or touch is down.</summary>
+    /// <summary>No device input: the mouse stays where the player puts it, and its left button is down
+    /// while the player holds it (SetMouseButton); no key or touch is down.</summary>
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
+        static bool s_held;
+        static int s_downFrame = -1, s_upFrame = -1;
+        /// <summary>The player presses or lets go of the left button; the next frame sees it go down or up.</summary>
+        public static void SetMouseButton(bool down)
+        {
+            if (down == s_held) return;
+            s_held = down;
+            if (down) s_downFrame = Time.frameCount + 1; else s_upFrame = Time.frameCount + 1;
+        }
         public static bool multiTouchEnabled { get; set; } = true;
         public static IMECompositionMode imeCompositionMode { get; set; }
         public static string compositionString { get { return string.Empty; } }
@@ -74,9 +84,9 @@ namespace UnityEngine
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
         public static bool simulateMouseWithTouches { get; set; }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && s_downFrame == Time.frameCount; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && s_upFrame == Time.frameCount; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }

@@ -47,15 +47,10 @@ public class BattleTests : IDisposable
         {
             lock (Log) Log.Add(type + ": " + text + (type == LogType.Exception ? "\n" + stack : ""));
         };
-        if (Globals.Instance == null)
-        {
-            new GameObject("GlobalObject").AddComponent<Globals>();
-        }
-        Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
-        if (GameObject.Find("UI Root") == null) new GameObject("UI Root").AddComponent<UIRoot>();
-        bool done = false;
-        Globals.Instance.StartCoroutine(Load(() => done = true));
-        for (int i = 0; i < 2000 && !done; i++) EngineLoop.RunFrame();
+        Harness.InGame();
+        Singleton<NetManager>.Instance.Initialize();
+        // The tables load once a run (another test class may have loaded them).
+        if (StaticData.ms_cardConfigDic.Count == 0) Harness.LoadTables();
         // Every scene's UI root and cameras, and the battle scene's object, as the engine's scenes
         // hold them (the player builds them from its settings).
         EngineLoop.SceneLoaded += scene =>
@@ -64,10 +59,7 @@ public class BattleTests : IDisposable
             {
                 GameObject root = new GameObject("UI Root");
                 root.AddComponent<UIRoot>();
-                GameObject cam = new GameObject("Camera0");
-                cam.transform.SetParent(root.transform, false);
-                cam.AddComponent<Camera>();
-                cam.AddComponent<UICamera>();
+                Harness.UICamera(root);
                 new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
             }
             if (scene != "SceneBattle") return;
@@ -81,18 +73,6 @@ public class BattleTests : IDisposable
         };
     }
 
-    static IEnumerator Load(Action done)
-    {
-        Singleton<NetManager>.Instance.Initialize();
-        Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
-        // The tables load once a run (another test class may have loaded them).
-        if (StaticData.ms_cardConfigDic.Count == 0)
-        {
-            yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
-        }
-        done();
-    }
-
     static Process s_server;
     static int s_port;
 
@@ -104,11 +84,7 @@ public class BattleTests : IDisposable
         s_server = TestServer.Start(s_port, line => { lock (Log) Log.Add("server: " + line); });
     }
 
-    static bool Frames(Func<bool> until, int max = 600)
-    {
-        for (int i = 0; i < max && !until(); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(1); }
-        return until();
-    }
+    static bool Frames(Func<bool> until, int max = 600) { return Harness.Frames(until, max); }
 
     void Dump()
     {
@@ -131,15 +107,9 @@ public class BattleTests : IDisposable
         Ready();
         StartServer();
         if (s_login++ > 0) return;
-        NetManager.Instance.BeginConnect("127.0.0.1", s_port + 1);
         Globals.Instance.m_userData.m_nUserID = 0;
-        // The login goes out once the socket is up; the player's uid comes with its messages.
-        int frame = 0;
-        Assert.True(Frames(() =>
-        {
-            if (frame++ % 20 == 5) NetSender.Instance.CS_LoginServerForEMA(string.Empty, "battle-test");
-            return Globals.Instance.m_userData.m_nUserID != 0;
-        }));
+        // The player's uid comes with its messages.
+        Assert.True(TestServer.LogIn(s_port, "battle-test", () => Globals.Instance.m_userData.m_nUserID != 0, 600));
         lock (Log) Log.Clear();
         // The per-user prefs, as the login screen sets them up after the login.
         Singleton<PlayerPrefsManager>.Instance.ReInit();
@@ -257,16 +227,35 @@ public class BattleTests : IDisposable
         Assert.True(Frames(() => round() == "1", 900));
         Func<string> mana = () => ui("Bottom-Center/Bottom-Center/Mldt-Right/UseManaLabel").GetComponent<UILabel>().text;
         Assert.Equal("3/3", mana());
-        // Two cards dropped on grids 1 and 2 as the touch input hands them on (costs 1 and 2); the
-        // card of cost 3 can no longer be moved with the mana left.
+        // Two cards dragged by a finger from the hand onto the middles of grids 1 and 2 (costs 1 and
+        // 2); the card of cost 3 can no longer be moved with the mana left, and stays in the hand.
         List<BaseCard> hand = new List<BaseCard>(GameObject.FindObjectsOfType<BaseCard>());
         hand.Sort((x, y) => x.m_cardDataVo.m_nCurCost - y.m_cardDataVo.m_nCurCost);
         Assert.True(Frames(() => hand[2].m_bIsCanMove, 300));
-        EventManager.SendEvent(GameEvent.EventType.BATTLE_READY_EMBATTLE_CARD, GRID_INDEX.GRID_1, hand[0].m_cardDataVo, 0);
+        // The board's cells, as the start-up reads them; the tutorial's talk (started as the main
+        // menu starts it) holds the cards until it hides.
+        TCGInput.InputManager.Instance.Init();
+        Singleton<TeachManager>.Instance.m_bIsStart = true;
+        Assert.True(Frames(() => Singleton<TeachManager>.Instance.m_bCanMoveCard, 300));
+        Action<BaseCard, Vector3> drag = (card, to) =>
+        {
+            // The hand settles, and the last card laid is confirmed.
+            Harness.Frames(() => BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_EMBATTLE, 300, 30);
+            Input.mousePosition = Camera.main.WorldToScreenPoint(card.transform.position);
+            Input.SetMouseButton(true);
+            Frames(() => false, 2);
+            Input.mousePosition = Camera.main.WorldToScreenPoint(to);
+            Frames(() => false, 2);
+            Input.SetMouseButton(false);
+            Frames(() => false, 2);
+        };
+        drag(hand[0], new Vector3(-8, 12, 21));
         Assert.True(Frames(() => mana() == "2/3", 300));
-        EventManager.SendEvent(GameEvent.EventType.BATTLE_READY_EMBATTLE_CARD, GRID_INDEX.GRID_2, hand[1].m_cardDataVo, 0);
-        Assert.True(Frames(() => mana() == "0/3", 300));
+        drag(hand[1], new Vector3(0, 12, 21));
         Assert.False(hand[2].m_bIsCanMove);
+        drag(hand[2], new Vector3(8, 12, 21));
+        Assert.Equal("0/3", mana());
+        Assert.Contains(BattleData.Instance.m_heroData.m_listHandCards, c => c == hand[2].m_cardDataVo);
         NetSender.Instance.C2S_BATTLE_FAIL();
         Assert.True(Frames(() => ui("TemplateBattleEndAni") != null, 900));
         foreach (string e in Errors()) output.WriteLine(e);
@@ -410,13 +399,7 @@ public class BattleTests : IDisposable
     {
         LoggedIn();
         GameObject root = GameObject.Find("UI Root");
-        if (root.transform.Find("Camera0") == null)
-        {
-            GameObject cam = new GameObject("Camera0");
-            cam.transform.SetParent(root.transform, false);
-            cam.AddComponent<Camera>();
-            cam.AddComponent<UICamera>();
-        }
+        if (root.transform.Find("Camera0") == null) Harness.UICamera(root);
         if (Camera.main == null) new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
         TeachManager teach = Singleton<TeachManager>.Instance;
         // The tutorial runs once the campaign screen has started it (TemplateScenario).
@@ -595,6 +578,14 @@ public class BattleTests : IDisposable
             Receive(Packet.PacketTypeS2C.S2C_BATTLE_END, end);
             Assert.Equal(1, shows);
             Assert.Equal(1, (int)result[0]);
+            // The won stage's rewards, for the battle-end screen.
+            bool rewarded = false;
+            EventManager.RegisterEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATTLE_END_REWARD, a => rewarded = true, true);
+            S2C_StageBattleEndReward reward = new S2C_StageBattleEndReward();
+            reward.rewards_Add(new DrawReward { rewardId = 3, rewardNum = 50 });
+            Receive(Packet.PacketTypeS2C.S2C_STAGE_BATTLE_END_REWARD, reward);
+            RewardObjectData got = Assert.Single(ModuleGIMainMenu.Instance.m_pveData.m_listBattleReward);
+            Assert.True(rewarded && got.m_nRewardId == 3 && got.m_nRewardNum == 50);
             CliBattleEventData shown = Assert.Single(bd.m_queBattleEventShow);
             Assert.Equal(1, shown.m_nknock);
             Assert.True(Assert.Single(shown.m_listBatSmallEventInfo).m_bIsCanAtk);

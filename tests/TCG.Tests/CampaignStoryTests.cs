@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using teltaRix;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using static Harness;
 
 /// <summary>
 /// J5 the PvE campaign and J9 story talk: the screens opened as the program opens them, the
@@ -21,118 +19,41 @@ public class CampaignStoryTests
 
     static readonly List<string> Errors = new List<string>();
     static bool s_ready;
-    static Peer s_server;
 
     /// <summary>
     /// The game server's side of the socket: every request is kept and confirmed, after the
     /// answers a test sets for its head.
     /// </summary>
-    class Peer
-    {
-        readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
-        NetworkStream m_stream;
-        readonly ManualResetEventSlim m_connected = new ManualResetEventSlim();
-        public readonly ConcurrentQueue<KeyValuePair<int, byte[]>> Requests = new ConcurrentQueue<KeyValuePair<int, byte[]>>();
-        public readonly ConcurrentDictionary<int, byte[]> Answers = new ConcurrentDictionary<int, byte[]>();
-
-        public int Start()
-        {
-            m_listener.Start();
-            new Thread(Run) { IsBackground = true }.Start();
-            return ((IPEndPoint)m_listener.LocalEndpoint).Port;
-        }
-
-        void Run()
-        {
-            TcpClient client = m_listener.AcceptTcpClient();
-            m_listener.Stop();
-            m_stream = client.GetStream();
-            m_connected.Set();
-            byte[] size = new byte[2];
-            while (Read(size))
-            {
-                byte[] rest = new byte[size[0] | (size[1] << 8)];
-                if (!Read(rest)) break;
-                byte[] body = new byte[rest.Length - NetManager.HEAD_SIZE];
-                Buffer.BlockCopy(rest, NetManager.HEAD_SIZE, body, 0, body.Length);
-                int sno = BitConverter.ToInt32(rest, 3);
-                Requests.Enqueue(new KeyValuePair<int, byte[]>(rest[0], body));
-                byte[] answer;
-                if (Answers.TryGetValue(rest[0], out answer))
-                {
-                    Write(answer);
-                }
-                Send(Packet.PacketTypeS2C.S2C_CONFIRM, rest[0], sno, new S2C_ConfirmInfo { errorCode = 0, cno = sno });
-            }
-        }
-
-        bool Read(byte[] buffer)
-        {
-            int got = 0;
-            while (got < buffer.Length)
-            {
-                int n = m_stream.Read(buffer, got, buffer.Length - got);
-                if (n <= 0) return false;
-                got += n;
-            }
-            return true;
-        }
-
-        void Write(byte[] bytes)
-        {
-            Assert.True(m_connected.Wait(5000), "the client did not connect");
-            lock (this) m_stream.Write(bytes, 0, bytes.Length);
-        }
-
-        public void Send(Packet.PacketTypeS2C head, int request, int sno, IProto message)
-        {
-            Write(NetManager.Frame((int)head, request, sno, message.Serialize()));
-        }
-
-        public void Send(Packet.PacketTypeS2C head, IProto message)
-        {
-            Send(head, 0, 0, message);
-        }
-    }
+    static Peer s_server;
 
     static void Ready()
     {
         if (!s_ready)
         {
             s_ready = true;
-            Application.logMessageReceived += (text, stack, type) =>
-            {
-                if (type == LogType.Exception || type == LogType.Error) lock (Errors) Errors.Add(text + "\n" + stack);
-            };
-            if (Globals.Instance == null)
-            {
-                new GameObject("GlobalObject").AddComponent<Globals>();
-            }
-            Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
-            if (GameObject.Find("UI Root") == null) new GameObject("UI Root").AddComponent<UIRoot>();
-            Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
+            KeepLog(Errors, LogType.Exception, LogType.Error);
+            InGame();
         }
         // The tables, unless loaded once (another test may have loaded them, or emptied them or
         // loaded them twice by a second start-up, whose file names are then known already).
         bool done = StaticData.ms_dicEnterInfo.Count > 0
             && StaticData.GetDataList<BattleEnterInfo>(StaticData.DataType.DT_BattleEnter_Config).Count == StaticData.ms_dicEnterInfo.Count;
-        if (!done) Globals.Instance.StartCoroutine(Load(() => done = true));
-        for (int i = 0; i < 2000 && !done; i++) EngineLoop.RunFrame();
+        if (!done) Run(Tables());
 
         // A game server of this test's own, and the login's messages: a level-2 player who
         // passed stage 3001 (stage number 3).
-        s_server = new Peer();
         NetManager.Instance.Initialize();
-        NetManager.Instance.BeginConnect("127.0.0.1", s_server.Start());
-        s_server.Send(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 7, username = "Ann", lv = 2 });
+        s_server = new Peer(true);
+        s_server.Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 7, username = "Ann", lv = 2 });
         ModuleGIMainMenu.Instance.m_pveData.m_nEliteStage = 0;
-        s_server.Send(Packet.PacketTypeS2C.S2C_STAGE_SCHEDULE_INFO, new S2C_StageScheduleInfo { stageId = 3001 });
+        s_server.Push(Packet.PacketTypeS2C.S2C_STAGE_SCHEDULE_INFO, new S2C_StageScheduleInfo { stageId = 3001 });
         Frames(() => ModuleGIMainMenu.Instance.m_pveData.m_nEliteStage == 3);
         // The start scene's flow stops at once in the game state the tests start in.
         lock (Errors) Errors.Clear();
     }
 
-    static IEnumerator Load(Action done)
+    /// <summary>The loading of the tables.</summary>
+    static IEnumerator Tables()
     {
         System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
         IDictionary names = (IDictionary)typeof(StaticData).GetField("ms_dicStaticData", flags).GetValue(null);
@@ -146,22 +67,16 @@ public class CampaignStoryTests
             }
             ((IDictionary)typeof(MultiLanguageMgr).GetField("m_dicMultiLanguageConfig", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MultiLanguageMgr.Instance)).Clear();
         }
-        IEnumerator load = names.Count == 0 ? StaticData.Initialize() : (IEnumerator)typeof(StaticData).GetMethod("LoadProtoData", flags).Invoke(null, null);
-        yield return Globals.Instance.StartCoroutine(load);
-        done();
+        return names.Count == 0 ? StaticData.Initialize() : (IEnumerator)typeof(StaticData).GetMethod("LoadProtoData", flags).Invoke(null, null);
     }
 
+    /// <summary>
+    /// Runs frames until the condition holds; what the sockets read is handed on each frame (as
+    /// Globals does, whose object an earlier test may have left without its frames).
+    /// </summary>
     static void Frames(Func<bool> until, int max = 300)
     {
-        for (int i = 0; i < max && !until(); i++)
-        {
-            // What the sockets read is handed on each frame (as Globals does, whose object an
-            // earlier test may have left without its frames).
-            NetManager.Instance.Update();
-            EngineLoop.RunFrame();
-            Thread.Sleep(1);
-        }
-        Assert.True(until(), "not reached in " + max + " frames" + string.Join("\n", Errors));
+        Assert.True(Harness.Frames(until, max, 0, NetManager.Instance.Update), "not reached in " + max + " frames" + string.Join("\n", Errors));
     }
 
     /// <summary>The object at the path under a UI root, if the screens made it (looked up without making it).</summary>
@@ -184,33 +99,17 @@ public class CampaignStoryTests
         return null;
     }
 
-    static void Click(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        EngineLoop.RunFrames(2);
-    }
+    static void Click(GameObject go) { Harness.Click(go, 2); }
 
     /// <summary>The next request of that head (earlier ones of other heads are dropped).</summary>
     static byte[] NextRequest(Packet.PacketTypeC2S head)
     {
         byte[] body = null;
-        Frames(() =>
-        {
-            KeyValuePair<int, byte[]> r;
-            while (body == null && s_server.Requests.TryDequeue(out r))
-            {
-                if (r.Key == (int)head) body = r.Value;
-            }
-            return body != null;
-        });
+        Frames(() => body != null || (body = s_server.Take(head)) != null);
         return body;
     }
 
-    static void DropRequests()
-    {
-        KeyValuePair<int, byte[]> r;
-        while (s_server.Requests.TryDequeue(out r)) { }
-    }
+    static void DropRequests() { s_server.Requests.Clear(); }
 
     const string Scenario = "LayoutBattlePVE/MainWidget/Frames/Scenario/TemplateScenario(Clone)";
     const string Grid = Scenario + "/MainWidget/ScrollRect/ScrollView/Container/Grid";

@@ -1,14 +1,12 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using teltaRix;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using static Harness;
+using Server = Harness.Peer;
 using WireCard = teltaRix.CardInfo;
 using WireDeck = teltaRix.GroupCardInfo;
 
@@ -33,10 +31,7 @@ public class DeckCardHeroTests
         if (!s_ready)
         {
             s_ready = true;
-            Application.logMessageReceived += (text, stack, type) =>
-            {
-                if (type == LogType.Exception) lock (Errors) Errors.Add(text + "\n" + stack);
-            };
+            KeepLog(Errors, LogType.Exception);
         }
         // A Globals that an earlier run's scene change took away runs no frames: a new one is made.
         if (Globals.Instance == null || !Globals.Instance.gameObject.activeInHierarchy || !Globals.Instance.enabled)
@@ -49,24 +44,13 @@ public class DeckCardHeroTests
         {
             new GameObject("UI Root").AddComponent<UIRoot>();
         }
-        if (Prerender.InstanceUI == null)
+        if (CardBaker())
         {
-            GameObject baker = new GameObject("PrerenderUI");
-            baker.SetActive(false);
-            baker.AddComponent<Camera>();
-            Prerender prerender = baker.AddComponent<Prerender>();
-            prerender.bakeType = Prerender.BakeType.BaseArrayCard;
-            prerender.PrerenderUIRoot = new GameObject("PrerenderUIRoot").transform;
-            prerender.PrerenderUIRoot.gameObject.AddComponent<UIPanel>();
-            baker.SetActive(true);
             EngineLoop.RunFrame();
         }
         if (!StaticData.ms_cardConfigDic.ContainsKey(10007) || GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.NORMAL_SINGLE_CARDNUM_MAX) == 0)
         {
-            bool done = false;
-            Globals.Instance.StartCoroutine(Load(() => done = true));
-            for (int i = 0; i < 2000 && !done; i++) EngineLoop.RunFrame();
-            Assert.True(done);
+            Assert.True(LoadTables());
         }
         lock (Errors) Errors.Clear();
     }
@@ -101,103 +85,6 @@ public class DeckCardHeroTests
 
     const int DUST = 710002;
 
-    static IEnumerator Load(Action done)
-    {
-        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
-        done();
-    }
-
-    /// <summary>The game server's side of the game socket.</summary>
-    sealed class Server : IDisposable
-    {
-        readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
-        TcpClient m_peer;
-        NetworkStream m_stream;
-        public readonly List<byte[]> Requests = new List<byte[]>();
-
-        public Server()
-        {
-            m_listener.Start();
-            NetManager.Instance.BeginConnect("127.0.0.1", ((IPEndPoint)m_listener.LocalEndpoint).Port);
-            m_peer = m_listener.AcceptTcpClient();
-            m_stream = m_peer.GetStream();
-            new Thread(ReadLoop) { IsBackground = true }.Start();
-        }
-
-        void ReadLoop()
-        {
-            try
-            {
-                while (true)
-                {
-                    byte[] size = new byte[2];
-                    if (!Fill(size)) return;
-                    byte[] rest = new byte[size[0] | (size[1] << 8)];
-                    if (!Fill(rest)) return;
-                    lock (Requests) Requests.Add(rest);
-                }
-            }
-            catch (Exception) { }
-        }
-
-        bool Fill(byte[] b)
-        {
-            int got = 0;
-            while (got < b.Length)
-            {
-                int n = m_stream.Read(b, got, b.Length - got);
-                if (n <= 0) return false;
-                got += n;
-            }
-            return true;
-        }
-
-        public void Send(Packet.PacketTypeS2C head, Packet.PacketTypeC2S answers, IProto message)
-        {
-            byte[] f = NetManager.Frame((int)head, (int)answers, 0, message.Serialize());
-            m_stream.Write(f, 0, f.Length);
-        }
-
-        /// <summary>Waits (running frames) for the next request of this head; its message bytes.</summary>
-        public byte[] Next(Packet.PacketTypeC2S head)
-        {
-            for (int i = 0; i < 2000; i++)
-            {
-                lock (Requests)
-                {
-                    int at = Requests.FindIndex(r => r[0] == (int)head);
-                    if (at >= 0)
-                    {
-                        byte[] r = Requests[at];
-                        Requests.RemoveRange(0, at + 1);
-                        return r.Skip(NetManager.HEAD_SIZE).ToArray();
-                    }
-                }
-                EngineLoop.RunFrame();
-                Thread.Sleep(2);
-            }
-            return null;
-        }
-
-        public bool Has(Packet.PacketTypeC2S head)
-        {
-            EngineLoop.RunFrames(3);
-            lock (Requests) return Requests.Any(r => r[0] == (int)head);
-        }
-
-        public void Confirm(Packet.PacketTypeC2S head, int error = 0)
-        {
-            Send(Packet.PacketTypeS2C.S2C_CONFIRM, head, new S2C_ConfirmInfo { errorCode = error });
-        }
-
-        public void Dispose()
-        {
-            NetManager.Instance.Disconnect();
-            m_peer.Close();
-            m_listener.Stop();
-        }
-    }
-
     static WireCard Card(int id, int num) { return new WireCard { cardId = id, num = num }; }
 
     static WireDeck Deck(int index, int hero, string name, params WireCard[] cards)
@@ -205,20 +92,9 @@ public class DeckCardHeroTests
         return new WireDeck { cardIndex = index, jobId = hero, name = name, cardList = cards.ToList(), equipList = new List<int> { -1, -1, -1, -1 } };
     }
 
-    static void Frames(Func<bool> until)
-    {
-        for (int i = 0; i < 2000 && !until(); i++)
-        {
-            EngineLoop.RunFrame();
-            Thread.Sleep(1);
-        }
-    }
+    static void Frames(Func<bool> until) { Harness.Frames(until, 2000); }
 
-    static void Click(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        EngineLoop.RunFrames(2);
-    }
+    static void Click(GameObject go) { Harness.Click(go, 2); }
 
     static TemplateConfirm OpenConfirm()
     {
@@ -226,14 +102,7 @@ public class DeckCardHeroTests
         return UnityEngine.Object.FindObjectsOfType<TemplateConfirm>().LastOrDefault(c => c.gameObject.activeInHierarchy);
     }
 
-    void AssertNoException()
-    {
-        lock (Errors)
-        {
-            foreach (string e in Errors) output.WriteLine(e);
-            Assert.Empty(Errors);
-        }
-    }
+    void AssertNoException() { NoErrors(output, Errors); }
 
     /// <summary>
     /// J13: the player's cards and decks come with the login; the deck screen shows the decks;
@@ -476,6 +345,69 @@ public class DeckCardHeroTests
             Click(MGUtility.GetObj(OpenConfirm().gameObject, "MainWidget/OKBtn"));
             C2S_GroupCardInfo sent = new C2S_GroupCardInfo(server.Next(Packet.PacketTypeC2S.C2S_GROUP_CARD_INFO));
             Assert.Equal(new[] { -1, 720001, -1, -1 }, sent.groupCardInfo.equipList);
+        }
+        AssertNoException();
+    }
+
+    /// <summary>
+    /// J13: the deck store lets a player share a deck only from the ladder rank the config names
+    /// (below it the button is off, with the rank asked for); a full deck is chosen and shared,
+    /// the store lists what players shared, and a shared deck is shown on request.
+    /// </summary>
+    [Fact]
+    public static void DeckIsSharedFromTheRankThatMayShareAndShownToOthers() { Isolated.Run(typeof(DeckCardHeroTests), nameof(DeckIsSharedFromTheRankThatMayShareAndShownToOthers_InOwnContext)); }
+
+    public void DeckIsSharedFromTheRankThatMayShareAndShownToOthers_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            WireCard[] full = { Card(10001, 8), Card(10002, 8), Card(10003, 7), Card(10004, 7) };
+            Login(server, full, 0, Deck(1, 100, "Light", Card(10001, 2)), Deck(2, 100, "Gold", full));
+            HeroFavor hero = new HeroFavor { heroId = 100, lv = 1 };
+            S2C_HeroFavorInfo favor = new S2C_HeroFavorInfo { bInit = 1 };
+            favor.heroFavors_Add(hero);
+            server.Send(Packet.PacketTypeS2C.S2C_FAVOR_INFO, Packet.PacketTypeC2S.C2S_LOGIN, favor);
+            Func<string, GameObject> store = path =>
+            {
+                Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutDeckStore);
+                Singleton<TCG.DataInjector>.Instance.Inject(Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutDeckStore, true));
+                EngineLoop.RunFrames(5);
+                return EngineLoop.FindByPath("UI Root/LayoutDeckStore/MainWidget/DeckContainer/" + path);
+            };
+            Assert.False(store("ShareBtn").GetComponent<Collider>().enabled);
+            Assert.Equal("Decks can be shown from rank Bronze up.", store("ShareTipsLabel").GetComponent<UILabel>().text);
+
+            server.Send(Packet.PacketTypeS2C.S2C_STAIR_INFO, Packet.PacketTypeC2S.C2S_LOGIN, new S2C_StairInfo { stair = 3 });
+            Frames(() => Globals.Instance.m_userData.m_stair == 3);
+            Click(store("ShareBtn"));
+            GameObject grid = EngineLoop.FindByPath("UI Root/TemplateGroupChooseWindow(Clone)/MainWidget/CardGroup/CustomGrid");
+            Assert.Equal(new[] { "Gold" }, grid.GetComponentsInChildren<GroupBaseCard>().Where(c => c.gameObject.activeSelf).Select(c => c.m_groupCardData.m_strGroupName));
+            Click(grid.transform.GetChild(0).gameObject);
+            Click(MGUtility.GetObj(grid.transform.parent.parent.gameObject, "OKBtn"));
+            Assert.Equal(2, new C2S_CommonIdInfo(server.Next(Packet.PacketTypeC2S.C2S_START_SHOW_CARD)).id);
+            S2C_ShowCardInfo shared = new S2C_ShowCardInfo();
+            shared.showCardList_Add(new ShowCard { showCardIndex = 7, jobId = 100, playerName = "Ayla", stair = 3, showCardName = "Gold" });
+            server.Send(Packet.PacketTypeS2C.S2C_SHOW_CARD_INFO, Packet.PacketTypeC2S.C2S_START_SHOW_CARD, shared);
+            server.Confirm(Packet.PacketTypeC2S.C2S_START_SHOW_CARD);
+            Frames(() => OpenConfirm() != null);
+            Assert.Equal("Your deck is shared.", MGUtility.GetCompt<UILabel>(OpenConfirm().gameObject, "MainWidget/Grid/Content").text);
+            Click(MGUtility.GetObj(OpenConfirm().gameObject, "MainWidget/OKBtn"));
+            Transform row = EngineLoop.FindByPath("UI Root/LayoutDeckStore/MainWidget/DeckContainer/DeckScrollView/Grid").transform.GetChild(0);
+            Assert.Equal("Ayla's deck(Gold)", Text(row, "TitleText"));
+
+            Click(row.FindChild("CheckButton").gameObject);
+            Assert.Equal(7, new C2S_CommonIdInfo(server.Next(Packet.PacketTypeC2S.C2S_SHOW_CARD_DETAIL_INFO)).id);
+            WireDeck deck = Deck(2, 100, "Gold", full);
+            deck.equipList = new List<int>();
+            server.Send(Packet.PacketTypeS2C.S2C_SHOW_CARD_DETAIL_INFO, Packet.PacketTypeC2S.C2S_SHOW_CARD_DETAIL_INFO, new S2C_ShowCardDetailInfo { groupCardInfo = deck });
+            server.Confirm(Packet.PacketTypeC2S.C2S_SHOW_CARD_DETAIL_INFO);
+            Func<Transform> shown = () => UnityEngine.Object.FindObjectOfType<TemplateCardGroupShow>()?.transform;
+            Frames(() => shown() != null && Text(shown(), "LeftWidget/GroupName") == "Gold");
+            Assert.Equal("Gold", Text(shown(), "LeftWidget/GroupName"));
+            Assert.Equal("8", Text(shown(), "LeftWidget/ManaLineGrid/TemplateManaSliderCell1/CostNum"));
+            Click(shown().FindChild("RightWidget/CloseButton").gameObject);
+            Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutDeckStore);
         }
         AssertNoException();
     }

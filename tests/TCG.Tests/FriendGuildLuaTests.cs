@@ -1,13 +1,11 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using teltaRix;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// Friends and the guild (J19, J20): the screens open as the menus open them, the server's
@@ -20,9 +18,7 @@ public class FriendGuildLuaTests : IDisposable
     static readonly object Gate = new object();
     static bool s_loaded;
 
-    readonly TcpListener m_listener;
-    readonly TcpClient m_peer;
-    readonly NetworkStream m_stream;
+    readonly Peer m_peer;
     readonly List<string> m_errors = new List<string>();
 
     public FriendGuildLuaTests()
@@ -44,24 +40,13 @@ public class FriendGuildLuaTests : IDisposable
                 }
                 Globals globals = Globals.Instance != null ? Globals.Instance : new GameObject("GlobalObject").AddComponent<Globals>();
                 globals.enabled = false;
-                bool done = false;
-                globals.StartCoroutine(Load(() => done = true));
-                for (int i = 0; i < 2000 && !done; i++)
-                {
-                    EngineLoop.RunFrame();
-                }
-                Assert.True(done);
+                Assert.True(LoadTables());
                 // As Startup does: the sounds that clicks play.
                 Singleton<SoundManager>.Instance.Initialize(globals.gameObject);
                 s_loaded = true;
             }
             Application.logMessageReceived += OnLog;
-            m_listener = new TcpListener(IPAddress.Loopback, 0);
-            m_listener.Start();
-            NetManager.Instance.BeginConnect("127.0.0.1", ((IPEndPoint)m_listener.LocalEndpoint).Port);
-            m_peer = m_listener.AcceptTcpClient();
-            m_stream = m_peer.GetStream();
-            m_stream.ReadTimeout = 5000;
+            m_peer = new Peer();
             Frames(() => false, 3);
         }
         catch
@@ -86,10 +71,8 @@ public class FriendGuildLuaTests : IDisposable
         }
         popups.ForEach(UnityEngine.Object.DestroyImmediate);
         EngineLoop.RunFrame();
-        NetManager.Instance.Disconnect();
+        m_peer.Dispose();
         NetSender.Instance.Reset();
-        m_peer.Close();
-        m_listener.Stop();
         Monitor.Exit(Gate);
     }
 
@@ -101,64 +84,19 @@ public class FriendGuildLuaTests : IDisposable
         }
     }
 
-    static IEnumerator Load(Action done)
-    {
-        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
-        done();
-    }
-
     /// <summary>
     /// Runs frames (each handing on what the socket read) until the condition holds.
     /// </summary>
-    static void Frames(Func<bool> until, int atLeast = 0)
-    {
-        for (int i = 0; i < 300 && (i < atLeast || !until()); i++)
-        {
-            Thread.Sleep(2);
-            NetManager.Instance.Update();
-            EngineLoop.RunFrame();
-        }
-    }
+    static void Frames(Func<bool> until, int atLeast = 0) { Harness.Frames(until, 300, atLeast, NetManager.Instance.Update); }
 
-    void Push(Packet.PacketTypeS2C head, IProto message, int request = 0)
-    {
-        byte[] bytes = NetManager.Frame((int)head, request, 0, message.Serialize());
-        m_stream.Write(bytes, 0, bytes.Length);
-    }
+    void Push(Packet.PacketTypeS2C head, IProto message, int request = 0) { m_peer.Push(head, message, request); }
 
-    void Confirm(Packet.PacketTypeC2S request, int errorCode = 0)
-    {
-        Push(Packet.PacketTypeS2C.S2C_CONFIRM, new S2C_ConfirmInfo { errorCode = errorCode }, (int)request);
-    }
+    void Confirm(Packet.PacketTypeC2S request, int errorCode = 0) { m_peer.Confirm(request, errorCode); }
 
-    /// <summary>
-    /// The next request the client sent: its head and its message bytes.
-    /// </summary>
-    byte[] Read(out Packet.PacketTypeC2S head)
-    {
-        byte[] size = new byte[2];
-        int got = 0;
-        while (got < 2) got += m_stream.Read(size, got, 2 - got);
-        byte[] rest = new byte[size[0] | (size[1] << 8)];
-        got = 0;
-        while (got < rest.Length) got += m_stream.Read(rest, got, rest.Length - got);
-        head = (Packet.PacketTypeC2S)rest[0];
-        byte[] body = new byte[rest.Length - NetManager.HEAD_SIZE];
-        Buffer.BlockCopy(rest, NetManager.HEAD_SIZE, body, 0, body.Length);
-        return body;
-    }
+    byte[] Read(out Packet.PacketTypeC2S head) { return m_peer.Read(out head); }
 
     /// <summary>The next request of this head, skipping others the screens send on the way.</summary>
-    byte[] ReadHead(Packet.PacketTypeC2S wanted)
-    {
-        for (int i = 0; i < 20; i++)
-        {
-            Packet.PacketTypeC2S head;
-            byte[] body = Read(out head);
-            if (head == wanted) return body;
-        }
-        throw new Exception("no " + wanted);
-    }
+    byte[] ReadHead(Packet.PacketTypeC2S wanted) { return m_peer.Expect(wanted); }
 
     void NoErrors()
     {
@@ -166,43 +104,11 @@ public class FriendGuildLuaTests : IDisposable
     }
 
     /// <summary>True if the client sent no request of this head (others it sends on the way are passed over).</summary>
-    bool NothingSent(Packet.PacketTypeC2S unwanted)
-    {
-        Thread.Sleep(50);
-        while (m_stream.DataAvailable)
-        {
-            Packet.PacketTypeC2S head;
-            Read(out head);
-            if (head == unwanted) return false;
-        }
-        return true;
-    }
-
-    static Transform UnderRoot(string name)
-    {
-        foreach (Transform t in GameObject.Find("/UI Root").transform)
-        {
-            if (t.name.StartsWith(name) && t.gameObject.activeSelf)
-            {
-                return t;
-            }
-        }
-        return null;
-    }
+    bool NothingSent(Packet.PacketTypeC2S unwanted) { return !m_peer.Sent().Contains(unwanted); }
 
     static List<Transform> Rows(GameObject screen, string grid)
     {
         return screen.transform.FindChild(grid).GetComponent<UIGrid>().GetChildList();
-    }
-
-    static string Text(Transform t, string path)
-    {
-        return t.FindChild(path).GetComponent<UILabel>().text;
-    }
-
-    static void Click(Transform t)
-    {
-        t.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 
     // ---- J19: friends ----
@@ -417,6 +323,53 @@ public class FriendGuildLuaTests : IDisposable
         NoErrors();
         Assert.Equal("Bob", Text(UnderRoot("TemplateFriendViewUI"), "MainWidget/PlayerName"));
         Assert.EndsWith("Knights", Text(UnderRoot("TemplateFriendViewUI"), "MainWidget/GroupName"));
+    }
+
+    /// <summary>
+    /// The rune trade: confirming with no runes picked shows error 1077 and sends nothing; picking
+    /// a rune to give and one to get sends C2S_GUILD_START_CHANGE_SOUL with the multiple the
+    /// player's runes allow; a member's offer (S2C_CHANG_SOUL_INFO) joins the guild chat, and
+    /// taking it sends C2S_GUILD_CHANGE_SOUL with the member's uid.
+    /// </summary>
+    [Fact]
+    public static void Guild_TradesRunes() { Isolated.Run(typeof(FriendGuildLuaTests), nameof(Guild_TradesRunes_InOwnContext)); }
+
+    public void Guild_TradesRunes_InOwnContext()
+    {
+        Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 10001, username = "Ann", lv = 3 });
+        Push(Packet.PacketTypeS2C.S2C_BAG_INFO, new S2C_BagInfo { bInit = 1, itemList = new List<Item> { new Item { itemId = 710011, itemNum = 20 }, new Item { itemId = 710012, itemNum = 20 } } });
+        Push(Packet.PacketTypeS2C.S2C_GUILD_INFO, new S2C_GuildInfo { guildId = 7, guildName = "Knights", lv = 1, members = new List<GuildMember> { Member(10001, "Ann", 3), Member(10002, "Bob", 1) } });
+        Frames(() => TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>().guildId.Value == 7, 3);
+        GameObject screen = OpenGuild();
+        Click(screen.transform.FindChild("Container/ChatGuildPage/TradeButton"));
+        Transform trade = null;
+        Frames(() => (trade = screen.GetComponentsInChildren<TemplateGuildTrade>().Select(t => t.transform).FirstOrDefault()) != null, 2);
+        Assert.Equal("20", Text(trade, "Container/SellWidget/List/710011/Num"));
+
+        Click(trade.FindChild("Container/ConfirmButton"));
+        Singleton<UIManager>.Instance.Update();
+        Frames(() => UnderRoot("TemplateConfirmUI") != null);
+        Assert.Equal("Pick a rune to give and a rune to get.", Text(UnderRoot("TemplateConfirmUI"), "MainWidget/Grid/Content"));
+        Assert.True(NothingSent(Packet.PacketTypeC2S.C2S_GUILD_START_CHANGE_SOUL));
+        Click(UnderRoot("TemplateConfirmUI").FindChild("MainWidget/OKBtn"));
+
+        Click(trade.FindChild("Container/SellWidget/List/710011"));
+        Click(trade.FindChild("Container/ObtainWidget/List/710012"));
+        Click(trade.FindChild("Container/ConfirmButton"));
+        C2S_GuildChangeSoul start = new C2S_GuildChangeSoul(ReadHead(Packet.PacketTypeC2S.C2S_GUILD_START_CHANGE_SOUL));
+        Assert.Equal(new[] { 710011, 710012, 2 }, new[] { start.fromKind, start.toKind, start.count });
+
+        Push(Packet.PacketTypeS2C.S2C_CHANG_SOUL_INFO, new S2C_ChangeSoulInfo { changeSoulInfos = new List<ChangeSoulInfo>
+        {
+            new ChangeSoulInfo { uid = 10002, username = "Bob", fromKind = 710012, toKind = 710011, totalCount = 2, remainCount = 2 },
+        } });
+        Transform list = screen.transform.FindChild("Container/ChatGuildPage/ContentList");
+        Frames(() => list.GetComponentInChildren<TemplateGuildChatOrderItem>() != null, 2);
+        Transform offer = list.GetComponentInChildren<TemplateGuildChatOrderItem>().transform;
+        Assert.Equal("0/20", Text(offer, "OwnProgressBar/Text"));
+        Click(offer.FindChild("YesButton"));
+        Assert.Equal(10002, new C2S_CommonIdInfo(ReadHead(Packet.PacketTypeC2S.C2S_GUILD_CHANGE_SOUL)).id);
+        NoErrors();
     }
 
     // ---- J22: Lua scripts ----

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -7,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// J2 login, J3 main menu, J4 settings and sound: the client's own screens in the engine's frame loop,
@@ -45,22 +45,8 @@ public class J2J3J4Tests
             }
             if (scene == "SceneMain")
             {
-                GameObject camera = new GameObject("Camera0");
-                camera.transform.SetParent(root.transform, false);
-                camera.AddComponent<Camera>();
-                camera.AddComponent<UICamera>();
-                camera.AddComponent<CameraEffectBlur>();
-                if (Prerender.InstanceUI == null)
-                {
-                    GameObject baker = new GameObject("PrerenderUI");
-                    baker.SetActive(false);
-                    baker.AddComponent<Camera>();
-                    Prerender prerender = baker.AddComponent<Prerender>();
-                    prerender.bakeType = Prerender.BakeType.BaseArrayCard;
-                    prerender.PrerenderUIRoot = new GameObject("PrerenderUIRoot").transform;
-                    prerender.PrerenderUIRoot.gameObject.AddComponent<UIPanel>();
-                    baker.SetActive(true);
-                }
+                UICamera(root).AddComponent<CameraEffectBlur>();
+                CardBaker();
                 new GameObject("MainUI").AddComponent<MainUI>();
             }
         };
@@ -70,22 +56,14 @@ public class J2J3J4Tests
             // Start-up (J1) is run by its own tests: here the steps the login scene needs are run below.
             Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_LOGIN;
         }
-        bool done = false;
-        Globals.Instance.StartCoroutine(Load(() => done = true));
-        Frames(() => done, 3000);
-    }
-
-    static IEnumerator Load(Action done)
-    {
         Singleton<NetManager>.Instance.Initialize();
         Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
         if (StaticData.ms_misc.Count == 0)
         {
-            yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
+            LoadTables();
         }
         urls.ServerListURL = "http://127.0.0.1:" + s_port + "/serverlist";
-        yield return Globals.Instance.StartCoroutine(Singleton<GameDataManager>.Instance.PullServerList());
-        done();
+        Frames(Start(Singleton<GameDataManager>.Instance.PullServerList()), 3000);
     }
 
     /// <summary>The game server's stand-in on free loopback ports (http, two game sockets, battle).</summary>
@@ -94,16 +72,6 @@ public class J2J3J4Tests
         s_port = TestServer.FreePorts();
         s_server = TestServer.Start(s_port, null);
         Environment.SetEnvironmentVariable(urls.URLS_SETTING, "http://127.0.0.1:" + s_port + "/urls.txt");
-    }
-
-    static void Frames(Func<bool> until, int max = 600)
-    {
-        for (int i = 0; i < max && !until(); i++)
-        {
-            EngineLoop.RunFrame();
-            // Answers come on the sockets' threads in real time.
-            System.Threading.Thread.Sleep(2);
-        }
     }
 
     static bool Exists(string path) { GameObject go = EngineLoop.FindByPath(path); return go != null && go.activeInHierarchy; }
@@ -207,6 +175,7 @@ public class J2J3J4Tests
         Assert.Equal(MessageManager.Instance.GetMessageInfo(2413), Text("/UI Root/LayoutMainMenu/MainWidget/ButtonWidget/ButtonDownPanel/ChildShop/ActiveBtn/Label"));
 
         Click(Title + "ButtonWidget/ConfigBtn");
+        Click(Settings + "Menu/Grid/SettingButton");
         Click(Settings + "GameSetting/Grid/HeroSettingButton");
         Assert.False(Exists("/UI Root/TemplateSetWindow(Clone)"));
         GameObject home = EngineLoop.FindByPath("UI Root/TemplateSetHomeHero(Clone)");
@@ -248,6 +217,11 @@ public class J2J3J4Tests
         Assert.Equal(Singleton<PlayerPrefsManager>.Instance.GetBGMVolume(), Music().volume);
 
         Click(Title + "ButtonWidget/ConfigBtn");
+        // The window shows one panel at a time: the menu, then the game settings, then the sound.
+        Assert.False(Find(Settings + "GameSetting").activeInHierarchy);
+        Click(Settings + "Menu/Grid/SettingButton");
+        Click(Settings + "GameSetting/Grid/AudioSettingButton");
+        Assert.False(Find(Settings + "Menu").activeInHierarchy || Find(Settings + "GameSetting").activeInHierarchy);
         UISlider music = Find(Settings + "Setting/LongMusicSlider").GetComponent<UISlider>();
         Assert.Equal(Singleton<PlayerPrefsManager>.Instance.GetBGMVolume(), music.value);
         music.value = 0.25f;

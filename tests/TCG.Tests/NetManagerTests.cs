@@ -66,17 +66,6 @@ public class NetManagerTests
         Assert.Throws<InvalidDataException>(() => buffer.TryRead(out p));
     }
 
-    static byte[] ReadPacket(NetworkStream stream)
-    {
-        byte[] size = new byte[2];
-        int got = 0;
-        while (got < 2) got += stream.Read(size, got, 2 - got);
-        byte[] rest = new byte[size[0] | (size[1] << 8)];
-        got = 0;
-        while (got < rest.Length) got += stream.Read(rest, got, rest.Length - got);
-        return rest;
-    }
-
     /// <summary>
     /// Requests go out on the game socket in the framing; a locked head stays locked until a
     /// packet answering it comes, and the server's S2C_CONFIRM, read on the socket's thread,
@@ -102,13 +91,13 @@ public class NetManagerTests
                     NetManager.Instance.Send(Packet.BuildForGameServer(Packet.PacketTypeC2S.C2S_SERVER_TIME), true, true);
                 }
                 Assert.True(NetManager.Instance.IsPackageLock(Packet.PacketTypeC2S.C2S_SERVER_TIME));
-                byte[] time = ReadPacket(stream);
+                byte[] time = Harness.ReadPacket(stream);
                 Assert.Equal((int)Packet.PacketTypeC2S.C2S_SERVER_TIME, time[0]);
                 Assert.Equal(7, time.Length);
 
                 int result = 99;
                 NetSender.Instance.C2S_SET_USERNAME("Bob", err => result = err);
-                byte[] named = ReadPacket(stream);
+                byte[] named = Harness.ReadPacket(stream);
                 Assert.Equal((int)Packet.PacketTypeC2S.C2S_SET_USERNAME, named[0]);
                 byte[] body = new byte[named.Length - 7];
                 Buffer.BlockCopy(named, 7, body, 0, body.Length);

@@ -1,13 +1,10 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using teltaRix;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// PvP menu and its chests, the arena, the rank list and shop, the stair info, and favour (heroines and
@@ -18,35 +15,20 @@ public class PvpRankFavourTests
 {
     static readonly List<string> Errors = new List<string>();
     static bool s_ready;
-    static TcpListener s_server;
-    static NetworkStream s_stream;
+    static Peer s_peer;
 
     static void Ready()
     {
         lock (Errors) Errors.Clear();
         if (s_ready) return;
         s_ready = true;
-        Application.logMessageReceived += (text, stack, type) =>
-        {
-            if (type == LogType.Exception || type == LogType.Error) lock (Errors) Errors.Add(text + "\n" + stack);
-        };
-        GameObject global = new GameObject("GlobalObject");
-        global.AddComponent<Globals>();
-        // As the start-up does: the sound manager lives on the global object.
-        Singleton<SoundManager>.Instance.Initialize(global);
-        Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
-        new GameObject("UI Root").AddComponent<UIRoot>();
-        bool done = false;
-        Globals.Instance.StartCoroutine(Load(() => done = true));
-        for (int i = 0; i < 2000 && !done; i++) EngineLoop.RunFrame();
+        KeepLog(Errors, LogType.Exception, LogType.Error);
+        InGame();
+        LoadTables();
         // Entering the login scene resets the player's data, as SceneManager does.
         Globals.Instance.Reset();
 
-        s_server = new TcpListener(IPAddress.Loopback, 0);
-        s_server.Start();
-        NetManager.Instance.BeginConnect("127.0.0.1", ((IPEndPoint)s_server.LocalEndpoint).Port);
-        s_stream = s_server.AcceptTcpClient().GetStream();
-        s_stream.ReadTimeout = 5000;
+        s_peer = new Peer();
 
         // The login: the server's time, the player's gold, two heroines, then the end of the login.
         Push(Packet.PacketTypeS2C.S2C_SERVER_TIME, new S2C_ServerTime { serverTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), timezone = 8 });
@@ -55,12 +37,6 @@ public class PvpRankFavourTests
         Push(Packet.PacketTypeS2C.S2C_LOGIN_END, new LoginReturn { errCode = 0 });
         // No server was chosen on a login screen here, so the login's platform report fails.
         lock (Errors) Errors.Clear();
-    }
-
-    static IEnumerator Load(Action done)
-    {
-        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
-        done();
     }
 
     static HeroFavor Heroine(int heroId, int lv, int exp, params int[] usedCards)
@@ -80,35 +56,20 @@ public class PvpRankFavourTests
     /// <summary>Writes a server packet; it is read on the socket's thread and handed on in the next frames.</summary>
     static void Push(Packet.PacketTypeS2C head, IProto message, int request = 0)
     {
-        byte[] frame = NetManager.Frame((int)head, request, 0, message.Serialize());
-        s_stream.Write(frame, 0, frame.Length);
+        s_peer.Push(head, message, request);
         Frames(20);
     }
 
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++) { Thread.Sleep(2); EngineLoop.RunFrame(); }
-    }
+    static void Frames(int n) { Harness.Frames(() => false, n); }
 
-    /// <summary>Reads the client's next request: its head and message bytes.</summary>
+    /// <summary>Reads the client's next request (its saved pairs and reports passed over), which is of that head: its message bytes.</summary>
     static byte[] Request(Packet.PacketTypeC2S expected)
     {
-        while (true)
-        {
-            byte[] size = ReadExactly(2);
-            byte[] rest = ReadExactly(size[0] | (size[1] << 8));
-            if (rest[0] == (int)Packet.PacketTypeC2S.C2S_SET_COMMON_PAIR || rest[0] == (int)Packet.PacketTypeC2S.C2S_SLOG_CLIENT) continue;
-            Assert.Equal((int)expected, rest[0]);
-            return rest.Skip(NetManager.HEAD_SIZE).ToArray();
-        }
-    }
-
-    static byte[] ReadExactly(int n)
-    {
-        byte[] b = new byte[n];
-        int got = 0;
-        while (got < n) got += s_stream.Read(b, got, n - got);
-        return b;
+        Packet.PacketTypeC2S head;
+        byte[] body;
+        do body = s_peer.Read(out head); while (head == Packet.PacketTypeC2S.C2S_SET_COMMON_PAIR || head == Packet.PacketTypeC2S.C2S_SLOG_CLIENT);
+        Assert.Equal(expected, head);
+        return body;
     }
 
     static void Confirm(Packet.PacketTypeC2S request, int error = 0)
@@ -211,6 +172,35 @@ public class PvpRankFavourTests
         NoErrors();
     }
 
+    [Fact]
+    public static void ArenaHeroChoiceShowsTheServersHeroesAndThePickLeadsToTheDeckChoice() { Isolated.Run(typeof(PvpRankFavourTests), nameof(ArenaHeroChoiceShowsTheServersHeroesAndThePickLeadsToTheDeckChoice_InOwnContext)); }
+
+    public void ArenaHeroChoiceShowsTheServersHeroesAndThePickLeadsToTheDeckChoice_InOwnContext()
+    {
+        Ready();
+        // As the main scene holds them: the baker of the hero cards and the panel of their texts.
+        GameObject baker = new GameObject("Prerender");
+        baker.AddComponent<Camera>();
+        baker.AddComponent<Prerender>();
+        new GameObject("Texts").AddComponent<UIPanel>();
+        S2C_ArenaInfo bought = new S2C_ArenaInfo { status = 1, heroId = -1 };
+        foreach (int id in new[] { 1, 2, 3 }) bought.heroIdList_Add(id);
+        Push(Packet.PacketTypeS2C.S2C_ARENA_INFO, bought);
+        LayoutArenaUI arena = Open<LayoutArenaUI>(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
+        Assert.Equal(ARENA_TYPE.CHOSE_HERO, arena.m_arenaType);
+
+        // The middle one of the three heroes offered is in front: its hero is the chosen group, and the pick sends its place.
+        Assert.Equal(101, ModuleGIMainMenu.Instance.m_nChoseCardGroupID);
+        Click(arena.transform.Find("TemplateChoseArenaHero/ChoseBtn").gameObject);
+        C2S_ArenaInfo pick = new C2S_ArenaInfo(Request(Packet.PacketTypeC2S.C2S_ARENA_INFO));
+        Assert.Equal(2, pick.type);
+        Assert.Equal(2, pick.value);
+
+        Push(Packet.PacketTypeS2C.S2C_ARENA_INFO, new S2C_ArenaInfo { status = 1, heroId = 2 });
+        Assert.Equal(ARENA_TYPE.CHOSE_CARD, arena.m_arenaType);
+        NoErrors();
+    }
+
     // ---- J11: the rank list ----
 
     static Rank Player(int uid, string name, int lv, int stair = 0, int score = 0)
@@ -237,11 +227,11 @@ public class PvpRankFavourTests
         Transform tabs = ui.transform.Find("MainWidget/tabs");
         Assert.Equal(4, tabs.childCount);
 
-        // Each tab asks for its own list, which shows that tab's players.
+        // The first tab asks for its list on opening, the second on its click; each shows that tab's players.
         int[] asked = new int[2];
-        for (int tab = 1; tab >= 0; tab--)
+        for (int tab = 0; tab < 2; tab++)
         {
-            Click(tabs.GetChild(tab).gameObject);
+            if (tab > 0) Click(tabs.GetChild(tab).gameObject);
             asked[tab] = new C2S_CommonIdInfo(Request(Packet.PacketTypeC2S.C2S_RANK_INFO)).id;
             Push(Packet.PacketTypeS2C.S2C_RANK_INFO, Ranks(Player(3002, "Brann", 9, 7, 900), Player(3001, "Aria", 12, 5, 1200)), (int)Packet.PacketTypeC2S.C2S_RANK_INFO);
             Confirm(Packet.PacketTypeC2S.C2S_RANK_INFO);

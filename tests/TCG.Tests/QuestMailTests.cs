@@ -1,12 +1,9 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using teltaRix;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// Quests, sign-in, level rewards, activities and mail (J17, J18): the screens open as the main
@@ -15,9 +12,7 @@ using Xunit;
 /// </summary>
 public class QuestMailTests : IDisposable
 {
-    readonly TcpListener m_listener;
-    readonly TcpClient m_peer;
-    readonly NetworkStream m_stream;
+    readonly Peer m_peer;
 
     public QuestMailTests()
     {
@@ -33,24 +28,13 @@ public class QuestMailTests : IDisposable
         Singleton<SoundManager>.Instance.Initialize(globals.gameObject);
         if (StaticData.ms_dicMessageInfo.Count == 0)
         {
-            bool done = false;
-            globals.StartCoroutine(Load(() => done = true));
-            for (int i = 0; i < 2000 && !done; i++)
-            {
-                EngineLoop.RunFrame();
-            }
-            Assert.True(done);
+            Assert.True(LoadTables());
         }
         // Logged in, in the main scene, as the screens are opened there.
         globals.m_userData.m_bIsLoginEnd = true;
         globals.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
         globals.m_bIsPlayMainUIAniEnd = true;
-        m_listener = new TcpListener(IPAddress.Loopback, 0);
-        m_listener.Start();
-        NetManager.Instance.BeginConnect("127.0.0.1", ((IPEndPoint)m_listener.LocalEndpoint).Port);
-        m_peer = m_listener.AcceptTcpClient();
-        m_stream = m_peer.GetStream();
-        m_stream.ReadTimeout = 5000;
+        m_peer = new Peer();
         Frames(() => false, 3);
     }
 
@@ -65,42 +49,21 @@ public class QuestMailTests : IDisposable
         shown.ForEach(t => UnityEngine.Object.DestroyImmediate(t.gameObject));
         Singleton<UIManager>.Instance.Clear(true);
         EngineLoop.RunFrame();
-        NetManager.Instance.Disconnect();
+        m_peer.Dispose();
         NetSender.Instance.Reset();
-        m_peer.Close();
-        m_listener.Stop();
-    }
-
-    static IEnumerator Load(Action done)
-    {
-        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
-        done();
     }
 
     /// <summary>
-    /// Runs frames (each handing on what the socket read) until the condition holds.
+    /// Runs frames (each handing on what the socket read, and the screens' own update) until the condition holds.
     /// </summary>
     static void Frames(Func<bool> until, int atLeast = 0)
     {
-        for (int i = 0; i < 300 && (i < atLeast || !until()); i++)
-        {
-            Thread.Sleep(2);
-            NetManager.Instance.Update();
-            Singleton<UIManager>.Instance.Update();
-            EngineLoop.RunFrame();
-        }
+        Harness.Frames(until, 300, atLeast, () => { NetManager.Instance.Update(); Singleton<UIManager>.Instance.Update(); });
     }
 
-    void Push(Packet.PacketTypeS2C head, IProto message, int request = 0)
-    {
-        byte[] bytes = NetManager.Frame((int)head, request, 0, message.Serialize());
-        m_stream.Write(bytes, 0, bytes.Length);
-    }
+    void Push(Packet.PacketTypeS2C head, IProto message, int request = 0) { m_peer.Push(head, message, request); }
 
-    void Confirm(Packet.PacketTypeC2S request, int errorCode = 0)
-    {
-        Push(Packet.PacketTypeS2C.S2C_CONFIRM, new S2C_ConfirmInfo { errorCode = errorCode }, (int)request);
-    }
+    void Confirm(Packet.PacketTypeC2S request, int errorCode = 0) { m_peer.Confirm(request, errorCode); }
 
     /// <summary>
     /// The server's answer to a request: the response head, then the request's confirmation.
@@ -111,54 +74,9 @@ public class QuestMailTests : IDisposable
         Confirm(request);
     }
 
-    /// <summary>
-    /// The next request the client sent: its head and its message bytes.
-    /// </summary>
-    byte[] Read(out Packet.PacketTypeC2S head)
-    {
-        byte[] size = new byte[2];
-        int got = 0;
-        while (got < 2) got += m_stream.Read(size, got, 2 - got);
-        byte[] rest = new byte[size[0] | (size[1] << 8)];
-        got = 0;
-        while (got < rest.Length) got += m_stream.Read(rest, got, rest.Length - got);
-        head = (Packet.PacketTypeC2S)rest[0];
-        byte[] body = new byte[rest.Length - NetManager.HEAD_SIZE];
-        Buffer.BlockCopy(rest, NetManager.HEAD_SIZE, body, 0, body.Length);
-        return body;
-    }
+    byte[] Expect(Packet.PacketTypeC2S want) { return m_peer.Expect(want); }
 
-    /// <summary>
-    /// The message of the next request of that head (requests of other screens may come first).
-    /// </summary>
-    byte[] Expect(Packet.PacketTypeC2S want)
-    {
-        while (true)
-        {
-            Packet.PacketTypeC2S head;
-            byte[] body = Read(out head);
-            if (head == want)
-            {
-                return body;
-            }
-        }
-    }
-
-    /// <summary>
-    /// The heads of the requests sent since the last read.
-    /// </summary>
-    List<Packet.PacketTypeC2S> Sent()
-    {
-        Thread.Sleep(50);
-        List<Packet.PacketTypeC2S> heads = new List<Packet.PacketTypeC2S>();
-        while (m_stream.DataAvailable)
-        {
-            Packet.PacketTypeC2S head;
-            Read(out head);
-            heads.Add(head);
-        }
-        return heads;
-    }
+    List<Packet.PacketTypeC2S> Sent() { return m_peer.Sent(); }
 
     static GameObject Open(UIDefine.LAYOUT_TYPE layout)
     {
@@ -173,16 +91,6 @@ public class QuestMailTests : IDisposable
     static List<Transform> Rows(GameObject screen, string grid)
     {
         return screen.transform.FindChild(grid).GetComponent<UIGrid>().GetChildList().FindAll(t => Array.Exists(t.GetComponents<Component>(), c => c is TCG.ViewMediator));
-    }
-
-    static string Text(Transform row, string path)
-    {
-        return row.FindChild(path).GetComponent<UILabel>().text;
-    }
-
-    static void Click(Transform t)
-    {
-        t.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 
     // ---- J17: quests ----
@@ -217,21 +125,6 @@ public class QuestMailTests : IDisposable
         Assert.NotNull(UnderRoot("TemplateFinishQuestUI"));
         Assert.Equal(new[] { "Daily pack" }, Rows(screen, "MainWidget/DaylyScrollView/DaylyGrid").ConvertAll(r => Text(r, "MainWidget/QuestName")));
         Assert.False(NetManager.Instance.IsPackageLock(Packet.PacketTypeC2S.C2S_DAILY_QUEST_REWARD));
-    }
-
-    /// <summary>
-    /// Finds a child of the UI Root by name (the popups and templates are put there).
-    /// </summary>
-    static Transform UnderRoot(string name)
-    {
-        foreach (Transform t in GameObject.Find("/UI Root").transform)
-        {
-            if (t.name.StartsWith(name) && t.gameObject.activeSelf)
-            {
-                return t;
-            }
-        }
-        return null;
     }
 
     /// <summary>
@@ -300,6 +193,42 @@ public class QuestMailTests : IDisposable
         Click(screen.transform.FindChild("BackBtnPanel/BackBtn"));
         Assert.Null(Singleton<UIManager>.Instance.FindUI<LayoutAdvanceReward>());
         Assert.Equal(UIDefine.LAYOUT_TYPE.LayoutPvPMenu, Singleton<UIManager>.Instance.GetLastOpenLayout());
+    }
+
+    /// <summary>
+    /// A sign-in's reward popup waits for the tutorial's new-or-old player choice: in the main
+    /// scene the teach table's first group opens the chooser; once "new player" is picked, and
+    /// sent to the server as a common pair, the popup shows the day's reward.
+    /// </summary>
+    [Fact]
+    public static void SignInReward_WaitsForTheNewOrOldPlayerChoice() { Isolated.Run(typeof(QuestMailTests), nameof(SignInReward_WaitsForTheNewOrOldPlayerChoice_InOwnContext)); }
+
+    public void SignInReward_WaitsForTheNewOrOldPlayerChoice_InOwnContext()
+    {
+        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        InGame();
+        UICamera(GameObject.Find("/UI Root"));
+        Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 10001, username = "Ann", lv = 1 });
+        Push(Packet.PacketTypeS2C.S2C_SIGN_INFO, new S2C_SignInfo { signMonth = "202612", signCount = 0, canSign = 1 });
+        Frames(() => Globals.Instance.m_userData.m_nLv == 1 && Globals.Instance.m_AdvanceRewardMgr.AdvanceRewardMdule.CurrentMonth.Value == 202612);
+        // The main scene sets the tutorial up for a named player (MainUI) and starts it.
+        Singleton<TeachManager>.Instance.SetMainTeachData();
+        Singleton<TeachManager>.Instance.m_bIsStart = true;
+
+        GameObject screen = Open(UIDefine.LAYOUT_TYPE.LayoutAdvanceReward);
+        Click(screen.transform.FindChild("MainWidget/ContentMonthReward/sign"));
+        Expect(Packet.PacketTypeC2S.C2S_SIGN);
+        Answer(Packet.PacketTypeC2S.C2S_SIGN, Packet.PacketTypeS2C.S2C_SIGN_INFO, new S2C_SignInfo { signMonth = "202612", signCount = 1, canSign = 0 });
+        Harness.Frames(() => UnderRoot("TemplateNewOldHandChoose") != null, 300, 10, () => { NetManager.Instance.Update(); Singleton<TeachManager>.Instance.Update(); Singleton<UIManager>.Instance.Update(); });
+        Assert.Null(UnderRoot("TemplateRewardUI"));
+
+        Click(UnderRoot("TemplateNewOldHandChoose").FindChild("MainWidget/NewHandBtn"));
+        C2S_SetCommonPair pair = new C2S_SetCommonPair(Expect(Packet.PacketTypeC2S.C2S_SET_COMMON_PAIR));
+        Assert.Equal(new[] { "PLAYER_NEW_HAND_STATE", "1" }, new[] { pair.key, pair.value });
+        Frames(() => UnderRoot("TemplateRewardUI") != null);
+        Assert.Null(UnderRoot("TemplateNewOldHandChoose"));
+        Assert.Equal("10", Text(UnderRoot("TemplateRewardUI"), "RewardScrollView/RewardGrid/TemplateMailRewardUI(Clone)/MainWidget/NumLab"));
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -9,6 +8,7 @@ using teltaRix;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using static Harness;
 
 /// <summary>
 /// J15 shop and J16 purchase, deposit and VIP: the screens opened as the code opens them, driven
@@ -44,30 +44,12 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
     {
         if (s_ready) return;
         s_ready = true;
-        Application.logMessageReceived += (text, stack, type) =>
-        {
-            if (type == LogType.Exception || type == LogType.Error) lock (Log) Log.Add(text + "\n" + stack);
-        };
-        if (Globals.Instance == null)
-        {
-            GameObject global = new GameObject("GlobalObject");
-            global.AddComponent<Globals>();
-        }
-        Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
-        if (GameObject.Find("UI Root") == null) new GameObject("UI Root").AddComponent<UIRoot>();
-        bool done = false;
-        Globals.Instance.StartCoroutine(Load(() => done = true));
-        Frames(() => done, 2000);
+        KeepLog(Log, LogType.Exception, LogType.Error);
+        InGame();
+        Singleton<NetManager>.Instance.Initialize();
+        LoadTables();
         StartServer();
         Login();
-    }
-
-    static IEnumerator Load(Action done)
-    {
-        Singleton<NetManager>.Instance.Initialize();
-        Singleton<SoundManager>.Instance.Initialize(Globals.Instance.gameObject);
-        yield return Globals.Instance.StartCoroutine(StaticData.Initialize());
-        done();
     }
 
     /// <summary>The stand-in server as a child on four free loopback ports; stopped when the tests end.</summary>
@@ -84,15 +66,7 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
     {
         // Another class's tests may have logged in to their own server before.
         Globals.Instance.m_userData.m_bIsLoginEnd = false;
-        NetManager.Instance.BeginConnect("127.0.0.1", s_port + 1);
-        Singleton<NetSender>.Instance.CS_LoginServerForEMA(string.Empty, "shop-" + Guid.NewGuid().ToString("N"));
-        Frames(() => Globals.Instance.m_userData.m_bIsLoginEnd, 500);
-        Assert.True(Globals.Instance.m_userData.m_bIsLoginEnd);
-    }
-
-    static void Frames(Func<bool> until, int max = 300)
-    {
-        for (int i = 0; i < max && !until(); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(1); }
+        Assert.True(TestServer.LogIn(s_port, "shop-" + Guid.NewGuid().ToString("N"), () => Globals.Instance.m_userData.m_bIsLoginEnd, 500));
     }
 
     static bool Requested(string head)
@@ -169,8 +143,7 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
     {
         List<string> bad;
         lock (Log) bad = Log.FindAll(l => l.Contains("Exception"));
-        foreach (string e in bad) output.WriteLine(e);
-        Assert.Empty(bad);
+        NoErrors(output, bad);
     }
 
     /// <summary>

@@ -51,4 +51,19 @@ public static class TestServer
         AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { server.Kill(); } catch (Exception) { } };
         return server;
     }
+
+    /// <summary>
+    /// A device login on the server's game socket (port + 1), as the login screen sends it: it goes
+    /// out once the socket is up, and again every 20 frames until loggedIn holds; whether it holds.
+    /// </summary>
+    public static bool LogIn(int port, string device, Func<bool> loggedIn, int max)
+    {
+        NetManager.Instance.BeginConnect("127.0.0.1", port + 1);
+        int frame = 0;
+        return Harness.Frames(() =>
+        {
+            if (frame++ % 20 == 5) NetSender.Instance.CS_LoginServerForEMA(string.Empty, device);
+            return loggedIn();
+        }, max);
+    }
 }
