@@ -224,7 +224,8 @@ namespace UnityEngine
         internal void AddPrefabScript()
         {
             Type t = IsPlaceholder && name.StartsWith("Template") && !SharedPrefab(name) ? PrefabScript(typeof(MonoBehaviour), name) : null;
-            if (t != null && GetComponent(t) == null) AddComponent(t);
+            // Looked up among the held components only: the placeholder lookup would wake the script before the copy is in the scene.
+            if (t != null && !m_components.Exists(c => !c.m_destroyed && t.IsInstanceOfType(c))) AddComponent(t);
         }
 
         // A prefab that the path constants of more than one of its scripts name (TemplateProduct and

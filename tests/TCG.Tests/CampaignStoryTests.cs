@@ -41,7 +41,8 @@ public class CampaignStoryTests
         if (!done) Run(Tables());
 
         // A game server of this test's own, and the login's messages: a level-2 player who
-        // passed stage 3001 (stage number 3).
+        // passed stage 3001 (stage number 3), after the reset that a scene load makes.
+        Globals.Instance.Reset();
         NetManager.Instance.Initialize();
         s_server = new Peer(true);
         s_server.Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 7, username = "Ann", lv = 2 });

@@ -160,6 +160,7 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
         GameObject shop = Open(UIDefine.LAYOUT_TYPE.LayoutShopUI, 0, Shop);
         foreach (string tile in new[] { "TemplateCardBagUI_1", "TemplateCardBagUI_2", "CardShopBuy_201", "CardShopBuy_202", "ShopBuy_1", "ShopBuy_2", "ShopBuy_9013" })
             Assert.True(Named(shop, tile) != null, tile);
+        Assert.False(MGUtility.GetObj(Named(shop, "ShopBuy_9013"), "SoldOut").activeSelf);
 
         ClickNamed(Named(shop, "ShopBuy_2"), "Fram");
         ClickNamed(Named(shop, "TemplateCheckBuyUI(Clone)"), "BuyByGold");
