@@ -162,17 +162,18 @@ public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
             Assert.True(Named(shop, tile) != null, tile);
         Assert.False(MGUtility.GetObj(Named(shop, "ShopBuy_9013"), "SoldOut").activeSelf);
 
-        ClickNamed(Named(shop, "ShopBuy_2"), "Fram");
-        ClickNamed(Named(shop, "TemplateCheckBuyUI(Clone)"), "BuyByGold");
-        Frames(() => Named(shop, "ShopBuy_2") == null);
-        Assert.Equal("game C2S_SHOP_BUY {\"id\":2,\"bRmb\":0}", Confirmed("C2S_SHOP_BUY"));
-        Assert.Null(Named(shop, "ShopBuy_2"));
-
+        // Diamonds (item 1) are sold for gold, gold (item 2) for diamonds; the request names the row.
         ClickNamed(Named(shop, "ShopBuy_1"), "Fram");
-        ClickNamed(Named(shop, "TemplateCheckBuyUI(Clone)"), "BuyByRMB");
+        ClickNamed(Named(shop, "TemplateCheckBuyUI(Clone)"), "BuyByGold");
         Frames(() => Named(shop, "ShopBuy_1") == null);
-        Assert.Equal("game C2S_SHOP_BUY {\"id\":1,\"bRmb\":1}", Confirmed("C2S_SHOP_BUY"));
+        Assert.Equal("game C2S_SHOP_BUY {\"id\":2,\"bRmb\":0}", Confirmed("C2S_SHOP_BUY"));
         Assert.Null(Named(shop, "ShopBuy_1"));
+
+        ClickNamed(Named(shop, "ShopBuy_2"), "Fram");
+        ClickNamed(Named(shop, "TemplateCheckBuyUI(Clone)"), "BuyByRMB");
+        Frames(() => Named(shop, "ShopBuy_2") == null);
+        Assert.Equal("game C2S_SHOP_BUY {\"id\":1,\"bRmb\":1}", Confirmed("C2S_SHOP_BUY"));
+        Assert.Null(Named(shop, "ShopBuy_2"));
         Assert.NotNull(Named(shop, "ShopBuy_9013"));
 
         // A card pack goes through the same check dialog; the first pack is free.
