@@ -263,15 +263,8 @@ namespace UnityEngine
             if (m_transitions == null)
             {
                 RuntimeAnimatorController c = runtimeAnimatorController;
-                TextAsset text = c == null ? null : Resources.Load<TextAsset>("AnimatorController/" + Owner() + c.name) ?? Resources.Load<TextAsset>("AnimatorController/" + c.name);
-                List<string[]> lines = new List<string[]>();
-                if (text != null)
-                    foreach (string line in text.text.Split('\n'))
-                    {
-                        string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                        if (f.Length == 4 && !f[0].StartsWith("#")) lines.Add(f);
-                    }
-                m_transitions = lines.ToArray();
+                List<string[]> rows = c == null ? null : EngineCloner.Rows("AnimatorController/" + Owner() + c.name) ?? EngineCloner.Rows("AnimatorController/" + c.name);
+                m_transitions = rows == null ? new string[0][] : rows.FindAll(f => f.Length == 4).ToArray();
             }
             string v = value is bool ? ((bool)value ? "true" : "false") : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             foreach (string[] t in m_transitions)

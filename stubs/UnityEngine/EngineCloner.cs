@@ -39,12 +39,33 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>On a blank prefab, a serialized reference to a prefab that nothing sets is a blank prefab too.</summary>
-        internal static void BlankPrefabs(Component c)
+        /// <summary>On a blank prefab, the serialized references that nothing sets: one to a prefab is a blank prefab too;
+        /// a screen script's one to a widget is the prefab's part named after it ("m_Face": the part "Face"), as the
+        /// prefab held it.</summary>
+        internal static void BlankReferences(Component c, GameObject go)
         {
             foreach (FieldInfo f in FieldsOf(c.GetType()))
-                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.FieldType == typeof(GameObject) && f.GetValue(c) == null)
-                    f.SetValue(c, GameObject.CreatePlaceholder(f.Name));
+            {
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.GetValue(c) != null) continue;
+                if (f.FieldType == typeof(GameObject)) f.SetValue(c, GameObject.CreatePlaceholder(f.Name));
+                else if (c is TCG.ViewMediator && f.DeclaringType != typeof(TCG.ViewMediator) && typeof(global::UIWidget).IsAssignableFrom(f.FieldType))
+                    f.SetValue(c, go.transform.Find(f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name).gameObject.GetComponent(f.FieldType));
+            }
+        }
+
+        /// <summary>The rows of a plain text asset that the project ships (its fields split at white space; blank lines and
+        /// lines starting with '#' left out), or null where it ships none.</summary>
+        internal static List<string[]> Rows(string asset)
+        {
+            TextAsset a = Resources.Load<TextAsset>(asset);
+            if (a == null) return null;
+            List<string[]> rows = new List<string[]>();
+            foreach (string line in a.text.Split('\n'))
+            {
+                string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (f.Length > 0 && !f[0].StartsWith("#")) rows.Add(f);
+            }
+            return rows;
         }
 
         /// <summary>On a blank prefab, the entries of a script's serialized list that the project ships in plain form as the
@@ -52,12 +73,11 @@ namespace UnityEngine
         /// path in the prefab, several split by ','), for the script on the prefab's root.</summary>
         internal static void PrefabFields(Component c)
         {
-            TextAsset a = Array.Exists(FieldsOf(c.GetType()), EntryList) ? Resources.Load<TextAsset>("PrefabFields/" + c.gameObject.name.Replace("(Clone)", string.Empty)) : null;
-            if (a == null) return;
-            foreach (string line in a.text.Split('\n'))
+            List<string[]> rows = Array.Exists(FieldsOf(c.GetType()), EntryList) ? Rows("PrefabFields/" + c.gameObject.name.Replace("(Clone)", string.Empty)) : null;
+            if (rows == null) return;
+            foreach (string[] f in rows)
             {
-                string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (f.Length == 0 || !f[0].StartsWith(c.GetType().Name + ".")) continue;
+                if (!f[0].StartsWith(c.GetType().Name + ".")) continue;
                 FieldInfo list = Array.Find(FieldsOf(c.GetType()), x => x.Name == f[0].Substring(c.GetType().Name.Length + 1));
                 Type et = list.FieldType.GetGenericArguments()[0];
                 object item = Activator.CreateInstance(et);

@@ -45,12 +45,10 @@ namespace UnityEngine
             // The parts that a code walks without naming them, where the project lists them as a plain text
             // asset PrefabTree/<name> ("path Type ..." a line; "!path" a part saved hidden; "." the prefab itself;
             // "@x,y,z" its local position), are made at once.
-            TextAsset parts = name == null ? null : Resources.Load<TextAsset>("PrefabTree/" + name);
+            List<string[]> parts = name == null ? null : EngineCloner.Rows("PrefabTree/" + name);
             if (parts != null)
-                foreach (string line in parts.text.Split('\n'))
+                foreach (string[] f in parts)
                 {
-                    string[] f = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                    if (f.Length == 0 || f[0].StartsWith("#")) continue;
                     GameObject part = f[0] == "." ? go : go.transform.Find(f[0].TrimStart('!')).gameObject;
                     if (f[0].StartsWith("!")) part.SetActive(false); // a part that the prefab saves hidden
                     for (int i = 1; i < f.Length; i++)
@@ -115,24 +113,13 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return m_transform;
             Component c = EngineCloner.CreateComponent(componentType);
-            if (IsPlaceholder) EngineCloner.BlankPrefabs(c);
-            if (IsPlaceholder) WidgetParts(c);
+            if (IsPlaceholder) EngineCloner.BlankReferences(c, this);
             AttachComponent(c);
             if (IsPlaceholder) EngineCloner.PrefabFields(c);
             EngineLoop.RefreshComponent(c);
             return c;
         }
 
-        /// <summary>On a blank prefab, a screen script's serialized reference to a widget that nothing sets is the
-        /// prefab's part named after it ("m_Face": the part "Face"), as the prefab held it.</summary>
-        void WidgetParts(Component c)
-        {
-            if (!(c is TCG.ViewMediator)) return;
-            for (Type t = c.GetType(); t != null && t != typeof(TCG.ViewMediator); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && typeof(global::UIWidget).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
-                        f.SetValue(c, m_transform.Find(f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name).gameObject.GetComponent(f.FieldType));
-        }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         /// <summary>Adds the script whose class has that name (the old engine API).</summary>
         public Component AddComponent(string className)
