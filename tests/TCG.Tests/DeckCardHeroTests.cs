@@ -296,7 +296,8 @@ public class DeckCardHeroTests
             Click(MGUtility.GetObj(confirm.gameObject, "MainWidget/OKBtn"));
             Assert.Equal(2, new C2S_BattleDeck(server.Next(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE)).deckId);
             server.Confirm(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE, 1);
-            EngineLoop.RunFrames(5);
+            // The request stays locked until its refusal comes; a second one before that would be dropped.
+            Frames(() => !NetManager.Instance.IsPackageLock(Packet.PacketTypeC2S.C2S_GROUP_CARD_DELETE));
             Assert.True(At("TemplateGroupCardUI").activeSelf);
 
             screen.ClickDeleteGroupCard(null);
