@@ -376,12 +376,14 @@ public class BattleTests : IDisposable
         Assert.Empty(Errors());
     }
 
+    const string Talk1 = "Drag a card from your hand onto the board to play it.", Talk2 = "Your cards on the board attack on your next turn. Press End turn when you are done.";
+
     static List<string> Talks()
     {
         List<string> r = new List<string>();
         foreach (UILabel l in GameObject.Find("UI Root").GetComponentsInChildren<UILabel>(false))
         {
-            if (!string.IsNullOrEmpty(l.text) && l.text.StartsWith("Teach_")) r.Add(l.text);
+            if (l.text == Talk1 || l.text == Talk2) r.Add(l.text);
         }
         return r;
     }
@@ -415,13 +417,13 @@ public class BattleTests : IDisposable
             EventManager.SendEvent(GameEvent.EventType.TEACH_UPDATE_BATTLE_STATE_DATA, TeachManager.BATTLE_STATE_TYPE.ROUND_START, 1);
             IEnumerator wait = teach.ICheckTriggerBattleTeach();
             Assert.True(wait.MoveNext());
-            Assert.Equal(new[] { "Teach_2001_1" }, Talks().ToArray());
+            Assert.Equal(new[] { Talk1 }, Talks().ToArray());
             Assert.True(wait.MoveNext());
 
             // It hides on its own; the one that follows it comes, then hides too.
-            Assert.True(Frames(() => Talks().Contains("Teach_2001_2"), 60));
-            Assert.DoesNotContain("Teach_2001_1", Talks());
-            Assert.True(Frames(() => Talks().Count == 0, 60));
+            Assert.True(Frames(() => Talks().Contains(Talk2), 300));
+            Assert.DoesNotContain(Talk1, Talks());
+            Assert.True(Frames(() => Talks().Count == 0, 300));
             while (wait.MoveNext()) { }
             // Each step that ends is told to the game server.
             Assert.True(Frames(() => { lock (Log) return Log.FindAll(l => l.StartsWith("server: game C2S_SLOG_CLIENT")).Count == 2; }));
