@@ -392,9 +392,10 @@ public partial class NetManager : Singleton<NetManager>
             g.m_socialMgr.ProcessFriendInfo((S2C_FriendInfo)packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_WATCH_FRIEND:
-            // The guild's member view reads the watched player from PlayerWatchData.
+            // The guild's member view reads the watched player from PlayerWatchData, the rank list's row from RankMgr.
             TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerWatchData>(), packet.m_object);
             g.m_socialMgr.ProcessFriendDetail((S2C_WatchInfo)packet.m_object);
+            g.m_RankMgr.ProcessPlayerDetail((S2C_WatchInfo)packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_CHAT_INFO:
             g.m_socialMgr.ProcessChat((S2C_ChatInfo)packet.m_object);

@@ -45,6 +45,7 @@ public class TemplateRankItem : TemplateBase
                     if (rankInfoModule.PlayerInfo != null)
                     {
                         var friendView = TemplateFriendViewUI.Create();
+                        Singleton<DataInjector>.Instance.Inject(friendView.gameObject);
                         friendView.ReInit(rankInfoModule.PlayerInfo);
                     }
                     else if (rankInfoModule.TypeId.Value == (int)RankInfoModule.ETypeId.RANK_TYPE_GUILD_LV)

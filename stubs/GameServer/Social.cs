@@ -17,14 +17,17 @@ namespace GameServer
         /// <summary>Confirm error codes: no player or guild of that name or id; a name or a place taken.</summary>
         public const int NOT_FOUND = 2, TAKEN = 3;
 
-        const int FRIEND_ADD = 1, FRIEND_ANSWER = 2, FRIEND_DELETE = 3, FRIEND_CHAT = 6;
+        const int FRIEND_ADD = 1, FRIEND_ANSWER = 2, FRIEND_DELETE = 3, FRIEND_STATUS = 5, FRIEND_CHAT = 6;
+        /// <summary>A player's status as its client sent it (GameDefine.UserStatus: -1 offline, 1 online, 10 in a battle ...).</summary>
+        const int OFFLINE = -1, ONLINE = 1;
         const int CHAT = 1, MASTER = 3, MEMBER = 1;
 
         int m_uid;
+        int m_status = ONLINE;
 
         /// <summary>
-        /// At login: this player is online, its friend list goes out with the login heads, and its
-        /// guild and the guild's chat go out at once.
+        /// At login: this player is online (its friends online are told), its friend list goes out
+        /// with the login heads, and its guild and the guild's chat go out at once.
         /// </summary>
         void SocialLogin(int type, int sno)
         {
@@ -49,22 +52,36 @@ namespace GameServer
                 Push(this, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), type, sno);
                 PushTrades(guild, type, sno);
             }
+            TellFriends(me);
         }
 
+        /// <summary>At logout: the time the player left is kept, and its friends online are told.</summary>
         void SocialLogout()
         {
+            bool gone = false;
             lock (Online)
             {
                 Session s;
                 if (m_uid != 0 && Online.TryGetValue(m_uid, out s) && s == this)
                 {
-                    Online.Remove(m_uid);
+                    gone = Online.Remove(m_uid);
                 }
             }
             if (m_uid != 0)
             {
                 JsonObject me = Program.Store.Player(m_key);
                 Program.Store.Change(() => me["lastTime"] = Now());
+                if (gone) TellFriends(me);
+            }
+        }
+
+        /// <summary>The friends online get this player as a friend row: its status now, or offline since its last time.</summary>
+        static void TellFriends(JsonObject me)
+        {
+            JsonNode json = Program.Store.Read(() => new JsonObject { ["friends"] = new JsonArray(FriendJson(me)) });
+            foreach (int uid in Program.Store.Read(() => Ids(me, "friends")))
+            {
+                Push(OnlineOf(uid), "S2C_FRIEND_INFO", json.DeepClone(), 0, 0);
             }
         }
 
@@ -94,8 +111,16 @@ namespace GameServer
                     }
                     m_answers["S2C_WATCH_FRIEND"] = Program.Store.Read(() =>
                     {
+                        // That player's arena best, rank (stair) and heroines, as its own state holds them.
                         JsonObject guild = GuildOf(other);
-                        return (JsonNode)new JsonObject { ["lv"] = Num(other, "lv", 1), ["bestWin"] = 0, ["heroIdList"] = new JsonArray(), ["stair"] = 0, ["star"] = 0, ["stairScore"] = 0, ["guildName"] = guild == null ? string.Empty : (string)guild["guildName"] };
+                        JsonArray heroes = new JsonArray();
+                        foreach (JsonNode h in other["S2C_FAVOR_INFO"]?["heroFavors"]?.AsArray() ?? new JsonArray()) heroes.Add(h["heroId"].DeepClone());
+                        JsonNode stair = other["S2C_STAIR_INFO"];
+                        return (JsonNode)new JsonObject
+                        {
+                            ["lv"] = Num(other, "lv", 1), ["bestWin"] = other["S2C_ARENA_INFO"]?["bestWin"]?.DeepClone(), ["heroIdList"] = heroes, ["stair"] = stair?["stair"]?.DeepClone(),
+                            ["star"] = stair?["star"]?.DeepClone(), ["stairScore"] = stair?["stairScore"]?.DeepClone(), ["guildName"] = guild == null ? string.Empty : (string)guild["guildName"],
+                        };
                     });
                     return false;
                 }
@@ -266,6 +291,13 @@ namespace GameServer
                 int uid = Uid(other);
                 Program.Store.Change(() => AddId(other, "friendApplies", m_uid));
                 Push(OnlineOf(uid), "S2C_FRIEND_INFO", Program.Store.Read(() => new JsonObject { ["applyList"] = new JsonArray(ApplyJson(me)) }), 0, 0);
+                return 0;
+            }
+            if (req.type == FRIEND_STATUS)
+            {
+                // The status the client sends (in a battle, choosing a deck, online again ...) is shown to the friends.
+                m_status = req.status;
+                TellFriends(me);
                 return 0;
             }
             if (req.type != FRIEND_ANSWER && req.type != FRIEND_DELETE && req.type != FRIEND_CHAT)
@@ -608,7 +640,7 @@ namespace GameServer
                     ["uid"] = (int)m["uid"], ["power"] = (int)m["power"], ["username"] = Name(p), ["lv"] = Num(p, "lv", 1),
                     ["stair"] = 0, ["star"] = 0, ["stairScore"] = 0, ["guildScore"] = 0,
                     // A member online now is told apart by the largest time; the others by when they left.
-                    ["lastTime"] = OnlineOf((int)m["uid"]) != null ? int.MaxValue : Num(p, "lastTime", Now()),
+                    ["lastTime"] = OnlineOf((int)m["uid"]) != null ? int.MaxValue : LastTime(p),
                 });
             }
             json["members"] = members;
@@ -632,9 +664,12 @@ namespace GameServer
 
         static JsonObject FriendJson(JsonObject p)
         {
-            int uid = Uid(p);
-            return new JsonObject { ["uid"] = uid, ["username"] = Name(p), ["lv"] = Num(p, "lv", 1), ["status"] = OnlineOf(uid) != null ? 1 : -1, ["friendShip"] = 0, ["lastTime"] = Now() };
+            Session s = OnlineOf(Uid(p));
+            return new JsonObject { ["uid"] = Uid(p), ["username"] = Name(p), ["lv"] = Num(p, "lv", 1), ["status"] = s != null ? s.m_status : OFFLINE, ["friendShip"] = 0, ["lastTime"] = LastTime(p) };
         }
+
+        /// <summary>When the player last left (kept by SocialLogout); never left: now.</summary>
+        static int LastTime(JsonObject p) { return p["lastTime"] == null ? Now() : (int)p["lastTime"]; }
 
         static JsonObject ApplyJson(JsonObject p)
         {
