@@ -316,6 +316,8 @@ public class LayoutGuild : UIBase
         //上面的聊天框             
         var chatGuildContentList = MGUtility.GetCompt<UIPanel>(gameObject, "Container/ChatGuildPage/ContentList");
         chatGuildContentList.topAnchor.Set(chatGuildContentList.topAnchor.relative, -102);  
+        // The boss info (S2C_GUILD_PVE_INFO) fills its count last: the panel follows it.
+        RespondData(guildBossInfoMdl, guildBossInfoMdl.bossCount.Name, (go) => ReflushBossData());
 
         //公会Boss PVP
         {

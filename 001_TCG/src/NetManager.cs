@@ -427,7 +427,20 @@ public partial class NetManager : Singleton<NetManager>
             });
             break;
         case Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO:
-            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>().AddChatContent(((S2C_GuildInteractiveInfo)packet.m_object).interactiveList.ConvertAll(chat => (TCG.IDataModule)TCG.InjectDataFiller.Fill(new TCG.GuildInteractiveData(), chat)).ToArray());
+            {
+                // A challenge that names its opponent is over (taken, or withdrawn: the poster
+                // itself) and leaves the chat; the player's own challenge open greys the Battle button.
+                TCG.PlayerGuildModule playerGuild = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>();
+                List<TCG.GuildInteractiveData> chats = ((S2C_GuildInteractiveInfo)packet.m_object).interactiveList.ConvertAll(chat => TCG.InjectDataFiller.Fill(new TCG.GuildInteractiveData(), chat));
+                Predicate<TCG.GuildInteractiveData> over = chat => chat.rtype.Value == (int)TCG.GuildInteractiveData.RTYPE.BATTLE && chat.oppUid.Value != 0;
+                chats.FindAll(chat => chat.rtype.Value == (int)TCG.GuildInteractiveData.RTYPE.BATTLE && chat.uid.Value == g.m_userData.m_nUserID).ForEach(chat => playerGuild.selfChallengeStatus.Value = over(chat) ? 0 : 1);
+                playerGuild.RemoveChatContent(chats.FindAll(over).ToArray());
+                playerGuild.AddChatContent(chats.FindAll(chat => !over(chat)).ToArray());
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_GUILD_VIEW_APPLY:
+            // The players asking to join, which the leader's recruit list shows.
+            TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>(), packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_CHANG_SOUL_INFO:
             {
@@ -555,10 +568,17 @@ public partial class NetManager : Singleton<NetManager>
             });
             break;
         case Packet.PacketTypeS2C.S2C_SHOW_CARD_DETAIL_INFO:
+        case Packet.PacketTypeS2C.S2C_VIEW_GROUP_CARD:
             {
-                // A shared deck, shown by the deck display in the mode its opener set.
-                teltaRix.GroupCardInfo deck = ((S2C_ShowCardDetailInfo)packet.m_object).groupCardInfo;
+                // A shared deck, shown by the deck display in the mode its opener set (a guild
+                // member's deck: the guild's share).
+                S2C_GuildViewGroupCardInfo member = packet.m_object as S2C_GuildViewGroupCardInfo;
+                teltaRix.GroupCardInfo deck = member != null ? member.groupCardInfo : ((S2C_ShowCardDetailInfo)packet.m_object).groupCardInfo;
                 TCG.DeckDetailData detail = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>();
+                if (member != null)
+                {
+                    detail.deckType.Value = (int)TCG.DeckDetailData.DeckType.GuildShare;
+                }
                 detail.cardList.Value = new List<TCG.DeckCardData>();
                 foreach (teltaRix.CardInfo c in deck.cardList)
                 {

@@ -5,7 +5,7 @@
 // rules; a purchase it is asked to confirm stays unpaid.
 //
 // Start: dotnet run --project stubs/GameServer [-- <httpPort>] [--data <dir>]
-// Settings: gameserver.json beside the program (ports, notice); a new player's state:
+// Settings: gameserver.json beside the program (ports, notice, the guilds' boss); a new player's state:
 // newplayer.json beside it.
 using System;
 using System.Collections.Generic;
@@ -26,6 +26,8 @@ namespace GameServer
         public int TimeZone = 8;
         public int ClientVersion = 8;
         public string Notice = string.Empty;
+        /// <summary>The boss a guild gets (an id of the client's GuildBossIdConfig) and its health.</summary>
+        public int GuildBossId, GuildBossHp;
         public string DataDir;
         public string Dir = AppContext.BaseDirectory;
 
@@ -49,6 +51,8 @@ namespace GameServer
                 if (j["timezone"] != null) s.TimeZone = (int)j["timezone"];
                 if (j["clientVersion"] != null) s.ClientVersion = (int)j["clientVersion"];
                 if (j["notice"] != null) s.Notice = (string)j["notice"];
+                if (j["guildBoss"] != null) s.GuildBossId = (int)j["guildBoss"]["bossId"];
+                if (j["guildBoss"] != null) s.GuildBossHp = (int)j["guildBoss"]["bossHp"];
             }
             for (int i = 0; i < args.Length; i++)
             {

@@ -168,6 +168,11 @@ namespace GameServer
                         error = TAKEN;
                         break;
                     }
+                    if (Program.Store.Read(() => (int)guild["isRecruitOpen"]) == 0)
+                    {
+                        error = GuildPlay(me, name, req, type, sno);
+                        break;
+                    }
                     Program.Store.Change(() =>
                     {
                         guild["members"].AsArray().Add(new JsonObject { ["uid"] = m_uid, ["power"] = MEMBER });
@@ -208,14 +213,25 @@ namespace GameServer
             case "C2S_GUILD_DELETE":
                 error = ManageGuild(me, name, req, type, sno);
                 break;
-            case "C2S_GUILD_SHOW_GROUP_CARD":
             case "C2S_GUILD_SHOP_BUY":
+                // No rules of this are kept here: the answer is the player's guild as it is.
+                Push(this, "S2C_GUILD_INFO", Program.Store.Read(() => GuildJson(GuildOf(me))), type, sno);
+                break;
+            case "C2S_GUILD_SHOW_GROUP_CARD":
             case "C2S_GUILD_START_CHALLENGE":
             case "C2S_GUILD_CANCEL_CHALLENGE":
             case "C2S_GUILD_CHALLENGE":
             case "C2S_GUILD_JOIN_APPLY":
-                // No rules of these are kept here: the answer is the player's guild as it is.
-                Push(this, "S2C_GUILD_INFO", Program.Store.Read(() => GuildJson(GuildOf(me))), type, sno);
+                error = GuildPlay(me, name, req, type, sno);
+                break;
+            case "C2S_GUILD_PVE_INFO":
+            case "C2S_GUILD_VIEW_APPLY":
+            case "C2S_GUILD_VIEW_GROUP_CARD":
+                error = GuildAnswer(me, name, req);
+                if (error == 0)
+                {
+                    return false;
+                }
                 break;
             case "C2S_GUILD_START_CHANGE_SOUL":
             case "C2S_GUILD_CANCEL_CHANGE_SOUL":
