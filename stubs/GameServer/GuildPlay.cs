@@ -109,7 +109,9 @@ namespace GameServer
                     {
                         e["heroId"] = deck["jobId"]?.DeepClone();
                         e["groupCardName"] = deck["name"]?.DeepClone();
+                        // Without the empty equipment slots (-1), as a deck shared in the deck store.
                         e["deck"] = deck.DeepClone();
+                        e["deck"]["equipList"] = new JsonArray(deck["equipList"]?.AsArray().Where(q => (int)q > 0).Select(q => (JsonNode)(int)q).ToArray() ?? new JsonNode[0]);
                     }), true, type, sno);
                     return 0;
                 }
