@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using teltaRix;
 using UnityEngine;
@@ -8,37 +10,87 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// The guild's boss, applications, members' decks and challenges (J20): the guild screen opens as
-/// the main menu opens it, the server's messages come in on the game socket and reach their
-/// handlers through NetManager, and the requests the screens send are read back from the socket.
+/// The guild (J20) against the game server's stand-in: the client (Ann, the guild's founder) opens
+/// the guild screen as the main menu opens it, and a second and third player sit on the server's
+/// game socket beside it. The guild's boss is shown; a join while recruiting is closed waits for
+/// the leader; a member's deck shown in the guild's chat is viewed; a challenge posted there greys
+/// its poster's Battle button until withdrawn, and taken gives both players a battle room.
 /// </summary>
 public class GuildBossApplyTests : IDisposable
 {
     static readonly object Gate = new object();
-    static bool s_loaded;
+    static int s_port;
+    static RawPlayer s_bob;
 
-    readonly Peer m_peer;
     readonly List<string> m_errors = new List<string>();
+
+    /// <summary>A player on the server's game socket, as a client of its own sends and reads packets.</summary>
+    sealed class RawPlayer
+    {
+        readonly NetworkStream m_stream;
+        readonly ConcurrentQueue<KeyValuePair<int, byte[]>> m_got = new ConcurrentQueue<KeyValuePair<int, byte[]>>();
+
+        public RawPlayer(string device, string name)
+        {
+            m_stream = new TcpClient("127.0.0.1", s_port + 1).GetStream();
+            new Thread(() =>
+            {
+                try
+                {
+                    for (byte[] p; (p = ReadPacket(m_stream)) != null; ) m_got.Enqueue(new KeyValuePair<int, byte[]>(p[0], p.Skip(NetManager.HEAD_SIZE).ToArray()));
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            Send(Packet.PacketTypeC2S.C2S_LOGIN, new PlatformUser { platform = PlatformUser.PlatformType.PLATFORM_EMA, platformId = device, platformSession = string.Empty, channelId = string.Empty, version = GameDefine.VERSION });
+            Wait(Packet.PacketTypeS2C.S2C_LOGIN_END);
+            Send(Packet.PacketTypeC2S.C2S_SET_USERNAME, new C2S_SetUsername { username = name });
+            Uid = new S2C_LoginChar(Wait(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO)).uid;
+        }
+
+        public int Uid;
+
+        public void Send(Packet.PacketTypeC2S head, IProto message)
+        {
+            byte[] bytes = NetManager.Frame((int)head, 0, 1, message == null ? null : message.Serialize());
+            m_stream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>The next message of this head (that matches; those before it dropped), the client's frames running meanwhile.</summary>
+        public byte[] Wait(Packet.PacketTypeS2C head, Func<byte[], bool> match = null)
+        {
+            byte[] body = null;
+            KeyValuePair<int, byte[]> p;
+            Assert.True(GuildBossApplyTests.Frames(() =>
+            {
+                while (body == null && m_got.TryDequeue(out p)) if (p.Key == (int)head && (match == null || match(p.Value))) body = p.Value;
+                return body != null;
+            }), "no " + head);
+            return body;
+        }
+    }
 
     public GuildBossApplyTests()
     {
         Monitor.Enter(Gate);
         try
         {
-            if (!s_loaded)
+            // The scene as the main menu holds it (again after a test's battle room changed the scene).
+            InGame();
+            if (GameObject.Find("/UI Root").GetComponent<UIPanel>() == null) GameObject.Find("/UI Root").AddComponent<UIPanel>();
+            if (s_port == 0)
             {
-                InGame();
-                if (GameObject.Find("/UI Root").GetComponent<UIPanel>() == null)
-                {
-                    GameObject.Find("/UI Root").AddComponent<UIPanel>();
-                }
-                Globals.Instance.enabled = false;
                 Assert.True(LoadTables());
-                s_loaded = true;
+                s_port = TestServer.FreePorts();
+                TestServer.Start(s_port, null);
+                Assert.True(TestServer.LogIn(s_port, "guild-ann", () => Globals.Instance.m_userData.m_nUserID != 0, 600));
+                // Ann founds the guild, Bob joins it while it takes members at once, then Ann closes it.
+                Confirmed(done => NetSender.Instance.C2S_GUILD_CREATE("Knights", 0, null, done));
+                s_bob = new RawPlayer("guild-bob", "Bob");
+                s_bob.Send(Packet.PacketTypeC2S.C2S_GUILD_JOIN, new C2S_GuildInfo { id = PlayerGuild().guildId.Value });
+                Assert.True(Frames(() => PlayerGuild().members.Value != null && PlayerGuild().members.Value.Count == 2));
+                Confirmed(done => NetSender.Instance.C2S_GUILD_CHANGE_NEED_STAIR(false, 0, done));
             }
             KeepLog(m_errors, LogType.Exception, LogType.Error, LogType.Assert);
-            m_peer = new Peer();
-            Frames(() => false, 3);
         }
         catch
         {
@@ -51,164 +103,138 @@ public class GuildBossApplyTests : IDisposable
     {
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutGuild);
         EngineLoop.RunFrame();
-        m_peer.Dispose();
-        NetSender.Instance.Reset();
         Monitor.Exit(Gate);
     }
 
-    static void Frames(Func<bool> until, int atLeast = 0) { Harness.Frames(until, 300, atLeast, NetManager.Instance.Update); }
+    static bool Frames(Func<bool> until, int atLeast = 0) { return Harness.Frames(until, 600, atLeast); }
 
-    void Push(Packet.PacketTypeS2C head, IProto message, Packet.PacketTypeC2S request = 0) { m_peer.Push(head, message, (int)request); }
-
-    void NoErrors() { lock (m_errors) Assert.True(m_errors.Count == 0, string.Join("\n", m_errors)); }
+    static void Confirmed(Action<Action<int>> send)
+    {
+        int result = 99;
+        send(err => result = err);
+        Assert.True(Frames(() => result != 99));
+        Assert.Equal(0, result);
+    }
 
     static TCG.PlayerGuildModule PlayerGuild() { return TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>(); }
 
-    /// <summary>Ann (uid 10001, the leader) and Bob in guild 7, and the guild screen opened on it as the main menu opens it.</summary>
-    GameObject OpenOwnGuild()
+    void NoErrors() { lock (m_errors) Assert.True(m_errors.Count == 0, string.Join("\n", m_errors)); }
+
+    static GameObject OpenGuild()
     {
-        // Out of the guild first (as when leaving it), so no chat of an earlier test stays.
-        Push(Packet.PacketTypeS2C.S2C_GUILD_INFO, new S2C_GuildInfo { guildId = 0 });
-        Frames(() => PlayerGuild().guildId.Value == 0 && PlayerGuild().chatList.Value == null);
-        Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 10001, username = "Ann", lv = 3 });
-        Push(Packet.PacketTypeS2C.S2C_GUILD_INFO, new S2C_GuildInfo { guildId = 7, guildName = "Knights", lv = 1, members = new List<GuildMember>
-        {
-            new GuildMember { uid = 10001, username = "Ann", power = 3, lv = 3 }, new GuildMember { uid = 10002, username = "Bob", power = 1, lv = 2 },
-        } });
-        Frames(() => PlayerGuild().guildId.Value == 7 && Globals.Instance.m_userData.m_nUserID == 10001, 3);
         GameObject screen = Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutGuild, true);
         Singleton<TCG.DataInjector>.Instance.Inject(screen);
         Frames(() => false, 5);
         return screen;
     }
 
-    static Transform Chat(GameObject screen) { return screen.transform.FindChild("Container/ChatGuildPage/ContentList"); }
-
-    /// <summary>
-    /// The guild's page asks for the boss (C2S_GUILD_PVE_INFO) and keeps the boss panel hidden
-    /// until the answer names one; then the panel shows the boss of the shipped table with the
-    /// health the server sent.
-    /// </summary>
-    [Fact]
-    public static void Boss_PanelShowsOnceTheBossInfoArrives() { Isolated.Run(typeof(GuildBossApplyTests), nameof(Boss_PanelShowsOnceTheBossInfoArrives_InOwnContext)); }
-
-    public void Boss_PanelShowsOnceTheBossInfoArrives_InOwnContext()
+    /// <summary>The chat entry of this kind, once it is there and started.</summary>
+    static Transform ChatItem<T>(GameObject screen) where T : Component
     {
-        GameObject screen = OpenOwnGuild();
-        m_peer.Expect(Packet.PacketTypeC2S.C2S_GUILD_PVE_INFO);
-        Transform boss = screen.transform.FindChild("Container/ChatGuildPage/BossFight");
-        Assert.False(boss.gameObject.activeSelf);
+        Transform item = null;
+        Assert.True(Frames(() => (item = screen.transform.FindChild("Container/ChatGuildPage/ContentList").GetComponentsInChildren<T>().Select(c => c.transform).FirstOrDefault()) != null, 2));
+        Frames(() => false, 2);
+        return item;
+    }
 
-        Push(Packet.PacketTypeS2C.S2C_GUILD_PVE_INFO, new S2C_GuildPveBossInfo { bossId = 1, bossHp = 250, bossCount = 0 }, Packet.PacketTypeC2S.C2S_GUILD_PVE_INFO);
-        Frames(() => boss.gameObject.activeSelf);
-        Assert.Equal("250/1000", Text(boss, "Chrome/Label_HP"));
-        Assert.Equal(0.25f, boss.FindChild("Chrome/HP").GetComponent<UISlider>().value);
+    /// <summary>The guild's page shows the boss the server gives the guild, at full health.</summary>
+    [Fact]
+    public static void StandIn_GuildBossShown() { Isolated.Run(typeof(GuildBossApplyTests), nameof(StandIn_GuildBossShown_InOwnContext)); }
+
+    public void StandIn_GuildBossShown_InOwnContext()
+    {
+        Transform boss = OpenGuild().transform.FindChild("Container/ChatGuildPage/BossFight");
+        Assert.True(Frames(() => boss.gameObject.activeSelf));
+        Assert.Equal("1000/1000", Text(boss, "Chrome/Label_HP"));
         NoErrors();
     }
 
     /// <summary>
-    /// The leader's recruit window asks for the applications (C2S_GUILD_VIEW_APPLY) and lists the
-    /// ones the server sends; accepting one sends C2S_GUILD_JOIN_APPLY with its uid and agree 1.
+    /// Cid asks to join the closed guild and is not a member yet; Ann's recruit window lists him,
+    /// and accepting makes him a member (he gets the guild, Ann's guild counts three).
     /// </summary>
     [Fact]
-    public static void Applications_AreListedAndOneAccepted() { Isolated.Run(typeof(GuildBossApplyTests), nameof(Applications_AreListedAndOneAccepted_InOwnContext)); }
+    public static void StandIn_JoinWhileClosedWaitsForTheLeader() { Isolated.Run(typeof(GuildBossApplyTests), nameof(StandIn_JoinWhileClosedWaitsForTheLeader_InOwnContext)); }
 
-    public void Applications_AreListedAndOneAccepted_InOwnContext()
+    public void StandIn_JoinWhileClosedWaitsForTheLeader_InOwnContext()
     {
-        GameObject screen = OpenOwnGuild();
+        RawPlayer cid = new RawPlayer("guild-cid", "Cid");
+        cid.Send(Packet.PacketTypeC2S.C2S_GUILD_JOIN, new C2S_GuildInfo { id = PlayerGuild().guildId.Value });
+        Assert.Equal(0, new S2C_ConfirmInfo(cid.Wait(Packet.PacketTypeS2C.S2C_CONFIRM)).errorCode);
+        Assert.Equal(2, PlayerGuild().members.Value.Count);
+
+        GameObject screen = OpenGuild();
         Click(screen.transform.FindChild("Container/ChatGuildPage/TopBar/DetailButton"));
         Transform detail = null;
         Frames(() => (detail = screen.GetComponentsInChildren<TemplateGuildDetail>().Select(d => d.transform).FirstOrDefault()) != null, 2);
         Click(detail.FindChild("Container/ConntentWidget/Top/ManageRecruitButton"));
-        m_peer.Expect(Packet.PacketTypeC2S.C2S_GUILD_VIEW_APPLY);
-        Push(Packet.PacketTypeS2C.S2C_GUILD_VIEW_APPLY, new S2C_GuildViewApply { applyList = new List<GuildApplyInfo> { new GuildApplyInfo { uid = 10003, username = "Cid", lv = 4 } } }, Packet.PacketTypeC2S.C2S_GUILD_VIEW_APPLY);
-        m_peer.Confirm(Packet.PacketTypeC2S.C2S_GUILD_VIEW_APPLY);
         Transform rows = null;
-        Frames(() => (rows = screen.GetComponentsInChildren<TemplateGuildManageRecruit>().Select(r => r.transform.FindChild("Container/ConntentWidget/Content/ScrollList")).FirstOrDefault()) != null && rows.childCount == 1, 2);
+        Assert.True(Frames(() => (rows = screen.GetComponentsInChildren<TemplateGuildManageRecruit>().Select(r => r.transform.FindChild("Container/ConntentWidget/Content/ScrollList")).FirstOrDefault()) != null && rows.childCount == 1, 2));
         Assert.Equal("Cid", Text(rows.GetChild(0), "TextWidget/NameText"));
-        Assert.Equal("LV.4", Text(rows.GetChild(0), "TextWidget/LevelText"));
-
         Click(rows.GetChild(0).FindChild("YesButton"));
-        C2S_GuildJoinApplyInfo accept = new C2S_GuildJoinApplyInfo(m_peer.Expect(Packet.PacketTypeC2S.C2S_GUILD_JOIN_APPLY));
-        Assert.Equal(new[] { 10003, 1 }, new[] { accept.uid, accept.agree });
+        Assert.True(Frames(() => PlayerGuild().members.Value.Count == 3 && rows.childCount == 0));
+        Assert.Equal(PlayerGuild().guildId.Value, new S2C_GuildInfo(cid.Wait(Packet.PacketTypeS2C.S2C_GUILD_INFO)).guildId);
         NoErrors();
     }
 
     /// <summary>
-    /// A member's deck shown in the guild's chat: View asks for it (C2S_GUILD_VIEW_GROUP_CARD with
-    /// the entry's index), the server's deck (S2C_VIEW_GROUP_CARD) fills the deck display, which
-    /// shows its name and cards, and Close takes it away.
+    /// Bob shows his deck in the guild's chat; Ann views it (the deck display, which threw before
+    /// the deck came) with its name and hero, and closes it.
     /// </summary>
     [Fact]
-    public static void MemberDeck_IsViewedAndClosed() { Isolated.Run(typeof(GuildBossApplyTests), nameof(MemberDeck_IsViewedAndClosed_InOwnContext)); }
+    public static void StandIn_MemberDeckShownAndViewed() { Isolated.Run(typeof(GuildBossApplyTests), nameof(StandIn_MemberDeckShownAndViewed_InOwnContext)); }
 
-    public void MemberDeck_IsViewedAndClosed_InOwnContext()
+    public void StandIn_MemberDeckShownAndViewed_InOwnContext()
     {
-        GameObject screen = OpenOwnGuild();
-        Push(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, new S2C_GuildInteractiveInfo { interactiveList = new List<GuildInteractiveInfo>
-        {
-            new GuildInteractiveInfo { rtype = 2, uid = 10002, username = "Bob", heroId = 100, groupCardName = "Bob's deck", guildInfoIndex = 4 },
-        } });
-        Frames(() => Chat(screen).childCount == 1, 2);
-        Click(Chat(screen).GetChild(0).FindChild("YesButton"));
-        Assert.Equal(4, new C2S_CommonIdInfo(m_peer.Expect(Packet.PacketTypeC2S.C2S_GUILD_VIEW_GROUP_CARD)).id);
-        Push(Packet.PacketTypeS2C.S2C_VIEW_GROUP_CARD, new S2C_GuildViewGroupCardInfo { groupCardInfo = new teltaRix.GroupCardInfo
-        {
-            cardIndex = 2, jobId = 100, name = "Bob's deck", cardList = new List<teltaRix.CardInfo> { new teltaRix.CardInfo { cardId = 10001, num = 2 }, new teltaRix.CardInfo { cardId = 10002, num = 1 } },
-        } }, Packet.PacketTypeC2S.C2S_GUILD_VIEW_GROUP_CARD);
-        m_peer.Confirm(Packet.PacketTypeC2S.C2S_GUILD_VIEW_GROUP_CARD);
+        GameObject screen = OpenGuild();
+        s_bob.Send(Packet.PacketTypeC2S.C2S_GUILD_SHOW_GROUP_CARD, new C2S_CommonIdInfo { id = 1 });
+        Transform share = ChatItem<TemplateGuildChatShareItem>(screen);
+        Assert.Equal("Light deck", Text(share, "CardWigdet/NameText"));
+        Click(share.FindChild("YesButton"));
         Transform deck = null;
-        Frames(() => (deck = screen.GetComponentsInChildren<TemplateCardGroupShow>().Select(d => d.transform).FirstOrDefault()) != null);
-        Frames(() => false, 3);
-        NoErrors();
-        Assert.Equal("Bob's deck", Text(deck, "LeftWidget/GroupName"));
-        Assert.Equal(2, deck.FindChild("RightWidget/ScrollViewCard/GridCard").childCount);
-
+        Assert.True(Frames(() => (deck = screen.GetComponentsInChildren<TemplateCardGroupShow>().Select(d => d.transform).FirstOrDefault()) != null && Text(deck, "LeftWidget/GroupName") == "Light deck"));
+        Assert.Equal(100, TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>().heroId.Value);
         Click(deck.FindChild("RightWidget/CloseButton"));
-        Frames(() => screen.GetComponentsInChildren<TemplateCardGroupShow>().Length == 0);
-        Assert.Empty(screen.GetComponentsInChildren<TemplateCardGroupShow>());
+        Assert.True(Frames(() => screen.GetComponentsInChildren<TemplateCardGroupShow>().Length == 0));
         NoErrors();
     }
 
     /// <summary>
-    /// The player's own challenge posted in the guild's chat greys and disables the Battle button,
-    /// and leaving the screen then withdraws it (C2S_GUILD_CANCEL_CHALLENGE); a challenge that
-    /// comes back with its opponent (taken) leaves the chat and frees the button.
+    /// Ann's challenge (the Battle button, a deck) greys and disables her Battle button; leaving
+    /// the screen withdraws it (Bob is told it closed) and frees the button. Bob's challenge shows
+    /// in Ann's chat; she takes it with a deck, and both are given a battle room.
     /// </summary>
     [Fact]
-    public static void Challenge_OwnOpenOneGreysBattleUntilTaken() { Isolated.Run(typeof(GuildBossApplyTests), nameof(Challenge_OwnOpenOneGreysBattleUntilTaken_InOwnContext)); }
+    public static void StandIn_ChallengeWithdrawnThenTaken() { Isolated.Run(typeof(GuildBossApplyTests), nameof(StandIn_ChallengeWithdrawnThenTaken_InOwnContext)); }
 
-    public void Challenge_OwnOpenOneGreysBattleUntilTaken_InOwnContext()
+    public void StandIn_ChallengeWithdrawnThenTaken_InOwnContext()
     {
-        GameObject screen = OpenOwnGuild();
+        GameObject screen = OpenGuild();
         Transform battle = screen.transform.FindChild("Container/ChatGuildPage/TopBar/BattleButton");
-        Push(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, new S2C_GuildInteractiveInfo { interactiveList = new List<GuildInteractiveInfo>
-        {
-            new GuildInteractiveInfo { rtype = 3, uid = 10001, username = "Ann", guildInfoIndex = 5 },
-        } });
-        Frames(() => Chat(screen).childCount == 1);
-        Assert.NotNull(Chat(screen).GetChild(0).GetComponent<TemplateGuildChatVSItem>());
+        Click(battle.gameObject, 2);
+        ChooseDeck();
+        ChatItem<TemplateGuildChatVSItem>(screen);
         Assert.True(battle.GetComponent<UISprite>().Gray);
         Assert.False(battle.GetComponent<UIButton>().enabled);
-
-        Push(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, new S2C_GuildInteractiveInfo { interactiveList = new List<GuildInteractiveInfo>
-        {
-            new GuildInteractiveInfo { rtype = 3, uid = 10001, username = "Ann", guildInfoIndex = 5, oppUid = 10002, oppUsername = "Bob" },
-        } });
-        Frames(() => Chat(screen).childCount == 0);
-        Assert.False(battle.GetComponent<UISprite>().Gray);
-        Assert.True(battle.GetComponent<UIButton>().enabled);
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutGuild);
-        Assert.False(m_peer.Has(Packet.PacketTypeC2S.C2S_GUILD_CANCEL_CHALLENGE));
+        // Bob is told that Ann's challenge closed: it comes back with her as its opponent.
+        s_bob.Wait(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, m => new S2C_GuildInteractiveInfo(m).interactiveList.Exists(c => c.rtype == 3 && c.oppUid == Globals.Instance.m_userData.m_nUserID));
+        Assert.True(Frames(() => PlayerGuild().selfChallengeStatus.Value == 0));
 
-        screen = OpenOwnGuild();
-        Push(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, new S2C_GuildInteractiveInfo { interactiveList = new List<GuildInteractiveInfo>
-        {
-            new GuildInteractiveInfo { rtype = 3, uid = 10001, username = "Ann", guildInfoIndex = 6 },
-        } });
-        Frames(() => PlayerGuild().selfChallengeStatus.Value == 1);
-        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutGuild);
-        Assert.NotNull(m_peer.Next(Packet.PacketTypeC2S.C2S_GUILD_CANCEL_CHALLENGE));
+        screen = OpenGuild();
+        s_bob.Send(Packet.PacketTypeC2S.C2S_GUILD_START_CHALLENGE, new C2S_CommonIdInfo { id = 1 });
+        Click(ChatItem<TemplateGuildChatVSItem>(screen).FindChild("BattleButton").gameObject, 2);
+        ChooseDeck();
         NoErrors();
+        Assert.Equal("BATTLE_FRIEND", new S2C_BattleRoomInfo(s_bob.Wait(Packet.PacketTypeS2C.S2C_BATTLE_INFO)).roomId);
+        Assert.True(Frames(() => Globals.Instance.m_userData.m_strRoomType == "BATTLE_FRIEND"));
+    }
+
+    /// <summary>The deck window's first ready-made deck, chosen.</summary>
+    static void ChooseDeck()
+    {
+        Transform choose = UnderRoot("TemplateGroupChooseWindow");
+        Click(choose.FindChild("MainWidget/CardGroup/DefaultGrid/TemplateDeckButton00"));
+        Click(choose.FindChild("MainWidget/OKBtn"));
     }
 }
