@@ -178,7 +178,7 @@ namespace GameServer
         {
             JsonObject e = Program.Store.Read(() => new JsonObject
             {
-                ["rtype"] = rtype, ["uid"] = m_uid, ["username"] = Name(me), ["guildInfoIndex"] = (int?)guild["chat"].AsArray().LastOrDefault()?["guildInfoIndex"] + 1 ?? 1, ["chatTime"] = Now(),
+                ["rtype"] = rtype, ["uid"] = m_uid, ["username"] = Name(me), ["guildInfoIndex"] = guild["chat"].AsArray().Select(c => (int)c["guildInfoIndex"]).DefaultIfEmpty(0).Max() + 1, ["chatTime"] = Now(),
             });
             fill(e);
             return e;

@@ -51,8 +51,11 @@ namespace GameServer
                 if (j["timezone"] != null) s.TimeZone = (int)j["timezone"];
                 if (j["clientVersion"] != null) s.ClientVersion = (int)j["clientVersion"];
                 if (j["notice"] != null) s.Notice = (string)j["notice"];
-                if (j["guildBoss"] != null) s.GuildBossId = (int)j["guildBoss"]["bossId"];
-                if (j["guildBoss"] != null) s.GuildBossHp = (int)j["guildBoss"]["bossHp"];
+                if (j["guildBoss"] != null)
+                {
+                    s.GuildBossId = (int)j["guildBoss"]["bossId"];
+                    s.GuildBossHp = (int)j["guildBoss"]["bossHp"];
+                }
             }
             for (int i = 0; i < args.Length; i++)
             {
