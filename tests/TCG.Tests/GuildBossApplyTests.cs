@@ -44,10 +44,8 @@ public class GuildBossApplyTests : IDisposable
             Send(Packet.PacketTypeC2S.C2S_LOGIN, new PlatformUser { platform = PlatformUser.PlatformType.PLATFORM_EMA, platformId = device, platformSession = string.Empty, channelId = string.Empty, version = GameDefine.VERSION });
             Wait(Packet.PacketTypeS2C.S2C_LOGIN_END);
             Send(Packet.PacketTypeC2S.C2S_SET_USERNAME, new C2S_SetUsername { username = name });
-            Uid = new S2C_LoginChar(Wait(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO)).uid;
+            Wait(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO);
         }
-
-        public int Uid;
 
         public void Send(Packet.PacketTypeC2S head, IProto message)
         {
