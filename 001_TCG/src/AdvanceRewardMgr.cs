@@ -108,9 +108,9 @@ public class AdvanceRewardMgr : IDisposable
         Singleton<NetSender>.Instance.C2S_MONTH_SIGN(callback);
     }
 
-    public void SignAdd()
+    public void SignAdd(Action<int> callback)
     {
-        Singleton<NetSender>.Instance.C2S_MONTH_SIGN_ADDITION(null);
+        Singleton<NetSender>.Instance.C2S_MONTH_SIGN_ADDITION(callback);
     }
 
     public void GetLevelReward(Action<int> callback)

@@ -203,7 +203,16 @@ public class LayoutAdvanceReward : UIBase
             bool canAddSign = _advanceRewardModule.CanAddSign.Value && _advanceRewardModule.AddSignCount.Value > 0;
             if (canAddSign)
             {
-                Globals.Instance.m_AdvanceRewardMgr.SignAdd();
+                // As the daily sign: the day made up is the first unsigned one, its reward shown once the server agrees.
+                int rewardId = _advanceRewardModule.FirstUnsigned.Id.Value;
+                int rewardNum = _advanceRewardModule.FirstUnsigned.Num.Value;
+                Globals.Instance.m_AdvanceRewardMgr.SignAdd(delegate(int errorCode)
+                {
+                    if (errorCode == 0)
+                    {
+                        Singleton<UIManager>.Instance.AddPopupWindowData(UIDefine.POPUPWINDOW_TYPE.REWARD_UI, new object[] { MessageManager.Instance.GetMessageInfo(1900), true, new Dictionary<int, int> { { rewardId, rewardNum } } });
+                    }
+                });
             }
         });
 

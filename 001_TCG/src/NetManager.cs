@@ -471,6 +471,17 @@ public partial class NetManager : Singleton<NetManager>
         case Packet.PacketTypeS2C.S2C_SEVEN_DEPOSIT_INFO:
             g.m_AdvanceRewardMgr.Process((S2C_SevenDepositInfo)packet.m_object);
             break;
+        case Packet.PacketTypeS2C.S2C_CDKEY_REWARD_INFO:
+            // A gift code's rewards, for the exchange window that sent the code.
+            EventManager.SendEvent(GameEvent.EventType.UI_SHOW_EXCHANGE_REWARD, ((S2C_CdKeyRewardInfo)packet.m_object).rewards.ConvertAll(r => new RewardObjectData(r.rewardId, r.rewardNum)));
+            break;
+        case Packet.PacketTypeS2C.S2C_LIMIT_CHEST_INFO:
+            {
+                // The shop's limited chest: its pack id, and its end time once it has started.
+                S2C_LimitChestInfo chest = (S2C_LimitChestInfo)packet.m_object;
+                g.SetLimitChestInfo(chest.limitChest, chest.chestEndTime);
+            }
+            break;
         case Packet.PacketTypeS2C.S2C_MAIL_INFO:
             g.m_MailMgr.ProcessMailInfo((S2C_MailInfo)packet.m_object);
             break;

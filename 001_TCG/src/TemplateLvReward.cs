@@ -68,9 +68,9 @@ public class TemplateLvReward : TemplateBase {
         RespondButtonClick("getReward",
 			               (GameObject btn)=>
 							{
-								// A click while CanRetrive is false does nothing; the popup only
+								// A click on a reward not reached or already taken does nothing; the popup only
 								// shows when the server reports error code 0.
-								if(m_levelRewardModule.CanRetrive.Value)
+								if(m_levelRewardModule.Awardable)
 								   Globals.Instance.m_AdvanceRewardMgr
 		                              .GetLevelReward(
 								                (int errorCode)=>

@@ -26,6 +26,8 @@ namespace GameServer
         public int TimeZone = 8;
         public int ClientVersion = 8;
         public string Notice = string.Empty;
+        /// <summary>Gift codes: code -> the rewards it gives ({rewardId, rewardNum} each), once a player.</summary>
+        public JsonObject GiftCodes = new JsonObject();
         public string DataDir;
         public string Dir = AppContext.BaseDirectory;
 
@@ -49,6 +51,7 @@ namespace GameServer
                 if (j["timezone"] != null) s.TimeZone = (int)j["timezone"];
                 if (j["clientVersion"] != null) s.ClientVersion = (int)j["clientVersion"];
                 if (j["notice"] != null) s.Notice = (string)j["notice"];
+                if (j["giftCodes"] != null) s.GiftCodes = j["giftCodes"].AsObject();
             }
             for (int i = 0; i < args.Length; i++)
             {

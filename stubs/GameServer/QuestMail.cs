@@ -1,8 +1,9 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): what the quest,
-// sign-in, level reward and mail requests change in the player's state, and the answers that tell
+// sign-in, level reward, gift code, limited chest and mail requests change in the player's state, and the answers that tell
 // the client only what changed. No game rules: a reward taken is only marked taken.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using teltaRix;
 
@@ -30,6 +31,32 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>How long a limited chest is offered once started.</summary>
+        const int LIMIT_CHEST_SECONDS = 24 * 3600;
+        const int GIFT_CODE_REFUSED = 1;
+
+        /// <summary>
+        /// A gift code that the server knows and the player has not used: its rewards are the
+        /// answer and the code is kept as used; any other code is refused.
+        /// </summary>
+        int GiftCode(C2S_CdKeyInfo req)
+        {
+            JsonObject state = Program.Store.Player(m_key);
+            JsonNode rewards = req.cdkey == null ? null : Program.Settings.GiftCodes[req.cdkey];
+            int error = GIFT_CODE_REFUSED;
+            Program.Store.Change(() =>
+            {
+                JsonArray used = List(state, "usedGiftCodes");
+                if (rewards != null && !used.Any(c => (string)c == req.cdkey))
+                {
+                    used.Add(req.cdkey);
+                    m_answers["S2C_CDKEY_REWARD_INFO"] = new JsonObject { ["rewards"] = rewards.DeepClone() };
+                    error = 0;
+                }
+            });
+            return error;
+        }
+
         /// <summary>A mail just sent to a player, for that player's session when online.</summary>
         JsonObject m_delivered;
         int m_deliveredTo;
@@ -55,6 +82,44 @@ namespace GameServer
                         {
                             sign["signCount"] = (sign["signCount"] == null ? 0 : (int)sign["signCount"]) + 1;
                             sign["canSign"] = 0;
+                        }
+                    }
+                    break;
+                case "C2S_SIGN_ADD":
+                    {
+                        // A make-up sign signs one more day while make-ups are left.
+                        JsonObject sign = Under(state, "S2C_SIGN_INFO");
+                        int left = sign["addSignCount"] == null ? 0 : (int)sign["addSignCount"];
+                        if (sign["canAddSign"] != null && (int)sign["canAddSign"] != 0 && left > 0)
+                        {
+                            sign["signCount"] = (sign["signCount"] == null ? 0 : (int)sign["signCount"]) + 1;
+                            sign["addSignCount"] = left - 1;
+                            sign["canAddSign"] = left > 1 ? 1 : 0;
+                        }
+                    }
+                    break;
+                case "C2S_GET_SEVEN_LOGIN_REWARD":
+                    {
+                        // The seven-day login reward waiting is taken.
+                        JsonObject lv = Under(state, "S2C_LV_REWARD_INFO");
+                        if (lv["canGetReward"] != null && (int)lv["canGetReward"] > 0)
+                        {
+                            lv["sevenRewardCount"] = (lv["sevenRewardCount"] == null ? 0 : (int)lv["sevenRewardCount"]) + 1;
+                            lv["canGetReward"] = (int)lv["canGetReward"] - 1;
+                        }
+                    }
+                    break;
+                case "C2S_MONTH":
+                    // The month card's reward of the day is taken.
+                    Under(state, "S2C_MONTH_INFO")["canGetMonthReward"] = 0;
+                    break;
+                case "C2S_LIMIT_CHEST_START":
+                    {
+                        // The limited chest's time starts when the shop first shows it.
+                        JsonObject chest = Under(state, "S2C_LIMIT_CHEST_INFO");
+                        if (chest["chestEndTime"] == null || (int)chest["chestEndTime"] == 0)
+                        {
+                            chest["chestEndTime"] = Now() + LIMIT_CHEST_SECONDS;
                         }
                     }
                     break;

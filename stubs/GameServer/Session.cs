@@ -260,8 +260,9 @@ namespace GameServer
                 RememberPvpFavour(name, req, type, sno);
             }
 
+            int error = name == "C2S_CDKEY_REWARD_INFO" && m_key != null ? GiftCode((C2S_CdKeyInfo)req) : 0;
             string[] heads;
-            if (Answers.TryGetValue(name, out heads))
+            if (error == 0 && Answers.TryGetValue(name, out heads))
             {
                 foreach (string head in heads)
                 {
@@ -272,7 +273,7 @@ namespace GameServer
             {
                 Console.WriteLine("no answer but the confirm for " + name);
             }
-            S2C_ConfirmInfo confirm = new S2C_ConfirmInfo { sessionId = 0, errorCode = Unpaid.Contains(name) ? UNPAID : 0, cno = sno };
+            S2C_ConfirmInfo confirm = new S2C_ConfirmInfo { sessionId = 0, errorCode = Unpaid.Contains(name) ? UNPAID : error, cno = sno };
             Send("S2C_CONFIRM", type, sno, confirm);
         }
 
@@ -510,6 +511,8 @@ namespace GameServer
             SocialLogin(type, sno);
             foreach (JsonNode head in Program.Store.LoginHeads)
             {
+                // A limited chest is told only to a player who has one.
+                if ((string)head == "S2C_LIMIT_CHEST_INFO" && Program.Store.Read(() => state["S2C_LIMIT_CHEST_INFO"]?["limitChest"]) == null) continue;
                 Send((string)head, type, sno, Build((string)head, null));
             }
             Send("S2C_SERVER_TIME", type, sno, new S2C_ServerTime { serverTime = Now(), timezone = Program.Settings.TimeZone });

@@ -53,7 +53,7 @@ namespace GameServer
                 }
                 if (Accounts[name] != null)
                 {
-                    return new JsonObject { ["result"] = 1 };
+                    return new JsonObject { ["result"] = 3 };
                 }
                 JsonObject acc = new JsonObject { ["id"] = NextId(), ["passwd"] = passwd, ["token"] = NewToken() };
                 Accounts[name] = acc;

@@ -267,7 +267,7 @@ public class J2J3J4Tests
         Frames(() => !Exists(Window), 300);
         Assert.Equal("dee" + s_port, Singleton<PlayerPrefsManager>.Instance.GetServerAccountName());
 
-        // The same account again: the server answers 1, the window stays open with its message.
+        // The same account again: the server answers 3 (taken), the window stays open with its message.
         ToLoginScene();
         Click(Window + "Login/RegisterButton");
         Type(Window + "Register/NameInput", "dee" + s_port);
@@ -275,7 +275,7 @@ public class J2J3J4Tests
         Type(Window + "Register/Password2Input", "abc123");
         Click(Window + "Register/YesButton");
         Frames(() => Exists(Confirm + "Grid/Content"), 300);
-        Assert.Equal(ErrorText(1059), Text(Confirm + "Grid/Content"));
+        Assert.Equal(ErrorText(1061), Text(Confirm + "Grid/Content"));
         Assert.True(Exists(Window));
         Assert.Null(Singleton<PlayerPrefsManager>.Instance.GetServerAccountName());
         Click(Confirm + "OKBtn");
