@@ -28,6 +28,8 @@ namespace GameServer
         public string Notice = string.Empty;
         /// <summary>The boss a guild gets (an id of the client's GuildBossIdConfig) and its health.</summary>
         public int GuildBossId, GuildBossHp;
+        /// <summary>Gift codes: code -> the rewards it gives ({rewardId, rewardNum} each), once a player.</summary>
+        public JsonObject GiftCodes = new JsonObject();
         public string DataDir;
         public string Dir = AppContext.BaseDirectory;
 
@@ -56,6 +58,7 @@ namespace GameServer
                     s.GuildBossId = (int)j["guildBoss"]["bossId"];
                     s.GuildBossHp = (int)j["guildBoss"]["bossHp"];
                 }
+                if (j["giftCodes"] != null) s.GiftCodes = j["giftCodes"].AsObject();
             }
             for (int i = 0; i < args.Length; i++)
             {
