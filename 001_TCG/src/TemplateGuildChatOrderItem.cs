@@ -43,7 +43,7 @@ public class TemplateGuildChatOrderItem : TemplateBase
 
             // 判断花费与当前玩家拥有的魂是否足够
             MGUtility.GetCompt<UISprite>(gameObject, "YesButton").Gray = !isHave || isSame;
-            MGUtility.GetCompt<UIButton>(gameObject, "YesButton").enabled = isHave && !isSame;
+            MGUtility.GetCompt<UIButton>(gameObject, "YesButton").isEnabled = isHave && !isSame;
         });
 
         // The player's own offer hides the accept button.

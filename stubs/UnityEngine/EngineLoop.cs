@@ -359,7 +359,8 @@ namespace UnityEngine
         internal static AsyncOperation RequestLoadScene(string name)
         {
             s_pendingScene = name;
-            s_pendingSceneOp = new AsyncOperation();
+            // Loaded at once; it waits at 90% while its activation is held back (allowSceneActivation false).
+            s_pendingSceneOp = new AsyncOperation { progress = 0.9f };
             return s_pendingSceneOp;
         }
 
@@ -384,7 +385,7 @@ namespace UnityEngine
 
         // ---- the frame ----
         /// <summary>Runs one frame: time advances, pending Start, Update, Invoke, coroutines, LateUpdate,
-        /// end-of-frame coroutines, destroys, a requested scene load.</summary>
+        /// end-of-frame coroutines, destroys, a requested scene load (unless its activation is held back).</summary>
         public static void RunFrame()
         {
             Time.Advance(FrameDeltaTime);
@@ -415,7 +416,7 @@ namespace UnityEngine
             RunCoroutines(true);
             ProcessDestroys();
 
-            if (s_pendingScene != null)
+            if (s_pendingScene != null && s_pendingSceneOp.allowSceneActivation)
             {
                 string scene = s_pendingScene; AsyncOperation op = s_pendingSceneOp;
                 s_pendingScene = null; s_pendingSceneOp = null;
