@@ -298,11 +298,13 @@ namespace UnityEngine
         public void SetFloat(int id, float value) { m_params[Name(id)] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public float GetFloat(int id) { return Get<float>(Name(id)); }
-        public void SetInteger(string name, int value) { m_params[Remember(name)] = value; Transit(name, value); }
+        // A parameter set again to the value it holds starts no transition anew (the state it led to goes on).
+        bool Changed(string name, object value) { object v; return !m_params.TryGetValue(name, out v) || !value.Equals(v); }
+        public void SetInteger(string name, int value) { bool changed = Changed(name, value); m_params[Remember(name)] = value; if (changed) Transit(name, value); }
         public void SetInteger(int id, int value) { m_params[Name(id)] = value; }
         public int GetInteger(string name) { return Get<int>(name); }
         public int GetInteger(int id) { return Get<int>(Name(id)); }
-        public void SetBool(string name, bool value) { m_params[Remember(name)] = value; Transit(name, value); }
+        public void SetBool(string name, bool value) { bool changed = Changed(name, value); m_params[Remember(name)] = value; if (changed) Transit(name, value); }
         public void SetBool(int id, bool value) { m_params[Name(id)] = value; }
         public bool GetBool(string name) { return Get<bool>(name); }
         public bool GetBool(int id) { return Get<bool>(Name(id)); }

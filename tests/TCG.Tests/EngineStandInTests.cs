@@ -36,11 +36,12 @@ public class EngineStandInTests
             GameObject root = new GameObject("UI Root");
             root.AddComponent<UIRoot>();
             root.AddComponent<UIPanel>();
-            if (scene != "SceneLoad") return;
-            GameObject matching = new GameObject("LayoutPVPReady");
-            matching.IsPlaceholder = true;
-            matching.transform.SetParent(root.transform, false);
-            matching.AddComponent<LayoutPVPReady>();
+            Type screen = scene == "SceneLoad" ? typeof(LayoutPVPReady) : scene == "ScenePVELoad" ? typeof(LayoutPveLoadingUI) : null;
+            if (screen == null) return;
+            GameObject loading = new GameObject(screen.Name);
+            loading.IsPlaceholder = true;
+            loading.transform.SetParent(root.transform, false);
+            loading.AddComponent(screen);
         };
         s_peer = new Peer();
         Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 10001, username = "Ann", lv = 10, gold = 200 });
@@ -112,6 +113,22 @@ public class EngineStandInTests
         Assert.NotNull(matching);
         Click(MGUtility.GetObj(matching.gameObject, "BackBtn"));
         Assert.True(Frames(() => battle.Contains((int)Packet.PacketTypeC2S.C2S_STOP_PVP)));
+        NoErrors();
+    }
+
+    /// <summary>
+    /// J5: the PvE loading screen plays its wait, loads the battle scene held back, fills its bar,
+    /// plays itself out and then lets the battle scene show.
+    /// </summary>
+    [Fact]
+    public static void PveLoadingScreenLetsTheBattleSceneShowOnceItHasPlayedOut() { Isolated.Run(typeof(EngineStandInTests), nameof(PveLoadingScreenLetsTheBattleSceneShowOnceItHasPlayedOut_InOwnContext)); }
+
+    public void PveLoadingScreenLetsTheBattleSceneShowOnceItHasPlayedOut_InOwnContext()
+    {
+        Ready();
+        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_PVE_LOAD);
+        Assert.True(Frames(() => Application.loadedLevelName == "ScenePVELoad", 5));
+        Assert.True(Frames(() => Application.loadedLevelName == "SceneBattle", 200));
         NoErrors();
     }
 
