@@ -56,9 +56,9 @@ public class QuestMailTests : IDisposable
     /// <summary>
     /// Runs frames (each handing on what the socket read, and the screens' own update) until the condition holds.
     /// </summary>
-    static void Frames(Func<bool> until, int atLeast = 0)
+    static bool Frames(Func<bool> until, int atLeast = 0)
     {
-        Harness.Frames(until, 300, atLeast, () => { NetManager.Instance.Update(); Singleton<UIManager>.Instance.Update(); });
+        return Harness.Frames(until, 300, atLeast, () => { NetManager.Instance.Update(); Singleton<UIManager>.Instance.Update(); });
     }
 
     void Push(Packet.PacketTypeS2C head, IProto message, int request = 0) { m_peer.Push(head, message, request); }
@@ -254,7 +254,7 @@ public class QuestMailTests : IDisposable
         byte[] body = Expect(Packet.PacketTypeC2S.C2S_ACTIVITY_REWARD);
         Assert.Equal(101, new C2S_CommonIdInfo(body).id);
         Confirm(Packet.PacketTypeC2S.C2S_ACTIVITY_REWARD);
-        Frames(() => classes[0].GetComponentsInChildren<TemplateActivitySubItem>().Length == 1);
+        Assert.True(Frames(() => classes[0] != null && classes[0].GetComponentsInChildren<TemplateActivitySubItem>().Length == 1));
     }
 
     // ---- J18: mail ----
