@@ -30,8 +30,7 @@ public class DeckInfo
         this.nID = sData.ID;
         this.nHeroID = sData.Actor;
         this.nEquipIndex = sData.HeroEquip;
-        // Every slot is counted, including empty ones, so a zero or placeholder ID in unused slots
-        // becomes its own entry with that many copies.
+        // Empty slots (card ID 0) are not counted.
         SetCardData(sData.Card1);
         SetCardData(sData.Card2);
         SetCardData(sData.Card3);
@@ -92,6 +91,10 @@ public class DeckInfo
         if (dicDeckCard == null)
         {
             dicDeckCard = new Dictionary<int, int>();
+        }
+        if (nCardID == 0)
+        {
+            return;
         }
         int nNum = 0;
         dicDeckCard.TryGetValue(nCardID, out nNum);

@@ -374,6 +374,17 @@ public partial class NetManager : Singleton<NetManager>
                 EventManager.SendEvent(GameEvent.EventType.UI_DRAWCARD_GET_REWARD, draw);
             }
             break;
+        case Packet.PacketTypeS2C.S2C_SHOP_CARD_INFO:
+            // The card packs bought, which the shop leaves out; the last one opens (TemplateCardBagOpen).
+            g.m_havecardbag.Clear();
+            g.m_havecardbag.AddRange(((S2C_ShopCardInfo)packet.m_object).shopIndexList);
+            break;
+        case Packet.PacketTypeS2C.S2C_SHOP_CARD_REWARD:
+            // A bought pack's cards, each [id, count, split]; the shop queues the pack-opening window.
+            g.m_cardbagreward.Clear();
+            ((S2C_RewardInfo)packet.m_object).rewards.ForEach(r => g.m_cardbagreward.Add(new List<int> { r.rewardId, r.rewardNum, r.split }));
+            EventManager.SendEvent(GameEvent.EventType.UI_Buy_Card_Bag, "BuyCardBag");
+            break;
         case Packet.PacketTypeS2C.S2C_DRAW_TIME_INFO:
             {
                 // The free-draw timers of the shop's draw packs, one per pack id.

@@ -1485,6 +1485,8 @@ public class NetSender : Singleton<NetSender>
         this.RegisterConfirm(Packet.PacketTypeC2S.C2S_STAGE_REWARD, onfinish, false, Packet.PacketTypeS2C.S2C_CONNECTED, null);
         C2S_CommonIdInfo c2S_CommonIdInfo = new C2S_CommonIdInfo();
         c2S_CommonIdInfo.id = nBattleID;
+        // Asked once: the stage's reward counts as taken (IsStageAwardEnabled).
+        ModuleGIMainMenu.Instance.m_pveData.stageRewardedList.Add(nBattleID);
         Packet packet = Packet.BuildForGameServer(Packet.PacketTypeC2S.C2S_STAGE_REWARD, c2S_CommonIdInfo);
         NetManager.Instance.Send(packet, true, true);
     }
@@ -1494,6 +1496,7 @@ public class NetSender : Singleton<NetSender>
         this.RegisterConfirm(Packet.PacketTypeC2S.C2S_CHAPTER_REWARD_DAY_REWARD, onfinish, false, Packet.PacketTypeS2C.S2C_CONNECTED, null);
         C2S_CommonIdInfo c2S_CommonIdInfo = new C2S_CommonIdInfo();
         c2S_CommonIdInfo.id = nChapterID;
+        ModuleGIMainMenu.Instance.m_pveData.chapterRewardedDailyList.Add(nChapterID);
         Packet packet = Packet.BuildForGameServer(Packet.PacketTypeC2S.C2S_CHAPTER_REWARD_DAY_REWARD, c2S_CommonIdInfo);
         NetManager.Instance.Send(packet, true, true);
     }

@@ -134,6 +134,10 @@ public class TemplateDeckCell : TemplateBase
                 {
                     if (err == 0)
                     {
+                        // The shared deck lists its worn equipment; the editor holds four slots, one per equip type.
+                        List<int> worn = groupCardInfo.equips.Value;
+                        groupCardInfo.equips.Value = new List<int>() { -1, -1, -1, -1 };
+                        worn.ForEach(id => groupCardInfo.equips.Value[StaticData.ms_equipDic[id].nEquipType] = id);
                         array.UpdateNewCardGroupList();
                     }
                 });

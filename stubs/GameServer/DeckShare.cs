@@ -77,19 +77,16 @@ namespace GameServer
                     {
                         break;
                     }
+                    // Kept under the answer's head, which the login sends again.
                     Program.Store.Change(() =>
                     {
-                        if (me["collectedShows"] == null)
-                        {
-                            me["collectedShows"] = new JsonArray();
-                        }
-                        if (FindBy(me["collectedShows"], "showCardIndex", id) == null)
+                        JsonArray collected = List(Under(me, "S2C_SHOW_CARD_COLLECTION_INFO"), "collectionInfo");
+                        if (FindBy(collected, "showCardIndex", id) == null)
                         {
                             share["collectionTime"] = (int)share["collectionTime"] + 1;
-                            me["collectedShows"].AsArray().Add(new JsonObject { ["showCardIndex"] = id, ["jobId"] = share["jobId"]?.DeepClone(), ["showCardName"] = share["showCardName"]?.DeepClone() });
+                            collected.Add(new JsonObject { ["showCardIndex"] = id, ["jobId"] = share["jobId"]?.DeepClone(), ["showCardName"] = share["showCardName"]?.DeepClone() });
                         }
                     });
-                    m_answers["S2C_SHOW_CARD_COLLECTION_INFO"] = Program.Store.Read(() => new JsonObject { ["collectionInfo"] = me["collectedShows"].DeepClone() });
                     return false;
                 }
             default:

@@ -21,7 +21,7 @@ namespace GameServer
         static readonly Dictionary<string, string[]> Answers = Routes(
             "C2S_FRIEND_FIGHT_INFO=S2C_FIGHT_INFO C2S_GROUP_CARD_INFO=S2C_GROUP_CARD_INFO C2S_GROUP_CARD_DELETE=S2C_GROUP_CARD_INFO " +
             "C2S_BALANCE= C2S_BUY_VITALITY=S2C_VITALITY_INFO C2S_SWEEP=S2C_STAGE_SWEEP_REWARD C2S_RECIPE=S2C_BAG_INFO " +
-            "C2S_DRAW_REWARD_INFO=S2C_DRAW_REWARD_INFO C2S_ARENA_INFO=S2C_ARENA_INFO C2S_MAKE_CARD_INFO=S2C_OWN_CARD_INFO " +
+            "C2S_DRAW_REWARD_INFO=S2C_OWN_CARD_INFO,S2C_DRAW_REWARD_INFO C2S_ARENA_INFO=S2C_ARENA_INFO C2S_MAKE_CARD_INFO=S2C_OWN_CARD_INFO " +
             "C2S_MAIN_QUEST_REWARD=S2C_MAIN_QUEST_INFO C2S_DAILY_QUEST_REWARD=S2C_DAILY_QUEST_INFO C2S_QUEST_FINISH=S2C_DAILY_QUEST_INFO " +
             "C2S_CHALLENGE_QUEST_CHANGE=S2C_CHALLENGE_INFO C2S_FRIEND_INFO=S2C_FRIEND_INFO C2S_BUY_ELITE_COUNT=S2C_STAGE_COUNT_INFO " +
             "C2S_GET_CHAPTER_REWARD=S2C_STAGE_SCHEDULE_INFO C2S_FAVOR_INFO=S2C_FAVOR_INFO C2S_TEAM_SHOP_BUY=S2C_TEAM_SHOP_INFO " +
@@ -36,7 +36,7 @@ namespace GameServer
             "C2S_GUILD_WATCH=S2C_WATCH_GUILD_INFO C2S_GUILD_SEARCH=S2C_SEARCH_GUILD_INFO C2S_GUILD_RECOMMEND=S2C_SEARCH_GUILD_INFO " +
             "C2S_GUILD_CHAT=S2C_GUILD_INTERACTIVE_INFO C2S_GUILD_VIEW_GROUP_CARD=S2C_VIEW_GROUP_CARD C2S_GUILD_VIEW_APPLY=S2C_GUILD_VIEW_APPLY " +
             "C2S_GUILD_START_CHANGE_SOUL=S2C_CHANG_SOUL_INFO C2S_GUILD_CANCEL_CHANGE_SOUL=S2C_CHANG_SOUL_INFO C2S_GUILD_CHANGE_SOUL=S2C_CHANG_SOUL_INFO " +
-            "C2S_GUILD_PVE_INFO=S2C_GUILD_PVE_INFO C2S_BUY_GOLD=S2C_LOGIN_CHAR_INFO C2S_SHOP_BUY_CARD=S2C_SHOP_CARD_REWARD " +
+            "C2S_GUILD_PVE_INFO=S2C_GUILD_PVE_INFO C2S_BUY_GOLD=S2C_LOGIN_CHAR_INFO C2S_SHOP_BUY_CARD=S2C_SHOP_CARD_INFO,S2C_OWN_CARD_INFO,S2C_SHOP_CARD_REWARD " +
             "C2S_SIGN=S2C_SIGN_INFO C2S_SIGN_ADD=S2C_SIGN_INFO C2S_LV_REWARD=S2C_LV_REWARD_INFO C2S_GET_SEVEN_LOGIN_REWARD=S2C_LV_REWARD_INFO " +
             "C2S_STAIR_SHOP_BUY=S2C_STAIR_SHOP_INFO C2S_STAIR_SHOP_REFRESH=S2C_STAIR_SHOP_INFO C2S_RANK_INFO=S2C_RANK_INFO " +
             "C2S_APPSTORE_DEPOSIT=S2C_APPSTORE_PURCHASE " +
@@ -44,9 +44,9 @@ namespace GameServer
             "C2S_START_SHOW_CARD=S2C_SHOW_CARD_INFO C2S_SHOW_CARD_INFO=S2C_SHOW_CARD_INFO C2S_SHOW_CARD_DELETE=S2C_SHOW_CARD_INFO " +
             "C2S_SHOW_CARD_DETAIL_INFO=S2C_SHOW_CARD_DETAIL_INFO C2S_SHOW_CARD_COLLECTION=S2C_SHOW_CARD_COLLECTION_INFO " +
             "C2S_VIP_REWARD=S2C_VIP_INFO C2S_SEASON_REWARD=S2C_NEW_SEASON_CHEST_REWARD_INFO C2S_SEASON_WATCH=S2C_STAIR_INFO " +
-            "C2S_ACTIVITY_REWARD=S2C_ACTIVITY_INFO C2S_NEW_CHEST_REWARD=S2C_NEW_CHEST_REWARD_INFO C2S_STAGE_REWARD=S2C_STAIR_REWARD_INFO " +
+            "C2S_ACTIVITY_REWARD=S2C_ACTIVITY_INFO C2S_NEW_CHEST_REWARD=S2C_NEW_CHEST_REWARD_INFO C2S_STAGE_REWARD= " +
             "C2S_CHAPTER_REWARD_DAY_REWARD=S2C_CHAPTER_DAY_REWARD_INFO C2S_STAGE_BUY=S2C_STAGE_TICKET_INFO " +
-            "C2S_LIMIT_SHOP_BUY=S2C_LIMIT_SHOP_INFO C2S_LIMIT_CHEST_START=S2C_LIMIT_CHEST_INFO C2S_HERO_CHANGE_SKIN=S2C_SKIN_INFO " +
+            "C2S_LIMIT_SHOP_BUY=S2C_LIMIT_SHOP_INFO C2S_LIMIT_CHEST_START=S2C_LIMIT_CHEST_INFO C2S_HERO_CHANGE_SKIN=S2C_SKIN_INFO,S2C_FAVOR_INFO " +
             "C2S_BATTLE_SAY=S2C_BATTLE_SAY C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT=");
 
         /// <summary>
@@ -258,6 +258,7 @@ namespace GameServer
                 Remember(name, req);
                 RememberQuestMail(name, req);
                 RememberPvpFavour(name, req, type, sno);
+                RememberShopDeck(name, req);
             }
 
             string[] heads;
@@ -405,19 +406,7 @@ namespace GameServer
                     {
                         // The cards made join the player's cards (what they cost is the client's check).
                         C2S_MakeCardInfo make = (C2S_MakeCardInfo)req;
-                        JsonObject own = Under(state, "S2C_OWN_CARD_INFO");
-                        own["bInit"] = 1;
-                        if (own["cardList"] == null) own["cardList"] = new JsonArray();
-                        JsonNode card = null;
-                        foreach (JsonNode c in own["cardList"].AsArray())
-                        {
-                            if ((int)c["cardId"] == make.cardId) card = c;
-                        }
-                        if (card == null)
-                        {
-                            card = new JsonObject { ["cardId"] = make.cardId, ["num"] = 0 };
-                            own["cardList"].AsArray().Add(card);
-                        }
+                        JsonNode card = OwnCard(state, make.cardId);
                         card["num"] = (int)card["num"] + make.cardNum;
                     }
                     break;
