@@ -237,10 +237,13 @@ public class ShopDeckCampaignTests : IClassFixture<ShopDeckCampaignTests.ServerS
         Assert.Equal(new[] { "Dark deck" }, grid.GetComponentsInChildren<GroupBaseCard>().Where(c => c.gameObject.activeSelf).Select(c => c.m_groupCardData.m_strGroupName));
         Harness.Click(grid.transform.GetChild(0).gameObject, 2);
         Click("/UI Root/TemplateGroupChooseWindow(Clone)/MainWidget/OKBtn");
-        Frames(() => Requests("C2S_START_SHOW_CARD").Count == shared + 1 && EngineLoop.FindByPath(Store + "DeckScrollView/Grid/0") != null, 500);
+        // The store lists the decks shared, newest first.
+        Func<TemplateDeckShareCell> row = () => At(Store + "DeckScrollView/Grid").GetComponentsInChildren<TemplateDeckShareCell>().FirstOrDefault();
+        Frames(() => Requests("C2S_START_SHOW_CARD").Count == shared + 1 && row() != null && Text(row().transform, "TitleText") != string.Empty, 500);
         Assert.Equal("game C2S_START_SHOW_CARD {\"id\":2}", Requests("C2S_START_SHOW_CARD").Last());
-        Assert.StartsWith(Globals.Instance.m_userData.strUserName + "'s deck", Text(At(Store + "DeckScrollView/Grid/0").transform, "TitleText"));
-        Assert.Equal("Dark deck", Text(At(Store + "DeckScrollView/Grid/0").transform, "CardWigdet/NameText"));
+        // The player took no name; the new player's rank is Bronze.
+        Assert.Equal("'s deck(Bronze)", Text(row().transform, "TitleText"));
+        Assert.Equal("Dark deck", Text(row().transform, "CardWigdet/NameText"));
         NoExceptions();
         Singleton<UIManager>.Instance.DestroyUIExcept(new UIDefine.LAYOUT_TYPE[0]);
     }
