@@ -26,13 +26,10 @@ namespace GameServer
         public int TimeZone = 8;
         public int ClientVersion = 8;
         public string Notice = string.Empty;
-<<<<<<< HEAD
         /// <summary>The boss a guild gets (an id of the client's GuildBossIdConfig) and its health.</summary>
         public int GuildBossId, GuildBossHp;
-=======
         /// <summary>Gift codes: code -> the rewards it gives ({rewardId, rewardNum} each), once a player.</summary>
         public JsonObject GiftCodes = new JsonObject();
->>>>>>> h-rewards
         public string DataDir;
         public string Dir = AppContext.BaseDirectory;
 
@@ -56,15 +53,12 @@ namespace GameServer
                 if (j["timezone"] != null) s.TimeZone = (int)j["timezone"];
                 if (j["clientVersion"] != null) s.ClientVersion = (int)j["clientVersion"];
                 if (j["notice"] != null) s.Notice = (string)j["notice"];
-<<<<<<< HEAD
                 if (j["guildBoss"] != null)
                 {
                     s.GuildBossId = (int)j["guildBoss"]["bossId"];
                     s.GuildBossHp = (int)j["guildBoss"]["bossHp"];
                 }
-=======
                 if (j["giftCodes"] != null) s.GiftCodes = j["giftCodes"].AsObject();
->>>>>>> h-rewards
             }
             for (int i = 0; i < args.Length; i++)
             {
