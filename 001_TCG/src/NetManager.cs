@@ -491,6 +491,12 @@ public partial class NetManager : Singleton<NetManager>
             g.m_userData.m_stair = g.stairInfo.stair;
             g.m_userData.m_star = g.stairInfo.star;
             g.m_userData.m_stairScore = g.stairInfo.stairScore;
+            g.m_userData.oldStair = g.stairInfo.oldStair;
+            g.m_userData.m_seasonBestStair = g.stairInfo.seasonBestStair;
+            g.m_userData.m_seasonBestScore = g.stairInfo.seasonBestScore;
+            // A season ended: its review shows, and its stair chest while it is not taken.
+            g.m_userData.hasPvPReview = g.stairInfo.oldStair != 0;
+            g.m_userData.hasPickableReward = g.stairInfo.stairChest != 0;
             break;
         case Packet.PacketTypeS2C.S2C_RANK_INFO:
             g.m_RankMgr.Process((S2C_RankInfo)packet.m_object);
@@ -515,6 +521,11 @@ public partial class NetManager : Singleton<NetManager>
                 chests.winCount.Value = info.winCount;
             }
             break;
+        case Packet.PacketTypeS2C.S2C_NEW_CHEST_REWARD_INFO:
+            // A chest's cards, which the pack-opening window shows as the PvP chest's.
+            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.TreasureChestData>().rewardList.Value = ((S2C_DrawCardInfo)packet.m_object).rewards;
+            Singleton<UIManager>.Instance.AddPopupWindowData(UIDefine.POPUPWINDOW_TYPE.CARD_BAG_OPEN, new object[] { TemplateCardBagOpen.TYPE.FROM_PVP });
+            break;
         case Packet.PacketTypeS2C.S2C_ARENA_INFO:
             {
                 // The arena run: its status, hero draft and deck, then the arena screen refreshes.
@@ -529,9 +540,21 @@ public partial class NetManager : Singleton<NetManager>
                 arena.m_listHeroID.AddRange(info.heroIdList);
                 arena.m_listBaseCard.Clear();
                 info.cardList.ForEach(c => arena.m_listBaseCard.Add(new CardInGroupData(c.cardId, c.num)));
+                arena.m_cardGroupID = new int[][] { info.cardGroup1.ToArray(), info.cardGroup2.ToArray() };
                 EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_STATUS);
                 EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_CARD_GROUP);
+                if (info.status == 1)
+                {
+                    // The entry is paid: the pay window waiting for it gives way to the hero choice.
+                    EventManager.SendEvent(GameEvent.EventType.UI_SHOW_WAITING_UI);
+                }
             }
+            break;
+        case Packet.PacketTypeS2C.S2C_ARENA_REWARD_INFO:
+            // The finished run's reward, which the arena's matching view shows.
+            g.m_arenaData.m_listReward.Clear();
+            ((S2C_ArenaRewardInfo)packet.m_object).rewards.ForEach(r => g.m_arenaData.m_listReward.Add(new RewardObjectData(r.rewardId, r.rewardNum)));
+            EventManager.SendEvent(GameEvent.EventType.UI_SHOW_ARENA_REWARD);
             break;
         case Packet.PacketTypeS2C.S2C_OWN_CARD_INFO:
             g.m_userCardGroupData.Process((S2C_OwnCardInfo)packet.m_object);

@@ -8,7 +8,7 @@ namespace teltaRix
     /// Server-to-client arena run, the fields ArenaData keeps: status (0 pve, else pvp), hero id, wins,
     /// losses and best win count as varints under fields 1 to 5, the hero ids to choose from as
     /// repeated varints under field 6, and each card of the run a length-prefixed CardInfo under
-    /// field 7.
+    /// field 7, and the two groups of cards offered for the deck as repeated varints under fields 8 and 9.
     /// </summary>
     public class S2C_ArenaInfo : IProto
     {
@@ -83,6 +83,14 @@ namespace teltaRix
         public List<CardInfo> cardList { get { return m_cardList.ToList(); } set { m_cardList = value; __size = 0; } }
         public void cardList_Add(CardInfo _val) { m_cardList.Add(_val); __size = 0; }
 
+        private List<int> m_cardGroup1 = new List<int>();
+        public List<int> cardGroup1 { get { return m_cardGroup1.ToList(); } set { m_cardGroup1 = value; __size = 0; } }
+        public void cardGroup1_Add(int _val) { m_cardGroup1.Add(_val); __size = 0; }
+
+        private List<int> m_cardGroup2 = new List<int>();
+        public List<int> cardGroup2 { get { return m_cardGroup2.ToList(); } set { m_cardGroup2 = value; __size = 0; } }
+        public void cardGroup2_Add(int _val) { m_cardGroup2.Add(_val); __size = 0; }
+
 
         public S2C_ArenaInfo()
         {
@@ -135,6 +143,16 @@ namespace teltaRix
                         __size += Serializer.GetSize_Varints(v.__Size);
                         __size += v.__Size;
                     }
+                    foreach (var e in m_cardGroup1)
+                    {
+                        __size += Serializer.GetSize_Varints(0x40);
+                        __size += Serializer.GetSize_Varints(e);
+                    }
+                    foreach (var e in m_cardGroup2)
+                    {
+                        __size += Serializer.GetSize_Varints(0x48);
+                        __size += Serializer.GetSize_Varints(e);
+                    }
                 }
                 return __size;
             }
@@ -185,6 +203,16 @@ namespace teltaRix
                 Serializer.WriteVarints(bw, 0x3a);
                 Serializer.WriteVarints(bw, v.__Size);
                 v.Serialize(bw);
+            }
+            foreach (var e in m_cardGroup1)
+            {
+                Serializer.WriteVarints(bw, 0x40);
+                Serializer.WriteVarints(bw, e);
+            }
+            foreach (var e in m_cardGroup2)
+            {
+                Serializer.WriteVarints(bw, 0x48);
+                Serializer.WriteVarints(bw, e);
             }
         }
 
@@ -238,6 +266,20 @@ namespace teltaRix
                             item.Deserialize(br, len);
                             length -= len;
                             m_cardList.Add(item);
+                        }
+                        break;
+                    case 0x08:
+                        {
+                            int _val;
+                            length -= Serializer.ReadVarints(br, out _val);
+                            m_cardGroup1.Add(_val);
+                        }
+                        break;
+                    case 0x09:
+                        {
+                            int _val;
+                            length -= Serializer.ReadVarints(br, out _val);
+                            m_cardGroup2.Add(_val);
                         }
                         break;
                 }

@@ -1,6 +1,7 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): what the PvP chest,
-// arena, rank list, rank shop and favour (date) requests change in the player's state, and the answers that
-// carry it. No game rules: a choice is only recorded, a chest taken only restarts its timer.
+// arena, season, rank list, rank shop and favour (date) requests change in the player's state, and the answers
+// that carry it. No game rules: a choice is only recorded, a chest taken only restarts its timer and gives the
+// cards the player's state holds for it.
 using System;
 using System.Text.Json.Nodes;
 using teltaRix;
@@ -10,7 +11,7 @@ namespace GameServer
     public partial class Session
     {
         /// <summary>The C2S_ARENA_INFO request kinds (LayoutArenaUI and its templates).</summary>
-        const int ARENA_BUY = 1, ARENA_CHOOSE = 2, ARENA_MATCH = 3, ARENA_GIVE_UP = 4, ARENA_REWARD = 5;
+        const int ARENA_BUY = 1, ARENA_CHOOSE = 2, ARENA_REWARD = 3, ARENA_GIVE_UP = 4, ARENA_MATCH = 5;
         /// <summary>The C2S_FAVOR_INFO request kinds (TCG.ActionType).</summary>
         const int FAVOR_USE_CARD = 1;
 
@@ -31,6 +32,19 @@ namespace GameServer
                     break;
                 case "C2S_ARENA_INFO":
                     Arena(Under(state, "S2C_ARENA_INFO"), (C2S_ArenaInfo)req);
+                    if (((C2S_ArenaInfo)req).type == ARENA_REWARD)
+                    {
+                        // The run's reward, as the player's state holds it, goes out before the run's end.
+                        Send("S2C_ARENA_REWARD_INFO", type, sno, Build("S2C_ARENA_REWARD_INFO", null));
+                    }
+                    break;
+                case "C2S_SEASON_WATCH":
+                    // The ended season's review is seen; its chest once taken is gone with it.
+                    Under(state, "S2C_STAIR_INFO")["oldStair"] = 0;
+                    break;
+                case "C2S_SEASON_REWARD":
+                    Under(state, "S2C_STAIR_INFO")["stairChest"] = 0;
+                    Under(state, "S2C_STAIR_INFO")["oldStair"] = 0;
                     break;
                 case "C2S_RANK_INFO":
                     {
@@ -87,6 +101,7 @@ namespace GameServer
                 arena["heroId"] = -1;
                 arena["win"] = 0;
                 arena["fail"] = 0;
+                arena["cardList"] = new JsonArray();
                 break;
             case ARENA_CHOOSE:
                 if (arena["heroId"] == null || (int)arena["heroId"] == -1)
@@ -94,6 +109,17 @@ namespace GameServer
                     // The value is the 1-based place of the hero among those offered.
                     JsonArray offered = arena["heroIdList"] as JsonArray;
                     arena["heroId"] = offered != null && req.value >= 1 && req.value <= offered.Count ? (int)offered[req.value - 1] : req.value;
+                }
+                else
+                {
+                    // The value is the group of cards offered (1 or 2): its cards make the run's deck, which goes to matching.
+                    JsonArray cards = new JsonArray();
+                    foreach (JsonNode id in (arena[req.value == 1 ? "cardGroup1" : "cardGroup2"] as JsonArray) ?? new JsonArray())
+                    {
+                        cards.Add(new JsonObject { ["cardId"] = (int)id, ["num"] = 1 });
+                    }
+                    arena["cardList"] = cards;
+                    arena["status"] = 2;
                 }
                 break;
             case ARENA_MATCH:

@@ -237,8 +237,9 @@ namespace GameServer
                 return;
             }
 
-            string battleType;
-            if (Battles.TryGetValue(name, out battleType))
+            // The arena's start is the one battle asked by a request kind.
+            string battleType = name == "C2S_ARENA_INFO" && ((C2S_ArenaInfo)req).type == ARENA_MATCH ? "BATTLE_ARENA" : null;
+            if (battleType != null || Battles.TryGetValue(name, out battleType))
             {
                 if (m_key != null)
                 {
