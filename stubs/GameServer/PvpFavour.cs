@@ -39,10 +39,11 @@ namespace GameServer
                     }
                     break;
                 case "C2S_SEASON_WATCH":
-                    // The ended season's review is seen; its chest once taken is gone with it.
+                    // The ended season's review is seen.
                     Under(state, "S2C_STAIR_INFO")["oldStair"] = 0;
                     break;
                 case "C2S_SEASON_REWARD":
+                    // The stair chest is taken; the season's review shows after its reward.
                     Under(state, "S2C_STAIR_INFO")["stairChest"] = 0;
                     Under(state, "S2C_STAIR_INFO")["oldStair"] = 0;
                     break;
@@ -114,7 +115,7 @@ namespace GameServer
                 {
                     // The value is the group of cards offered (1 or 2): its cards make the run's deck, which goes to matching.
                     JsonArray cards = new JsonArray();
-                    foreach (JsonNode id in (arena[req.value == 1 ? "cardGroup1" : "cardGroup2"] as JsonArray) ?? new JsonArray())
+                    foreach (JsonNode id in arena[req.value == 1 ? "cardGroup1" : "cardGroup2"].AsArray())
                     {
                         cards.Add(new JsonObject { ["cardId"] = (int)id, ["num"] = 1 });
                     }
