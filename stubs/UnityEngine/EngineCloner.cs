@@ -157,6 +157,7 @@ namespace UnityEngine
             go.m_activeSelf = src.m_activeSelf;
             go.tag = src.tag; go.layer = src.layer; go.isStatic = src.isStatic;
             go.IsPlaceholder = src.IsPlaceholder;
+            go.Lacks = src.Lacks;
             go.hideFlags = src.hideFlags;
             map[src] = go;
             map[src.transform] = go.transform;

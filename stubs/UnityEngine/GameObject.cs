@@ -37,18 +37,28 @@ namespace UnityEngine
         /// a child looked up by name and a component asked for by type are created on first use.</summary>
         public bool IsPlaceholder { get; set; }
 
+        /// <summary>On a placeholder, the names of the children that the prefab lacks (a lookup of one answers null).</summary>
+        internal HashSet<string> Lacks;
+
         /// <summary>Creates a blank placeholder object (not in the scene, like a loaded prefab asset).</summary>
         public static GameObject CreatePlaceholder(string name)
         {
             GameObject go = new GameObject(name, false);
             go.IsPlaceholder = true;
             // The parts that a code walks without naming them, where the project lists them as a plain text
-            // asset PrefabTree/<name> ("path Type ..." a line; "!path" a part saved hidden; "." the prefab itself;
-            // "@x,y,z" its local position), are made at once.
+            // asset PrefabTree/<name> ("path Type ..." a line; "!path" a part saved hidden; "-path" a part the prefab
+            // lacks; "." the prefab itself; "@x,y,z" its local position), are made at once.
             List<string[]> parts = name == null ? null : EngineCloner.Rows("PrefabTree/" + name);
             if (parts != null)
                 foreach (string[] f in parts)
                 {
+                    if (f[0].StartsWith("-"))
+                    {
+                        int k = f[0].LastIndexOf('/');
+                        GameObject owner = k < 0 ? go : go.transform.Find(f[0].Substring(1, k - 1)).gameObject;
+                        (owner.Lacks = owner.Lacks ?? new HashSet<string>()).Add(f[0].Substring(k + 1).TrimStart('-'));
+                        continue;
+                    }
                     GameObject part = f[0] == "." ? go : go.transform.Find(f[0].TrimStart('!')).gameObject;
                     if (f[0].StartsWith("!")) part.SetActive(false); // a part that the prefab saves hidden
                     for (int i = 1; i < f.Length; i++)

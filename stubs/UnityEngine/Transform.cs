@@ -167,7 +167,7 @@ namespace UnityEngine
         }
 
         /// <summary>Finds a child by name or by path "a/b/c" (inactive children included). On a placeholder,
-        /// a missing child is created (as a placeholder too).</summary>
+        /// a missing child is created (as a placeholder too), unless the prefab lacks it.</summary>
         public Transform Find(string name)
         {
             if (name == null) return null;
@@ -180,7 +180,7 @@ namespace UnityEngine
                     if (c.name == part && !c.m_destroyed) { next = c; break; }
                 if (next == null)
                 {
-                    if (!t.m_gameObject.IsPlaceholder) return null;
+                    if (!t.m_gameObject.IsPlaceholder || (t.m_gameObject.Lacks != null && t.m_gameObject.Lacks.Contains(part))) return null;
                     GameObject child = new GameObject(part, false);
                     child.IsPlaceholder = true;
                     child.transform.SetParentQuiet(t);
