@@ -92,22 +92,27 @@ public class PvpChestSeasonArenaTests
     }
 
     [Fact]
-    public static void EndedSeasonShowsItsPopupAndItIsSeenOnce() { Isolated.Run(typeof(PvpChestSeasonArenaTests), nameof(EndedSeasonShowsItsPopupAndItIsSeenOnce_InOwnContext)); }
+    public static void EndedSeasonsChestShowsItsRewardsThenThePopup() { Isolated.Run(typeof(PvpChestSeasonArenaTests), nameof(EndedSeasonsChestShowsItsRewardsThenThePopup_InOwnContext)); }
 
-    public void EndedSeasonShowsItsPopupAndItIsSeenOnce_InOwnContext()
+    public void EndedSeasonsChestShowsItsRewardsThenThePopup_InOwnContext()
     {
         Ready();
         // The player chose to skip the tutorial; the main menu queues the season popup (MainUI).
         Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.PLAYER_NEW_HAND_STATE, "0", true);
         Singleton<UIManager>.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.PVP_SEASON, false, true);
         Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutRankUI);
-        Assert.True(Frames(() => Find<TemplatePVPSeason>() != null));
-        // The season that ended at Bronze (stair 9), the best of the season.
+        // The season that ended at Bronze (stair 9), the best of the season, left its stair chest.
+        Assert.True(Frames(() => Find<TemplatePVPTreasure>() != null));
         Assert.Equal(9, Globals.Instance.m_userData.oldStair);
         Assert.Equal(9, Globals.Instance.m_userData.m_seasonBestStair);
-        Click(Find<TemplatePVPSeason>().transform.Find("GetRewardBtn"));
-        Assert.True(Frames(() => Requested("C2S_SEASON_WATCH") && Globals.Instance.m_userData.oldStair == 0));
-        Assert.False(Globals.Instance.m_userData.hasPvPReview);
+        Click(Find<TemplatePVPTreasure>().transform.Find("treasureBtn"));
+        // The chest's reward, the card the player's state holds for it, in the rewards window.
+        Assert.True(Frames(() => Requested("C2S_SEASON_REWARD") && Find<TemplatePVPTreasureRewards>() != null
+            && Find<TemplatePVPTreasureRewards>().transform.Find("item/TemplatePVPRewardCard(Clone)") != null));
+        Assert.True(Frames(() => Find<TemplatePVPTreasureRewards>().GetRewardBtn.activeSelf));
+        Click(Find<TemplatePVPTreasureRewards>().GetRewardBtn);
+        Assert.True(Frames(() => Find<TemplatePVPSeason>() != null));
+        Assert.False(Globals.Instance.m_userData.hasPickableReward);
         NoErrors();
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutRankUI);
     }
