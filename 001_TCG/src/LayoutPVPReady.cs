@@ -139,14 +139,14 @@ public class  LayoutPVPReady : MonoBehaviour
 	void OnClickBack( GameObject obj )
 	{
         // Friend battles are cancelled through the social manager and return to the menu
-        // immediately via the stop event with state 0. Other modes only ask the server to stop.
+        // immediately via the stop event with state 0. Other modes return so once the server confirms the stop.
         if (BattleData.Instance.m_battleType == BATTLE_TYPE.BATTLE_FRIEND)
         {
             EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_STOP_MATCHING, new object[] { 0 });
             Globals.Instance.m_socialMgr.Net_CancelBattle(Globals.Instance.m_userData.m_nUserID);
         }
         else
-            Singleton<NetSender>.Instance.CS_ReqStopPVP();
+            Singleton<NetSender>.Instance.CS_ReqStopPVP(err => { if (err == 0) EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_STOP_MATCHING, new object[] { 0 }); });
 	}
 
 	IEnumerator LoadScene()

@@ -20,8 +20,9 @@ public class NetSender : Singleton<NetSender>
     {
     }
 
-    public void CS_ReqStopPVP()
+    public void CS_ReqStopPVP(Action<int> onConfirm = null)
     {
+        RegisterConfirm(Packet.PacketTypeC2S.C2S_STOP_PVP, onConfirm, false, Packet.PacketTypeS2C.S2C_BEGIN, null);
         Packet packet = Packet.BuildForBattleServer(Packet.PacketTypeC2S.C2S_STOP_PVP, null);
         NetManager.Instance.Send(packet, true, true);
     }
