@@ -1,10 +1,13 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): a battle on the
-// battle socket. It holds no battle rules: the sides, the opening hand, the cards drawn each round
-// and each round's mana come from the player's state (its "battle" entry, see newplayer.json) and
-// from the battle's start request; the server keeps the hand, the cards laid and the units on the
-// board, and answers each of the client's plays with the messages its code waits for.
+// battle socket. It holds no battle rules but these: each round the other side lays its deck's next
+// card, every unit on the board hits the other side's hero by its card's attack, and the battle ends
+// when a hero's life reaches 0. The sides, the opening hand, the decks and each round's mana come
+// from the player's state (its "battle" entry, see newplayer.json) and from the battle's start
+// request; the server keeps the hand, the cards laid and the units on the board, and answers each
+// of the client's plays with the messages its code waits for.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using teltaRix;
 
@@ -33,6 +36,18 @@ namespace GameServer
         readonly List<JsonObject> m_laid = new List<JsonObject>();
         readonly List<LayoutCard> m_laidCards = new List<LayoutCard>();
         readonly List<JsonObject> m_board = new List<JsonObject>();
+        readonly Queue<JsonNode> m_oppDeck = new Queue<JsonNode>();
+        readonly List<JsonObject> m_oppLaid = new List<JsonObject>();
+        readonly List<JsonObject> m_oppBoard = new List<JsonObject>();
+        int m_oppUid;
+        int m_hp;
+        int m_oppHp;
+        /// <summary>The uid of the side whose hero is left standing, once one hero's life is 0.</summary>
+        public int Winner;
+        /// <summary>The battle socket of this battle's player (a said line goes to the other player's).</summary>
+        public Session Socket;
+        /// <summary>The friend fought in a friend battle (0: none), by uid.</summary>
+        public int Foe;
         int m_round;
         int m_nextIndex;
         int m_nextFighter = 1;
@@ -149,9 +164,16 @@ namespace GameServer
                 {
                     m_deck.Enqueue(card);
                 }
+                foreach (JsonNode card in (template["oppDeck"] ?? new JsonArray()).AsArray())
+                {
+                    m_oppDeck.Enqueue(card);
+                }
                 return 0;
             });
             m_uid = (int)m_start["fighter"]["uid"];
+            m_oppUid = m_start["oppFighter"]["uid"] == null ? 0 : (int)m_start["oppFighter"]["uid"];
+            m_hp = m_start["fighter"]["hp"] == null ? 0 : (int)m_start["fighter"]["hp"];
+            m_oppHp = m_start["oppFighter"]["hp"] == null ? 0 : (int)m_start["oppFighter"]["hp"];
             m_start["handCards"] = Cards(m_hand);
             lock (Running)
             {
@@ -276,16 +298,38 @@ namespace GameServer
             m_laidCards.Clear();
         }
 
-        /// <summary>The other side laid nothing (the state holds no plays of it).</summary>
+        /// <summary>The other side lays its deck's next card on its first free place (1-6).</summary>
         public S2C_BattleLayoutEvent EnemyLayout()
         {
             m_layoutEnded = true;
-            return Build<S2C_BattleLayoutEvent>(new JsonObject());
+            JsonArray events = new JsonArray();
+            int position = 1;
+            while (m_oppBoard.Exists(u => (int)u["position"] == position)) position++;
+            if (m_oppDeck.Count > 0 && position <= 6)
+            {
+                JsonNode card = m_oppDeck.Dequeue();
+                JsonObject unit = new JsonObject
+                {
+                    ["cardId"] = (int)card["cardId"],
+                    ["fighterId"] = m_nextFighter++,
+                    ["position"] = position,
+                    ["uid"] = m_oppUid,
+                    ["hp"] = card["Def"] == null ? 0 : (int)card["Def"],
+                    ["maxHp"] = card["Def"] == null ? 0 : (int)card["Def"],
+                    ["Atk"] = card["Atk"] == null ? 0 : (int)card["Atk"],
+                };
+                m_oppLaid.Add(unit);
+                m_oppBoard.Add(unit);
+                events.Add(new JsonObject { ["cardId"] = (int)unit["cardId"], ["position"] = position, ["cardIndex"] = ++m_nextIndex });
+            }
+            return Build<S2C_BattleLayoutEvent>(new JsonObject { ["events"] = events });
         }
 
         /// <summary>
         /// The round's events: each card laid opens (BATTLE_EVENT_OPEN), as the unit that it
-        /// became; the units stay on the board.
+        /// became, and the units stay on the board; then each unit on the board hits the other
+        /// side's hero by its attack (BATTLE_EVENT_ATTACK), the player's first, until a hero's
+        /// life is 0, which ends the battle (Winner).
         /// </summary>
         public S2C_BattleEvents RoundEvents()
         {
@@ -295,15 +339,43 @@ namespace GameServer
                 JsonObject plain = unit.DeepClone().AsObject();
                 plain.Remove("card");
                 m_board.Add(plain);
+            }
+            foreach (JsonObject unit in m_laid.Concat(m_oppLaid))
+            {
+                JsonObject plain = unit.DeepClone().AsObject();
+                plain.Remove("card");
                 events.Add(new JsonObject
                 {
                     ["eventType"] = 4,
-                    ["events"] = new JsonArray(new JsonObject { ["attacker"] = m_uid + "_" + (int)unit["position"], ["battleCards"] = new JsonArray(plain.DeepClone()) }),
+                    ["events"] = new JsonArray(new JsonObject { ["attacker"] = (int)unit["uid"] + "_" + (int)unit["position"], ["battleCards"] = new JsonArray(plain) }),
                 });
             }
+            JsonArray hits = new JsonArray();
+            foreach (JsonObject unit in m_board.Concat(m_oppBoard))
+            {
+                if (Winner != 0) break;
+                bool mine = (int)unit["uid"] == m_uid;
+                int atk = (int)unit["Atk"];
+                int hp = mine ? (m_oppHp = Math.Max(0, m_oppHp - atk)) : (m_hp = Math.Max(0, m_hp - atk));
+                JsonObject hero = new JsonObject { ["position"] = 0, ["uid"] = mine ? m_oppUid : m_uid, ["hp"] = hp, ["maxHp"] = (int)m_start[mine ? "oppFighter" : "fighter"]["maxHp"], ["damage"] = -atk };
+                hits.Add(new JsonObject { ["attacker"] = (int)unit["uid"] + "_" + (int)unit["position"], ["canAtk"] = 1, ["battleCards"] = new JsonArray(hero) });
+                if (hp == 0) Winner = mine ? m_uid : m_oppUid;
+            }
+            if (hits.Count > 0) events.Add(new JsonObject { ["eventType"] = 1, ["events"] = hits });
             m_laid.Clear();
             m_laidCards.Clear();
+            m_oppLaid.Clear();
             return Build<S2C_BattleEvents>(new JsonObject { ["events"] = events });
+        }
+
+        /// <summary>A hero's life reached 0: the battle ends, the side left standing wins.</summary>
+        public S2C_BattleEnd End()
+        {
+            lock (Running)
+            {
+                Running.Remove(m_uid);
+            }
+            return Build<S2C_BattleEnd>(new JsonObject { ["winner"] = Winner });
         }
 
         /// <summary>The player gave up: the other side wins.</summary>
@@ -324,6 +396,9 @@ namespace GameServer
         {
             JsonObject start = m_start.DeepClone().AsObject();
             start["fighter"]["battleCards"] = Cards(m_board);
+            start["oppFighter"]["battleCards"] = Cards(m_oppBoard);
+            start["fighter"]["hp"] = m_hp;
+            start["oppFighter"]["hp"] = m_oppHp;
             start["handCards"] = new JsonArray();
             List<JsonObject> hand = new List<JsonObject>(m_hand);
             foreach (JsonObject unit in m_laid) hand.Add(unit["card"].AsObject());

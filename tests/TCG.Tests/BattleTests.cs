@@ -182,17 +182,18 @@ public class BattleTests : IDisposable
         // The same card again: the hand no longer holds it.
         Assert.Equal(-1, Confirmed(cb => NetSender.Instance.CS_ReqEmbattle(bd.m_nBigRound, first.m_nCardIndex, 3, 0, 0, 0, cb)));
 
-        // The layout's end: the other side laid nothing, and each card laid opens.
+        // The layout's end: the other side laid a card, each card laid opens, then the units hit.
         bool shown = false;
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_PLAY_RECORD_EMBATTLE, a => shown = true, true);
         NetSender.Instance.CS_ReqEmbattleEnd(bd.m_nBigRound);
         Assert.True(Frames(() => shown));
         Assert.Equal(GameDefine.BATTLE_STATUS.BAT_STA_PLAY_RECORD, bd.m_battleStatus);
         CliBattleEventData[] events = bd.m_queBattleEventShow.ToArray();
-        Assert.Equal(2, events.Length);
-        Assert.All(events, e => Assert.Equal(GameDefine.BATTLE_EVENT_TYPE.BATTLE_EVENT_OPEN, e.m_battleEventType));
+        Assert.Equal(4, events.Length);
+        Assert.All(events[..3], e => Assert.Equal(GameDefine.BATTLE_EVENT_TYPE.BATTLE_EVENT_OPEN, e.m_battleEventType));
         Assert.Equal(bd.m_heroData.m_nNetId + "_2", events[1].m_listBatSmallEventInfo[0].m_strAttacker);
-        Assert.Empty(bd.m_queBattleEnemyEmbattleRecord);
+        Assert.Equal(GameDefine.BATTLE_EVENT_TYPE.BATTLE_EVENT_ATTACK, events[3].m_battleEventType);
+        Assert.Single(bd.m_queBattleEnemyEmbattleRecord);
 
         // Giving up ends the battle: the other side won.
         bd.m_queBattleEventShow.Clear();
@@ -324,7 +325,7 @@ public class BattleTests : IDisposable
             Assert.Equal(0, Confirmed(cb => NetSender.Instance.CS_ReqEmbattle(bd.m_nBigRound, laid[0].m_nCardIndex, 1, 0, 0, 0, cb)));
             Assert.Equal(0, Confirmed(cb => NetSender.Instance.CS_ReqEmbattle(bd.m_nBigRound, laid[1].m_nCardIndex, 2, 0, 0, 0, cb)));
             NetSender.Instance.CS_ReqEmbattleEnd(bd.m_nBigRound);
-            Assert.True(Frames(() => bd.m_queBattleEventShow.Count == 2));
+            Assert.True(Frames(() => bd.m_queBattleEventShow.Count == 4));
             bd.m_queBattleEventShow.Clear();
             bool ended = false;
             EventManager.RegisterEvent(GameEvent.EventType.BATTLE_BAT_END, a => ended = true, true);
@@ -369,7 +370,7 @@ public class BattleTests : IDisposable
         Assert.Equal(Globals.Instance.m_userData.m_nUserID, BattleData.Instance.m_heroData.m_nNetId);
         Assert.Equal(1, BattleData.Instance.m_nBigRound);
         Assert.Equal(new[] { 10002, 10001 }, Array.ConvertAll(BattleData.Instance.m_queEmbattleReturnCardAttChange.ToArray(), c => c.cardId));
-        Assert.Equal(2, BattleData.Instance.m_queBattleEventShow.Count);
+        Assert.Equal(4, BattleData.Instance.m_queBattleEventShow.Count);
         Globals.Instance.m_isRecord = false;
         EngineLoop.RunFrames(3);
         foreach (string e in Errors()) output.WriteLine(e);
