@@ -91,6 +91,10 @@ public partial class NetManager
                 EventManager.SendEvent(GameEvent.EventType.BATTLE_BAT_END, bd.m_nBatResult);
             }
             break;
+        case Packet.PacketTypeS2C.S2C_BATTLE_SAY:
+            // The other player's line (its bubble's index), shown by the battle screen.
+            EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATTLE_SAY, ((S2C_CommonIdInfo)packet.m_object).id);
+            break;
         case Packet.PacketTypeS2C.S2C_BATTLE_RECONNECT:
             {
                 // The running battle as the server holds it: the battle scene is loaded again and

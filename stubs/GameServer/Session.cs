@@ -47,7 +47,7 @@ namespace GameServer
             "C2S_ACTIVITY_REWARD=S2C_ACTIVITY_INFO C2S_NEW_CHEST_REWARD=S2C_NEW_CHEST_REWARD_INFO C2S_STAGE_REWARD=S2C_STAIR_REWARD_INFO " +
             "C2S_CHAPTER_REWARD_DAY_REWARD=S2C_CHAPTER_DAY_REWARD_INFO C2S_STAGE_BUY=S2C_STAGE_TICKET_INFO " +
             "C2S_LIMIT_SHOP_BUY=S2C_LIMIT_SHOP_INFO C2S_LIMIT_CHEST_START=S2C_LIMIT_CHEST_INFO C2S_HERO_CHANGE_SKIN=S2C_SKIN_INFO " +
-            "C2S_BATTLE_SAY=S2C_BATTLE_SAY C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT=");
+            "C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT=");
 
         /// <summary>
         /// Requests that start a battle: answered with the battle room on this server's battle
@@ -73,6 +73,8 @@ namespace GameServer
         /// socket.
         /// </summary>
         static readonly Dictionary<string, string> Rooms = new Dictionary<string, string>();
+        /// <summary>The friend fought in a friend battle's room, by room key.</summary>
+        static readonly Dictionary<string, int> Foes = new Dictionary<string, int>();
 
         readonly TcpClient m_client;
         readonly NetworkStream m_stream;
@@ -292,7 +294,11 @@ namespace GameServer
                     error = Battle.REFUSED;
                     break;
                 }
-                battle = new Battle(m_key);
+                battle = new Battle(m_key) { Socket = this };
+                lock (Rooms)
+                {
+                    Foes.TryGetValue(((C2S_StartGame)req).roomKey ?? string.Empty, out battle.Foe);
+                }
                 Out(battle, "S2C_BATTLE_START", type, sno, battle.Start());
                 break;
             case "C2S_BATTLE_RECONNECT":
@@ -303,7 +309,18 @@ namespace GameServer
                     break;
                 }
                 m_key = battle.Key;
+                battle.Socket = this;
                 Send("S2C_BATTLE_RECONNECT", type, sno, battle.Reconnect());
+                break;
+            case "C2S_BATTLE_SAY":
+                {
+                    // A friend battle's line goes to the friend's battle socket.
+                    Battle foe = battle == null || battle.Foe == 0 ? null : Battle.OfUid(battle.Foe);
+                    if (foe != null && foe.Socket != null)
+                    {
+                        Push(foe.Socket, "S2C_BATTLE_SAY", new JsonObject { ["id"] = ((S2C_CommonIdInfo)req).id }, 0, 0);
+                    }
+                }
                 break;
             case "C2S_BATTLE_CHANGE_CARD":
             case "C2S_LAYOUT_CARD":
@@ -348,6 +365,11 @@ namespace GameServer
                 case "C2S_BATTLE_LAYOUT_END":
                     Out(battle, "S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.EnemyLayout());
                     Out(battle, "S2C_BATTLE_EVENT", type, sno, battle.RoundEvents());
+                    if (battle.Winner != 0)
+                    {
+                        Out(battle, "S2C_BATTLE_END", type, sno, battle.End());
+                        battle.Keep();
+                    }
                     break;
                 case "C2S_BATTLE_PLAY_END":
                     Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());

@@ -510,6 +510,7 @@ namespace GameServer
                     lock (Rooms)
                     {
                         Rooms[roomKey] = m_key;
+                        Foes[roomKey] = req.uid;
                     }
                     Send("S2C_BATTLE_INFO", type, sno, new S2C_BattleRoomInfo { roomId = "BATTLE_FRIEND", roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() });
                 }

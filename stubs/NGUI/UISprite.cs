@@ -6,7 +6,11 @@ public class UISprite : UIBasicSprite
     UIAtlas mAtlas;
     string mSpriteName;
 
-    public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
+    /// <summary>The sprite's atlas; a sprite of a placeholder prefab without one reads a blank atlas (its art is not shipped).</summary>
+    public UIAtlas atlas { get { return mAtlas == null && gameObject != null && gameObject.IsPlaceholder ? BlankAtlas : mAtlas; } set { mAtlas = value; } }
+
+    static UIAtlas s_blankAtlas;
+    static UIAtlas BlankAtlas { get { return s_blankAtlas != null ? s_blankAtlas : (s_blankAtlas = GameObject.CreatePlaceholder("Atlas").AddComponent<UIAtlas>()); } }
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
 
     /// <summary>False when the sprite has no atlas or no name, as nothing could be shown.</summary>
