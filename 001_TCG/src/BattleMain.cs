@@ -479,6 +479,8 @@ public class BattleMain : MonoBehaviour
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_PLAY_RECORD_EMBATTLE, new System.Action<object[]>(OnBattlePlayRecordEmbattleHandle));
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_BAT_END, new System.Action<object[]>(OnBattleEndHandle));
         EventManager.RegisterEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATSTART_PLAY_END, new System.Action<object[]>(OnUIBattlePlayRecordEmbattleHandle));
+        EventManager.RegisterEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATSTART_HERO_END, new System.Action<object[]>(OnUIBattlePlayHeroRecordHandle));
+        EventManager.RegisterEvent(GameEvent.EventType.RECORD_DELETE_HANDCARD, new System.Action<object[]>(OnRecordDeleteHandCard));
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_SHOW_GRID, new System.Action<object[]>(OnBattleShowGridHandle));
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_HIDE_GRID, new System.Action<object[]>(OnBattleHideGridHandle));
 
@@ -522,6 +524,8 @@ public class BattleMain : MonoBehaviour
         EventManager.UnRegisterEvent(GameEvent.EventType.BATTLE_PLAY_RECORD_EMBATTLE, new System.Action<object[]>(OnBattlePlayRecordEmbattleHandle));
         EventManager.UnRegisterEvent(GameEvent.EventType.BATTLE_BAT_END, new System.Action<object[]>(OnBattleEndHandle));
         EventManager.UnRegisterEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATSTART_PLAY_END, new System.Action<object[]>(OnUIBattlePlayRecordEmbattleHandle));
+        EventManager.UnRegisterEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATSTART_HERO_END, new System.Action<object[]>(OnUIBattlePlayHeroRecordHandle));
+        EventManager.UnRegisterEvent(GameEvent.EventType.RECORD_DELETE_HANDCARD, new System.Action<object[]>(OnRecordDeleteHandCard));
         EventManager.UnRegisterEvent(GameEvent.EventType.BATTLE_SHOW_GRID, new System.Action<object[]>(OnBattleShowGridHandle));
         EventManager.UnRegisterEvent(GameEvent.EventType.BATTLE_HIDE_GRID, new System.Action<object[]>(OnBattleHideGridHandle));
         EventManager.UnRegisterEvent(GameEvent.EventType.BATTLE_READY_MOVE_CARD, new System.Action<object[]>(OnCardMoveEmbattle));
@@ -1881,6 +1885,28 @@ public class BattleMain : MonoBehaviour
         }
 
 		PlayNextEnemyEmbattleRecord();
+	}
+
+	// A replay's own plays of the round (its first layout record), laid at once before the enemy's.
+	private void OnUIBattlePlayHeroRecordHandle(object[] args)
+	{
+		while (m_MonsterManager.PlayHerobattleRecord())
+		{
+		}
+		BattleRecord.Instance.m_isHeroRound = false;
+	}
+
+	// A replayed card laid leaves its side's hand (true: the hero's).
+	private void OnRecordDeleteHandCard(object[] args)
+	{
+		if ((bool)args[0])
+		{
+			m_cHero.DelHandCard((CardDataVo)args[1]);
+		}
+		else
+		{
+			m_cPlayer.DelHandCard((CardDataVo)args[1]);
+		}
 	}
 
 	//播放下个敌方怪兽的动作

@@ -45,6 +45,12 @@ public class BattleRecord : MonoBehaviour
     public bool ORDER_BATTLE_LAYOUT_EVENT;
 
     /// <summary>
+    /// Set while the player's own plays of a round wait to be laid (from their layout until the
+    /// replay screen's portraits end, UI_BATTLEMAINUI_BATSTART_HERO_END); nothing is handed on meanwhile.
+    /// </summary>
+    public bool m_isHeroRound;
+
+    /// <summary>
     /// When set, the opening hand swap being replayed is the other player's (BaseCard).
     /// </summary>
     public bool ORDER_BATTLE_CHANGE_CARD;
@@ -57,7 +63,7 @@ public class BattleRecord : MonoBehaviour
             return;
         }
         Queue<Packet> queue = Globals.Instance.record_Queue;
-        if (queue == null || queue.Count == 0 || BattleData.Instance.m_queBattleEventShow.Count > 0)
+        if (queue == null || queue.Count == 0 || BattleData.Instance.m_queBattleEventShow.Count > 0 || m_isHeroRound)
         {
             return;
         }

@@ -78,6 +78,13 @@ public partial class NetManager
                     mon.SetData(card);
                     bd.m_listBattleEnemyMon.Add(mon);
                 }
+                // A replay holds the player's own plays of each round first, as a layout of their own,
+                // laid when the replay screen's portraits have shown (UI_BATTLEMAINUI_BATSTART_HERO_END).
+                if (Globals.Instance.m_isRecord && !BattleRecord.Instance.ORDER_BATTLE_LAYOUT_EVENT)
+                {
+                    BattleRecord.Instance.m_isHeroRound = true;
+                    EventManager.SendEvent(GameEvent.EventType.BATTLE_PLAY_RECORD_HRBATTLE);
+                }
             }
             break;
         case Packet.PacketTypeS2C.S2C_BATTLE_EVENT:

@@ -995,9 +995,9 @@ public class UIManager : Singleton<UIManager>
 
     void OnBattleStartHandle(object[] args)
     {
-        // Leaves the main scene for battle loading, or forces it on reconnect, then destroys the
-        // listed layouts so they are built again after the battle.
-        if (SceneManager.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN || BattleData.Instance.m_bIsReConnect)
+        // Leaves the main scene for battle loading, or forces it on reconnect (a replay stays in its
+        // own scene), then destroys the listed layouts so they are built again after the battle.
+        if (!Globals.Instance.m_isRecord && (SceneManager.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN || BattleData.Instance.m_bIsReConnect))
             SceneManager.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_PVE_LOAD);
         UIDefine.LAYOUT_TYPE[] arrType = new UIDefine.LAYOUT_TYPE[]
 		{

@@ -298,6 +298,18 @@ namespace GameServer
             m_laidCards.Clear();
         }
 
+        /// <summary>The player's plays of the round, as a layout (for the replay).</summary>
+        public S2C_BattleLayoutEvent PlayerLayout()
+        {
+            S2C_BattleLayoutEvent layout = new S2C_BattleLayoutEvent();
+            for (int i = 0; i < m_laidCards.Count; i++)
+            {
+                LayoutCard c = m_laidCards[i];
+                layout.events_Add(new LayoutEventInfo { cardId = (int)m_laid[i]["cardId"], position = c.position, side = c.side, targetId = c.targetId, cardIndex = c.cardIndex });
+            }
+            return layout;
+        }
+
         /// <summary>The other side lays its deck's next card on its first free place (1-6).</summary>
         public S2C_BattleLayoutEvent EnemyLayout()
         {

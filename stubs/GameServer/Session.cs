@@ -146,6 +146,17 @@ namespace GameServer
         /// </summary>
         byte[] Send(string head, int requestType, int sno, IProto message)
         {
+            byte[] bytes = Frame(head, requestType, sno, message);
+            lock (this)
+            {
+                m_stream.Write(bytes, 0, bytes.Length);
+            }
+            return bytes;
+        }
+
+        /// <summary>One packet's bytes: head, the request it answers, and the message.</summary>
+        static byte[] Frame(string head, int requestType, int sno, IProto message)
+        {
             byte[] body = message == null ? new byte[0] : message.Serialize();
             int size = HEAD_SIZE + body.Length;
             byte[] bytes = new byte[2 + size];
@@ -156,10 +167,6 @@ namespace GameServer
             bytes[4] = 0;
             Buffer.BlockCopy(BitConverter.GetBytes(sno), 0, bytes, 5, 4);
             Buffer.BlockCopy(body, 0, bytes, 2 + HEAD_SIZE, body.Length);
-            lock (this)
-            {
-                m_stream.Write(bytes, 0, bytes.Length);
-            }
             return bytes;
         }
 
@@ -363,6 +370,8 @@ namespace GameServer
                     battle.RollBack();
                     break;
                 case "C2S_BATTLE_LAYOUT_END":
+                    // The replay holds the player's own plays of the round as a layout before the other side's.
+                    battle.Record(Frame("S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.PlayerLayout()));
                     Out(battle, "S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.EnemyLayout());
                     Out(battle, "S2C_BATTLE_EVENT", type, sno, battle.RoundEvents());
                     if (battle.Winner != 0)
