@@ -2188,6 +2188,11 @@ public class BattleMain : MonoBehaviour
                 {
                     StartCoroutine(ProcessBattleEnd(m_nBattleResult));
                 }
+                else if (Globals.Instance.m_isRecord)
+                {
+                    // A replay's round shown: its player hands on the next round (BattleRecord).
+                    BattleRecord.Instance.m_isShowing = false;
+                }
                 else
                 {
                     Singleton<NetSender>.Instance.CS_ReqPlayEnd(BattleData.Instance.m_nBigRound);

@@ -51,6 +51,12 @@ public class BattleRecord : MonoBehaviour
     public bool m_isHeroRound;
 
     /// <summary>
+    /// Set from a round's events handed on until the battle scene has shown them (BattleMain, where a
+    /// live battle tells the server); nothing is handed on meanwhile.
+    /// </summary>
+    public bool m_isShowing;
+
+    /// <summary>
     /// When set, the opening hand swap being replayed is the other player's (BaseCard).
     /// </summary>
     public bool ORDER_BATTLE_CHANGE_CARD;
@@ -63,13 +69,14 @@ public class BattleRecord : MonoBehaviour
             return;
         }
         Queue<Packet> queue = Globals.Instance.record_Queue;
-        if (queue == null || queue.Count == 0 || BattleData.Instance.m_queBattleEventShow.Count > 0 || m_isHeroRound)
+        if (queue == null || queue.Count == 0 || BattleData.Instance.m_queBattleEventShow.Count > 0 || m_isHeroRound || m_isShowing)
         {
             return;
         }
         Packet packet = queue.Dequeue();
         if (packet != null)
         {
+            m_isShowing = packet.m_type == (int)Packet.PacketTypeS2C.S2C_BATTLE_EVENT;
             Singleton<NetManager>.Instance.Dispatch(packet);
         }
     }

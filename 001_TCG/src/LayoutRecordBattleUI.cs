@@ -170,6 +170,8 @@ public class LayoutRecordBattleUI : UIBase
     {
         bIsShowBattleEnd = false;
         m_obj = this.gameObject;
+        // The replay scene's screen is the battle screen that the replayed battle asks for (BattleMain).
+        Singleton<UIManager>.Instance.DicComp[UIDefine.LAYOUT_TYPE.LayoutBattleMainUI] = this;
         objRollBackBtn = MGUtility.GetObj(m_obj, "Center-Left/StartRollBack");
         setBtn = MGUtility.GetObj(m_obj, "Top-Left/Set");
         friendsBtn = MGUtility.GetObj(m_obj, "Top-Left/Friends");

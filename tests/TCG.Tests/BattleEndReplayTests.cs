@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using teltaRix;
 using UnityEngine;
@@ -184,7 +185,10 @@ public class BattleEndReplayTests : IDisposable
 
         // Both plays laid on the player's side, out of the replay's hand; then the end screen.
         Func<List<CardMonster>> mine = () => new List<CardMonster>(GameObject.FindObjectsOfType<CardMonster>()).FindAll(m => m.name.StartsWith("CardMonster(Clone)_1"));
-        Assert.True(Frames(() => mine().Count == 2, 3000));
+        bool both = Frames(() => mine().Count == 2, 3000);
+        foreach (string e in Errors()) output.WriteLine(e);
+        output.WriteLine(string.Join(",", GameObject.FindObjectsOfType<CardMonster>().Select(m => m.name)));
+        Assert.True(both);
         Assert.DoesNotContain(bd.m_heroData.m_listHandCards, c => c.m_nCardId == 10001 && c.m_nCardIndex == 1);
         Assert.True(Frames(() => GameObject.Find("UI Root/LayoutRecordBattleUI/TemplateBattleEndAni") != null, 3000));
         Assert.Equal("SceneBattleRecord", Application.loadedLevelName);
