@@ -223,6 +223,7 @@ namespace GameServer
                 m_hand.Add(card);
                 fresh.Add(card);
             }
+            m_start["handCards"] = Cards(m_hand);
             return Build<S2C_BattleChangeInfo>(new JsonObject { ["handCards"] = Cards(fresh) });
         }
 

@@ -306,7 +306,7 @@ namespace GameServer
                 {
                     Foes.TryGetValue(((C2S_StartGame)req).roomKey ?? string.Empty, out battle.Foe);
                 }
-                Out(battle, "S2C_BATTLE_START", type, sno, battle.Start());
+                Send("S2C_BATTLE_START", type, sno, battle.Start());
                 break;
             case "C2S_BATTLE_RECONNECT":
                 battle = Battle.OfUid(((C2S_CommonIdInfo)req).id);
@@ -351,7 +351,10 @@ namespace GameServer
                             error = Battle.REFUSED;
                             break;
                         }
-                        Out(battle, "S2C_BATTLE_CHANGE_CARD", type, sno, changed);
+                        Send("S2C_BATTLE_CHANGE_CARD", type, sno, changed);
+                        // The replay starts from the hand kept after the swap (the cards swapped away left out).
+                        battle.Record(Frame("S2C_BATTLE_START", type, sno, battle.Start()));
+                        battle.Record(Frame("S2C_BATTLE_CHANGE_CARD", type, sno, new S2C_BattleChangeInfo()));
                         Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
                     }
                     break;

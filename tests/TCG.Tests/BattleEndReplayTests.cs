@@ -152,9 +152,9 @@ public class BattleEndReplayTests : IDisposable
     }
 
     /// <summary>
-    /// A battle of two plays is replayed in the replay scene: both cards are laid on the player's
-    /// side and leave the replay's hand, and the replay runs to its end screen in the replay's
-    /// own screen (the scene is not changed for the battle that the replay starts).
+    /// A battle of two plays (after a card swapped away) is replayed in the replay scene: both cards
+    /// are laid on the player's side, the replay's hand holds neither them nor the card swapped
+    /// away, and the replay runs to its end screen in its own screen and scene.
     /// </summary>
     [Fact]
     public static void ReplayLaysThePlaysAndRunsToItsEnd() { Isolated.Run(typeof(BattleEndReplayTests), nameof(ReplayLaysThePlaysAndRunsToItsEnd_InOwnContext)); }
@@ -162,8 +162,18 @@ public class BattleEndReplayTests : IDisposable
     public void ReplayLaysThePlaysAndRunsToItsEnd_InOwnContext()
     {
         LoggedIn();
-        BattleData bd = FirstRound();
-        Round(bd, new HashSet<int>(), 10001, 10002);
+        bool started = false;
+        EventManager.RegisterEvent(GameEvent.EventType.BATTLE_START, a => started = true, true);
+        NetSender.Instance.CS_ReqPVE(-1, 2001);
+        Assert.True(Frames(() => started));
+        BattleData bd = BattleData.Instance;
+        CardDataVo kicked = bd.m_heroData.m_listHandCards[0];
+        bd.m_heroData.m_listHandCards.Remove(kicked);
+        bd.m_listKickCards.Add(kicked);
+        NetSender.Instance.CS_ReqChangeCard(bd.m_listKickCards, e => { });
+        Assert.True(Frames(() => bd.m_nBigRound == 1));
+        HashSet<int> laid = new HashSet<int>();
+        Round(bd, laid, 10001, 10002);
         bd.m_queBattleEventShow.Clear();
         bool ended = false;
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_BAT_END, a => ended = true, true);
@@ -181,16 +191,13 @@ public class BattleEndReplayTests : IDisposable
         BattleReplayItem item = BattleReplayItem.Create(new List<KeyValuePair<int, BattleReplayMgr.BattleReplayInfo>>(listed)[0].Value, 0, null);
         EngineLoop.RunFrames(2);
         item.transform.Find("ReplayBtn").gameObject.SendMessage("OnClick");
-        Assert.True(Frames(() => GameObject.Find("UI Root/LayoutRecordBattleUI") != null && BattleMain.Instance != null));
+        Assert.True(Frames(() => BattleMain.Instance != null && BattleMain.Instance.m_MonsterManager != null));
 
-        // Both plays laid on the player's side, out of the replay's hand; then the end screen.
-        Func<List<CardMonster>> mine = () => new List<CardMonster>(GameObject.FindObjectsOfType<CardMonster>()).FindAll(m => m.name.StartsWith("CardMonster(Clone)_1"));
-        bool both = Frames(() => mine().Count == 2, 3000);
-        foreach (string e in Errors()) output.WriteLine(e);
-        output.WriteLine(string.Join(",", GameObject.FindObjectsOfType<CardMonster>().Select(m => m.name)));
-        Assert.True(both);
-        Assert.DoesNotContain(bd.m_heroData.m_listHandCards, c => c.m_nCardId == 10001 && c.m_nCardIndex == 1);
-        Assert.True(Frames(() => GameObject.Find("UI Root/LayoutRecordBattleUI/TemplateBattleEndAni") != null, 3000));
+        Func<List<MonsterObjData>> mine = () => BattleMain.Instance.m_MonsterManager.m_listObjMon.FindAll(m => m.m_bIsBelongToHero);
+        Assert.True(Frames(() => mine().Count == 2, 5000));
+        Assert.Equal(new[] { 10001, 10002 }, mine().ConvertAll(m => m.m_cardMonDataVo.m_nCardId).OrderBy(id => id).ToArray());
+        Assert.DoesNotContain(bd.m_heroData.m_listHandCards, c => c.m_nCardIndex == kicked.m_nCardIndex || laid.Contains(c.m_nCardIndex));
+        Assert.True(Frames(() => GameObject.Find("UI Root/LayoutRecordBattleUI/TemplateBattleEndAni") != null, 5000));
         Assert.Equal("SceneBattleRecord", Application.loadedLevelName);
         foreach (string e in Errors()) output.WriteLine(e);
         Assert.Empty(Errors());
