@@ -21,6 +21,11 @@ public class BattleEndReplayTests : IDisposable
     public void Dispose()
     {
         NetManager.Instance.Disconnect();
+        Globals.Instance.m_isRecord = false;
+        Globals.Instance.record_Queue = null;
+        Globals.Instance.m_userData.m_bIsLoginEnd = false;
+        // The replay scene's objects go.
+        Application.LoadLevel("SceneEmpty");
         BattleData.Instance.ReInit();
         EngineLoop.RunFrames(2);
     }
@@ -31,6 +36,17 @@ public class BattleEndReplayTests : IDisposable
 
     /// <summary>The tables, the server's stand-in, and a player logged in on its game socket.</summary>
     static void LoggedIn()
+    {
+        lock (Log) Log.Clear();
+        if (s_server == null) Ready();
+        // A login of its own for each test (each test's end drops the connection).
+        Globals.Instance.m_userData.m_nUserID = 0;
+        Assert.True(TestServer.LogIn(s_port, "battle-end-test", () => Globals.Instance.m_userData.m_nUserID != 0, 600));
+        Singleton<PlayerPrefsManager>.Instance.ReInit();
+        lock (Log) Log.Clear();
+    }
+
+    static void Ready()
     {
         Application.logMessageReceived += (text, stack, type) => { lock (Log) Log.Add(type + ": " + text + (type == LogType.Exception ? "\n" + stack : "")); };
         Harness.InGame();
@@ -65,9 +81,6 @@ public class BattleEndReplayTests : IDisposable
         };
         s_port = TestServer.FreePorts();
         s_server = TestServer.Start(s_port, line => { lock (Log) Log.Add("server: " + line); });
-        Assert.True(TestServer.LogIn(s_port, "battle-end-test", () => Globals.Instance.m_userData.m_nUserID != 0, 600));
-        Singleton<PlayerPrefsManager>.Instance.ReInit();
-        lock (Log) Log.Clear();
     }
 
     static bool Frames(Func<bool> until, int max = 600) { return Harness.Frames(until, max); }
@@ -201,7 +214,6 @@ public class BattleEndReplayTests : IDisposable
         Assert.Equal("SceneBattleRecord", Application.loadedLevelName);
         foreach (string e in Errors()) output.WriteLine(e);
         Assert.Empty(Errors());
-        Globals.Instance.m_isRecord = false;
     }
 
     /// <summary>

@@ -361,7 +361,7 @@ public class BattleTests : IDisposable
         {
             Packet.PacketTypeS2C.S2C_BATTLE_START, Packet.PacketTypeS2C.S2C_BATTLE_CHANGE_CARD, Packet.PacketTypeS2C.S2C_START_LAYOUT,
             Packet.PacketTypeS2C.S2C_LAYOUT_RETURN, Packet.PacketTypeS2C.S2C_LAYOUT_RETURN, Packet.PacketTypeS2C.S2C_BATTLE_LAYOUT_EVENT,
-            Packet.PacketTypeS2C.S2C_BATTLE_EVENT, Packet.PacketTypeS2C.S2C_BATTLE_END,
+            Packet.PacketTypeS2C.S2C_BATTLE_LAYOUT_EVENT, Packet.PacketTypeS2C.S2C_BATTLE_EVENT, Packet.PacketTypeS2C.S2C_BATTLE_END,
         }, Array.ConvertAll(packets, p => (Packet.PacketTypeS2C)p.m_type));
 
         // Handed on one at a time, as the replay hands them (BattleRecord).
