@@ -374,6 +374,17 @@ public partial class NetManager : Singleton<NetManager>
                 EventManager.SendEvent(GameEvent.EventType.UI_DRAWCARD_GET_REWARD, draw);
             }
             break;
+        case Packet.PacketTypeS2C.S2C_SHOP_CARD_INFO:
+            // The card packs bought, which the shop leaves out; the last one opens (TemplateCardBagOpen).
+            g.m_havecardbag.Clear();
+            g.m_havecardbag.AddRange(((S2C_ShopCardInfo)packet.m_object).shopIndexList);
+            break;
+        case Packet.PacketTypeS2C.S2C_SHOP_CARD_REWARD:
+            // A bought pack's cards, each [id, count, split]; the shop queues the pack-opening window.
+            g.m_cardbagreward.Clear();
+            ((S2C_RewardInfo)packet.m_object).rewards.ForEach(r => g.m_cardbagreward.Add(new List<int> { r.rewardId, r.rewardNum, r.split }));
+            EventManager.SendEvent(GameEvent.EventType.UI_Buy_Card_Bag, "BuyCardBag");
+            break;
         case Packet.PacketTypeS2C.S2C_DRAW_TIME_INFO:
             {
                 // The free-draw timers of the shop's draw packs, one per pack id.
@@ -392,9 +403,10 @@ public partial class NetManager : Singleton<NetManager>
             g.m_socialMgr.ProcessFriendInfo((S2C_FriendInfo)packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_WATCH_FRIEND:
-            // The guild's member view reads the watched player from PlayerWatchData.
+            // The guild's member view reads the watched player from PlayerWatchData, the rank list's row from RankMgr.
             TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerWatchData>(), packet.m_object);
             g.m_socialMgr.ProcessFriendDetail((S2C_WatchInfo)packet.m_object);
+            g.m_RankMgr.ProcessPlayerDetail((S2C_WatchInfo)packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_CHAT_INFO:
             g.m_socialMgr.ProcessChat((S2C_ChatInfo)packet.m_object);
@@ -427,7 +439,20 @@ public partial class NetManager : Singleton<NetManager>
             });
             break;
         case Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO:
-            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>().AddChatContent(((S2C_GuildInteractiveInfo)packet.m_object).interactiveList.ConvertAll(chat => (TCG.IDataModule)TCG.InjectDataFiller.Fill(new TCG.GuildInteractiveData(), chat)).ToArray());
+            {
+                // A challenge that names its opponent is over (taken, or withdrawn: the poster
+                // itself) and leaves the chat; the player's own challenge open greys the Battle button.
+                TCG.PlayerGuildModule playerGuild = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>();
+                List<TCG.GuildInteractiveData> chats = ((S2C_GuildInteractiveInfo)packet.m_object).interactiveList.ConvertAll(chat => TCG.InjectDataFiller.Fill(new TCG.GuildInteractiveData(), chat));
+                Predicate<TCG.GuildInteractiveData> over = chat => chat.rtype.Value == (int)TCG.GuildInteractiveData.RTYPE.BATTLE && chat.oppUid.Value != 0;
+                chats.FindAll(chat => chat.rtype.Value == (int)TCG.GuildInteractiveData.RTYPE.BATTLE && chat.uid.Value == g.m_userData.m_nUserID).ForEach(chat => playerGuild.selfChallengeStatus.Value = over(chat) ? 0 : 1);
+                playerGuild.RemoveChatContent(chats.FindAll(over).ToArray());
+                playerGuild.AddChatContent(chats.FindAll(chat => !over(chat)).ToArray());
+            }
+            break;
+        case Packet.PacketTypeS2C.S2C_GUILD_VIEW_APPLY:
+            // The players asking to join, which the leader's recruit list shows.
+            TCG.InjectDataFiller.Fill(TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>(), packet.m_object);
             break;
         case Packet.PacketTypeS2C.S2C_CHANG_SOUL_INFO:
             {
@@ -471,6 +496,17 @@ public partial class NetManager : Singleton<NetManager>
         case Packet.PacketTypeS2C.S2C_SEVEN_DEPOSIT_INFO:
             g.m_AdvanceRewardMgr.Process((S2C_SevenDepositInfo)packet.m_object);
             break;
+        case Packet.PacketTypeS2C.S2C_CDKEY_REWARD_INFO:
+            // A gift code's rewards, for the exchange window that sent the code.
+            EventManager.SendEvent(GameEvent.EventType.UI_SHOW_EXCHANGE_REWARD, ((S2C_CdKeyRewardInfo)packet.m_object).rewards.ConvertAll(r => new RewardObjectData(r.rewardId, r.rewardNum)));
+            break;
+        case Packet.PacketTypeS2C.S2C_LIMIT_CHEST_INFO:
+            {
+                // The shop's limited chest: its pack id, and its end time once it has started.
+                S2C_LimitChestInfo chest = (S2C_LimitChestInfo)packet.m_object;
+                g.SetLimitChestInfo(chest.limitChest, chest.chestEndTime);
+            }
+            break;
         case Packet.PacketTypeS2C.S2C_MAIL_INFO:
             g.m_MailMgr.ProcessMailInfo((S2C_MailInfo)packet.m_object);
             break;
@@ -491,6 +527,12 @@ public partial class NetManager : Singleton<NetManager>
             g.m_userData.m_stair = g.stairInfo.stair;
             g.m_userData.m_star = g.stairInfo.star;
             g.m_userData.m_stairScore = g.stairInfo.stairScore;
+            g.m_userData.oldStair = g.stairInfo.oldStair;
+            g.m_userData.m_seasonBestStair = g.stairInfo.seasonBestStair;
+            g.m_userData.m_seasonBestScore = g.stairInfo.seasonBestScore;
+            // A season ended: its review shows, and its stair chest while it is not taken.
+            g.m_userData.hasPvPReview = g.stairInfo.oldStair != 0;
+            g.m_userData.hasPickableReward = g.stairInfo.stairChest != 0;
             break;
         case Packet.PacketTypeS2C.S2C_RANK_INFO:
             g.m_RankMgr.Process((S2C_RankInfo)packet.m_object);
@@ -515,6 +557,11 @@ public partial class NetManager : Singleton<NetManager>
                 chests.winCount.Value = info.winCount;
             }
             break;
+        case Packet.PacketTypeS2C.S2C_NEW_CHEST_REWARD_INFO:
+            // A chest's cards, which the pack-opening window shows as the PvP chest's.
+            TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.TreasureChestData>().rewardList.Value = ((S2C_DrawCardInfo)packet.m_object).rewards;
+            Singleton<UIManager>.Instance.AddPopupWindowData(UIDefine.POPUPWINDOW_TYPE.CARD_BAG_OPEN, new object[] { TemplateCardBagOpen.TYPE.FROM_PVP });
+            break;
         case Packet.PacketTypeS2C.S2C_ARENA_INFO:
             {
                 // The arena run: its status, hero draft and deck, then the arena screen refreshes.
@@ -529,9 +576,21 @@ public partial class NetManager : Singleton<NetManager>
                 arena.m_listHeroID.AddRange(info.heroIdList);
                 arena.m_listBaseCard.Clear();
                 info.cardList.ForEach(c => arena.m_listBaseCard.Add(new CardInGroupData(c.cardId, c.num)));
+                arena.m_cardGroupID = new int[][] { info.cardGroup1.ToArray(), info.cardGroup2.ToArray() };
                 EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_STATUS);
                 EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_CARD_GROUP);
+                if (info.status == 1)
+                {
+                    // The entry is paid: the pay window waiting for it gives way to the hero choice.
+                    EventManager.SendEvent(GameEvent.EventType.UI_SHOW_WAITING_UI);
+                }
             }
+            break;
+        case Packet.PacketTypeS2C.S2C_ARENA_REWARD_INFO:
+            // The finished run's reward, which the arena's matching view shows.
+            g.m_arenaData.m_listReward.Clear();
+            ((S2C_ArenaRewardInfo)packet.m_object).rewards.ForEach(r => g.m_arenaData.m_listReward.Add(new RewardObjectData(r.rewardId, r.rewardNum)));
+            EventManager.SendEvent(GameEvent.EventType.UI_SHOW_ARENA_REWARD);
             break;
         case Packet.PacketTypeS2C.S2C_OWN_CARD_INFO:
             g.m_userCardGroupData.Process((S2C_OwnCardInfo)packet.m_object);
@@ -555,10 +614,17 @@ public partial class NetManager : Singleton<NetManager>
             });
             break;
         case Packet.PacketTypeS2C.S2C_SHOW_CARD_DETAIL_INFO:
+        case Packet.PacketTypeS2C.S2C_VIEW_GROUP_CARD:
             {
-                // A shared deck, shown by the deck display in the mode its opener set.
-                teltaRix.GroupCardInfo deck = ((S2C_ShowCardDetailInfo)packet.m_object).groupCardInfo;
+                // A shared deck, shown by the deck display in the mode its opener set (a guild
+                // member's deck: the guild's share).
+                S2C_GuildViewGroupCardInfo member = packet.m_object as S2C_GuildViewGroupCardInfo;
+                teltaRix.GroupCardInfo deck = member != null ? member.groupCardInfo : ((S2C_ShowCardDetailInfo)packet.m_object).groupCardInfo;
                 TCG.DeckDetailData detail = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>();
+                if (member != null)
+                {
+                    detail.deckType.Value = (int)TCG.DeckDetailData.DeckType.GuildShare;
+                }
                 detail.cardList.Value = new List<TCG.DeckCardData>();
                 foreach (teltaRix.CardInfo c in deck.cardList)
                 {
