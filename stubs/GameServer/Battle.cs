@@ -15,6 +15,11 @@ namespace GameServer
 {
     public class Battle
     {
+        /// <summary>The shipped CardConfig rows, by card id: a unit's attack and life.</summary>
+        static readonly Dictionary<int, tcgData.CardConfig> CardRows = Session.Table<tcgData.CardConfig>().ToDictionary(c => c.ID);
+
+        static tcgData.CardConfig Row(JsonNode card) { return CardRows[(int)card["cardId"]]; }
+
         /// <summary>Confirm error of a play that the battle cannot take (a card not in the hand).</summary>
         public const int REFUSED = -1;
 
@@ -275,9 +280,9 @@ namespace GameServer
                 ["fighterId"] = m_nextFighter++,
                 ["position"] = req.position,
                 ["uid"] = m_uid,
-                ["hp"] = card["Def"] == null ? 0 : (int)card["Def"],
-                ["maxHp"] = card["Def"] == null ? 0 : (int)card["Def"],
-                ["Atk"] = card["Atk"] == null ? 0 : (int)card["Atk"],
+                ["hp"] = Row(card).Def,
+                ["maxHp"] = Row(card).Def,
+                ["Atk"] = Row(card).Atk,
             };
             unit["card"] = card;
             m_laid.Add(unit);
@@ -327,9 +332,9 @@ namespace GameServer
                     ["fighterId"] = m_nextFighter++,
                     ["position"] = position,
                     ["uid"] = m_oppUid,
-                    ["hp"] = card["Def"] == null ? 0 : (int)card["Def"],
-                    ["maxHp"] = card["Def"] == null ? 0 : (int)card["Def"],
-                    ["Atk"] = card["Atk"] == null ? 0 : (int)card["Atk"],
+                    ["hp"] = Row(card).Def,
+                    ["maxHp"] = Row(card).Def,
+                    ["Atk"] = Row(card).Atk,
                 };
                 m_oppLaid.Add(unit);
                 m_oppBoard.Add(unit);

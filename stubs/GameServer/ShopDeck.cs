@@ -17,7 +17,7 @@ namespace GameServer
         const int NORMAL_SINGLE_CARDNUM_MAX = 22;
 
         /// <summary>The rows of a config table as the client ships it (copied beside the program).</summary>
-        static List<T> Table<T>()
+        internal static List<T> Table<T>()
         {
             using (FileStream s = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "ClientProto", typeof(T).Name + ".protodata")))
             {
