@@ -127,7 +127,9 @@ public class PvpChestSeasonArenaTests
         Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.CHOSE_CARD && arena.transform.Find("MainWidget/CardChoseGroupGrid").childCount == 2));
         Assert.Equal(new[] { 10003, 10004, 10005, 10006, 10007 }, Globals.Instance.m_arenaData.m_cardGroupID[1]);
         Click(arena.transform.Find("MainWidget/CardChoseGroupGrid/TemplateChoseCardGroup1/ChoseBtn"));
-        Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.MATCHING_BATTLE));
+        Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.MATCHING_BATTLE && arena.transform.Find("TemplateMatcingArena") != null));
+        // The matching view has started (it finds the arena's animator when it starts).
+        Harness.Frames(() => false, 5);
         return arena;
     }
 
