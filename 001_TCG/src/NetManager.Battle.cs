@@ -78,6 +78,13 @@ public partial class NetManager
                     mon.SetData(card);
                     bd.m_listBattleEnemyMon.Add(mon);
                 }
+                // A replay holds the player's own plays of each round first, as a layout of their own,
+                // laid when the replay screen's portraits have shown (UI_BATTLEMAINUI_BATSTART_HERO_END).
+                if (Globals.Instance.m_isRecord && !BattleRecord.Instance.ORDER_BATTLE_LAYOUT_EVENT)
+                {
+                    BattleRecord.Instance.m_isHeroRound = true;
+                    EventManager.SendEvent(GameEvent.EventType.BATTLE_PLAY_RECORD_HRBATTLE);
+                }
             }
             break;
         case Packet.PacketTypeS2C.S2C_BATTLE_EVENT:
@@ -90,6 +97,10 @@ public partial class NetManager
                 bd.m_nBatResult = info.winner == bd.m_heroData.m_nNetId ? 1 : 0;
                 EventManager.SendEvent(GameEvent.EventType.BATTLE_BAT_END, bd.m_nBatResult);
             }
+            break;
+        case Packet.PacketTypeS2C.S2C_BATTLE_SAY:
+            // The other player's line (its bubble's index), shown by the battle screen.
+            EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_BATTLE_SAY, ((S2C_CommonIdInfo)packet.m_object).id);
             break;
         case Packet.PacketTypeS2C.S2C_BATTLE_RECONNECT:
             {

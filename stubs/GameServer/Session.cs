@@ -47,7 +47,7 @@ namespace GameServer
             "C2S_ACTIVITY_REWARD=S2C_ACTIVITY_INFO C2S_NEW_CHEST_REWARD=S2C_NEW_CHEST_REWARD_INFO C2S_STAGE_REWARD= " +
             "C2S_CHAPTER_REWARD_DAY_REWARD=S2C_CHAPTER_DAY_REWARD_INFO C2S_STAGE_BUY=S2C_STAGE_TICKET_INFO " +
             "C2S_LIMIT_SHOP_BUY=S2C_LIMIT_SHOP_INFO C2S_LIMIT_CHEST_START=S2C_LIMIT_CHEST_INFO C2S_HERO_CHANGE_SKIN=S2C_SKIN_INFO,S2C_FAVOR_INFO " +
-            "C2S_BATTLE_SAY=S2C_BATTLE_SAY C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT=");
+            "C2S_STAGE_LIMIT_REWARD= C2S_BIND_ACCOUNT=");
 
         /// <summary>
         /// Requests that start a battle: answered with the battle room on this server's battle
@@ -73,6 +73,8 @@ namespace GameServer
         /// socket.
         /// </summary>
         static readonly Dictionary<string, string> Rooms = new Dictionary<string, string>();
+        /// <summary>The friend fought in a friend battle's room, by room key.</summary>
+        static readonly Dictionary<string, int> Foes = new Dictionary<string, int>();
 
         readonly TcpClient m_client;
         readonly NetworkStream m_stream;
@@ -144,6 +146,17 @@ namespace GameServer
         /// </summary>
         byte[] Send(string head, int requestType, int sno, IProto message)
         {
+            byte[] bytes = Frame(head, requestType, sno, message);
+            lock (this)
+            {
+                m_stream.Write(bytes, 0, bytes.Length);
+            }
+            return bytes;
+        }
+
+        /// <summary>One packet's bytes: head, the request it answers, and the message.</summary>
+        static byte[] Frame(string head, int requestType, int sno, IProto message)
+        {
             byte[] body = message == null ? new byte[0] : message.Serialize();
             int size = HEAD_SIZE + body.Length;
             byte[] bytes = new byte[2 + size];
@@ -154,10 +167,6 @@ namespace GameServer
             bytes[4] = 0;
             Buffer.BlockCopy(BitConverter.GetBytes(sno), 0, bytes, 5, 4);
             Buffer.BlockCopy(body, 0, bytes, 2 + HEAD_SIZE, body.Length);
-            lock (this)
-            {
-                m_stream.Write(bytes, 0, bytes.Length);
-            }
             return bytes;
         }
 
@@ -295,8 +304,12 @@ namespace GameServer
                     error = Battle.REFUSED;
                     break;
                 }
-                battle = new Battle(m_key);
-                Out(battle, "S2C_BATTLE_START", type, sno, battle.Start());
+                battle = new Battle(m_key) { Socket = this };
+                lock (Rooms)
+                {
+                    Foes.TryGetValue(((C2S_StartGame)req).roomKey ?? string.Empty, out battle.Foe);
+                }
+                Send("S2C_BATTLE_START", type, sno, battle.Start());
                 break;
             case "C2S_BATTLE_RECONNECT":
                 battle = Battle.OfUid(((C2S_CommonIdInfo)req).id);
@@ -306,7 +319,18 @@ namespace GameServer
                     break;
                 }
                 m_key = battle.Key;
+                battle.Socket = this;
                 Send("S2C_BATTLE_RECONNECT", type, sno, battle.Reconnect());
+                break;
+            case "C2S_BATTLE_SAY":
+                {
+                    // A friend battle's line goes to the friend's battle socket.
+                    Battle foe = battle == null || battle.Foe == 0 ? null : Battle.OfUid(battle.Foe);
+                    if (foe != null && foe.Socket != null)
+                    {
+                        Push(foe.Socket, "S2C_BATTLE_SAY", new JsonObject { ["id"] = ((S2C_CommonIdInfo)req).id }, 0, 0);
+                    }
+                }
                 break;
             case "C2S_BATTLE_CHANGE_CARD":
             case "C2S_LAYOUT_CARD":
@@ -330,7 +354,10 @@ namespace GameServer
                             error = Battle.REFUSED;
                             break;
                         }
-                        Out(battle, "S2C_BATTLE_CHANGE_CARD", type, sno, changed);
+                        Send("S2C_BATTLE_CHANGE_CARD", type, sno, changed);
+                        // The replay starts from the hand kept after the swap (the cards swapped away left out).
+                        battle.Record(Frame("S2C_BATTLE_START", type, sno, battle.Start()));
+                        battle.Record(Frame("S2C_BATTLE_CHANGE_CARD", type, sno, new S2C_BattleChangeInfo()));
                         Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
                     }
                     break;
@@ -349,8 +376,15 @@ namespace GameServer
                     battle.RollBack();
                     break;
                 case "C2S_BATTLE_LAYOUT_END":
+                    // The replay holds the player's own plays of the round as a layout before the other side's.
+                    battle.Record(Frame("S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.PlayerLayout()));
                     Out(battle, "S2C_BATTLE_LAYOUT_EVENT", type, sno, battle.EnemyLayout());
                     Out(battle, "S2C_BATTLE_EVENT", type, sno, battle.RoundEvents());
+                    if (battle.Winner != 0)
+                    {
+                        Out(battle, "S2C_BATTLE_END", type, sno, battle.End());
+                        battle.Keep();
+                    }
                     break;
                 case "C2S_BATTLE_PLAY_END":
                     Out(battle, "S2C_START_LAYOUT", type, sno, battle.NextRound());
