@@ -15,10 +15,15 @@ namespace GameServer
 {
     public class Battle
     {
-        /// <summary>The shipped CardConfig rows, by card id: a unit's attack and life.</summary>
-        static readonly Dictionary<int, tcgData.CardConfig> CardRows = Session.Table<tcgData.CardConfig>().ToDictionary(c => c.ID);
-
-        static tcgData.CardConfig Row(JsonNode card) { return CardRows[(int)card["cardId"]]; }
+        /// <summary>A card laid as a unit of that side: its attack and life from the card's shipped CardConfig row.</summary>
+        JsonObject Unit(JsonNode card, int position, int uid)
+        {
+            tcgData.CardConfig row = Session.Table<tcgData.CardConfig>().Find(c => c.ID == (int)card["cardId"]);
+            return new JsonObject
+            {
+                ["cardId"] = row.ID, ["fighterId"] = m_nextFighter++, ["position"] = position, ["uid"] = uid, ["hp"] = row.Def, ["maxHp"] = row.Def, ["Atk"] = row.Atk,
+            };
+        }
 
         /// <summary>Confirm error of a play that the battle cannot take (a card not in the hand).</summary>
         public const int REFUSED = -1;
@@ -274,16 +279,7 @@ namespace GameServer
             }
             m_hand.Remove(card);
             m_played.Add((int)card["cardId"]);
-            JsonObject unit = new JsonObject
-            {
-                ["cardId"] = (int)card["cardId"],
-                ["fighterId"] = m_nextFighter++,
-                ["position"] = req.position,
-                ["uid"] = m_uid,
-                ["hp"] = Row(card).Def,
-                ["maxHp"] = Row(card).Def,
-                ["Atk"] = Row(card).Atk,
-            };
+            JsonObject unit = Unit(card, req.position, m_uid);
             unit["card"] = card;
             m_laid.Add(unit);
             LayoutCard laid = new LayoutCard { cardIndex = req.cardIndex, position = req.position, side = req.side, targetId = req.targetId };
@@ -326,16 +322,7 @@ namespace GameServer
             if (m_oppDeck.Count > 0 && position <= 6)
             {
                 JsonNode card = m_oppDeck.Dequeue();
-                JsonObject unit = new JsonObject
-                {
-                    ["cardId"] = (int)card["cardId"],
-                    ["fighterId"] = m_nextFighter++,
-                    ["position"] = position,
-                    ["uid"] = m_oppUid,
-                    ["hp"] = Row(card).Def,
-                    ["maxHp"] = Row(card).Def,
-                    ["Atk"] = Row(card).Atk,
-                };
+                JsonObject unit = Unit(card, position, m_oppUid);
                 m_oppLaid.Add(unit);
                 m_oppBoard.Add(unit);
                 events.Add(new JsonObject { ["cardId"] = (int)unit["cardId"], ["position"] = position, ["cardIndex"] = ++m_nextIndex });
@@ -399,11 +386,8 @@ namespace GameServer
         /// <summary>The player gave up: the other side wins.</summary>
         public S2C_BattleEnd GiveUp()
         {
-            lock (Running)
-            {
-                Running.Remove(m_uid);
-            }
-            return Build<S2C_BattleEnd>(new JsonObject { ["winner"] = (int)m_start["oppFighter"]["uid"] });
+            Winner = m_oppUid;
+            return End();
         }
 
         /// <summary>

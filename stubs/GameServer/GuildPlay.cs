@@ -79,22 +79,10 @@ namespace GameServer
                     {
                         return NOT_FOUND;
                     }
-                    bool joins = answer.agree == 1 && GuildOf(other) == null;
-                    Program.Store.Change(() =>
+                    Program.Store.Change(() => RemoveId(guild, "applies", answer.uid));
+                    if (answer.agree == 1 && GuildOf(other) == null)
                     {
-                        RemoveId(guild, "applies", answer.uid);
-                        if (joins)
-                        {
-                            guild["members"].AsArray().Add(new JsonObject { ["uid"] = answer.uid, ["power"] = MEMBER });
-                            other["guildId"] = (int)guild["guildId"];
-                        }
-                    });
-                    if (joins)
-                    {
-                        TellGuild(guild, type, sno);
-                        Session joined = OnlineOf(answer.uid);
-                        Push(joined, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), 0, 0);
-                        joined?.PushTrades(guild, 0, 0);
+                        JoinGuild(guild, other, OnlineOf(answer.uid), type, sno);
                     }
                     return 0;
                 }
@@ -130,15 +118,8 @@ namespace GameServer
                     {
                         return NOT_FOUND;
                     }
-                    foreach (Session s in new[] { peer, this })
-                    {
-                        string roomKey = Guid.NewGuid().ToString("N");
-                        lock (Rooms)
-                        {
-                            Rooms[roomKey] = s.m_key;
-                        }
-                        s.Send("S2C_BATTLE_INFO", s == this ? type : 0, s == this ? sno : 0, new S2C_BattleRoomInfo { roomId = "BATTLE_FRIEND", roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() });
-                    }
+                    peer.SendRoom("BATTLE_FRIEND", 0, 0, 0);
+                    SendRoom("BATTLE_FRIEND", 0, type, sno);
                     return 0;
                 }
             }

@@ -141,6 +141,18 @@ namespace GameServer
             m_client.Close();
         }
 
+        /// <summary>A battle room of that kind for this player on the battle socket (foe: the friend fought, 0 none).</summary>
+        void SendRoom(string battleType, int foe, int type, int sno)
+        {
+            string roomKey = Guid.NewGuid().ToString("N");
+            lock (Rooms)
+            {
+                Rooms[roomKey] = m_key;
+                Foes[roomKey] = foe;
+            }
+            Send("S2C_BATTLE_INFO", type, sno, new S2C_BattleRoomInfo { roomId = battleType, roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() });
+        }
+
         /// <summary>
         /// Writes one packet: head, the request it answers, and the message; gives its bytes.
         /// </summary>
@@ -254,13 +266,7 @@ namespace GameServer
                 {
                     Battle.Remember(m_key, req);
                 }
-                string roomKey = Guid.NewGuid().ToString("N");
-                lock (Rooms)
-                {
-                    Rooms[roomKey] = m_key;
-                }
-                S2C_BattleRoomInfo room = new S2C_BattleRoomInfo { roomId = battleType, roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() };
-                Send("S2C_BATTLE_INFO", type, sno, room);
+                SendRoom(battleType, 0, type, sno);
             }
 
             if (m_key != null)

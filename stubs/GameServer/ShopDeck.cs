@@ -16,12 +16,19 @@ namespace GameServer
         /// <summary>GlobalConfig's row of the copies of a card kept; a card beyond them comes split.</summary>
         const int NORMAL_SINGLE_CARDNUM_MAX = 22;
 
-        /// <summary>The rows of a config table as the client ships it (copied beside the program).</summary>
-        internal static List<T> Table<T>()
+        /// <summary>The rows of a config table as the client ships it (copied beside the program), read once.</summary>
+        internal static List<T> Table<T>() { return TableRows<T>.Rows; }
+
+        static class TableRows<T>
         {
-            using (FileStream s = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "ClientProto", typeof(T).Name + ".protodata")))
+            internal static readonly List<T> Rows = Read();
+
+            static List<T> Read()
             {
-                return new tcgData_proto_ConfigSerializer0().DeserializeItems<T>(s, ProtoBuf.PrefixStyle.Base128, 1).ToList();
+                using (FileStream s = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "ClientProto", typeof(T).Name + ".protodata")))
+                {
+                    return new tcgData_proto_ConfigSerializer0().DeserializeItems<T>(s, ProtoBuf.PrefixStyle.Base128, 1).ToList();
+                }
             }
         }
 

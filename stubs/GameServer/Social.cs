@@ -198,14 +198,7 @@ namespace GameServer
                         error = GuildPlay(me, name, req, type, sno);
                         break;
                     }
-                    Program.Store.Change(() =>
-                    {
-                        guild["members"].AsArray().Add(new JsonObject { ["uid"] = m_uid, ["power"] = MEMBER });
-                        me["guildId"] = (int)guild["guildId"];
-                    });
-                    TellGuild(guild, type, sno);
-                    Push(this, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), type, sno);
-                    PushTrades(guild, type, sno);
+                    JoinGuild(guild, me, this, type, sno);
                 }
                 break;
             case "C2S_GUILD_EXIT":
@@ -418,6 +411,21 @@ namespace GameServer
         }
 
         /// <summary>The guild's rune trade offers, to a member who logs in or joins.</summary>
+        /// <summary>The player joins the guild as a member: the members online are told, and the player (online: joined)
+        /// gets the guild's chat and trades.</summary>
+        void JoinGuild(JsonObject guild, JsonObject player, Session joined, int type, int sno)
+        {
+            Program.Store.Change(() =>
+            {
+                guild["members"].AsArray().Add(new JsonObject { ["uid"] = Uid(player), ["power"] = MEMBER });
+                player["guildId"] = (int)guild["guildId"];
+            });
+            TellGuild(guild, type, sno);
+            int t = joined == this ? type : 0, n = joined == this ? sno : 0;
+            Push(joined, "S2C_GUILD_INTERACTIVE_INFO", Program.Store.Read(() => new JsonObject { ["interactiveList"] = guild["chat"].DeepClone() }), t, n);
+            joined?.PushTrades(guild, t, n);
+        }
+
         void PushTrades(JsonObject guild, int type, int sno)
         {
             Push(this, "S2C_CHANG_SOUL_INFO", Program.Store.Read(() =>
@@ -554,13 +562,7 @@ namespace GameServer
                     {
                         Challenges.Remove(m_uid);
                     }
-                    string roomKey = Guid.NewGuid().ToString("N");
-                    lock (Rooms)
-                    {
-                        Rooms[roomKey] = m_key;
-                        Foes[roomKey] = req.uid;
-                    }
-                    Send("S2C_BATTLE_INFO", type, sno, new S2C_BattleRoomInfo { roomId = "BATTLE_FRIEND", roomKey = roomKey, ip = "127.0.0.1", port = Program.Settings.BattlePort.ToString() });
+                    SendRoom("BATTLE_FRIEND", req.uid, type, sno);
                 }
                 break;
             }
