@@ -71,6 +71,49 @@ public static class Harness
         if (GameObject.Find("UI Root") == null) new GameObject("UI Root").AddComponent<UIRoot>();
     }
 
+    /// <summary>
+    /// The start scene's objects, then the config tables as start-up loads them (once a process: another
+    /// test class may have loaded them already); logged in, in the main scene, as the screens are opened
+    /// there; the game socket's server side, after some frames (each handing on what the socket read, and
+    /// the screens' own update).
+    /// </summary>
+    public static Peer LoggedInScreens()
+    {
+        if (GameObject.Find("/UI Root") == null)
+        {
+            new GameObject("UI Root").AddComponent<UIRoot>();
+        }
+        Globals globals = Globals.Instance != null ? Globals.Instance : new GameObject("GlobalObject").AddComponent<Globals>();
+        globals.enabled = false;
+        // The sounds are set up on the Globals object before the tables, as start-up does.
+        Singleton<SoundManager>.Instance.Initialize(globals.gameObject);
+        if (StaticData.ms_dicMessageInfo.Count == 0)
+        {
+            Assert.True(LoadTables());
+        }
+        globals.m_userData.m_bIsLoginEnd = true;
+        globals.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
+        globals.m_bIsPlayMainUIAniEnd = true;
+        Peer peer = new Peer();
+        Frames(() => false, 300, 3, () => { NetManager.Instance.Update(); Singleton<UIManager>.Instance.Update(); });
+        return peer;
+    }
+
+    /// <summary>The screens and pop-ups go, as a restart clears them; the game socket closes.</summary>
+    public static void ClearScreens(Peer peer)
+    {
+        List<Transform> shown = new List<Transform>();
+        foreach (Transform t in GameObject.Find("/UI Root").transform)
+        {
+            shown.Add(t);
+        }
+        shown.ForEach(t => UnityEngine.Object.DestroyImmediate(t.gameObject));
+        Singleton<UIManager>.Instance.Clear(true);
+        EngineLoop.RunFrame();
+        peer.Dispose();
+        NetSender.Instance.Reset();
+    }
+
     /// <summary>Keeps the engine's log messages of these types (text and stack) in the list.</summary>
     public static void KeepLog(List<string> log, params LogType[] types)
     {

@@ -14,44 +14,9 @@ public class QuestMailTests : IDisposable
 {
     readonly Peer m_peer;
 
-    public QuestMailTests()
-    {
-        // The start scene's objects, then the config tables as start-up loads them (once a
-        // process: another test class may have loaded them already).
-        if (GameObject.Find("/UI Root") == null)
-        {
-            new GameObject("UI Root").AddComponent<UIRoot>();
-        }
-        Globals globals = Globals.Instance != null ? Globals.Instance : new GameObject("GlobalObject").AddComponent<Globals>();
-        globals.enabled = false;
-        // The sounds are set up on the Globals object before the tables, as start-up does.
-        Singleton<SoundManager>.Instance.Initialize(globals.gameObject);
-        if (StaticData.ms_dicMessageInfo.Count == 0)
-        {
-            Assert.True(LoadTables());
-        }
-        // Logged in, in the main scene, as the screens are opened there.
-        globals.m_userData.m_bIsLoginEnd = true;
-        globals.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
-        globals.m_bIsPlayMainUIAniEnd = true;
-        m_peer = new Peer();
-        Frames(() => false, 3);
-    }
+    public QuestMailTests() { m_peer = LoggedInScreens(); }
 
-    public void Dispose()
-    {
-        // The screens and pop-ups go, as a restart clears them.
-        List<Transform> shown = new List<Transform>();
-        foreach (Transform t in GameObject.Find("/UI Root").transform)
-        {
-            shown.Add(t);
-        }
-        shown.ForEach(t => UnityEngine.Object.DestroyImmediate(t.gameObject));
-        Singleton<UIManager>.Instance.Clear(true);
-        EngineLoop.RunFrame();
-        m_peer.Dispose();
-        NetSender.Instance.Reset();
-    }
+    public void Dispose() { ClearScreens(m_peer); }
 
     /// <summary>
     /// Runs frames (each handing on what the socket read, and the screens' own update) until the condition holds.

@@ -14,39 +14,9 @@ public class RewardsGiftTests : IDisposable
 {
     readonly Peer m_peer;
 
-    public RewardsGiftTests()
-    {
-        if (GameObject.Find("/UI Root") == null)
-        {
-            new GameObject("UI Root").AddComponent<UIRoot>();
-        }
-        Globals globals = Globals.Instance != null ? Globals.Instance : new GameObject("GlobalObject").AddComponent<Globals>();
-        globals.enabled = false;
-        Singleton<SoundManager>.Instance.Initialize(globals.gameObject);
-        if (StaticData.ms_dicMessageInfo.Count == 0)
-        {
-            Assert.True(LoadTables());
-        }
-        globals.m_userData.m_bIsLoginEnd = true;
-        globals.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
-        globals.m_bIsPlayMainUIAniEnd = true;
-        m_peer = new Peer();
-        Frames(() => false, 3);
-    }
+    public RewardsGiftTests() { m_peer = LoggedInScreens(); }
 
-    public void Dispose()
-    {
-        List<Transform> shown = new List<Transform>();
-        foreach (Transform t in GameObject.Find("/UI Root").transform)
-        {
-            shown.Add(t);
-        }
-        shown.ForEach(t => UnityEngine.Object.DestroyImmediate(t.gameObject));
-        Singleton<UIManager>.Instance.Clear(true);
-        EngineLoop.RunFrame();
-        m_peer.Dispose();
-        NetSender.Instance.Reset();
-    }
+    public void Dispose() { ClearScreens(m_peer); }
 
     static void Frames(Func<bool> until, int atLeast = 0)
     {
