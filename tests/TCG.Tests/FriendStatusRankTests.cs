@@ -16,23 +16,10 @@ using static Harness;
 /// child process: the client is one player, and a second player (Bob) speaks on the game socket as
 /// its client would, since the client's managers are one per process.
 /// </summary>
-public class FriendStatusRankTests : IClassFixture<FriendStatusRankTests.ServerStop>
+public class FriendStatusRankTests
 {
     readonly ITestOutputHelper output;
     public FriendStatusRankTests(ITestOutputHelper o) { output = o; }
-
-    /// <summary>Stops the server when the class's tests are done.</summary>
-    public class ServerStop : IDisposable
-    {
-        public void Dispose()
-        {
-            if (s_server == null) return;
-            NetManager.Instance.Disconnect();
-            try { s_server.Kill(); } catch (InvalidOperationException) { }
-            s_server.Dispose();
-            s_server = null;
-        }
-    }
 
     /// <summary>A player on the server's game socket without a client: its requests written, the server's messages read.</summary>
     sealed class OtherPlayer : IDisposable

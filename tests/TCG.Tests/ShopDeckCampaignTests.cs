@@ -13,23 +13,10 @@ using static Harness;
 /// J5 stage rewards: the screens opened as the program opens them, driven by clicks, against the game
 /// server's stand-in run as a child process on free loopback ports.
 /// </summary>
-public class ShopDeckCampaignTests : IClassFixture<ShopDeckCampaignTests.ServerStop>
+public class ShopDeckCampaignTests
 {
     readonly ITestOutputHelper output;
     public ShopDeckCampaignTests(ITestOutputHelper o) { output = o; }
-
-    /// <summary>Stops the server when the class's tests are done.</summary>
-    public class ServerStop : IDisposable
-    {
-        public void Dispose()
-        {
-            if (s_server == null) return;
-            NetManager.Instance.Disconnect();
-            try { s_server.Kill(); } catch (InvalidOperationException) { }
-            s_server.Dispose();
-            s_server = null;
-        }
-    }
 
     static readonly List<string> Log = new List<string>();
     static readonly List<string> Sent = new List<string>();

@@ -14,25 +14,10 @@ using static Harness;
 /// J15 shop and J16 purchase, deposit and VIP: the screens opened as the code opens them, driven
 /// by clicks, against the game server's stand-in run as a child process on free loopback ports.
 /// </summary>
-public class ShopPurchaseTests : IClassFixture<ShopPurchaseTests.ServerStop>
+public class ShopPurchaseTests
 {
     readonly ITestOutputHelper output;
     public ShopPurchaseTests(ITestOutputHelper o) { output = o; }
-
-    /// <summary>Stops the server when the class's tests are done.</summary>
-    public class ServerStop : IDisposable
-    {
-        public void Dispose()
-        {
-            if (s_server == null) return;
-            NetManager.Instance.Disconnect();
-            try { s_server.Kill(); } catch (InvalidOperationException) { }
-            s_server.Dispose();
-            s_server = null;
-            s_port = 0;
-            s_ready = false;
-        }
-    }
 
     static readonly List<string> Log = new List<string>();
     static readonly List<string> Sent = new List<string>();
