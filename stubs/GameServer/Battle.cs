@@ -56,8 +56,8 @@ namespace GameServer
         public int Winner;
         /// <summary>The battle socket of this battle's player (a said line goes to the other player's).</summary>
         public Session Socket;
-        /// <summary>The friend fought in a friend battle (0: none), by uid.</summary>
-        public int Foe;
+        /// <summary>The other player fought in a friend or guild battle (0: none), by uid.</summary>
+        public readonly int Foe;
         int m_round;
         int m_nextIndex;
         int m_nextFighter = 1;
@@ -140,12 +140,15 @@ namespace GameServer
 
         /// <summary>
         /// A new battle of the player under key, from the player's state and the battle's start
-        /// request: the enemy is the boss that the request names.
+        /// request: the enemy is the boss that the request names, or in a friend or guild battle the
+        /// other player (foe), by its uid and name.
         /// </summary>
-        public Battle(string key)
+        public Battle(string key, int foe)
         {
             Key = key;
+            Foe = foe;
             JsonObject state = Program.Store.Player(key);
+            JsonObject other = foe == 0 ? null : Program.Store.PlayerOfUid(foe);
             object request;
             lock (Requests)
             {
@@ -163,6 +166,11 @@ namespace GameServer
                 if (deck != null && deck.bossId != 0)
                 {
                     opp["uid"] = deck.bossId;
+                }
+                if (other != null)
+                {
+                    opp["uid"] = foe;
+                    opp["name"] = (string)other["S2C_LOGIN_CHAR_INFO"]["username"] ?? string.Empty;
                 }
                 m_start = new JsonObject { ["fighter"] = fighter.DeepClone(), ["oppFighter"] = opp.DeepClone(), ["noChange"] = template["noChange"] == null ? 0 : (int)template["noChange"] };
                 m_layout = (template["layout"] ?? new JsonObject()).AsObject().DeepClone().AsObject();

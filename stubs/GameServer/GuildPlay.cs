@@ -2,7 +2,8 @@
 // members do together. The guild's boss (from the settings, kept in the guild), the applications
 // to a guild that does not take members at once, the decks shown in the guild's chat, and the
 // challenges posted there: started, withdrawn, or taken by a member (both then given a battle
-// room, as a friend's challenge does). No rules beyond these: no costs, rewards or limits.
+// room against each other, as a friend's challenge does; a challenge with no deck, the deck
+// chooser's Back, is refused). No rules beyond these: no costs, rewards or limits.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -104,6 +105,11 @@ namespace GameServer
                     return 0;
                 }
             case "C2S_GUILD_START_CHALLENGE":
+                // The deck chooser's Back (-1) names no deck: no challenge.
+                if (((C2S_CommonIdInfo)req).id < 0)
+                {
+                    return NOT_FOUND;
+                }
                 CloseChallenge(guild, m_uid, null, 0, 0);
                 PostGuild(guild, Entry(me, guild, BATTLE, e => e["chat"] = string.Empty), true, type, sno);
                 return 0;
@@ -114,12 +120,12 @@ namespace GameServer
                 {
                     int poster = ((C2S_GuildChallenge)req).oppUid;
                     Session peer = OnlineOf(poster);
-                    if (poster == m_uid || peer == null || !CloseChallenge(guild, poster, me, type, sno))
+                    if (((C2S_GuildChallenge)req).deckId < 0 || poster == m_uid || peer == null || !CloseChallenge(guild, poster, me, type, sno))
                     {
                         return NOT_FOUND;
                     }
-                    peer.SendRoom("BATTLE_FRIEND", 0, 0, 0);
-                    SendRoom("BATTLE_FRIEND", 0, type, sno);
+                    peer.SendRoom("BATTLE_FRIEND", m_uid, 0, 0);
+                    SendRoom("BATTLE_FRIEND", poster, type, sno);
                     return 0;
                 }
             }

@@ -73,7 +73,7 @@ namespace GameServer
         /// socket.
         /// </summary>
         static readonly Dictionary<string, string> Rooms = new Dictionary<string, string>();
-        /// <summary>The friend fought in a friend battle's room, by room key.</summary>
+        /// <summary>The other player fought in a friend or guild battle's room, by room key.</summary>
         static readonly Dictionary<string, int> Foes = new Dictionary<string, int>();
 
         readonly TcpClient m_client;
@@ -141,7 +141,7 @@ namespace GameServer
             m_client.Close();
         }
 
-        /// <summary>A battle room of that kind for this player on the battle socket (foe: the friend fought, 0 none).</summary>
+        /// <summary>A battle room of that kind for this player on the battle socket (foe: the other player fought, 0 none).</summary>
         void SendRoom(string battleType, int foe, int type, int sno)
         {
             string roomKey = Guid.NewGuid().ToString("N");
@@ -310,10 +310,13 @@ namespace GameServer
                     error = Battle.REFUSED;
                     break;
                 }
-                battle = new Battle(m_key) { Socket = this };
-                lock (Rooms)
                 {
-                    Foes.TryGetValue(((C2S_StartGame)req).roomKey ?? string.Empty, out battle.Foe);
+                    int foe;
+                    lock (Rooms)
+                    {
+                        Foes.TryGetValue(((C2S_StartGame)req).roomKey ?? string.Empty, out foe);
+                    }
+                    battle = new Battle(m_key, foe) { Socket = this };
                 }
                 Send("S2C_BATTLE_START", type, sno, battle.Start());
                 break;
@@ -330,7 +333,7 @@ namespace GameServer
                 break;
             case "C2S_BATTLE_SAY":
                 {
-                    // A friend battle's line goes to the friend's battle socket.
+                    // A friend or guild battle's line goes to the other player's battle socket.
                     Battle foe = battle == null || battle.Foe == 0 ? null : Battle.OfUid(battle.Foe);
                     if (foe != null && foe.Socket != null)
                     {

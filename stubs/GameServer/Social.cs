@@ -1,9 +1,11 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): friends and guilds.
 // Who asked whom, who is whose friend, the guilds with their members and chat, kept in the
-// players' state and in the shared data; the players online are told at once. No game rules (no
-// limits, costs or ranks beyond the founder's).
+// players' state and in the shared data; the players online are told at once. The rank lists are
+// the players held, from their states. No game rules (no limits, costs or ranks beyond the
+// founder's).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using teltaRix;
 
@@ -124,6 +126,20 @@ namespace GameServer
                     });
                     return false;
                 }
+            case "C2S_RANK_INFO":
+                {
+                    // The players held, as their states hold them, ordered as the list asks: level (1), cards (2), ladder (3).
+                    int kind = ((C2S_CommonIdInfo)req).id;
+                    JsonArray rows = Program.Store.Read(() =>
+                    {
+                        IEnumerable<JsonObject> all = Program.Store.AllPlayers().Select(RankJson);
+                        all = kind == 1 ? all.OrderByDescending(r => (int)r["lv"]) : kind == 2 ? all.OrderByDescending(r => (int)r["cardNum"])
+                            : kind == 3 ? all.OrderByDescending(r => (int)r["stairScore"]).ThenBy(r => (int)r["stair"]).ThenByDescending(r => (int)r["star"]) : Enumerable.Empty<JsonObject>();
+                        return new JsonArray(all.ToArray());
+                    });
+                    Push(this, "S2C_RANK_INFO", new JsonObject { ["rankList"] = rows }, type, sno);
+                }
+                break;
             case "C2S_GUILD_CREATE":
                 {
                     C2S_GuildCreateInfo create = (C2S_GuildCreateInfo)req;
@@ -689,6 +705,19 @@ namespace GameServer
 
         /// <summary>When the player last left (kept by SocialLogout); never left: now.</summary>
         static int LastTime(JsonObject p) { return p["lastTime"] == null ? Now() : (int)p["lastTime"]; }
+
+        /// <summary>A player's row of the rank lists: its level, its cards (copies) and its ladder place.</summary>
+        static JsonObject RankJson(JsonObject p)
+        {
+            JsonNode stair = p["S2C_STAIR_INFO"];
+            int cards = 0;
+            foreach (JsonNode c in p["S2C_OWN_CARD_INFO"]?["cardList"]?.AsArray() ?? new JsonArray()) cards += (int)c["num"];
+            return new JsonObject
+            {
+                ["uid"] = Uid(p), ["name"] = Name(p), ["lv"] = Num(p, "lv", 1), ["cardNum"] = cards,
+                ["stair"] = (int?)stair?["stair"] ?? 0, ["star"] = (int?)stair?["star"] ?? 0, ["stairScore"] = (int?)stair?["stairScore"] ?? 0,
+            };
+        }
 
         static JsonObject ApplyJson(JsonObject p)
         {

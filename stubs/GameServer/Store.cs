@@ -1,6 +1,7 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): the accounts and
 // each player's state, which starts as newplayer.json and takes what the player sends.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.Json.Nodes;
 
@@ -153,6 +154,19 @@ namespace GameServer
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The states of all the players held.
+        /// </summary>
+        public List<JsonObject> AllPlayers()
+        {
+            lock (m_lock)
+            {
+                List<JsonObject> all = new List<JsonObject>();
+                foreach (var kv in Players) all.Add(kv.Value.AsObject());
+                return all;
+            }
         }
 
         /// <summary>
