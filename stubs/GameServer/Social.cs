@@ -128,13 +128,15 @@ namespace GameServer
                 }
             case "C2S_RANK_INFO":
                 {
-                    // The players held, as their states hold them, ordered as the list asks: level (1), cards (2), ladder (3).
+                    // The players held, as their states hold them, ordered as the list asks: level (1), cards (2), ladder (3); no guild list.
                     int kind = ((C2S_CommonIdInfo)req).id;
                     JsonArray rows = Program.Store.Read(() =>
                     {
                         IEnumerable<JsonObject> all = Program.Store.AllPlayers().Select(RankJson);
-                        all = kind == 1 ? all.OrderByDescending(r => (int)r["lv"]) : kind == 2 ? all.OrderByDescending(r => (int)r["cardNum"])
-                            : kind == 3 ? all.OrderByDescending(r => (int)r["stairScore"]).ThenBy(r => (int)r["stair"]).ThenByDescending(r => (int)r["star"]) : Enumerable.Empty<JsonObject>();
+                        all = kind == 1 ? all.OrderByDescending(r => (int)r["lv"])
+                            : kind == 2 ? all.OrderByDescending(r => (int)r["cardNum"])
+                            : kind == 3 ? all.OrderByDescending(r => (int)r["stairScore"]).ThenBy(r => (int)r["stair"]).ThenByDescending(r => (int)r["star"])
+                            : Enumerable.Empty<JsonObject>();
                         return new JsonArray(all.ToArray());
                     });
                     Push(this, "S2C_RANK_INFO", new JsonObject { ["rankList"] = rows }, type, sno);
