@@ -256,7 +256,8 @@ namespace UnityEngine
         /// <summary>
         /// The transitions of the controller, where the project ships them as a plain text asset
         /// AnimatorController/&lt;controller name&gt; ("parameter value layer state" a line: setting the
-        /// parameter to the value plays the state on that layer; "* *" names the state a layer enters first); none otherwise.
+        /// parameter to the value plays the state on that layer; the state's name is the rest of the line, spaces
+        /// included; "* *" names the state a layer enters first); none otherwise.
         /// </summary>
         void Transit(string param, object value)
         {
@@ -264,11 +265,11 @@ namespace UnityEngine
             {
                 RuntimeAnimatorController c = runtimeAnimatorController;
                 List<string[]> rows = c == null ? null : EngineCloner.Rows("AnimatorController/" + Owner() + c.name) ?? EngineCloner.Rows("AnimatorController/" + c.name);
-                m_transitions = rows == null ? new string[0][] : rows.FindAll(f => f.Length == 4).ToArray();
+                m_transitions = rows == null ? new string[0][] : rows.FindAll(f => f.Length >= 4).ToArray();
             }
             string v = value is bool ? ((bool)value ? "true" : "false") : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             foreach (string[] t in m_transitions)
-                if (t[0] == param && t[1] == v) Play(t[3], int.Parse(t[2]), 0f);
+                if (t[0] == param && t[1] == v) Play(string.Join(" ", t, 3, t.Length - 3), int.Parse(t[2]), 0f);
         }
         public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
@@ -344,7 +345,8 @@ namespace UnityEngine
         public void SetLayerWeight(int layerIndex, float weight) { }
         public int GetLayerIndex(string layerName) { return 0; }
         public string GetLayerName(int layerIndex) { return "Base Layer"; }
-        public void Rebind() { m_layerState.Clear(); m_layerStart.Clear(); }
+        // Rebind returns the animator to its defaults: no state played, no parameter set.
+        public void Rebind() { m_layerState.Clear(); m_layerStart.Clear(); m_params.Clear(); }
         public void Update(float deltaTime) { }
         public void StopPlayback() { }
         public void StartPlayback() { }
