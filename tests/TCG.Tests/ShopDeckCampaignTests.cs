@@ -113,6 +113,7 @@ public class ShopDeckCampaignTests
     {
         Ready();
         GameObject shop = OpenShop();
+        Frames(() => Named(shop, "CardShopBuy_201") != null, 500);
         Harness.Click(Named(Named(shop, "CardShopBuy_201"), "Fram"));
         Harness.Click(Named(Named(shop, "TemplateCheckBuyUI(Clone)"), "BuyByGold"));
         Frames(() => Globals.Instance.m_cardbagreward.Count > 0, 500);
