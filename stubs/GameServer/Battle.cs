@@ -58,6 +58,8 @@ namespace GameServer
         public Session Socket;
         /// <summary>The other player fought in a friend or guild battle (0: none), by uid.</summary>
         public readonly int Foe;
+        /// <summary>The request that started this battle (C2S_START_PVE's deck and stage, the arena's start), null for one started otherwise.</summary>
+        public readonly object Request;
         int m_round;
         int m_nextIndex;
         int m_nextFighter = 1;
@@ -152,8 +154,9 @@ namespace GameServer
             object request;
             lock (Requests)
             {
-                Requests.TryGetValue(key, out request);
+                Requests.Remove(key, out request);
             }
+            Request = request;
             Program.Store.Read(() =>
             {
                 JsonObject template = (state["battle"] ?? new JsonObject()).DeepClone().AsObject();

@@ -3,7 +3,9 @@
 // that carry it. No game rules: a choice is only recorded, a chest taken only restarts its timer and gives the
 // cards the player's state holds for it.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using tcgData;
 using teltaRix;
 
 namespace GameServer
@@ -87,6 +89,24 @@ namespace GameServer
                     break;
                 }
             });
+        }
+
+        /// <summary>The fails that end an arena run; a run over has this status, and its reward can be taken.</summary>
+        const int ARENA_FAILS = 3, ARENA_OVER = 3;
+
+        /// <summary>
+        /// An arena battle's end counts as a win or a fail of the run; at the third fail, or at the
+        /// wins of the last arena level (the client's LevelTexture rows, one per win count), the run is over.
+        /// </summary>
+        static void ArenaEnded(JsonObject arena, bool won)
+        {
+            string counted = won ? "win" : "fail";
+            arena[counted] = (arena[counted] == null ? 0 : (int)arena[counted]) + 1;
+            List<LevelTexture> levels = Table<LevelTexture>();
+            if ((arena["fail"] != null && (int)arena["fail"] >= ARENA_FAILS) || (arena["win"] != null && (int)arena["win"] >= levels[levels.Count - 1].ID))
+            {
+                arena["status"] = ARENA_OVER;
+            }
         }
 
         /// <summary>

@@ -34,6 +34,12 @@ namespace GameServer
         /// <summary>How long a limited chest is offered once started.</summary>
         const int LIMIT_CHEST_SECONDS = 24 * 3600;
         const int GIFT_CODE_REFUSED = 1;
+        /// <summary>
+        /// Confirm error of a reward or buy whose count refuses it (an activity below its count, a
+        /// chapter's reward taken, an offer with no buys left); the request changes nothing.
+        /// </summary>
+        const int REFUSED_COUNT = 1;
+        int m_refused;
 
         /// <summary>
         /// A gift code that the server knows and the player has not used: its rewards are the
@@ -131,8 +137,15 @@ namespace GameServer
                     break;
                 case "C2S_ACTIVITY_REWARD":
                     {
-                        // The activity whose gift was taken leaves the player's list.
+                        // The activity whose gift was taken leaves the player's list; one whose
+                        // count (num) is below its maxNum is refused.
                         JsonArray list = List(Under(state, "S2C_ACTIVITY_INFO"), "activityList");
+                        JsonNode activity = FindBy(list, "activityId", ((C2S_CommonIdInfo)req).id);
+                        if (activity != null && (activity["num"] == null ? 0 : (int)activity["num"]) < (activity["maxNum"] == null ? 0 : (int)activity["maxNum"]))
+                        {
+                            m_refused = REFUSED_COUNT;
+                            break;
+                        }
                         for (int i = list.Count - 1; i >= 0; i--)
                         {
                             if ((int)list[i]["activityId"] == ((C2S_CommonIdInfo)req).id)

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using teltaRix;
@@ -277,7 +278,8 @@ namespace GameServer
                 RememberShopDeck(name, req);
             }
 
-            int error = name == "C2S_CDKEY_REWARD_INFO" && m_key != null ? GiftCode((C2S_CdKeyInfo)req) : 0;
+            int error = name == "C2S_CDKEY_REWARD_INFO" && m_key != null ? GiftCode((C2S_CdKeyInfo)req) : m_refused;
+            m_refused = 0;
             string[] heads;
             if (error == 0 && Answers.TryGetValue(name, out heads))
             {
@@ -393,6 +395,7 @@ namespace GameServer
                     {
                         Out(battle, "S2C_BATTLE_END", type, sno, battle.End());
                         battle.Keep();
+                        Ended(battle);
                     }
                     break;
                 case "C2S_BATTLE_PLAY_END":
@@ -401,6 +404,7 @@ namespace GameServer
                 default:
                     Out(battle, "S2C_BATTLE_END", type, sno, battle.GiveUp());
                     battle.Keep();
+                    Ended(battle);
                     break;
                 }
                 break;
@@ -415,6 +419,48 @@ namespace GameServer
         void Out(Battle battle, string head, int requestType, int sno, IProto message)
         {
             battle.Record(Send(head, requestType, sno, message));
+        }
+
+        /// <summary>The campaign's stages: BattleEntryConfig rows of this type, which the PVE screen counts by their stage number.</summary>
+        const int STAGE_CAMPAIGN = 2;
+
+        /// <summary>
+        /// A battle's end kept in the player's progress, which the game socket is told: a campaign
+        /// stage won (the stage of C2S_START_PVE) is passed when it is further on than the stage
+        /// passed; an arena battle counts in the run.
+        /// </summary>
+        void Ended(Battle battle)
+        {
+            JsonObject state = Program.Store.Player(m_key);
+            int uid = 0;
+            string head = null;
+            JsonNode progress = null;
+            Program.Store.Change(() =>
+            {
+                uid = (int)state["S2C_LOGIN_CHAR_INFO"]["uid"];
+                C2S_BattleDeck deck = battle.Request as C2S_BattleDeck;
+                if (battle.Request is C2S_ArenaInfo)
+                {
+                    ArenaEnded(Under(state, "S2C_ARENA_INFO"), battle.Winner == uid);
+                    head = "S2C_ARENA_INFO";
+                }
+                else if (deck != null && battle.Winner == uid)
+                {
+                    JsonObject schedule = Under(state, "S2C_STAGE_SCHEDULE_INFO");
+                    tcgData.BattleEntryConfig stage = Table<tcgData.BattleEntryConfig>().Find(s => s.ID == deck.bossId && s.Type == STAGE_CAMPAIGN);
+                    tcgData.BattleEntryConfig passed = schedule["stageId"] == null ? null : Table<tcgData.BattleEntryConfig>().Find(s => s.ID == (int)schedule["stageId"]);
+                    if (stage != null && (passed == null || stage.StageNumber > passed.StageNumber))
+                    {
+                        schedule["stageId"] = stage.ID;
+                        head = "S2C_STAGE_SCHEDULE_INFO";
+                    }
+                }
+                progress = head == null ? null : state[head].DeepClone();
+            });
+            if (head != null)
+            {
+                Push(OnlineOf(uid), head, progress, 0, 0);
+            }
         }
 
         /// <summary>
@@ -481,7 +527,38 @@ namespace GameServer
                         {
                             schedule["chapterRewardList"] = new JsonArray();
                         }
-                        schedule["chapterRewardList"].AsArray().Add(((S2C_CommonIdInfo)req).id);
+                        // Taken once: a chapter already listed is refused.
+                        JsonArray taken = schedule["chapterRewardList"].AsArray();
+                        int chapter = ((S2C_CommonIdInfo)req).id;
+                        if (taken.Any(c => (int)c == chapter))
+                        {
+                            m_refused = REFUSED_COUNT;
+                            break;
+                        }
+                        taken.Add(chapter);
+                    }
+                    break;
+                case "C2S_LIMIT_SHOP_BUY":
+                    {
+                        // An offer's buys are counted; one with none left (LimitShopItemConfig's BuyCount) is refused.
+                        int id = ((C2S_CommonIdInfo)req).id;
+                        tcgData.LimitShopItemConfig offer = Table<tcgData.LimitShopItemConfig>().Find(o => o.ID == id);
+                        JsonArray counts = List(Under(state, "S2C_LIMIT_SHOP_INFO"), "buyCountInfo");
+                        JsonNode count = FindBy(counts, "shopIndex", id);
+                        int bought = count == null ? 0 : (int)count["buyCount"];
+                        if (offer == null || bought >= offer.BuyCount)
+                        {
+                            m_refused = REFUSED_COUNT;
+                            break;
+                        }
+                        if (count == null)
+                        {
+                            counts.Add(new JsonObject { ["shopIndex"] = id, ["buyCount"] = bought + 1 });
+                        }
+                        else
+                        {
+                            count["buyCount"] = bought + 1;
+                        }
                     }
                     break;
                 }

@@ -15,6 +15,8 @@ namespace GameServer
     {
         /// <summary>GlobalConfig's row of the copies of a card kept; a card beyond them comes split.</summary>
         const int NORMAL_SINGLE_CARDNUM_MAX = 22;
+        /// <summary>The rarity above which a card is kept once.</summary>
+        const int RARE_SINGLE = 3;
 
         /// <summary>The rows of a config table as the client ships it (copied beside the program), read once.</summary>
         internal static List<T> Table<T>() { return TableRows<T>.Rows; }
@@ -100,13 +102,15 @@ namespace GameServer
 
         /// <summary>
         /// A card given: it joins the player's cards, or comes split once the player holds the copies
-        /// that GlobalConfig allows; the reward as S2C_DrawCardInfo lists it.
+        /// that GlobalConfig allows (one of a card of rarity above 3); the reward as S2C_DrawCardInfo lists it.
         /// </summary>
         static JsonObject GiveCard(JsonObject state, int cardId, int num)
         {
             GlobalConfig max = Table<GlobalConfig>().Find(g => g.ID == NORMAL_SINGLE_CARDNUM_MAX);
+            CardConfig row = Table<CardConfig>().Find(c => c.ID == cardId);
             JsonNode card = OwnCard(state, cardId);
-            bool split = max != null && (int)card["num"] >= max.Value;
+            // A card of rarity above 3 is kept once, as the client's copy limit (LayoutArrayCard) has it.
+            bool split = row != null && row.Rare > RARE_SINGLE ? (int)card["num"] >= 1 : max != null && (int)card["num"] >= max.Value;
             if (!split)
             {
                 card["num"] = (int)card["num"] + num;
