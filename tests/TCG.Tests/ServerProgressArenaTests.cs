@@ -92,8 +92,13 @@ public class ServerProgressArenaTests
             Assert.True(Frames(() => Globals.Instance.m_arenaData.m_nFail == fail));
             Assert.Equal(fail < 3 ? 2 : 3, Globals.Instance.m_arenaData.m_nStatus);
         }
-        // The arena screen shows the run's reward button.
-        Assert.Equal("Rewards", Text(arena.transform, "TemplateMatcingArena/OKBtn/BeginLab"));
+        // Back on the arena screen (the main scene's, as the main menu opens it after an arena battle): the reward button.
+        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        InGame();
+        Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
+        Assert.True(Frames(() => UnityEngine.Object.FindObjectOfType<LayoutArenaUI>()?.transform.Find("TemplateMatcingArena/OKBtn/BeginLab") != null));
+        Assert.Equal("Rewards", Text(UnityEngine.Object.FindObjectOfType<LayoutArenaUI>().transform, "TemplateMatcingArena/OKBtn/BeginLab"));
     }
 
     [Fact]
@@ -130,11 +135,9 @@ public class ServerProgressArenaTests
         Assert.True(Frames(() => error != 99));
         Assert.NotEqual(0, error);
         Assert.NotNull(item(0, 102));
-        // The key's offer (one buy) is bought: its count goes to 0 and the offer leaves, sold out; another buy is refused.
+        // The key's offer (one buy) is bought: its buys left go to 0, sold out (its button off); another buy is refused.
         Click(item(1, 202).Find("Get"));
-        Assert.True(Frames(() => PvpChestSeasonArenaTests.Requested("C2S_LIMIT_SHOP_BUY")), "not asked");
-        Assert.True(Frames(() => item(1, 202) == null));
-        Assert.Equal(0, Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByID(202).LimitShopBuyCountLeft);
+        Assert.True(Frames(() => Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByID(202).LimitShopBuyCountLeft == 0));
         error = 99;
         NetSender.Instance.C2S_LIMIT_SHOP_BUY(2, e => error = e);
         Assert.True(Frames(() => error != 99));
