@@ -1,5 +1,5 @@
 // Stand-in for the game server (part of the stubs/GameServer console program): what the PvP chest,
-// arena, season, rank list, rank shop and favour (date) requests change in the player's state, and the answers
+// arena, season, rank shop and favour (date) requests change in the player's state, and the answers
 // that carry it. No game rules: a choice is only recorded, a chest taken only restarts its timer and gives the
 // cards the player's state holds for it.
 using System;
@@ -48,14 +48,6 @@ namespace GameServer
                     // The stair chest is taken; the season's review shows after its reward.
                     Under(state, "S2C_STAIR_INFO")["stairChest"] = 0;
                     Under(state, "S2C_STAIR_INFO")["oldStair"] = 0;
-                    break;
-                case "C2S_RANK_INFO":
-                    {
-                        // One list per rank type, as the player's state holds them.
-                        JsonNode lists = state["rankLists"];
-                        JsonNode list = lists == null ? null : lists[((C2S_CommonIdInfo)req).id.ToString()];
-                        m_answers["S2C_RANK_INFO"] = new JsonObject { ["rankList"] = list == null ? new JsonArray() : list.DeepClone() };
-                    }
                     break;
                 case "C2S_STAIR_SHOP_BUY":
                     // The goods bought stay sold out until the shop is refreshed.
