@@ -405,6 +405,9 @@ public class BattleTests : IDisposable
         if (root.transform.Find("Camera0") == null) Harness.UICamera(root);
         if (Camera.main == null) new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
         TeachManager teach = Singleton<TeachManager>.Instance;
+        // A new player who has seen the main menu's guide (TeachConfig group 1), as the server keeps it.
+        Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.PAIR_TEACH_COMPLETE, "0,1", false);
+        teach.SetMainTeachData();
         // The tutorial runs once the campaign screen has started it (TemplateScenario).
         teach.m_bIsStart = true;
         Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_BATTLE;

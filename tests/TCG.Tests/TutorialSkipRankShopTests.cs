@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using teltaRix;
+using UnityEngine;
+using Xunit;
+using static Harness;
+
+/// <summary>
+/// The shipped tables at work: the tutorial's new-or-old choice (the main-menu guide and the
+/// tutorial battle's lines), the rank shop for a new player and the arena deck's name.
+/// </summary>
+public class TutorialSkipRankShopTests : IDisposable
+{
+    readonly Peer m_peer;
+
+    public TutorialSkipRankShopTests() { m_peer = LoggedInScreens(); }
+
+    public void Dispose() { ClearScreens(m_peer); }
+
+    static bool Frames(Func<bool> until, int atLeast = 0)
+    {
+        return Harness.Frames(until, 300, atLeast, () => { NetManager.Instance.Update(); Singleton<TeachManager>.Instance.Update(); Singleton<UIManager>.Instance.Update(); });
+    }
+
+    static GameObject Open(UIDefine.LAYOUT_TYPE layout)
+    {
+        GameObject go = Singleton<UIManager>.Instance.OpenLayout(layout);
+        Frames(() => false, 5);
+        return go;
+    }
+
+    string Pair(string key)
+    {
+        while (true)
+        {
+            C2S_SetCommonPair pair = new C2S_SetCommonPair(m_peer.Expect(Packet.PacketTypeC2S.C2S_SET_COMMON_PAIR));
+            if (pair.key == key) return pair.value;
+        }
+    }
+
+    const string Talk1 = "Drag a card from your hand onto the board to play it.";
+
+    /// <summary>
+    /// A level-1 player in the main menu, the tutorial set up from nothing done (MainUI) and
+    /// started: its first group opens the new-or-old choice.
+    /// </summary>
+    Transform Chooser()
+    {
+        if (Singleton<SceneManager>.Instance.getCurSceneType() != SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN) Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        InGame();
+        if (GameObject.Find("/UI Root/Camera0") == null) UICamera(GameObject.Find("/UI Root"));
+        if (Camera.main == null) new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+        m_peer.Push(Packet.PacketTypeS2C.S2C_LOGIN_CHAR_INFO, new S2C_LoginChar { uid = 10001, username = "Ann", lv = 1 });
+        Frames(() => Globals.Instance.m_userData.m_nLv == 1);
+        Open(UIDefine.LAYOUT_TYPE.LayoutMainMenu);
+        // Nothing chosen nor done yet (the other test of this class may have chosen).
+        Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.PLAYER_NEW_HAND_STATE, "", false);
+        Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.PAIR_TEACH_COMPLETE, "", false);
+        TeachManager teach = Singleton<TeachManager>.Instance;
+        teach.Clear();
+        teach.SetMainTeachData();
+        teach.m_bIsStart = true;
+        Assert.True(Frames(() => UnderRoot("TemplateNewOldHandChoose") != null));
+        return UnderRoot("TemplateNewOldHandChoose");
+    }
+
+    /// <summary>Battle 2001's round 1 starts (BattleMain); whether its first tutorial line comes.</summary>
+    static bool FirstBattleLine()
+    {
+        TeachManager teach = Singleton<TeachManager>.Instance;
+        Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_BATTLE;
+        try
+        {
+            Assert.True(teach.SetBattleTeachData(2001, 1));
+            EventManager.SendEvent(GameEvent.EventType.TEACH_UPDATE_BATTLE_STATE_DATA, TeachManager.BATTLE_STATE_TYPE.ROUND_START, 1);
+            bool started = teach.CheckTriggerBattleTeach();
+            Assert.Equal(started, Array.Exists(GameObject.Find("UI Root").GetComponentsInChildren<UILabel>(false), l => l.text == Talk1));
+            return started;
+        }
+        finally
+        {
+            teach.SetBattleTeachData(-1, -1);
+            Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_GAME;
+        }
+    }
+
+    /// <summary>
+    /// "I have played before", then "Skip": the player is told the server as old, no guide group
+    /// is left (none is recorded done), the battle tutorial counts as complete and the tutorial
+    /// battle's first line does not come.
+    /// </summary>
+    [Fact]
+    public static void Skip_LeavesTheGuideAndTheTutorialBattlesLinesOut() { Isolated.Run(typeof(TutorialSkipRankShopTests), nameof(Skip_LeavesTheGuideAndTheTutorialBattlesLinesOut_InOwnContext)); }
+
+    public void Skip_LeavesTheGuideAndTheTutorialBattlesLinesOut_InOwnContext()
+    {
+        Transform chooser = Chooser();
+        Click(chooser.FindChild("MainWidget/OldHandBtn"));
+        Click(chooser.FindChild("CheckWidget/YesBtn"));
+        Assert.Equal("0", Pair("PLAYER_NEW_HAND_STATE"));
+        Assert.Equal("0", Pair("PAIR_TEACH_COMPLETE"));
+        TeachManager teach = Singleton<TeachManager>.Instance;
+        Frames(() => false, 30);
+        Assert.False(teach.IsHaveTeach(TeachManager.TEACH_TYPE.MAIN_TEACH, 1, false));
+        Assert.Null(UnderRoot("GuildType"));
+        Assert.True(teach.IsAllBattleTeachComplete(true));
+        Assert.False(FirstBattleLine());
+        teach.m_bIsStart = false;
+    }
+
+    /// <summary>
+    /// "I am new": the guide's steps show one after another while the battle tutorial is not
+    /// complete; its last step records it done, and then the tutorial battle's first line comes.
+    /// </summary>
+    [Fact]
+    public static void New_KeepsTheGuideAndThenTheTutorialBattlesLines() { Isolated.Run(typeof(TutorialSkipRankShopTests), nameof(New_KeepsTheGuideAndThenTheTutorialBattlesLines_InOwnContext)); }
+
+    public void New_KeepsTheGuideAndThenTheTutorialBattlesLines_InOwnContext()
+    {
+        Click(Chooser().FindChild("MainWidget/NewHandBtn"));
+        Assert.Equal("1", Pair("PLAYER_NEW_HAND_STATE"));
+        TeachManager teach = Singleton<TeachManager>.Instance;
+        Assert.True(Frames(() => UnderRoot("GuildType3") != null));
+        Assert.False(teach.IsAllBattleTeachComplete(false));
+        // Each step hides after 4 seconds: the server's clock moves on as time passes.
+        for (int i = 0; i < 8 && !teach.IsAllBattleTeachComplete(false); i++)
+        {
+            m_peer.Push(Packet.PacketTypeS2C.S2C_SERVER_TIME, new S2C_ServerTime { serverTime = TimeMgr.CurrentTime + 5, timezone = 8 });
+            Frames(() => false, 20);
+        }
+        Assert.Equal("0", Pair("PAIR_TEACH_COMPLETE"));
+        Assert.Equal("0,1", Pair("PAIR_TEACH_COMPLETE"));
+        Assert.True(teach.IsAllBattleTeachComplete(false));
+        Assert.True(FirstBattleLine());
+        teach.m_bIsStart = false;
+    }
+}
+
+/// <summary>
+/// Against the game server's stand-in, a new player (season best Bronze): the rank shop sells the
+/// goods whose rank a new player has, and the arena's deck is named after its hero.
+/// </summary>
+public class RankShopArenaNewPlayerTests
+{
+    static readonly List<string> Errors = new List<string>();
+    static readonly List<string> Sent = new List<string>();
+    static bool s_ready;
+
+    static void Ready()
+    {
+        lock (Errors) Errors.Clear();
+        if (s_ready) return;
+        s_ready = true;
+        KeepLog(Errors, LogType.Exception, LogType.Error);
+        InGame();
+        Singleton<NetManager>.Instance.Initialize();
+        LoadTables();
+        // Entering the login scene resets the player's data, as SceneManager does.
+        Globals.Instance.Reset();
+        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
+        InGame();
+        Globals.Instance.m_bIsPlayMainUIAniEnd = true;
+        // As the main scene holds them: the baker of the hero cards and the panel of their texts.
+        CardBaker();
+        GameObject baker = new GameObject("Prerender");
+        baker.AddComponent<Camera>();
+        baker.AddComponent<Prerender>();
+        new GameObject("Texts").AddComponent<UIPanel>();
+        int port = TestServer.FreePorts();
+        TestServer.Start(port, line => { lock (Sent) Sent.Add(line); });
+        Assert.True(TestServer.LogIn(port, "tables-" + Guid.NewGuid().ToString("N"), () => Globals.Instance.m_userData.m_bIsLoginEnd, 500));
+        lock (Errors) Errors.Clear();
+    }
+
+    static bool Frames(Func<bool> until) { return Harness.Frames(until, 1000, 5); }
+
+    static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    static void NoErrors()
+    {
+        lock (Errors) Assert.True(Errors.Count == 0, string.Join("\n", Errors));
+    }
+
+    /// <summary>
+    /// The rank shop from the PvP menu: the first goods need Bronze, which a new player has, so
+    /// its Buy is on and buys it; the second still needs Legend and its Buy stays off.
+    /// </summary>
+    [Fact]
+    public static void RankShop_ANewPlayerBuysTheGoodsOfItsRank() { Isolated.Run(typeof(RankShopArenaNewPlayerTests), nameof(RankShop_ANewPlayerBuysTheGoodsOfItsRank_InOwnContext)); }
+
+    public void RankShop_ANewPlayerBuysTheGoodsOfItsRank_InOwnContext()
+    {
+        Ready();
+        Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
+        Assert.True(Frames(() => Find<LayoutPvPMenu>() != null && Globals.Instance.m_userData.m_seasonBestStair == 9));
+        Click(MGUtility.GetObj(Find<LayoutPvPMenu>().gameObject, "MainWidget/BtnWidget/ChildPVPShop/ActiveBtn"));
+        Transform shop = Find<TemplateRankShop>().transform;
+        Transform grid = shop.Find("MainWidget/ItemScrollView/ItemGrid");
+        // The goods' views have started (each loads the buy window's prefab when it starts).
+        Frames(() => false);
+
+        Click(grid.Find("2/Fram"));
+        Assert.False(shop.Find("TemplateCheckBuyUI(Clone)/MainWidget/BtnGrid/BuyByOther").GetComponent<BoxCollider>().enabled);
+        UnityEngine.Object.DestroyImmediate(shop.Find("TemplateCheckBuyUI(Clone)").gameObject);
+
+        Click(grid.Find("1/Fram"));
+        GameObject buy = shop.Find("TemplateCheckBuyUI(Clone)/MainWidget/BtnGrid/BuyByOther").gameObject;
+        Assert.True(buy.GetComponent<BoxCollider>().enabled);
+        Click(buy);
+        Assert.True(Frames(() => { lock (Sent) return Sent.Exists(l => l.StartsWith("game C2S_STAIR_SHOP_BUY {\"id\":1}")); }));
+        Assert.True(Frames(() => MGUtility.GetObj(grid.Find("1").gameObject, "SoldOut").activeSelf));
+        NoErrors();
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
+    }
+
+    /// <summary>The arena paid, the hero and a group of cards chosen: its deck shows under its hero's name.</summary>
+    [Fact]
+    public static void ArenaDeck_IsNamedAfterItsHero() { Isolated.Run(typeof(RankShopArenaNewPlayerTests), nameof(ArenaDeck_IsNamedAfterItsHero_InOwnContext)); }
+
+    public void ArenaDeck_IsNamedAfterItsHero_InOwnContext()
+    {
+        Ready();
+        Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
+        Assert.True(Frames(() => Find<TemplateOtherWindow>() != null));
+        Click(MGUtility.GetObj(Find<TemplateOtherWindow>().gameObject, "MainWidget/ArenaPayWidget/PayWidget/PayCoinBtn"));
+        Assert.True(Frames(() => Find<TemplateChoseArenaHero>() != null && Find<TemplateOtherWindow>() == null));
+        LayoutArenaUI arena = Find<LayoutArenaUI>();
+        Click(arena.transform.Find("TemplateChoseArenaHero/ChoseBtn"));
+        Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.CHOSE_CARD && arena.transform.Find("MainWidget/CardChoseGroupGrid").childCount == 2));
+        Click(arena.transform.Find("MainWidget/CardChoseGroupGrid/TemplateChoseCardGroup1/ChoseBtn"));
+        Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.MATCHING_BATTLE));
+        Click(arena.transform.Find("MainWidget/LookCardBtn"));
+        Assert.True(Frames(() => Find<TemplateCardGroupShow>() != null));
+        // The hero offered in front is hero 101's row.
+        Assert.Equal("Hero B", Text(Find<TemplateCardGroupShow>().transform, "LeftWidget/GroupName"));
+        NoErrors();
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
+    }
+}
