@@ -110,8 +110,8 @@ public class TutorialSkipRankShopTests : IDisposable
     }
 
     /// <summary>
-    /// "I am new": the guide's steps show one after another while the battle tutorial is not
-    /// complete; its last step records it done, and then the tutorial battle's first line comes.
+    /// "I am new": the guide's first step shows while the battle tutorial is not complete; once it
+    /// hides it records the guide done, and then the tutorial battle's first line comes.
     /// </summary>
     [Fact]
     public static void New_KeepsTheGuideAndThenTheTutorialBattlesLines() { Isolated.Run(typeof(TutorialSkipRankShopTests), nameof(New_KeepsTheGuideAndThenTheTutorialBattlesLines_InOwnContext)); }
@@ -123,7 +123,7 @@ public class TutorialSkipRankShopTests : IDisposable
         TeachManager teach = Singleton<TeachManager>.Instance;
         Assert.True(Frames(() => UnderRoot("GuildType3") != null));
         Assert.False(teach.IsAllBattleTeachComplete(false));
-        // Each step hides after 4 seconds: the server's clock moves on as time passes.
+        // A step hides after 4 seconds: the server's clock moves on as time passes.
         for (int i = 0; i < 8 && !teach.IsAllBattleTeachComplete(false); i++)
         {
             m_peer.Push(Packet.PacketTypeS2C.S2C_SERVER_TIME, new S2C_ServerTime { serverTime = TimeMgr.CurrentTime + 5, timezone = 8 });
