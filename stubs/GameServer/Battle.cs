@@ -173,7 +173,7 @@ namespace GameServer
                 if (other != null)
                 {
                     opp["uid"] = foe;
-                    opp["name"] = (string)other["S2C_LOGIN_CHAR_INFO"]["username"] ?? string.Empty;
+                    opp["name"] = Session.Name(other);
                 }
                 m_start = new JsonObject { ["fighter"] = fighter.DeepClone(), ["oppFighter"] = opp.DeepClone(), ["noChange"] = template["noChange"] == null ? 0 : (int)template["noChange"] };
                 m_layout = (template["layout"] ?? new JsonObject()).AsObject().DeepClone().AsObject();

@@ -437,7 +437,7 @@ namespace GameServer
             JsonNode progress = null;
             Program.Store.Change(() =>
             {
-                uid = (int)state["S2C_LOGIN_CHAR_INFO"]["uid"];
+                uid = Uid(state);
                 C2S_BattleDeck deck = battle.Request as C2S_BattleDeck;
                 if (battle.Request is C2S_ArenaInfo)
                 {

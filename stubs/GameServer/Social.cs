@@ -734,7 +734,7 @@ namespace GameServer
 
         static int Uid(JsonObject p) { return (int)p["S2C_LOGIN_CHAR_INFO"]["uid"]; }
 
-        static string Name(JsonObject p) { return (string)p["S2C_LOGIN_CHAR_INFO"]["username"] ?? string.Empty; }
+        internal static string Name(JsonObject p) { return (string)p["S2C_LOGIN_CHAR_INFO"]["username"] ?? string.Empty; }
 
         static int Num(JsonObject p, string field, int def)
         {
