@@ -62,7 +62,7 @@ public class PvpChestSeasonArenaTests
 
     static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    static void NoErrors()
+    internal static void NoErrors()
     {
         lock (Errors)
         {
@@ -165,6 +165,8 @@ public class PvpChestSeasonArenaTests
         Click(arena.transform.Find("MainWidget/LookCardBtn"));
         Assert.True(Frames(() => Find<TemplateCardGroupShow>() != null));
         Assert.Equal(5, TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.DeckDetailData>().cardList.Value.Count);
+        // The deck is named after the hero offered in front, hero 101's ArenaHeroConfig row.
+        Assert.Equal("Hero B", Text(Find<TemplateCardGroupShow>().transform, "LeftWidget/GroupName"));
         NoErrors();
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
     }

@@ -14,9 +14,6 @@ using static Harness;
 /// </summary>
 public class RankPopupMakeAwakeTests
 {
-    static readonly List<string> Errors = new List<string>();
-    static readonly List<string> Sent = new List<string>();
-
     static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
     static bool Frames(Func<bool> until, Action each = null) { return Harness.Frames(until, 1000, 5, each); }
@@ -26,19 +23,7 @@ public class RankPopupMakeAwakeTests
 
     public void RankPopupAfterTheSeasonClosesAndThePopupsBehindItOpen_InOwnContext()
     {
-        InGame();
-        Singleton<NetManager>.Instance.Initialize();
-        LoadTables();
-        Globals.Instance.Reset();
-        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
-        Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
-        InGame();
-        Globals.Instance.m_bIsPlayMainUIAniEnd = true;
-        CardBaker();
-        int port = TestServer.FreePorts();
-        TestServer.Start(port, line => { lock (Sent) Sent.Add(line); });
-        Assert.True(TestServer.LogIn(port, "rank-" + Guid.NewGuid().ToString("N"), () => Globals.Instance.m_userData.m_bIsLoginEnd, 500));
-        KeepLog(Errors, LogType.Exception, LogType.Error);
+        PvpChestSeasonArenaTests.Ready();
         // The player skipped the tutorial; the main menu queues the season popup, shown over the PvP menu.
         Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.PLAYER_NEW_HAND_STATE, "0", true);
         Singleton<UIManager>.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.PVP_SEASON, false, true);
@@ -62,7 +47,7 @@ public class RankPopupMakeAwakeTests
         Assert.Equal(3, Globals.Instance.m_cardbagreward.Count);
         Click(MGUtility.GetObj(Find<TemplateCardBagOpen>().gameObject, "OpenWidget/BlackGround/GetBtn"));
         Assert.True(Frames(() => Find<TemplateCardBagOpen>() == null && Find<TemplateSevenReward>() != null));
-        lock (Errors) Assert.True(Errors.Count == 0, string.Join("\n", Errors));
+        PvpChestSeasonArenaTests.NoErrors();
     }
 }
 

@@ -139,67 +139,31 @@ public class TutorialSkipRankShopTests : IDisposable
 
 /// <summary>
 /// Against the game server's stand-in, a new player (season best Bronze): the rank shop sells the
-/// goods whose rank a new player has, and the arena's deck is named after its hero.
+/// goods whose rank a new player has.
 /// </summary>
-public class RankShopArenaNewPlayerTests
+public class RankShopNewPlayerTests
 {
-    static readonly List<string> Errors = new List<string>();
-    static readonly List<string> Sent = new List<string>();
-    static bool s_ready;
-
-    static void Ready()
-    {
-        lock (Errors) Errors.Clear();
-        if (s_ready) return;
-        s_ready = true;
-        KeepLog(Errors, LogType.Exception, LogType.Error);
-        InGame();
-        Singleton<NetManager>.Instance.Initialize();
-        LoadTables();
-        // Entering the login scene resets the player's data, as SceneManager does.
-        Globals.Instance.Reset();
-        Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
-        Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
-        InGame();
-        Globals.Instance.m_bIsPlayMainUIAniEnd = true;
-        // As the main scene holds them: the baker of the hero cards and the panel of their texts.
-        CardBaker();
-        GameObject baker = new GameObject("Prerender");
-        baker.AddComponent<Camera>();
-        baker.AddComponent<Prerender>();
-        new GameObject("Texts").AddComponent<UIPanel>();
-        int port = TestServer.FreePorts();
-        TestServer.Start(port, line => { lock (Sent) Sent.Add(line); });
-        Assert.True(TestServer.LogIn(port, "tables-" + Guid.NewGuid().ToString("N"), () => Globals.Instance.m_userData.m_bIsLoginEnd, 500));
-        lock (Errors) Errors.Clear();
-    }
-
     static bool Frames(Func<bool> until) { return Harness.Frames(until, 1000, 5); }
 
     static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
-
-    static void NoErrors()
-    {
-        lock (Errors) Assert.True(Errors.Count == 0, string.Join("\n", Errors));
-    }
 
     /// <summary>
     /// The rank shop from the PvP menu: the first goods need Bronze, which a new player has, so
     /// its Buy is on and buys it; the second still needs Legend and its Buy stays off.
     /// </summary>
     [Fact]
-    public static void RankShop_ANewPlayerBuysTheGoodsOfItsRank() { Isolated.Run(typeof(RankShopArenaNewPlayerTests), nameof(RankShop_ANewPlayerBuysTheGoodsOfItsRank_InOwnContext)); }
+    public static void RankShop_ANewPlayerBuysTheGoodsOfItsRank() { Isolated.Run(typeof(RankShopNewPlayerTests), nameof(RankShop_ANewPlayerBuysTheGoodsOfItsRank_InOwnContext)); }
 
     public void RankShop_ANewPlayerBuysTheGoodsOfItsRank_InOwnContext()
     {
-        Ready();
+        PvpChestSeasonArenaTests.Ready();
         Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
         Assert.True(Frames(() => Find<LayoutPvPMenu>() != null && Globals.Instance.m_userData.m_seasonBestStair == 9));
         Click(MGUtility.GetObj(Find<LayoutPvPMenu>().gameObject, "MainWidget/BtnWidget/ChildPVPShop/ActiveBtn"));
         Transform shop = Find<TemplateRankShop>().transform;
         Transform grid = shop.Find("MainWidget/ItemScrollView/ItemGrid");
         // The goods' views have started (each loads the buy window's prefab when it starts).
-        Frames(() => false);
+        Harness.Frames(() => false, 5);
 
         Click(grid.Find("2/Fram"));
         Assert.False(shop.Find("TemplateCheckBuyUI(Clone)/MainWidget/BtnGrid/BuyByOther").GetComponent<BoxCollider>().enabled);
@@ -209,33 +173,9 @@ public class RankShopArenaNewPlayerTests
         GameObject buy = shop.Find("TemplateCheckBuyUI(Clone)/MainWidget/BtnGrid/BuyByOther").gameObject;
         Assert.True(buy.GetComponent<BoxCollider>().enabled);
         Click(buy);
-        Assert.True(Frames(() => { lock (Sent) return Sent.Exists(l => l.StartsWith("game C2S_STAIR_SHOP_BUY {\"id\":1}")); }));
+        Assert.True(Frames(() => PvpChestSeasonArenaTests.Requested("C2S_STAIR_SHOP_BUY {\"id\":1}")));
         Assert.True(Frames(() => MGUtility.GetObj(grid.Find("1").gameObject, "SoldOut").activeSelf));
-        NoErrors();
+        PvpChestSeasonArenaTests.NoErrors();
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
-    }
-
-    /// <summary>The arena paid, the hero and a group of cards chosen: its deck shows under its hero's name.</summary>
-    [Fact]
-    public static void ArenaDeck_IsNamedAfterItsHero() { Isolated.Run(typeof(RankShopArenaNewPlayerTests), nameof(ArenaDeck_IsNamedAfterItsHero_InOwnContext)); }
-
-    public void ArenaDeck_IsNamedAfterItsHero_InOwnContext()
-    {
-        Ready();
-        Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
-        Assert.True(Frames(() => Find<TemplateOtherWindow>() != null));
-        Click(MGUtility.GetObj(Find<TemplateOtherWindow>().gameObject, "MainWidget/ArenaPayWidget/PayWidget/PayCoinBtn"));
-        Assert.True(Frames(() => Find<TemplateChoseArenaHero>() != null && Find<TemplateOtherWindow>() == null));
-        LayoutArenaUI arena = Find<LayoutArenaUI>();
-        Click(arena.transform.Find("TemplateChoseArenaHero/ChoseBtn"));
-        Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.CHOSE_CARD && arena.transform.Find("MainWidget/CardChoseGroupGrid").childCount == 2));
-        Click(arena.transform.Find("MainWidget/CardChoseGroupGrid/TemplateChoseCardGroup1/ChoseBtn"));
-        Assert.True(Frames(() => arena.m_arenaType == ARENA_TYPE.MATCHING_BATTLE));
-        Click(arena.transform.Find("MainWidget/LookCardBtn"));
-        Assert.True(Frames(() => Find<TemplateCardGroupShow>() != null));
-        // The hero offered in front is hero 101's row.
-        Assert.Equal("Hero B", Text(Find<TemplateCardGroupShow>().transform, "LeftWidget/GroupName"));
-        NoErrors();
-        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutArenaUI);
     }
 }
