@@ -42,9 +42,10 @@ public class TutorialSkipRankShopTests : IDisposable
 
     /// <summary>
     /// A level-1 player in the main menu, the tutorial set up from nothing done (MainUI) and
-    /// started: its first group opens the new-or-old choice.
+    /// started (or the main scene's MainUI given to start it): its first group opens the
+    /// new-or-old choice.
     /// </summary>
-    Transform Chooser()
+    Transform Chooser(Action start = null)
     {
         if (Singleton<SceneManager>.Instance.getCurSceneType() != SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN) Singleton<SceneManager>.Instance.ChangeScene(SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
         Frames(() => Singleton<SceneManager>.Instance.getCurSceneType() == SceneManager.SCENE_TYPE.SCENE_TYPE_MAIN);
@@ -59,8 +60,15 @@ public class TutorialSkipRankShopTests : IDisposable
         Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.PAIR_TEACH_COMPLETE, "", false);
         TeachManager teach = Singleton<TeachManager>.Instance;
         teach.Clear();
-        teach.SetMainTeachData();
-        teach.m_bIsStart = true;
+        if (start != null)
+        {
+            start();
+        }
+        else
+        {
+            teach.SetMainTeachData();
+            teach.m_bIsStart = true;
+        }
         Assert.True(Frames(() => UnderRoot("TemplateNewOldHandChoose") != null));
         return UnderRoot("TemplateNewOldHandChoose");
     }
@@ -134,6 +142,37 @@ public class TutorialSkipRankShopTests : IDisposable
         Assert.True(teach.IsAllBattleTeachComplete(false));
         Assert.True(FirstBattleLine());
         teach.m_bIsStart = false;
+    }
+
+    /// <summary>
+    /// A named player who left at the new-or-old choice logs in again (MainUI): the campaign opens
+    /// on the teaching chapter 1 with its stage, with no error, and the choice comes again; once
+    /// skipped, the PvP menu's campaign opens on chapter 2.
+    /// </summary>
+    [Fact]
+    public static void LeftAtTheChoice_TheTeachingChapterAndTheChoiceComeAgain() { Isolated.Run(typeof(TutorialSkipRankShopTests), nameof(LeftAtTheChoice_TheTeachingChapterAndTheChoiceComeAgain_InOwnContext)); }
+
+    public void LeftAtTheChoice_TheTeachingChapterAndTheChoiceComeAgain_InOwnContext()
+    {
+        List<string> errors = new List<string>();
+        KeepLog(errors, LogType.Exception, LogType.Error);
+        Transform chooser = Chooser(() =>
+        {
+            GameObject.Find("/UI Root/Camera0").AddComponent<CameraEffectBlur>();
+            new GameObject("MainUI").AddComponent<MainUI>();
+        });
+        const string Scenario = "MainWidget/Frames/Scenario/TemplateScenario(Clone)/MainWidget/";
+        Assert.Equal("Chapter 1: Training", Text(UnderRoot("LayoutBattlePVE"), Scenario + "Banner/ChapterName"));
+        Assert.Equal("The Training Ground", Text(UnderRoot("LayoutBattlePVE"), Scenario + "ScrollRect/ScrollView/Container/Grid/0/MainWidget/NameTxt"));
+        Click(chooser.FindChild("MainWidget/OldHandBtn"));
+        Click(chooser.FindChild("CheckWidget/YesBtn"));
+        Assert.Equal("0", Pair("PLAYER_NEW_HAND_STATE"));
+        Click(MGUtility.GetObj(Open(UIDefine.LAYOUT_TYPE.LayoutPvPMenu), "MainWidget/BtnWidget/ChildPVE/ActiveBtn"));
+        Frames(() => false, 5);
+        Assert.Equal("Chapter 2: The Old Road", Text(UnderRoot("LayoutBattlePVE"), Scenario + "Banner/ChapterName"));
+        Assert.Equal("The Crossroads", Text(UnderRoot("LayoutBattlePVE"), Scenario + "ScrollRect/ScrollView/Container/Grid/0/MainWidget/NameTxt"));
+        // The campaign's chapters and stages were read with no error (this test's player lacks other screens' data).
+        lock (errors) Assert.DoesNotContain(errors, e => e.Contains("Scenario") || e.Contains("Fail to change stage"));
     }
 }
 
