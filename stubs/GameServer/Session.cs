@@ -527,15 +527,31 @@ namespace GameServer
                         {
                             schedule["chapterRewardList"] = new JsonArray();
                         }
-                        // Taken once: a chapter already listed is refused.
+                        // Taken once, and only when the chapter's last stage (its highest ID) is passed: else refused.
                         JsonArray taken = schedule["chapterRewardList"].AsArray();
                         int chapter = ((S2C_CommonIdInfo)req).id;
-                        if (taken.Any(c => (int)c == chapter))
+                        tcgData.BattleEntryConfig last = Table<tcgData.BattleEntryConfig>().Where(s => s.Chapter == chapter).MaxBy(s => s.ID);
+                        tcgData.BattleEntryConfig passed = schedule["stageId"] == null ? null : Table<tcgData.BattleEntryConfig>().Find(s => s.ID == (int)schedule["stageId"]);
+                        if (taken.Any(c => (int)c == chapter) || last == null || passed == null || passed.StageNumber < last.StageNumber)
                         {
                             m_refused = REFUSED_COUNT;
                             break;
                         }
                         taken.Add(chapter);
+                    }
+                    break;
+                case "C2S_STAGE_REWARD":
+                    {
+                        // A stage's reward is taken once: the stages taken are kept beside the schedule (its message has no
+                        // field of them, so they are not sent); a stage already listed is refused.
+                        JsonArray taken = List(Under(state, "S2C_STAGE_SCHEDULE_INFO"), "stageRewardList");
+                        int stage = ((C2S_CommonIdInfo)req).id;
+                        if (taken.Any(s => (int)s == stage))
+                        {
+                            m_refused = REFUSED_COUNT;
+                            break;
+                        }
+                        taken.Add(stage);
                     }
                     break;
                 case "C2S_LIMIT_SHOP_BUY":

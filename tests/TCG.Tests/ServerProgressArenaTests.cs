@@ -9,8 +9,7 @@ using static Harness;
 /// <summary>
 /// Issue 31 against the game server's stand-in (set up as PvpChestSeasonArenaTests sets it up, a new
 /// player logged in): a won campaign stage opens the next, an arena run ends at its third fail, a
-/// rarity-4 copy comes split, and counts refuse a login gift not reached, an offer sold out and a
-/// chapter's reward taken again.
+/// rarity-4 copy comes split, and counts refuse a login gift not reached and an offer sold out.
 /// </summary>
 public class ServerProgressArenaTests
 {
@@ -29,27 +28,18 @@ public class ServerProgressArenaTests
         return (int)end[0];
     }
 
-    [Fact]
-    public static void WonStageOpensTheNextStage() { Isolated.Run(typeof(ServerProgressArenaTests), nameof(WonStageOpensTheNextStage_InOwnContext)); }
-
-    public void WonStageOpensTheNextStage_InOwnContext()
+    /// <summary>The campaign stage's battle, won: the player's units (1 and 2, then 3, then 2 and 1, then 3) bring the enemy hero to 0 in four rounds.</summary>
+    internal static void WinStage(int stage)
     {
-        PvpChestSeasonArenaTests.Ready();
-        PVEData pve = ModuleGIMainMenu.Instance.m_pveData;
-        Assert.Equal(0, pve.m_nEliteStage);
-        // A lost battle of the crossroads (stage 2001) passes nothing.
-        NetSender.Instance.CS_ReqPVE(-1, 2001);
-        Assert.Equal(0, GiveUpBattle());
         bool started = false;
         object[] end = null;
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_START, a => started = true, true);
         EventManager.RegisterEvent(GameEvent.EventType.BATTLE_BAT_END, a => end = a, true);
-        NetSender.Instance.CS_ReqPVE(-1, 2001);
+        NetSender.Instance.CS_ReqPVE(-1, stage);
         Assert.True(Frames(() => started));
         BattleData bd = BattleData.Instance;
         NetSender.Instance.CS_ReqChangeCard(bd.m_listKickCards, e => { });
         Assert.True(Frames(() => bd.m_nBigRound == 1));
-        // The player's units (1 and 2, then 3, then 2 and 1, then 3) bring the enemy hero to 0 in four rounds.
         HashSet<int> laid = new HashSet<int>();
         foreach (int[] round in new[] { new[] { 10001, 10002 }, new[] { 10003 }, new[] { 10002, 10001 }, new[] { 10003 } })
         {
@@ -73,6 +63,20 @@ public class ServerProgressArenaTests
         }
         Assert.True(Frames(() => end != null));
         Assert.Equal(1, (int)end[0]);
+    }
+
+    [Fact]
+    public static void WonStageOpensTheNextStage() { Isolated.Run(typeof(ServerProgressArenaTests), nameof(WonStageOpensTheNextStage_InOwnContext)); }
+
+    public void WonStageOpensTheNextStage_InOwnContext()
+    {
+        PvpChestSeasonArenaTests.Ready();
+        PVEData pve = ModuleGIMainMenu.Instance.m_pveData;
+        Assert.Equal(0, pve.m_nEliteStage);
+        // A lost battle of the crossroads (stage 2001) passes nothing.
+        NetSender.Instance.CS_ReqPVE(-1, 2001);
+        Assert.Equal(0, GiveUpBattle());
+        WinStage(2001);
         // The crossroads (stage number 1) is passed: the bridge (stage number 2) opens.
         Assert.True(Frames(() => pve.m_nEliteStage == 1));
         Assert.True(new BattleEnterData(2002).m_enterInfo.nStageNum - 1 <= pve.m_nEliteStage);
@@ -142,16 +146,41 @@ public class ServerProgressArenaTests
         NetSender.Instance.C2S_LIMIT_SHOP_BUY(2, e => error = e);
         Assert.True(Frames(() => error != 99));
         Assert.NotEqual(0, error);
-        // A chapter's reward is taken once.
-        int[] errors = { 99, 99 };
-        for (int i = 0; i < 2; i++)
-        {
-            int taken = i;
-            NetSender.Instance.CS_GET_CHAPTER_REWARD(2, e => errors[taken] = e);
-            Assert.True(Frames(() => errors[taken] != 99));
-        }
-        Assert.Equal(0, errors[0]);
-        Assert.NotEqual(0, errors[1]);
+    }
+}
+
+/// <summary>
+/// Against the game server's stand-in, a new player of its own: a stage's reward is taken once, a
+/// chapter's once, only when its last stage is passed.
+/// </summary>
+public class StageChapterRewardTests
+{
+    /// <summary>The confirm's error of a request sent with its callback.</summary>
+    static int Asked(Action<Action<int>> send)
+    {
+        int error = 99;
+        send(e => error = e);
+        Assert.True(Harness.Frames(() => error != 99, 1000, 5));
+        return error;
+    }
+
+    [Fact]
+    public static void StageRewardOnceAndChapterRewardOnceItsStagesArePassed() { Isolated.Run(typeof(StageChapterRewardTests), nameof(StageRewardOnceAndChapterRewardOnceItsStagesArePassed_InOwnContext)); }
+
+    public void StageRewardOnceAndChapterRewardOnceItsStagesArePassed_InOwnContext()
+    {
+        PvpChestSeasonArenaTests.Ready();
+        // Chapter 2 (stages 2001 and 2002) with no stage passed: its reward is refused.
+        Assert.NotEqual(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        // Stage 2001 won: its reward is taken once; chapter 2's is still refused.
+        ServerProgressArenaTests.WinStage(2001);
+        Assert.Equal(0, Asked(done => NetSender.Instance.C2S_STAGE_REWARD(2001, done)));
+        Assert.NotEqual(0, Asked(done => NetSender.Instance.C2S_STAGE_REWARD(2001, done)));
+        Assert.NotEqual(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        // Stage 2002 won: chapter 2 is passed, its reward taken once.
+        ServerProgressArenaTests.WinStage(2002);
+        Assert.Equal(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        Assert.NotEqual(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
         Assert.Equal(new List<int> { 2 }, ModuleGIMainMenu.Instance.m_pveData.chapterRewardedList);
     }
 }
