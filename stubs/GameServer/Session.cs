@@ -424,6 +424,12 @@ namespace GameServer
         /// <summary>The campaign's stages: BattleEntryConfig rows of this type, which the PVE screen counts by their stage number.</summary>
         const int STAGE_CAMPAIGN = 2;
 
+        /// <summary>The campaign stage passed, as the player's schedule keeps it; null for none.</summary>
+        static tcgData.BattleEntryConfig PassedStage(JsonObject schedule)
+        {
+            return schedule["stageId"] == null ? null : Table<tcgData.BattleEntryConfig>().Find(s => s.ID == (int)schedule["stageId"]);
+        }
+
         /// <summary>
         /// A battle's end kept in the player's progress, which the game socket is told: a campaign
         /// stage won (the stage of C2S_START_PVE) is passed when it is further on than the stage
@@ -448,7 +454,7 @@ namespace GameServer
                 {
                     JsonObject schedule = Under(state, "S2C_STAGE_SCHEDULE_INFO");
                     tcgData.BattleEntryConfig stage = Table<tcgData.BattleEntryConfig>().Find(s => s.ID == deck.bossId && s.Type == STAGE_CAMPAIGN);
-                    tcgData.BattleEntryConfig passed = schedule["stageId"] == null ? null : Table<tcgData.BattleEntryConfig>().Find(s => s.ID == (int)schedule["stageId"]);
+                    tcgData.BattleEntryConfig passed = PassedStage(schedule);
                     if (stage != null && (passed == null || stage.StageNumber > passed.StageNumber))
                     {
                         schedule["stageId"] = stage.ID;
@@ -523,15 +529,11 @@ namespace GameServer
                     {
                         // The chapters whose reward was taken go back in the campaign's schedule.
                         JsonObject schedule = Under(state, "S2C_STAGE_SCHEDULE_INFO");
-                        if (schedule["chapterRewardList"] == null)
-                        {
-                            schedule["chapterRewardList"] = new JsonArray();
-                        }
                         // Taken once, and only when the chapter's last stage (its highest ID) is passed: else refused.
-                        JsonArray taken = schedule["chapterRewardList"].AsArray();
+                        JsonArray taken = List(schedule, "chapterRewardList");
                         int chapter = ((S2C_CommonIdInfo)req).id;
                         tcgData.BattleEntryConfig last = Table<tcgData.BattleEntryConfig>().Where(s => s.Chapter == chapter).MaxBy(s => s.ID);
-                        tcgData.BattleEntryConfig passed = schedule["stageId"] == null ? null : Table<tcgData.BattleEntryConfig>().Find(s => s.ID == (int)schedule["stageId"]);
+                        tcgData.BattleEntryConfig passed = PassedStage(schedule);
                         if (taken.Any(c => (int)c == chapter) || last == null || passed == null || passed.StageNumber < last.StageNumber)
                         {
                             m_refused = REFUSED_COUNT;

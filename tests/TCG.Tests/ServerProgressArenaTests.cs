@@ -65,6 +65,15 @@ public class ServerProgressArenaTests
         Assert.Equal(1, (int)end[0]);
     }
 
+    /// <summary>The confirm's error of a request sent with its callback.</summary>
+    internal static int Asked(Action<Action<int>> send)
+    {
+        int error = 99;
+        send(e => error = e);
+        Assert.True(Frames(() => error != 99));
+        return error;
+    }
+
     [Fact]
     public static void WonStageOpensTheNextStage() { Isolated.Run(typeof(ServerProgressArenaTests), nameof(WonStageOpensTheNextStage_InOwnContext)); }
 
@@ -134,18 +143,12 @@ public class ServerProgressArenaTests
         Func<int, int, Transform> item = (c, id) => UnityEngine.Object.FindObjectOfType<LayoutActivity>()?.transform.Find(string.Format(Grid, c, id));
         Assert.True(Frames(() => item(0, 102) != null && item(1, 202) != null));
         // "Log in on three days" (1 of 3) is refused: the client keeps it, and shows no reward.
-        int error = 99;
-        NetSender.Instance.C2S_ACTIVITY_REWARD(102, e => error = e);
-        Assert.True(Frames(() => error != 99));
-        Assert.NotEqual(0, error);
+        Assert.NotEqual(0, Asked(done => NetSender.Instance.C2S_ACTIVITY_REWARD(102, done)));
         Assert.NotNull(item(0, 102));
         // The key's offer (one buy) is bought: its buys left go to 0, sold out (its button off); another buy is refused.
         Click(item(1, 202).Find("Get"));
         Assert.True(Frames(() => Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByID(202).LimitShopBuyCountLeft == 0));
-        error = 99;
-        NetSender.Instance.C2S_LIMIT_SHOP_BUY(2, e => error = e);
-        Assert.True(Frames(() => error != 99));
-        Assert.NotEqual(0, error);
+        Assert.NotEqual(0, Asked(done => NetSender.Instance.C2S_LIMIT_SHOP_BUY(2, done)));
     }
 }
 
@@ -155,15 +158,6 @@ public class ServerProgressArenaTests
 /// </summary>
 public class StageChapterRewardTests
 {
-    /// <summary>The confirm's error of a request sent with its callback.</summary>
-    static int Asked(Action<Action<int>> send)
-    {
-        int error = 99;
-        send(e => error = e);
-        Assert.True(Harness.Frames(() => error != 99, 1000, 5));
-        return error;
-    }
-
     [Fact]
     public static void StageRewardOnceAndChapterRewardOnceItsStagesArePassed() { Isolated.Run(typeof(StageChapterRewardTests), nameof(StageRewardOnceAndChapterRewardOnceItsStagesArePassed_InOwnContext)); }
 
@@ -171,16 +165,16 @@ public class StageChapterRewardTests
     {
         PvpChestSeasonArenaTests.Ready();
         // Chapter 2 (stages 2001 and 2002) with no stage passed: its reward is refused.
-        Assert.NotEqual(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        Assert.NotEqual(0, ServerProgressArenaTests.Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
         // Stage 2001 won: its reward is taken once; chapter 2's is still refused.
         ServerProgressArenaTests.WinStage(2001);
-        Assert.Equal(0, Asked(done => NetSender.Instance.C2S_STAGE_REWARD(2001, done)));
-        Assert.NotEqual(0, Asked(done => NetSender.Instance.C2S_STAGE_REWARD(2001, done)));
-        Assert.NotEqual(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        Assert.Equal(0, ServerProgressArenaTests.Asked(done => NetSender.Instance.C2S_STAGE_REWARD(2001, done)));
+        Assert.NotEqual(0, ServerProgressArenaTests.Asked(done => NetSender.Instance.C2S_STAGE_REWARD(2001, done)));
+        Assert.NotEqual(0, ServerProgressArenaTests.Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
         // Stage 2002 won: chapter 2 is passed, its reward taken once.
         ServerProgressArenaTests.WinStage(2002);
-        Assert.Equal(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
-        Assert.NotEqual(0, Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        Assert.Equal(0, ServerProgressArenaTests.Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
+        Assert.NotEqual(0, ServerProgressArenaTests.Asked(done => NetSender.Instance.CS_GET_CHAPTER_REWARD(2, done)));
         Assert.Equal(new List<int> { 2 }, ModuleGIMainMenu.Instance.m_pveData.chapterRewardedList);
     }
 }
