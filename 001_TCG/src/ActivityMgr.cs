@@ -216,10 +216,10 @@ public class ActivityMgr
                         firstUpdateTime = data.StartDateTime > TimeMgr.CurrentDateTime && data.StartDateTime < firstUpdateTime ? data.StartDateTime : firstUpdateTime;
                     }
                 }
-                // Seconds is only the 0–59 component, not the total. When nothing is found the
+                // TotalSeconds covers the whole span. When nothing is found the
                 // difference is zero and the method returns MaxValue.
                 TimeSpan sub = DateTime.MaxValue - firstUpdateTime;
-                return (sub.Seconds <= 5) ? firstUpdateTime : DateTime.MaxValue;
+                return (sub.TotalSeconds > 5) ? firstUpdateTime : DateTime.MaxValue;
             }
         }
 
@@ -295,9 +295,11 @@ public class ActivityMgr
             foreach (var _info in info.buyCountInfo)
             {
                 LimitShopItemInfo limitShopItemInfo = StaticData.ms_limitShopItemConfig.Find(_limitShopItemInfo => _limitShopItemInfo.ID == _info.shopIndex);
-                // Throws if the shop index or its activity is not found among active activities,
-                // because null is dereferenced.
+                // Skips the entry if the shop index or its activity is not found among active
+                // activities.
+                if (limitShopItemInfo == null) continue;
                 ActivityData targetData = GetActiveActivityByID(limitShopItemInfo.ActivityID);
+                if (targetData == null) continue;
                 targetData.LimitShopBuyCountLeft = limitShopItemInfo.BuyCount - _info.buyCount;
             }
         }
@@ -539,7 +541,7 @@ public class ActivityMgr
                 ActiveActivities.ForEach(data => { firstUpdateTime = data.EndDateTime > TimeMgr.CurrentDateTime && data.EndDateTime < firstUpdateTime ? data.EndDateTime : firstUpdateTime; });
                 PostActivities.ForEach(data => { firstUpdateTime = data.StartDateTime > TimeMgr.CurrentDateTime && data.StartDateTime < firstUpdateTime ? data.StartDateTime : firstUpdateTime; });
                 TimeSpan sub = DateTime.MaxValue - firstUpdateTime;
-                return (sub.Seconds <= 5) ? firstUpdateTime : DateTime.MaxValue;
+                return (sub.TotalSeconds > 5) ? firstUpdateTime : DateTime.MaxValue;
             }
         }
     }
