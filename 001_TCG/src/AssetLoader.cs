@@ -60,6 +60,9 @@ public static class AssetLoader
 
     public static void Clear()
     {
+        if (persistentConfigDataAssetBundle != null) persistentConfigDataAssetBundle.Unload(false);
+        if (persistentLuaScriptAssetBundle != null) persistentLuaScriptAssetBundle.Unload(false);
+        if (persistentUIPrefabAssetBundle != null) persistentUIPrefabAssetBundle.Unload(false);
         persistentConfigDataAssetBundle = null;
         persistentLuaScriptAssetBundle = null;
         persistentUIPrefabAssetBundle = null;
