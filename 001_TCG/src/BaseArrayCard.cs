@@ -412,7 +412,7 @@ public class BaseArrayCard : TemplateBase
 
     /// <summary>
     /// Missing config or prefab logs and returns, leaving the previous display as it was. Reuse
-    /// happens only once the card is inited and isBakeProto is set; otherwise children are
+    /// happens only once the card is inited, isBakeProto is set and the path map exists; otherwise children are
     /// instantiated from the prefab. Binding must follow either path, and HideChildTran must follow
     /// binding.
     /// </summary>
@@ -430,7 +430,7 @@ public class BaseArrayCard : TemplateBase
             LogMgr.Log("LoadCardObject fail, card id = " + m_cardInfo.nID, LogType.Log);
             return;
         }
-        if (IsInited && isBakeProto)
+        if (IsInited && isBakeProto && m_children != null)
         {
             ReuseCard(cardObj);
         }
