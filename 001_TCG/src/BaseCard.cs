@@ -7,10 +7,10 @@ using TCGTimer;
 public class BaseCard : MonoBehaviour
 {
     /// <summary>
-    /// m_nRenderqueueOffset steps in units of this value. SetRQOffset(5) gives an offset of 50, so
-    /// every face of the card shifts by 50 in the render queue.
+    /// m_nRenderqueueOffset steps in units of this value. SetRQOffset(5) gives an offset of 80, so
+    /// every face of the card shifts by 80 in the render queue.
     /// </summary>
-    private const int RQ_OFFSET = 10; // RenderQueue offset between two card(10 = eg. two cards use 20001,20000)
+    private const int RQ_OFFSET = 16; // RenderQueue offset between two card(16 = one card's full queue span)
     private const string ANIMATOR_KEY = "AniState";
     /// <summary>
     /// 动画状态
@@ -247,7 +247,7 @@ public class BaseCard : MonoBehaviour
             yield return new WaitForEndOfFrame();
             MMeshText.ParentPanel.Refresh();
 
-            SetRQOffset(RQ_OFFSET * 5);
+            SetRQ(RQ_OFFSET * 5);
             
             Prerender.Instance.BaseCard = transform;
             m_tBakedTexture = Prerender.Instance.BakeCardTex(width, excludeNoBaked, isBakeForUI);
@@ -1512,7 +1512,7 @@ public class BaseCard : MonoBehaviour
                                 break;
                             case 4:
                                 bRightCard = beStruct.arrListBuffParam.Count >= 3 && m_cardDataVo.m_cardInfo.nAlignment == (int)beStruct.arrListBuffParam[2];
-                                if (!bRightCard)
+                                if (!bRightCard && beStruct.arrListBuffParam.Count >= 3)
                                 {
                                     ElementInfo elementInfo = StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo).Find((ElementInfo info) => { return info.nID == (int)beStruct.arrListBuffParam[2]; });
                                     if (elementInfo != null)
