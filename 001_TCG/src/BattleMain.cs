@@ -257,9 +257,11 @@ public class BattleMain : MonoBehaviour
                 int nStageIdx = BattleData.Instance.m_battleEnterInfo.nStageNum;
                 SaveTriedChapterStage(nTicketId, nStageIdx);
             }
-            // m_battleInfo is dereferenced here without the null check used for nResType on the
-            // line above.
-            Singleton<SoundManager>.Instance.PlayBGM(BattleData.Instance.m_battleInfo.nBGMID);
+            // The BGM is only played when a battle config entry was found.
+            if (BattleData.Instance.m_battleInfo != null)
+            {
+                Singleton<SoundManager>.Instance.PlayBGM(BattleData.Instance.m_battleInfo.nBGMID);
+            }
         }
         else//pvp
         {
@@ -1759,6 +1761,7 @@ public class BattleMain : MonoBehaviour
             }
             else if (BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_DEAL)
             {
+                BattleData.Instance.m_bInitLoad = true;
                 EventManager.SendEvent(GameEvent.EventType.BATTLE_START_EMBATTLE);
             }
         }
@@ -2228,8 +2231,19 @@ public class BattleMain : MonoBehaviour
 				{
                     for (int i = 0; i < m_curProBattleEvent.m_listBatSmallEventInfo.Count;)
 					{
-                        StartCoroutine(ProcessAttack2(m_curProBattleEvent.m_listBatSmallEventInfo[0], m_curProBattleEvent.m_listBatSmallEventInfo[1]));
-						++i;
+                        if (i + 1 < m_curProBattleEvent.m_listBatSmallEventInfo.Count)
+                        {
+                            StartCoroutine(ProcessAttack2(m_curProBattleEvent.m_listBatSmallEventInfo[i], m_curProBattleEvent.m_listBatSmallEventInfo[i + 1]));
+                        }
+                        else
+                        {
+                            StartCoroutine(ProcessAttack(m_curProBattleEvent.m_listBatSmallEventInfo[i]));
+                        }
+                        i += 2;
+                        while (m_nMonsAtkOverCount < i && m_nMonsAtkOverCount < m_curProBattleEvent.m_listBatSmallEventInfo.Count)
+                        {
+                            yield return null;
+                        }
 					}
                     while (m_nMonsAtkOverCount < m_curProBattleEvent.m_listBatSmallEventInfo.Count)
 					{
