@@ -13,8 +13,9 @@ public class BlockClose : MonoBehaviour {
                 return;
             }
 
-            // Throws if "/UI Root/Camera0" is not found, before m_Target is ever closed.
-            var cameraBlurComponent = GameObject.Find("/UI Root/Camera0").GetComponent<CameraEffectBlur>();
+            // The blur is turned off only when "/UI Root/Camera0" is found.
+            var cameraObject = GameObject.Find("/UI Root/Camera0");
+            var cameraBlurComponent = cameraObject != null ? cameraObject.GetComponent<CameraEffectBlur>() : null;
             if (cameraBlurComponent)
             {
                 cameraBlurComponent.enabled = false;
