@@ -116,12 +116,12 @@ public class ButtonEffect : MonoBehaviour
                 // setup.
                 return;
             }
-            // The sprite rect is in atlas pixels and is scaled like the atlas: a 64x32 sprite at
-            // (200,100) is read as (100,50,32,16).
+            // The sprite rect is in atlas pixels and is scaled like the atlas; its top-origin y is
+            // flipped to the bottom-origin rows that ReadPixels uses.
             width = uiSpriteData.width;
             height = uiSpriteData.height;
             int texX = uiSpriteData.x;
-            int texY = uiSpriteData.y;
+            int texY = atlasTex.height - uiSpriteData.y - uiSpriteData.height;
             try
             {
                 int resizeWid = Mathf.RoundToInt(atlasTex.width*zoom);
