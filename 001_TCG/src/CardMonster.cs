@@ -467,6 +467,7 @@ public class CardMonster : MonoBehaviour
                             EffectManager.Inatance.AddCommonEffect(nEffectID, epd1, m_RQEffectFront, true);
                             m_skeSpine.state.ClearEventDelegate();
                         }
+                    }
 
                         if (data.m_eventType != GameEvent.EventType.ERROR)
                         {
@@ -479,7 +480,6 @@ public class CardMonster : MonoBehaviour
                         {
                             data.m_callBack();
                         }
-                    }
                 }
                 else
                 {
@@ -493,6 +493,7 @@ public class CardMonster : MonoBehaviour
                     }
 
                     m_strLastGiantAni = strAniName;
+                    m_skeSpine.state.ClearEndDelegate();
                     m_skeSpine.state.SetAnimation(0, m_strLastGiantAni, false);
                     Singleton<SoundManager>.Instance.PlaySFX(m_cardMonObjData.m_cardMonDataVo.m_nCardId + "_" + m_strLastGiantAni);
                     if (infoAni.m_bIsBlur)
