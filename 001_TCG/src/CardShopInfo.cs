@@ -44,6 +44,7 @@ public class CardShopInfo
         this.Word_AD1 = string.Empty;
         this.Word_AD2 = string.Empty;
         this.Word_AD3 = string.Empty;
+        this.Cost_Soul_BonusFactor = 1f;
     }
 
     /// <summary>
