@@ -175,11 +175,11 @@ public class CoroutineMgr : MonoBehaviour
 
         public bool MoveNext()
         {
+            // The delegate is invoked once, and the enumerator it returns is kept and advanced.
+            if (coroutine == null && coroutineDelegate != null)
+                coroutine = coroutineDelegate();
             if (coroutine != null)
                 return coroutine.MoveNext();
-            // Each call invokes the delegate again and advances the new enumerator by one step.
-            if (coroutineDelegate != null)
-                return coroutineDelegate().MoveNext();
             return false;
         }
     }
@@ -205,6 +205,8 @@ public class CoroutineMgr : MonoBehaviour
                         bool hasNext = cor.MoveNext();
                         if (!hasNext)//执行完了 
                             managedCoroutine.RemoveAt(i);
+                        else if (cor.coroutineDelegate != null)
+                            managedCoroutine[i] = cor;
                     }
                 }
             }
