@@ -314,7 +314,8 @@ public class CutSceneMgr
                 }
                 else if (isHeroSpeakerLeft)
                 {
-                    return "[" + heroInfoLeft.strHeroName + "]";
+                    var hero = heroInfoLeft;
+                    return hero != null ? "[" + hero.strHeroName + "]" : string.Empty;
                 }
                 else
                 {
@@ -346,7 +347,8 @@ public class CutSceneMgr
                 }
                 else if (isHeroSpeakerRight)
                 {
-                    return "[" + heroInfoRight.strHeroName + "]";
+                    var hero = heroInfoRight;
+                    return hero != null ? "[" + hero.strHeroName + "]" : string.Empty;
                 }
                 else
                 {
