@@ -1043,16 +1043,13 @@ public class EffectManager
                 {
                     foreach (SkeletonAnimation aniTmp in effectData.m_listSkeAnimation)
                     {
-                        // Movement is recomputed from the stored start position every frame, using
-                        // the game's running time times the speed, so the distance covered is
-                        // Time.time × m_moveSpeed since startup, not since the effect was added.
-                        // For example, with speed 2 and Time.time at 30, the step is 60 units,
-                        // which usually lands on the end point at once.
-                        aniTmp.transform.position = Vector3.MoveTowards(effectData.m_startPosition, effectData.m_endPosition, effectData.m_moveSpeed * Time.time);
+                        // Movement advances from the current position every frame by the frame
+                        // time times the speed, so the effect travels toward the end point over
+                        // several frames.
+                        aniTmp.transform.position = Vector3.MoveTowards(aniTmp.transform.position, effectData.m_endPosition, effectData.m_moveSpeed * Time.deltaTime);
                         if (aniTmp.transform.position != effectData.m_endPosition)
                         {
                             bIsMoveEnd = false;
-                            break;
                         }
                     }
                 }
