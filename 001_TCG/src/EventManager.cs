@@ -112,6 +112,10 @@ public static class EventManager
         {
             // A once-only handler removes itself before invoking, so a re-entrant send of the same
             // event from inside the handler does not call it again.
+            if (this.m_handler == null)
+            {
+                return;
+            }
             if (this.m_isOnce)
             {
                 EventManager.UnRegisterEvent(this.m_eventType, this.m_handler);
