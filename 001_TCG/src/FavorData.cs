@@ -375,7 +375,7 @@ public class FavorData
             if (homeHero != null)
             {
                 Globals.Instance.m_userData.SetCommonPair(UserData.COMMON_PAIR_KEY.HOME_HERO_CONFIG, heroId.ToString(), true);
-                _reactiveCurrentHomeHero.Value = homeHero;
+                ReactCurrentHomeHero.Value = homeHero;
             }
         }
     }
@@ -385,9 +385,16 @@ public class FavorData
     {
         get
         {
-            // Every get creates a new property and overwrites the field. Only the property
-            // returned by the latest get receives updates from the setter.
-            _reactiveCurrentHomeHero = new ReactiveProperty<FavorHeroData>(CurrentHomeHero);
+            // The property is created on first get and shared by all readers. Each get refreshes
+            // its value from the current home hero.
+            if (_reactiveCurrentHomeHero == null)
+            {
+                _reactiveCurrentHomeHero = new ReactiveProperty<FavorHeroData>(CurrentHomeHero);
+            }
+            else
+            {
+                _reactiveCurrentHomeHero.Value = CurrentHomeHero;
+            }
             return _reactiveCurrentHomeHero;
         }
     }
