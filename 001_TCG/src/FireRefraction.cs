@@ -52,11 +52,11 @@ public class FireRefraction : MonoBehaviour
             }
             depthTex.Apply();
 
-            // If the material or current camera is missing, rayExecuted stays false and the full
+            // If the material or depth camera is missing, rayExecuted stays false and the full
             // w*h raycast pass repeats next frame.
             if (!mat) return;
 
-            var cam = Camera.current;
+            var cam = DepthCamera;
             if (!cam)
             {
                 return;
