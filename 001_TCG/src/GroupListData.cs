@@ -53,11 +53,16 @@ public class GroupListData  {
     }
 
     /// <summary>
-    /// Switches to the player's current skin for the job; SetHeroAtt throws if no skin info comes
-    /// back.
+    /// Switches to the player's current skin for the job; the current hero info is kept if no skin
+    /// info comes back.
     /// </summary>
     public void SetHeroIcon() {
-        m_heroInfo = Globals.Instance.m_favorInfo.GetCurHeroSkinInfo(m_nJobId);
+        HeroSkinInfo skinInfo = Globals.Instance.m_favorInfo.GetCurHeroSkinInfo(m_nJobId);
+        if (skinInfo == null)
+        {
+            return;
+        }
+        m_heroInfo = skinInfo;
         SetHeroAtt();
     }
 
