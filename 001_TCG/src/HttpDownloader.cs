@@ -117,7 +117,7 @@ public class HttpDownloader : IDisposable
             }
 
             // Error
-            if (!string.IsNullOrEmpty(_www.error))
+            if (!_www.isDone || !string.IsNullOrEmpty(_www.error))
             {
                 DebugComponent.ShowLog(_www.error, false);
                 LogMgr.Log(_www.error + "  " + relativeFilePathName, LogType.Error);
