@@ -52,7 +52,7 @@ public interface ITemplateQuestUI : IComBindExtension {
     }
 
     /// <summary>
-    /// Reward entries are laid out by this grid, which sits inside the reward area.
+    /// Reward entries are laid out by this grid, which sits beside the reward area, not in it.
     /// </summary>
     [BindTargetAttribute("MainWidget/RewardGrid")]
     UIGrid m_RewardGrid
