@@ -128,9 +128,11 @@ public class LayoutArenaUI : UIBase
 		for (int i = 0; i < 2; i++)
 		{
             // Looks the deck slot up by the name ChoseCard gave it ("TemplateChoseCardGroup" + i),
-            // so changing that naming breaks this refresh; it would also fail if ChoseCard stopped
-            // early and created only the first slot.
-            GameObject _obj = transform.FindChild("MainWidget/CardChoseGroupGrid/TemplateChoseCardGroup" + i).gameObject;
+            // so changing that naming breaks this refresh; a slot ChoseCard did not create is skipped.
+            Transform _slot = transform.FindChild("MainWidget/CardChoseGroupGrid/TemplateChoseCardGroup" + i);
+            if (_slot == null)
+                continue;
+            GameObject _obj = _slot.gameObject;
 			TemplateChoseArenaCardGroup _choseCardGroup = _obj.GetComponent<TemplateChoseArenaCardGroup>();
             _choseCardGroup.SetCardAtt(Globals.Instance.m_arenaData.m_cardGroupID[i], i+1, null);
 		}
