@@ -2011,8 +2011,10 @@ public class LayoutArrayCard : UIBase {
             if (coststat != -1) {
                 // The cost buttons act as buckets: 1 means cost 1 or less, 7 means cost 7 or more,
                 // and any other value must match exactly.
-                if (coststat == 1 && cardconfig.nCost > 1) {
-                    continue;
+                if (coststat == 1) {
+                    if (cardconfig.nCost > 1) {
+                        continue;
+                    }
                 }
                 else if (coststat == 7) {
                     if (cardconfig.nCost < 7) {
