@@ -1270,23 +1270,24 @@ public class LayoutBattleMainUI : UIBase
         {
             m_spnPourTime.gameObject.SetActive(true);
             m_spnPourTime.state.SetAnimation(0, "animation", false);
-            // Adds a new Complete handler every time this runs and never removes it, so each
-            // earlier handler also calls OnClickStartBattle when the animation completes.
-            m_spnPourTime.state.Complete += (Spine.AnimationState state, int trackIndex, int loopCount) =>
-            {
-                // When the pour-time animation completes, the start-battle click is simulated with
-                // a null sender, as if the player had pressed the button.
-                OnClickStartBattle(null);
-            };
+            // The handler is removed before it is added, so only one is attached at a time and
+            // OnClickStartBattle runs once when the animation completes.
+            m_spnPourTime.state.Complete -= OnPourTimeComplete;
+            m_spnPourTime.state.Complete += OnPourTimeComplete;
         }
         else
         {
             m_spnPourTime.state.SetAnimation(0, "animation", false);
-            m_spnPourTime.state.Complete += (Spine.AnimationState state, int trackIndex, int loopCount) =>
-            {
-                OnClickStartBattle(null);
-            };
+            m_spnPourTime.state.Complete -= OnPourTimeComplete;
+            m_spnPourTime.state.Complete += OnPourTimeComplete;
         }
+    }
+
+    private void OnPourTimeComplete(Spine.AnimationState state, int trackIndex, int loopCount)
+    {
+        // When the pour-time animation completes, the start-battle click is simulated with
+        // a null sender, as if the player had pressed the button.
+        OnClickStartBattle(null);
     }
 
     void OnShowBattleRound(object[] args)
