@@ -265,11 +265,10 @@ public class LayoutBattleReady:UIBase
         for (int i = 0; i < Globals.Instance.m_userCardGroupData.grouplistinfo.Count; i++)
         {
             int groupCardNum = 0;
-            for (int j = 0; j < Globals.Instance.m_userCardGroupData.grouplistinfo[i].m_listCardInfo.Count; j++)
+            foreach (KeyValuePair<int, int> pair in Globals.Instance.m_userCardGroupData.grouplistinfo[i].m_listCardInfo)
             {
-                // Any deck with at least one card counts as full, since the count is set straight
-                // to CARD_MAX_NUM. Empty decks stay at 0 and are left out.
-                groupCardNum = CARD_MAX_NUM;
+                // Sums the copies of each card; only decks that reach CARD_MAX_NUM are offered.
+                groupCardNum += pair.Value;
             }
             m_groupCardNum.Add(groupCardNum);
         }
@@ -284,11 +283,11 @@ public class LayoutBattleReady:UIBase
         for (int i = 0; i < m_listChoseGroup.Count; i++)
         {
             GameObject objGroupList = null;
-            // Existing rows are reused without calling SetGroupName again, so they keep the deck
-            // they were first made with.
+            // Existing rows are reused and given the current deck again.
             if (i < m_listGroupList.Count)
             {
                 objGroupList = m_listGroupList[i].gameObject;
+                objGroupList.GetComponent<ChoseGroup>().SetGroupName(m_listChoseGroup[i]);
             }
             else
             {
@@ -300,9 +299,10 @@ public class LayoutBattleReady:UIBase
                 m_listGroupList.Add(objGroupList);
             }
         }
-        // Runs over every row, including ones left over from an earlier, longer list.
+        // Runs over every row; rows left over from an earlier, longer list are hidden.
         for (int i = 0; i < m_listGroupList.Count; i++)
         {
+            m_listGroupList[i].SetActive(i < m_listChoseGroup.Count);
             RespondButtonClick(m_listGroupList[i], OnClickChoseCardGroup);
         }
         m_choseGrid.Reposition();
