@@ -206,9 +206,9 @@ public class LayoutGuild : UIBase
                 return char.Parse("\0");
             }
             // Length is measured in bytes of the platform default encoding on the text before the
-            // new character is added, and only an exact 80 rejects it; returning '\0' tells NGUI
+            // new character is added, and 80 or more rejects it; returning '\0' tells NGUI
             // to drop the typed character.
-            if (System.Text.Encoding.Default.GetBytes(text).Length == 80)
+            if (System.Text.Encoding.Default.GetBytes(text).Length >= 80)
             {
                 return char.Parse("\0");
             }
@@ -337,8 +337,8 @@ public class LayoutGuild : UIBase
                 //次数用完不能打
                 int maxCount = StaticData.ms_dicGuildPveConfig.Count;
                 // bossCount is compared against the number of PVE config entries, so fighting
-                // stays allowed until the count passes that number.
-                if (guildBossInfoMdl.bossCount.Value > maxCount)
+                // stops once the count reaches that number.
+                if (guildBossInfoMdl.bossCount.Value >= maxCount)
                 {
                     return;
                 }
@@ -390,10 +390,6 @@ public class LayoutGuild : UIBase
             StaticData.ms_dicGuildShopConfig.TryGetValue(i, out itemData);
             if (itemData.IsShow())
             {
-                var item = (Instantiate(shopBtnPrefab) as GameObject).GetComponent<TemplateHeroBuyUI>();
-                item.name = i.ToString();
-                item.SetParentDepth(m_nDepth);
-
                 ItemInfo itemInfo;
                 StaticData.ms_itemInfoDic.TryGetValue(itemData.ItemID.Value, out itemInfo);
                 if (itemInfo == null)
@@ -418,6 +414,9 @@ public class LayoutGuild : UIBase
                         continue;
                     }
                 }
+                var item = (Instantiate(shopBtnPrefab) as GameObject).GetComponent<TemplateHeroBuyUI>();
+                item.name = i.ToString();
+                item.SetParentDepth(m_nDepth);
                 item.SetGuildBuyInfo(itemData, itemInfo, gameObject, (errCode) =>
                 {
                     if (errCode == 0)
@@ -521,7 +520,7 @@ public class LayoutGuild : UIBase
         {
             // A Need1 of zero means the next fight costs nothing, so no cost icon is swapped in
             // and the label shows 0.
-            if(nextPveInfo.Need1.Value == 0)
+            if(nextPveInfo == null || nextPveInfo.Need1.Value == 0)
             {
                 MGUtility.GetCompt<UILabel>(gameObject, "Container/ChatGuildPage/BossFight/Button_Fight/Label_Cost").text = "0";
             }
