@@ -325,9 +325,9 @@ public class LayoutPvPMenu : UIBase
         if (bIsCheckNotification)
         {
             int remainingSecond = 0;
-            // The result is the Unix epoch (1970-01-01) moved into the device's local time zone.
+            // The result is the current time.
             // The values below are seconds between that and the next opening time.
-            DateTime UTC0 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            DateTime UTC0 = TimeMgr.CurrentDateTime;
             // If today's opening slot has not been reached yet, the reminder targets today's start
             // time. If the arena is open now or has already closed for the day, it targets the
             // same slot tomorrow.
@@ -562,9 +562,9 @@ public class LayoutPvPMenu : UIBase
         }
 
         UIDefine.LAYOUT_TYPE lastOpenLayout = Singleton<UIManager>.Instance.GetLastOpenLayout();
-        // The click does nothing if the deck layout was the last one opened. Everything except the
+        // The click does nothing if the arena layout was the last one opened. Everything except the
         // main menu is closed before the arena layout opens.
-        if (lastOpenLayout == UIDefine.LAYOUT_TYPE.LayoutArrayCard)
+        if (lastOpenLayout == UIDefine.LAYOUT_TYPE.LayoutArenaUI)
             return;
 
         UIDefine.LAYOUT_TYPE[] excludeType = { UIDefine.LAYOUT_TYPE.LayoutMainMenu };
@@ -885,10 +885,12 @@ public class LayoutPvPMenu : UIBase
 
         public void OnDestroy()
         {
-            Globals.Instance.Coroutine.RemoveCoroutine(UpdateTreasureChestCD());
+            if (m_CDCoroutine != null)
+                Globals.Instance.Coroutine.RemoveCoroutine(m_CDCoroutine);
         }
 
         int m_nRemainTime;
+        IEnumerator m_CDCoroutine;
         public void SetStartTime(int _nStartTime)
         {
             nStartTime = _nStartTime;
@@ -901,11 +903,13 @@ public class LayoutPvPMenu : UIBase
 
             // Any running countdown is stopped before a new one may be started, so repeated
             // start-time updates do not stack countdowns.
-            Globals.Instance.Coroutine.RemoveCoroutine(UpdateTreasureChestCD());
+            if (m_CDCoroutine != null)
+                Globals.Instance.Coroutine.RemoveCoroutine(m_CDCoroutine);
             CheckOpenState();
             if (!bIsCDOver)
             {
-                Globals.Instance.Coroutine.AddCoroutine(UpdateTreasureChestCD());
+                m_CDCoroutine = UpdateTreasureChestCD();
+                Globals.Instance.Coroutine.AddCoroutine(m_CDCoroutine);
             }
         }
 
