@@ -44,9 +44,9 @@ public class LayoutRankUI : UIBase
 
         RespondData<Transform>("MainWidget/tabs", Globals.Instance.m_RankMgr.RankInfos, "RankTypesIdName", args =>
         {
-            foreach (Transform trans in args.target)
+            for (int i = args.target.childCount - 1; i >= 0; i--)
             {
-                GameObject.DestroyImmediate(trans.gameObject);
+                GameObject.DestroyImmediate(args.target.GetChild(i).gameObject);
             }
 
             Dictionary<int, string> data = args.updateData.Value as Dictionary<int, string>;
