@@ -345,15 +345,15 @@ public class LayoutRecordBattleUI : UIBase
 
         BattleModeData modeData = new BattleModeData(BattleData.Instance.m_enemyData.m_nNetId);
 
-        // On first entry, not reconnect: plays the intro and loads quick-chat messages 500..505,
-        // which are the six options OnClickSelfIcon indexes.
+        // Quick-chat messages 500..505 are the six options OnClickSelfIcon indexes. On first
+        // entry, not reconnect, the intro also plays.
+        for (int i = 500;i < 506;i++)
+        {
+            m_listHeroTextMenu.Add(MessageManager.Instance.GetMessageInfo(i));
+        }
         if (BattleData.Instance.m_bIsReConnect == false)
         {
             Singleton<SoundManager>.Instance.PlaySFXWithAnim(m_aniBattleMain, "State", 0, true);
-            for (int i = 500;i < 506;i++)
-            {
-                m_listHeroTextMenu.Add(MessageManager.Instance.GetMessageInfo(i));
-            }
             Globals.Instance.m_dicTypeDelay[1] = false;
             if (StaticData.ms_dicEnterInfo.ContainsKey(BattleData.Instance.m_enemyData.m_nNetId))
             {
@@ -1400,8 +1400,8 @@ public class LayoutRecordBattleUI : UIBase
 
     /// <summary>
     /// Slides the panels and plays the portrait intro clips. SendIconEnd then checks 2 s later
-    /// whether the self intro finished. Each call adds spine handlers again without removing the
-    /// old ones.
+    /// whether the self intro finished. Spine handlers are removed before being added, so each is
+    /// attached once.
     /// </summary>
     IEnumerator ShowAllIcon()
     {
@@ -1427,14 +1427,19 @@ public class LayoutRecordBattleUI : UIBase
         spineEnemy.GetComponent<SkeletonAnimation>().enabled = true;
         spineSelf.GetComponent<SkeletonAnimation>().AnimationName = "kz1";
         spineEnemy.GetComponent<SkeletonAnimation>().AnimationName = "tk1";
+        spineSelf.GetComponent<SkeletonAnimation>().state.Event -= SelfSpineShowEvent;
         spineSelf.GetComponent<SkeletonAnimation>().state.Event += SelfSpineShowEvent;
+        spineEnemy.GetComponent<SkeletonAnimation>().state.Event -= EnemySpineShowEvent;
         spineEnemy.GetComponent<SkeletonAnimation>().state.Event += EnemySpineShowEvent;
-        spineSelf.GetComponent<SkeletonAnimation>().state.End += (Spine.AnimationState state,int trackIndex) =>
-        {
-            m_bIconEnd = true;
-            m_aniBlackMask.enabled = false;
-        };
+        spineSelf.GetComponent<SkeletonAnimation>().state.End -= SelfSpineShowEnd;
+        spineSelf.GetComponent<SkeletonAnimation>().state.End += SelfSpineShowEnd;
         Invoke("SendIconEnd",2f);
+    }
+
+    private void SelfSpineShowEnd(Spine.AnimationState state, int trackIndex)
+    {
+        m_bIconEnd = true;
+        m_aniBlackMask.enabled = false;
     }
 
     IEnumerator CloseAllIcon()
