@@ -311,11 +311,11 @@ public class LayoutShopUI : UIBase
 
     /// <summary>
     /// Clears the init flag first. Without that, InitEquip would return early and keep the cleared
-    /// custom grid empty. This requires equipSection to be set, so Init must have built an equip
-    /// section.
+    /// custom grid empty. It does nothing when Init has built no equip section.
     /// </summary>
     void RepositionEquip()
     {
+        if (equipSection == null) { return; }
         _initEquip = false;
         equipSection.m_SectionCustomGrid.Clear();
         InitEquip();
@@ -713,7 +713,7 @@ public class LayoutShopUI : UIBase
     /// </summary>
     void InitEquip()
     {
-        if (_initEquip == false)
+        if (_initEquip == false && equipSection != null)
         {
             GameObject go = TemplateHeroBuyUI.GetTemplateGo();
             equipSection.m_SectionCustomGrid.SetTemplate(go, 2, 310, 300, 0f, 0f);
