@@ -185,6 +185,7 @@ public class LayoutStoryTalkUI : UIBase
         MGUtility.GetCompt<UIPanel>(this.gameObject, "MainWidget/StoryType_2/IconRightWidget").depth = m_nDepth + 1;
         MGUtility.GetCompt<UIPanel>(this.gameObject, "MainWidget/StoryType_2/TalkPlayerWidget/IconSelf").depth = m_nDepth + 1;
         m_onFinished = onFinished;
+        returnStack.Clear();
 
         int id = int.MaxValue;
         foreach (int iter in cutSceneGroupData.Keys)
