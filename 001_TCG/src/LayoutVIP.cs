@@ -347,11 +347,12 @@ public class LayoutVIP : UIBase
 
         RespondButtonClick(m_GetReward, go =>
         {
-            // The popup shows CurrentVIP's rewards, not the displayed tier's, once the claim
+            // The popup shows the claimed tier's rewards once the claim
             // command completes.
-            vipMgr.DisplayedVipInfo.Value.PickReward.Execute(()=> 
+            var pickedInfo = vipMgr.DisplayedVipInfo.Value;
+            pickedInfo.PickReward.Execute(()=> 
             {
-                Singleton<UIManager>.Instance.AddPopupWindowData(UIDefine.POPUPWINDOW_TYPE.REWARD_UI, string.Empty,true, vipMgr.CurrentVIP.AllReward);
+                Singleton<UIManager>.Instance.AddPopupWindowData(UIDefine.POPUPWINDOW_TYPE.REWARD_UI, string.Empty,true, pickedInfo.AllReward);
             });
         });
 
