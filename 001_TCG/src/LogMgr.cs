@@ -117,7 +117,10 @@ public class LogMgr
         info.strTitle = strTitle;
         info.strLog = strLog;
         info.stackTrace = stackTrace;
-        m_queLog.Enqueue(info);
+        lock (m_queLog)
+        {
+            m_queLog.Enqueue(info);
+        }
     }
 
     /// <summary>
@@ -159,7 +162,12 @@ public class LogMgr
     private static void WriteLocalLog()
     {
         if (m_queLog == null || m_queLog.Count == 0)   return;
-        LogInfo info = m_queLog.Dequeue();
+        LogInfo info;
+        lock (m_queLog)
+        {
+            if (m_queLog.Count == 0) return;
+            info = m_queLog.Dequeue();
+        }
         // Locking on the file stream serializes writes. The StreamWriter is created lazily on the
         // first entry.
         lock (m_Filestream)
