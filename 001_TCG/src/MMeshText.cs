@@ -75,11 +75,15 @@ public class MMeshText : MonoBehaviour
 			MeshRenderer mr = GetComponent<MeshRenderer>();
 			// Read before the material is replaced so the new copy keeps the same render queue.
 			int nQueue = mr.material.renderQueue;
+			Material oldMat = mr.sharedMaterial;
 			if(mf.mesh != null) {
 				DestroyImmediate (mf.sharedMesh);
 			}
 			mf.mesh = mesh;
 			mr.material = new Material (labeltemp.material);
+			if(oldMat != null) {
+				Destroy (oldMat);
+			}
 			mr.material.renderQueue = nQueue;
 			mTexRetain = mr.material.mainTexture;
 		};
