@@ -1733,6 +1733,7 @@ public class MonsterManager
             MonsterObjData AtkObjData2 = GetOppMonsterObjData(bfPos, nUserID);
             if (AtkObjData2 != null)
             {
+                m_bIsMaskEffectOver = false;
                 bool bEffectSuc = EffectManager.Inatance.AddCommonEffect(
                         100064,
                         AtkObjData2.m_objCardMon.m_objEffectNode.transform.position,
@@ -1743,9 +1744,8 @@ public class MonsterManager
                         null,
                         Vector3.zero,
                         string.Empty);
-                // The add result is never changed inside this loop. If the effect failed to start,
-                // the loop repeats every frame.
-                while (bEffectSuc == false)
+                // The wait lasts only while an effect that did start is still playing.
+                while (m_bIsMaskEffectOver == false && bEffectSuc == true)
                 {
                     yield return null;
                 }
@@ -1826,6 +1826,7 @@ public class MonsterManager
                     // stops on that defender.
                     if (bIsSneakAtker2 || AtkObjData.getSneakLv() >= AtkObjData2.m_cardMonDataVo.m_nCurDef)
                     {
+                        m_bIsMaskEffectOver = false;
                         bool bEffectSuc = EffectManager.Inatance.AddCommonEffect(
                                 100065,
                                 AtkObjData2.m_objCardMon.m_objEffectNode.transform.position,
@@ -1836,7 +1837,7 @@ public class MonsterManager
                                 null,
                                 Vector3.zero,
                                 string.Empty);
-                        while (bEffectSuc == false)
+                        while (m_bIsMaskEffectOver == false && bEffectSuc == true)
                         {
                             yield return null;
                         }
@@ -1844,6 +1845,7 @@ public class MonsterManager
                     else
                     {
                         canPass = false;
+                        m_bIsMaskEffectOver = false;
                         bool bEffectSuc = EffectManager.Inatance.AddCommonEffect(
                                 100064,
                                 AtkObjData2.m_objCardMon.m_objEffectNode.transform.position,
@@ -1854,7 +1856,7 @@ public class MonsterManager
                                 null,
                                 Vector3.zero,
                                 string.Empty);
-                        while (bEffectSuc == false)
+                        while (m_bIsMaskEffectOver == false && bEffectSuc == true)
                         {
                             yield return null;
                         }
@@ -1895,8 +1897,9 @@ public class MonsterManager
                     // defender that is not sneaking stops the walk without any effect.
                     if (bIsSneakAtker2)
                     {
-                        if (AtkObjData2.getSneakLv() >= AtkObjData.m_cardMonDataVo.m_nCurDef)
+                        if (AtkObjData != null && AtkObjData2.getSneakLv() >= AtkObjData.m_cardMonDataVo.m_nCurDef)
                         {
+                            m_bIsMaskEffectOver = false;
                             bool bEffectSuc = EffectManager.Inatance.AddCommonEffect(
                                     100065,
                                     AtkObjData2.m_objCardMon.m_objEffectNode.transform.position,
@@ -1907,7 +1910,7 @@ public class MonsterManager
                                     null,
                                     Vector3.zero,
                                     string.Empty);
-                            while (bEffectSuc == false)
+                            while (m_bIsMaskEffectOver == false && bEffectSuc == true)
                             {
                                 yield return null;
                             }
@@ -1916,6 +1919,7 @@ public class MonsterManager
                         {
                             canPass = false;
 
+                            m_bIsMaskEffectOver = false;
                             bool bEffectSuc = EffectManager.Inatance.AddCommonEffect(
                                     100064,
                                     AtkObjData2.m_objCardMon.m_objEffectNode.transform.position,
@@ -1926,7 +1930,7 @@ public class MonsterManager
                                     null,
                                     Vector3.zero,
                                     string.Empty);
-                            while (bEffectSuc == false)
+                            while (m_bIsMaskEffectOver == false && bEffectSuc == true)
                             {
                                 yield return null;
                             }
@@ -2157,13 +2161,13 @@ public class MonsterManager
             bool bIsDiscover = false;
             // The attacker is discovered only when its target is the sneaking enemy at the lowest
             // position number.
-            if ((BATTLE_FIGHT_POS)beAtkData.m_nPosition == bfMinPos)
+            if (beAtkData != null && (BATTLE_FIGHT_POS)beAtkData.m_nPosition == bfMinPos)
             {
                 bIsDiscover = true;
             }
 
             /////present way
-            if (AtkObjData.m_objCardMonBack.isActiveAndEnabled)
+            if (AtkObjData == null || AtkObjData.m_objCardMonBack.isActiveAndEnabled)
             {
                 m_bIsMaskEffectOver = true;
                 bEffectSuc = false;
@@ -2375,6 +2379,12 @@ public class MonsterManager
 
         GetAttackerInfo(curSmallBattleEvent.m_strAttacker, ref bfPos, ref nUserID);
         atkMonObjData = GetMonsterObjData(bfPos, nUserID);
+        if (atkMonObjData == null)
+        {
+            m_bIsAttackShowHit = true;
+            m_bIsAttackOver = true;
+            return;
+        }
 
         if (curSmallBattleEvent.m_listBatMonCards != null && curSmallBattleEvent.m_listBatMonCards.Count > 0)
         {
