@@ -270,11 +270,14 @@ public class PlayerPrefsManager : Singleton<PlayerPrefsManager>
             keylist += m_dicCustomListKey[type][i] + ",";
         }
 
-        // An empty list leaves the old REP value in place, so the last removed key can come back
-        // on the next load.
+        // An empty list stores an empty REP value, so no removed key comes back on the next load.
         if (keylist.Length > 0)
         {
             PlayerPrefs.SetString(PrefsListType.REP.ToString(), keylist.Substring(0, keylist.Length - 1));
+        }
+        else
+        {
+            PlayerPrefs.SetString(PrefsListType.REP.ToString(), string.Empty);
         }
     }
 
