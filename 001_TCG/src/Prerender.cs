@@ -176,16 +176,21 @@ public class Prerender : MonoBehaviour
 
 	void OnDestroy()
 	{
-		_Instance = null;
-		_InstanceUI = null;
+		if ( _Instance == this )
+			_Instance = null;
 
 		// The queues are static, so they are replaced here to avoid carrying stale jobs and
 		// destroyed templates into the next instance.
-		_PrerenderQueue = new Queue( 8 );
-		_PrerenderQueueUI = new Queue<CallBackPair>( 8 );
-		_BaseArrayCardQueue = new Queue<BaseArrayCard>( 8 );
-		_BaseArrayCardBackup = new Queue<BaseArrayCard>( 8 );
-		_ignoreTask = new List<int>( 8 );
+		if ( _InstanceUI == this )
+		{
+			_InstanceUI = null;
+			_PrerenderQueueUI = new Queue<CallBackPair>( 8 );
+			_BaseArrayCardQueue = new Queue<BaseArrayCard>( 8 );
+			_BaseArrayCardBackup = new Queue<BaseArrayCard>( 8 );
+			_ignoreTask = new List<int>( 8 );
+		}
+		if ( _Instance == null && _InstanceUI == null )
+			_PrerenderQueue = new Queue( 8 );
 	}
 
 	public string prefix = "ScreenShots";
@@ -195,9 +200,9 @@ public class Prerender : MonoBehaviour
 	[ContextMenu( "SqureViewPort" )]
 	public void SqureViewPort()
 	{
-		// pixelHeight and pixelWidth are ints, so the width term is integer division. It is 1 only
-		// when height is at least width and less than twice the width, otherwise 0 or 2 or more.
-		camera.rect = new Rect( 0, 0, camera.pixelHeight / camera.pixelWidth, 1 );
+		// pixelHeight and pixelWidth are ints, so the ratio is taken in floating point. The width
+		// term is at most 1.
+		camera.rect = new Rect( 0, 0, Mathf.Min( 1f, (float)camera.pixelHeight / camera.pixelWidth ), 1 );
 	}
 
 	[ContextMenu( "EnableAllRender" )]
@@ -561,9 +566,10 @@ public class Prerender : MonoBehaviour
 					{
 						_ignoreTask.Remove( actions[i].id );
 						// A template cancelled after Update was assigned is moved back to the free
-						// queue here, before LateUpdate runs for the same entry.
+						// queue here, and LateUpdate is skipped for the same entry.
 						_BaseArrayCardQueue.Enqueue( _BaseArrayCardBackup.Dequeue() );
 						Debug.Log( "$$ bake task " + actions[i].id + " is canceled." );
+						continue;
 					}
 
 					actions[i].LateUpdate();
@@ -682,18 +688,25 @@ public class Prerender : MonoBehaviour
 		else if ( 1 == type )
 		{
 			RenderTexture cachedActive = RenderTexture.active;
-			// The camera target at this point is the mask texture from the second pass, so that
-			// mask is what gets read back.
-			RenderTexture.active = InstanceUI.camera.targetTexture;
+			// The card render is clipped against the mask into a temporary texture, and that
+			// texture is what gets read back.
+			if ( null == mat_alphaClip )
+				mat_alphaClip = new Material( Shader.Find( "Unlit/BakedTexAlphaClip" ) );
+			mat_alphaClip.SetTexture( "_CompareTex", rtMask );
+			RenderTexture clippedRt = RenderTexture.GetTemporary( texWidth, texWidth, 0, RenderTextureFormat.Default, RenderTextureReadWrite.sRGB );
+			Graphics.Blit( rtOriginal, clippedRt, mat_alphaClip );
+			RenderTexture.active = clippedRt;
 
 			Texture2D bakedTex = cachedTexture2D.GetTexture( texWidth );
 			bakedTex.ReadPixels( new Rect( 0, 0, texWidth, texWidth ), 0, 0 );
 			bakedTex.Apply();
             
 			RenderTexture.active = cachedActive;
+			RenderTexture.ReleaseTemporary( clippedRt );
 			// The mask texture is released here and again at the end of the method.
 			RenderTexture.ReleaseTemporary( InstanceUI.camera.targetTexture );
 			InstanceUI.camera.targetTexture = null;
+			_BaseArrayCardQueue.Enqueue( bac );
 			
 			try {
 				onFinishBake(bakedTex);
