@@ -319,6 +319,8 @@ public class ReplayDeckInfo :MonoBehaviour
 
     void OnDestroy()
     {
+        foreach (Texture tex in rebackTexture)
+            Prerender.ReleaseTexture(tex);
         rebackTexture = null;
         rebackTextureDict.Clear();
         rebackTextureDict = null;
