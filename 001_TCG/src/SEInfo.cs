@@ -38,9 +38,9 @@ public class SEInfo
         strResPath = SE_PATH + strPrefabName;
 
         arrShakePoint = new ArrayList();
-        // Split never returns null; an empty Shake string produces one empty entry, and int.Parse
-        // throws on it, as it does on any entry that is not a whole number.
-        string[] strTemp = sData.Shake.Split(',');
+        // An empty Shake string yields no entries, and int.Parse throws on any entry that is not
+        // a whole number.
+        string[] strTemp = sData.Shake.Length == 0 ? new string[0] : sData.Shake.Split(',');
         if (strTemp != null)
         {
             for (int i = 0; i < strTemp.Length; ++i)
