@@ -65,11 +65,16 @@ public class ShowIcon : MonoBehaviour
             }
         }
         m_texIcon.MakePixelPerfect();
-        // Names from an earlier call persist if this call does not use the default icon.
+        // Names are cleared when this call does not use the default icon.
         if (useDefault && heroInfo != null)
         {
             m_strHurtIconName = heroInfo.HURTICON;
             m_strDeadIconName = heroInfo.DEADICON;
+        }
+        else
+        {
+            m_strHurtIconName = string.Empty;
+            m_strDeadIconName = string.Empty;
         }
         TemplateAutoHeadFace ah_face = m_texIcon.gameObject.GetComponent<TemplateAutoHeadFace>();
         if (ah_face == null)
