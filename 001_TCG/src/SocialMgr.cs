@@ -705,7 +705,7 @@ public class SocialMgr
         public bool showVote { get { return true; } }
         /// <summary>
         /// Voting can happen once: assigning any value sets vote to 1, which makes canVote false.
-        /// The event throws if it has no subscriber.
+        /// The event is raised only when it has a subscriber.
         /// </summary>
         public bool canVote
         {
@@ -716,7 +716,8 @@ public class SocialMgr
             set
             {
                 vote = 1;
-                canVoteChanged(canVote);
+                if (canVoteChanged != null)
+                    canVoteChanged(canVote);
             }
         }
 
