@@ -256,8 +256,7 @@ public class Startup : Singleton<Startup>
 
     /// <summary>
     /// Returns the value of the first line whose key matches exactly and case-sensitively, or null
-    /// if none does. Splitting on every '=' keeps only the text up to a second '='; for "a=b=c" the
-    /// result is "b".
+    /// if none does. Only the first '=' separates key from value; for "a=b=c" the result is "b=c".
     /// </summary>
     string AnalyzeURL( string[] strContents , string strName )
     {
@@ -269,7 +268,7 @@ public class Startup : Singleton<Startup>
                 continue;
             }
 
-            var temp = strContents[i].Split('=');
+            var temp = strContents[i].Split(new char[] { '=' }, 2);
             if (temp == null || temp.Length < 2)
             {
                 continue;
