@@ -242,16 +242,16 @@ public static class StaticData
     }
 
     /// <summary>
-    /// Empties every public static list and dictionary on this class by reflection, and counts each
+    /// Empties every static list and dictionary on this class by reflection, and counts each
     /// one as a step of loading progress.
     /// </summary>
     static void Clear()
     {
         var type = typeof(StaticData);
 
-        // Only public fields are matched here. The private lists are not emptied or counted by
-        // this loop.
-        var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+        // Public and private fields are matched here, so the private lists and the file name map
+        // are emptied and counted by this loop too.
+        var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy);
         foreach (var field in fields)
         {
             // Lists and dictionaries each count as one step. Any other field type is skipped and
@@ -958,7 +958,7 @@ public static class StaticData
     }
 
     /// <summary>
-    /// The total is the number of public collections counted in Clear. The current value is the
+    /// The total is the number of static collections counted in Clear. The current value is the
     /// number of tables finished so far.
     /// </summary>
     static float m_fFieldCount = 0.0f;
