@@ -54,7 +54,7 @@ namespace TCG
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return uid.Value.GetHashCode() ^ (username.Value == null ? 0 : username.Value.GetHashCode());
         }
 
         /// <summary>
