@@ -185,8 +185,9 @@ namespace TCG
         private void CheckCardNumLimit()
         {
             int nMaxCardNum = GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.GLOBAL_TYPE_CARDNUM_MAX);
-            if (this.GetCardNum(false) > nMaxCardNum)
+            while (this.GetCardNum(false) > nMaxCardNum)
             {
+                bool bTrimmed = false;
                 for (int idx = 0; idx < cardList.Value.Count; idx++)
                 {
                     DeckCardData tempData = cardList.Value.ElementAt(idx);
@@ -200,8 +201,14 @@ namespace TCG
                             // while indexing through it never reaches the next index.
                             cardList.Value.Remove(tempData);
                         }
+                        bTrimmed = true;
                         break;
                     }
+                }
+
+                if (!bTrimmed)
+                {
+                    break;
                 }
             }
         }
@@ -439,7 +446,7 @@ namespace TCG
                         // A card already in the deck only offers the copies beyond those used. For
                         // example, owning 3 with 2 in the deck adds 1.
                         listSameCard.Add(new DeckCardData(tempCard.nID, (nSaveNum - findDC.num.Value), true));
-                        nCount += (nSaveNum - findDC.num.Value);
+                        nCount += (((nSaveNum - findDC.num.Value) > beReplaceDCCard.num.Value) ? beReplaceDCCard.num.Value : (nSaveNum - findDC.num.Value));
                     }
                 }
 
