@@ -72,7 +72,7 @@ namespace TCG
             {
                 return uid.Value == other.uid.Value;
             }
-            else if (rtype.Value == (int)RTYPE.APPLY)
+            else if (rtype.Value == (int)RTYPE.APPLY && other.rtype.Value == (int)RTYPE.APPLY)
             {
                 return true;
             }
