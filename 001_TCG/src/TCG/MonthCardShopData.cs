@@ -684,8 +684,8 @@ namespace TCG
                 List<int> list = new List<int>();
                 // Expects a comma-separated list of integers, e.g. "5,7" gives {5, 7}. int.Parse
                 // throws on any non-numeric item, including spaces around a number that is not a
-                // valid int or an empty string.
-                string[] idArray = this.RewardsPreview.Split(',');
+                // valid int. Empty items are skipped, so an empty string gives an empty list.
+                string[] idArray = this.RewardsPreview.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string item in idArray)
                 {
                     list.Add(int.Parse(item));
