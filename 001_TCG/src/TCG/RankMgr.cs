@@ -250,7 +250,10 @@ namespace TCG
                 {
                     return RankStar.Value > other.RankStar.Value ? -1 : 1;
                 }
-                return PlayerId.Value > other.PlayerId.Value ? -1 : 1;
+                if (PlayerId.Value != other.PlayerId.Value)
+                {
+                    return PlayerId.Value > other.PlayerId.Value ? -1 : 1;
+                }
             }
             else
             {
@@ -356,9 +359,9 @@ namespace TCG
                 isPending = true;
                 lastRankInfoType = type;
                 Singleton<NetSender>.Instance.C2S_RANK_INFO_GET(type, (int error)=>{ 
+                    isPending = false;
                     if( error == 0)
                     {
-                        isPending = false;
                         if( pendingRankInfoRequest.Count > 0)
                         {
                             // Going through MuteTypeID rechecks the cache, so a queued type
