@@ -526,7 +526,7 @@ namespace TCGInput
                 }
 
                 #region 玩家输入响应
-                if (Input.GetMouseButtonDown(0))
+                if (Input.GetMouseButtonDown(0) && !(Globals.Instance.m_isRecord && BattleRecord.Instance != null && BattleRecord.Instance.m_isPause))
                 {
                     RayCast();
                 }
@@ -584,7 +584,8 @@ namespace TCGInput
                     #region 异能-移动卡牌
                     // The clone is destroyed before the drop is checked, so it is removed whether
                     // or not the move succeeds.
-                    if (m_objCurSel != null && isCardMoveSelect && m_cardMosterSel!=null && m_cardMosterSel.m_cardMonObjData.m_objCardMon.m_IsMoveCard)
+                    MonsterObjData _moveObjData = m_cardMosterSel != null ? m_cardMosterSel.m_cardMonObjData : (m_cardBackSel != null ? m_cardBackSel.m_cardMonObjData : null);
+                    if (m_objCurSel != null && isCardMoveSelect && _moveObjData != null && _moveObjData.m_objCardMon.m_IsMoveCard)
                     {
                         LogMgr.Log("异能行军状态放开！", LogType.Log);
                         //隐藏灰色遮罩
@@ -608,9 +609,9 @@ namespace TCGInput
 
                             // The side is derived from the move's direction between the old and
                             // new cells, not from where the pointer lies within the cell.
-                            int nGridSide = GetGridSide((GRID_INDEX)(m_cardMosterSel.m_cardMonObjData.m_nGridIndex), _nGridIndex);
-                            EventManager.SendEvent(GameEvent.EventType.BATTLE_READY_MOVE_CARD, new object[] { m_cardMosterSel.m_cardMonObjData.m_cardMonDataVo.m_nMonsterId, m_cardMosterSel.m_cardMonObjData, nGridSide, (int)_nGridIndex + 1 });      
-                            m_cardMosterSel.m_cardMonObjData.ChangeMonPos((int)_nGridIndex + 1);
+                            int nGridSide = GetGridSide((GRID_INDEX)(_moveObjData.m_nGridIndex), _nGridIndex);
+                            EventManager.SendEvent(GameEvent.EventType.BATTLE_READY_MOVE_CARD, new object[] { _moveObjData.m_cardMonDataVo.m_nMonsterId, _moveObjData, nGridSide, (int)_nGridIndex + 1 });      
+                            _moveObjData.ChangeMonPos((int)_nGridIndex + 1);
                             
                             if (m_curMouseInGrid != GRID_INDEX.GRID_NONE)
                             {
