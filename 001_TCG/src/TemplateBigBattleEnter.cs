@@ -60,11 +60,15 @@ public class TemplateBigBattleEnter : TemplateBase
         m_nBossId = nBossId;
 
         MGUtility.ChangeAtlas(m_sprStageBg, m_enterData.m_enterInfo.strAtlasName, m_enterData.m_enterInfo.strSpriteName);
-        // The boss marker is only ever turned on here, so a reused button keeps it from an earlier
-        // boss stage.
+        // The boss marker is set for every stage, so a reused button does not keep it from an
+        // earlier boss stage.
         if (m_enterData.m_nID == m_nBossId)
         {
             m_sprBossTitle.gameObject.SetActive(true);
+        }
+        else
+        {
+            m_sprBossTitle.gameObject.SetActive(false);
         }
 
         // m_starData must be assigned before this call; while it is null the star frame stays
@@ -78,9 +82,9 @@ public class TemplateBigBattleEnter : TemplateBase
             m_sprStarReward.gameObject.SetActive(true);
             for (int i = 0; i < 3; i++)
             {
-                // Uses <=, so a star count of 0 still lights the first star, and a count of 2 or
+                // Uses <, so a star count of 0 lights no star, and a count of 3 or
                 // more lights all three.
-                if (i <= m_starData.m_nStarNum)
+                if (i < m_starData.m_nStarNum)
                 {
                     MGUtility.ChangeAtlas(m_sprStar[i], ATLAS_NAME, "xingji");
                 }
