@@ -862,9 +862,9 @@ public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag
             {
                 if (m_onBtnClickHandle != null)
                     m_onBtnClickHandle();
-                // Unlike the single and ten buttons, this draw runs on the MonoBehaviour itself,
-                // not on m_cor.
-                StartCoroutine(CallTen());
+                // Like the single and ten buttons, this draw runs on m_cor.
+                m_cor.AddCoroutine(CallTen(), CoroutineMgr.CoroutineType.None);
+                m_cor.Attachable = false;
             }
             else if (!m_cardShopInfo.SoulDrawEnable)
             {
