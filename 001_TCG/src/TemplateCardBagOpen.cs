@@ -288,7 +288,8 @@ public class TemplateCardBagOpen : TemplateBase
     }
 
     /// <summary>
-    /// Shows the head of the reward list and then removes it. When the list is empty it closes the
+    /// Shows the head of the reward list and then removes it, or the whole list when isClose is
+    /// set. When the list is empty it closes the
     /// panel and reports the end to the main tutorial.
     /// </summary>
     private void ClickBag(GameObject obj, bool isClose = false)
@@ -340,7 +341,14 @@ public class TemplateCardBagOpen : TemplateBase
         Singleton<SoundManager>.Instance.PlaySFXWithAnim(bagani, "Wait");
         Singleton<SoundManager>.Instance.PlaySFXWithAnim(bagani, "Click", true);
         // Removing happens after display, so the Num label shows how many rewards remain.
-        Globals.Instance.m_cardbagreward.RemoveAt(0);
+        if (isClose)
+        {
+            Globals.Instance.m_cardbagreward.Clear();
+        }
+        else
+        {
+            Globals.Instance.m_cardbagreward.RemoveAt(0);
+        }
         var label = MGUtility.GetCompt<UILabel>(obj, "OpenWidget/ClickBox/Num");
         label.text = Globals.Instance.m_cardbagreward.Count.ToString();
         if (isClose)
@@ -352,6 +360,11 @@ public class TemplateCardBagOpen : TemplateBase
     private IEnumerator WaitForClose()
     {
         yield return new WaitForSeconds(2);
+        if (Singleton<TeachManager>.Instance.IsHaveTeach(TeachManager.TEACH_TYPE.MAIN_TEACH))
+        {
+            EventManager.SendEvent(GameEvent.EventType.TEACH_UPDATE_MAIN_STATE_DATA,
+                (object)TeachManager.MAIN_STATE_TYPE.ON_GET_CHEST_REWARD_OVER);
+        }
         DestroyImmediate(gameObject, true);
     }
 
