@@ -22,7 +22,7 @@ public class TemplateConfirm : TemplateBase
         gameObject.GetComponent<UIPanel>().sortingOrder = 99;
         // An UI_HIDE_CONFIRM event closes the dialog the same way a cancel click does, so
         // cancelHandle runs.
-        EventManager.RegisterEvent(GameEvent.EventType.UI_HIDE_CONFIRM, new System.Action<object[]>(OnHideConfirmHandle), false);
+        EventManager.RegisterEvent(GameEvent.EventType.UI_HIDE_CONFIRM, new System.Action<object[]>(OnHideConfirmHandle), false).AddTo(Disposable);
 
         RespondButtonClick(MGUtility.GetObj(gameObject, "MainWidget/OKBtn"), OnOkBtnHandle);
         RespondButtonClick(MGUtility.GetObj(gameObject, "ExitWidget/OKBtn"), OnOkBtnHandle);
