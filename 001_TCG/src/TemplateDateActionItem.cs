@@ -272,9 +272,13 @@ public class TemplateDateActionItem : TemplateBase
 					// click does nothing.
 					favorData.UseActionCard(model.favorAction.ID, heroModel.curFavorHero.ID, (i) => {
 						var res =  TemplateRewardUI.Create(MessageManager.Instance.GetMessageInfo(964), true);
-						// Here the rewards are passed unscaled, so the bonus factor is not applied
-						// on this path.
-						res.Init(model.favorAction.AllRewards);
+						// Here the rewards are scaled by the bonus factor too, matching the story
+						// path.
+						Dictionary<int, int> rewardIdDict = new Dictionary<int, int>();
+						foreach(var keyvalue in model.favorAction.AllRewards){
+							rewardIdDict[keyvalue.Key] = (int)(keyvalue.Value * bonusFactor);
+						}
+						res.Init(rewardIdDict);
 						var tr = res.transform;
 						tr.parent = Singleton<UIManager>.Instance.Root;
 						tr.localScale = Vector3.one;
