@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 
@@ -51,11 +52,11 @@ public class TemplateEquipList : TemplateBase
 
     /// <summary>
     /// Alignment is used directly as an index into the ElementInfo list, so it must be in range;
-    /// the match is a substring test on strHeroID, so hero 5 also matches an entry holding "15".
+    /// the match compares whole numbers found in strHeroID, so hero 5 does not match an entry holding "15".
     /// </summary>
     private bool canUseAlignment(int heroId, int Alignment)
     {
-        return StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[Alignment].strHeroID.Contains(heroId.ToString());
+        return Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[Alignment].strHeroID, @"\D+").Contains(heroId.ToString());
     }
 
     void CloseWindow(GameObject obj)
