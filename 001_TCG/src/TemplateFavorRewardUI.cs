@@ -147,9 +147,10 @@ public class TemplateFavorRewardUI : TemplateBase, IComBindExtension
             cardTex.transform.localRotation = Quaternion.Euler(0, 0, 3.1f);
             // A count of 0 or 1 creates no extra copies; only counts above one produce the stacked
             // look.
+            var cardProto = UnityEngine.Object.Instantiate (cardTex.gameObject) as GameObject;
             for (int i = 1; i < rewardNum; i++)
             {
-                var newCard = UnityEngine.Object.Instantiate (cardTex.gameObject) as GameObject;
+                var newCard = UnityEngine.Object.Instantiate (cardProto) as GameObject;
                 newCard.transform.parent = cardTex.transform;
                 newCard.transform.localPosition = new Vector3(0, 0, 0);
                 newCard.transform.localScale = Vector3.one;
@@ -158,6 +159,7 @@ public class TemplateFavorRewardUI : TemplateBase, IComBindExtension
                 // order among themselves is not fixed.
                 newCard.GetComponent<UITexture>().depth = cardTex.depth + 1;
             }
+            UnityEngine.Object.Destroy (cardProto);
 
             // The texture arrives asynchronously; copies are already children of cardTex, so the
             // loop below gives every copy the same texture. Cards added after this callback runs
@@ -207,15 +209,17 @@ public class TemplateFavorRewardUI : TemplateBase, IComBindExtension
                     oCardTemp.transform.localScale = Vector3.one;
                     var cardTex = oCardTemp.transform.FindChild("Texture").GetComponent<UITexture>();
                     cardTex.transform.localRotation = Quaternion.Euler(0, 0, 3.1f);
+                    var cardProto = UnityEngine.Object.Instantiate (cardTex.gameObject) as GameObject;
                     for (int i = 1; i < reward.RewardNum; i++)
                     {
-                        var newCard = UnityEngine.Object.Instantiate (cardTex.gameObject) as GameObject;
+                        var newCard = UnityEngine.Object.Instantiate (cardProto) as GameObject;
                         newCard.transform.parent = cardTex.transform;
                         newCard.transform.localPosition = new Vector3(0, 0, 0);
                         newCard.transform.localScale = Vector3.one;
                         newCard.transform.localRotation = Quaternion.Euler(0, 0, -5.3f * i);
                         newCard.GetComponent<UITexture>().depth = cardTex.depth + 1;
                     }
+                    UnityEngine.Object.Destroy (cardProto);
                     Prerender.CreateCardTex(reward.RewardID, 256, tex =>
                     {
                         cardTex.mainTexture = tex;
