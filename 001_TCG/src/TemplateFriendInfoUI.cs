@@ -326,6 +326,7 @@ public partial class TemplateFriendInfoUI
             {
                 // A friend who cannot be challenged gets a grayed button and no click handler.
                 m_BattleBtn.Gray = true;
+                UIEventListener.Get(m_BattleBtn.gameObject).onClick = null;
             }
 
             // Create friend talk
