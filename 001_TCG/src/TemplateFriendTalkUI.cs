@@ -82,10 +82,10 @@ public class TemplateFriendTalkUI : TemplateBase, IComBindExtension
 
     private void OnRrefreshChatList(params object[] args)
     {
-        // PullMsg may return null when nothing is queued, and that null is passed straight into
-        // PushNewChatInfo.
+        // PullMsg may return null when nothing is queued, and then nothing is added.
         var _info = Globals.Instance.m_socialMgr.PullMsg(peerUID);
-        PushNewChatInfo(_info);
+        if (_info != null)
+            PushNewChatInfo(_info);
     }
 
     private int peerUID
@@ -194,9 +194,9 @@ public class TemplateFriendTalkUI : TemplateBase, IComBindExtension
             if (bContaintEnvil)
                 return char.Parse("\0"); //什么都不显示
 
-            // The check uses the byte length before the new character is added. Input stops only
-            // when the text is exactly 36 bytes, which is the comment's 15*2+6.
-            if (System.Text.Encoding.Default.GetBytes(text).Length == 36)  //15*2+6(英文最大输入15个字母)
+            // The check uses the byte length with the new character added. Input stops when that
+            // would exceed 36 bytes, which is the comment's 15*2+6.
+            if (System.Text.Encoding.Default.GetBytes(text.Insert(charIndex, addedChar.ToString())).Length > 36)  //15*2+6(英文最大输入15个字母)
                 return char.Parse("\0"); //什么都不显示
             return addedChar;
         };
