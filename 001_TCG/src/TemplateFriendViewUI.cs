@@ -485,10 +485,9 @@ public class TemplateFriendViewUI : TemplateBase
 
         RespondButtonClick("MainWidget/LevelUpButton", (go) =>
             {
-                // Unlike the demote handler, this one uses guildMember without a null check, so it
-                // relies on the promote button being visible only after UpdateUpDownBtn has run
-                // for a member.
-                Singleton<NetSender>.Instance.C2S_GUILD_UPGRADE(guildMember.uid.Value, err=>
+                // Uses the member id recorded by UpdateUpDownBtn, which is the only place that can
+                // reveal the promote button, so it works with or without a member passed in.
+                Singleton<NetSender>.Instance.C2S_GUILD_UPGRADE(_guildMemberId, err=>
                 {
                     if (err == 0)
                     {
@@ -501,9 +500,9 @@ public class TemplateFriendViewUI : TemplateBase
 
         RespondButtonClick("MainWidget/LevelDownButton", (go) =>
         {
-            if (guildMember != null)
+            if (_guildMemberId != -1)
             {
-                Singleton<NetSender>.Instance.C2S_GUILD_DOWNGRADE(guildMember.uid.Value, err =>
+                Singleton<NetSender>.Instance.C2S_GUILD_DOWNGRADE(_guildMemberId, err =>
                 {
                     if (err == 0)
                     {
@@ -637,10 +636,9 @@ public class TemplateFriendViewUI : TemplateBase
 	
 	private void UpdateUpDownBtn(GuildMember guildMember)
 	{
-		// Once this card is bound to one guild member, UPDATE_MEMBER_INFO events for any other
-		// member are ignored; -1 means no member has been bound yet, so the first call always
-		// proceeds.
-		if (_guildMemberId != -1 && _guildMemberId != guildMember.uid.Value)
+		// UPDATE_MEMBER_INFO events for any member other than the player this card shows are
+		// ignored, also when the card was filled without a member.
+		if (m_friendInfo == null || m_friendInfo.uid != guildMember.uid.Value)
 		{
 			return;
 		}
@@ -674,8 +672,7 @@ public class TemplateFriendViewUI : TemplateBase
         MGUtility.GetObj(gameObject, "MainWidget/AddFriendButton")
 			.SetActive(Globals.Instance.m_socialMgr.GetFriend(guildMember.uid.Value) == null && guildMember.uid.Value != Globals.Instance.m_userData.m_nUserID);
 
-		// The member id is recorded last, so the filter above compares against the member this
-		// card was first filled for.
+		// The member id is recorded for the promote and demote buttons.
 		_guildMemberId = guildMember.uid.Value;
 	}
 
