@@ -172,8 +172,7 @@ public class TemplateGirlView : TemplateBase, ITemplateGirlView, IComBindExtensi
 
 	/// <summary>
 	/// Redraws every widget from the given data and may be called again with other data; the face
-	/// layer is only switched on here, never off, so data without a face icon leaves the previous
-	/// face in place.
+	/// layer is switched on for data with a face icon and off for data without one.
 	/// </summary>
 	public void ReInit(FavorData.FavorHeroData favorHeroData)
 	{
@@ -190,6 +189,8 @@ public class TemplateGirlView : TemplateBase, ITemplateGirlView, IComBindExtensi
                         m_HeroFace.MakePixelPerfect();
 			m_HeroFace.enabled = true;
                 }
+		else
+			m_HeroFace.enabled = false;
 		//顺便把表情也初始化一下
 		TemplateAutoHeadFace t_AutoHeadFace = m_HeroIcon.GetComponent<TemplateAutoHeadFace>();
 		// The head-face component is optional on this prefab, so a missing one is skipped.
