@@ -153,6 +153,7 @@ public class TemplateGroupChooseWindow : TemplateBase
             case TemplateGroupChooseWindow.SHOW_TYPE.PVP_FRIEND:
             case TemplateGroupChooseWindow.SHOW_TYPE.PVE_FAVOR:
             case TemplateGroupChooseWindow.SHOW_TYPE.GUILD_PVP:
+            case TemplateGroupChooseWindow.SHOW_TYPE.GUILD_PVE:
             {
                 labMsg.text = MessageManager.Instance.GetMessageInfo(204);
 
