@@ -16,7 +16,7 @@ public class TemplateGuildIconSelect : TemplateBase
     private const int ICON_COUNT = 13;
 
     private CustomGrid _grid;
-    private int _selectedIconId;
+    private int _selectedIconId = -1;
 
     private int _lastIdx = -1;
     private int _lastIconId = -1;
@@ -43,9 +43,9 @@ public class TemplateGuildIconSelect : TemplateBase
 
         this.RespondButtonClick("Container/CloseButton", (go) =>
         {
-            // A request goes out only when the selection differs from the icon reported by
-            // CHANGE_GUILD_ICON; the popup closes either way, even before the server answers.
-            if (_selectedIconId != _lastIconId)
+            // A request goes out only when a cell was chosen and the selection differs from the icon
+            // reported by CHANGE_GUILD_ICON; the popup closes either way, even before the server answers.
+            if (_selectedIconId != -1 && _selectedIconId != _lastIconId)
             {
                 Singleton<NetSender>.Instance.C2S_GUILD_CHANGE_IMAGE(_selectedIconId, (err) =>
                 {
