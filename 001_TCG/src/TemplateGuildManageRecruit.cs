@@ -171,6 +171,10 @@ public class TemplateGuildManageRecruit : TemplateBase
                     playerGuild.needStair.Value = rankLimit.curRankId.Value;
                     playerGuild.isRecruitOpen.Value = bIsAuto;
                 }
+                else
+                {
+                    rankLimit.Init(playerGuild.needStair.Value, StaticData.GetDataList<StairInfo>(StaticData.DataType.DT_Stair_Config));
+                }
                 bIsRecv = true;
             });
         }
