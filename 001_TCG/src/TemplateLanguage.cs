@@ -34,13 +34,15 @@ public class TemplateLanguage : TemplateBase
     {
         EventDelegate.Add(_krTog.onChange,OnToggleChangedKR); 
         EventDelegate.Add(_cnTog.onChange,OnToggleChangedCN); 
+        EventDelegate.Add(_enTog.onChange,OnToggleChangedEN); 
 
         RespondButtonClick("MainWiget/BackBtn", Close);
         RespondButtonClick("MainWiget/OkButton", Logout);
 
-        // Only KR and ZH_CN have handlers. The EN toggle changes nothing.
+        // KR, ZH_CN and EN each have a handler.
         _krTog.startsActive = Globals.Instance.Language.Equals("KR"); 
         _cnTog.startsActive = Globals.Instance.Language.Equals("ZH_CN"); 
+        _enTog.startsActive = Globals.Instance.Language.Equals("EN"); 
 
 
         MGUtility.GetCompt<UILabel>(gameObject, "MainWiget/TitleFram/Label").text = MessageManager.Instance.GetMessageInfo(2967); 
@@ -62,6 +64,14 @@ public class TemplateLanguage : TemplateBase
         if (_cnTog.value)
         {
             SetLanguage("ZH_CN");
+        }
+    }
+
+    private void OnToggleChangedEN()
+    {
+        if (_enTog.value)
+        {
+            SetLanguage("EN");
         }
     }
 
