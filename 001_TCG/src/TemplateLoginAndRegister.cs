@@ -195,18 +195,26 @@ public class TemplateLoginAndRegister : TemplateBase
     {
       if (CheckBindAccount())
       {
-        // Binds with the token and account id already stored, not with the text typed into this
-        // panel; err 0 means success.
-        Singleton<NetSender>.Instance.C2S_BIND_ACCOUNT(
-          AccountId.ToString(), Token,
-          delegate (int err)
+        // Logs in with the text typed into this panel, then binds with the token and account id
+        // returned; err 0 means success, and only then is that account saved.
+        StartCoroutine(_Do("webapi_login",
+          new string[] { "account", BindAccount, "passwd", BindAccountPassword },
+          delegate (WebResult res)
           {
-            if (err == 0)
-              CloseWindow(); // 綁定成功
-            else
-              Singleton<UIManager>.Instance.CreateConfirm(
-                UIDefine.CONFIRM_TYPE.ERROR, "Fail to bind account : " + err);
-          });
+            Singleton<NetSender>.Instance.C2S_BIND_ACCOUNT(
+              res.accountId.ToString(), res.token,
+              delegate (int err)
+              {
+                if (err == 0)
+                {
+                  SaveAccountBy(res, BindAccount);
+                  CloseWindow(); // 綁定成功
+                }
+                else
+                  Singleton<UIManager>.Instance.CreateConfirm(
+                    UIDefine.CONFIRM_TYPE.ERROR, "Fail to bind account : " + err);
+              });
+          }));
       }
     });
     RespondButtonClick("BindAccount/NoAccountButton", delegate (GameObject go)
@@ -287,7 +295,7 @@ public class TemplateLoginAndRegister : TemplateBase
       new string[] { "account", RegisterName, "passwd", RegisterPassword },
       delegate (WebResult res)
       {
-        // Saved before branching, so the bind panel can use the new token when it is shown again.
+        // Saved before branching; the bind panel, shown again, logs in with what is typed there.
         SaveAccountBy(res, RegisterName);
         // If the window was opened for binding, it goes back to that panel and stays open instead
         // of logging in.
