@@ -152,6 +152,7 @@ public class TemplateNewCardReplace : TemplateBase
 		((obj.transform.FindChild ("Texture0")).GetComponent ("UITexture") as UITexture).Gray = false;
 		createTexCount++;
 		if (createTexCount >= 2) {
+			createTexCount = 0;
 			StartCoroutine (StartShowGrid ());
 		}
 	}
