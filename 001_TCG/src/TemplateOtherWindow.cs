@@ -320,22 +320,23 @@ public class TemplateOtherWindow : TemplateBase
 
     void OnClickAgainClean(GameObject obj)
     {
-        // Resets are capped by the VIP level's Stage_Refresh; this lookup throws if the stage has
-        // no count entry.
-        if (ModuleGIMainMenu.Instance.m_pveData.m_dicStageCount[m_enterData.m_nID].m_nBuyCount >= Globals.Instance.m_vipMgr.CurrentVIP.Stage_Refresh)
+        // Resets are capped by the VIP level's Stage_Refresh; a stage with no count entry counts
+        // as never bought.
+        int nBuyCount = ModuleGIMainMenu.Instance.m_pveData.m_dicStageCount.ContainsKey(m_enterData.m_nID) ? ModuleGIMainMenu.Instance.m_pveData.m_dicStageCount[m_enterData.m_nID].m_nBuyCount : 0;
+        if (nBuyCount >= Globals.Instance.m_vipMgr.CurrentVIP.Stage_Refresh)
         {
             Singleton<UIManager>.Instance.CreateConfirm(UIDefine.CONFIRM_TYPE.ERROR, 907,null,null);
         }
         else
         {
             // The price comes from the table row for the next purchase (bought count + 1).
-            if (BuyMaxInfo.m_dicResetDifStage.ContainsKey(ModuleGIMainMenu.Instance.m_pveData.m_dicStageCount[m_enterData.m_nID].m_nBuyCount + 1) == false)
+            if (BuyMaxInfo.m_dicResetDifStage.ContainsKey(nBuyCount + 1) == false)
             {
                 //数据表没有，策划和程序约定了以此值为最大值
                 Singleton<UIManager>.Instance.CreateConfirm(UIDefine.CONFIRM_TYPE.ERROR, 608, null, null);
                 return;
             }
-            int price = BuyMaxInfo.m_dicResetDifStage[ModuleGIMainMenu.Instance.m_pveData.m_dicStageCount[m_enterData.m_nID].m_nBuyCount + 1];
+            int price = BuyMaxInfo.m_dicResetDifStage[nBuyCount + 1];
             ModuleGIMainMenu.Instance.OnPushCheckUI(CheckUIType.BuyEliteStage, m_enterData.m_nID, 1, price);
         }
     }
@@ -466,7 +467,7 @@ public class TemplateOtherWindow : TemplateBase
                 SelectSlide(m_listSweepReward[i]);
             }
             yield return new WaitForSeconds(1.0f);
-            // With an empty reward list this branch never runs, so the buttons stay locked.
+            // With an empty reward list this branch never runs; the buttons are unlocked after the loop.
             if (i == ModuleGIMainMenu.Instance.m_pveData.m_listSweepRewards.Count - 1)
             {
                 m_btnCleanOne.GetComponent<BoxCollider>().enabled = true;
@@ -477,6 +478,8 @@ public class TemplateOtherWindow : TemplateBase
                 }
             }
         }
+        m_btnCleanOne.GetComponent<BoxCollider>().enabled = true;
+        m_btnCleanTen.GetComponent<BoxCollider>().enabled = true;
     }
 
     void OnBattleStartHandle(object[] args)
