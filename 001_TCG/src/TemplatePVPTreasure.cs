@@ -112,7 +112,8 @@ public class TemplatePVPTreasure : TemplateBase
     {
         GameObject prefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject gameObj = GameObject.Instantiate(prefab) as GameObject;
-        var com = gameObj.GetComponent<TemplatePVPTreasure>() ?? gameObj.AddComponent<TemplatePVPTreasure>();
+        var com = gameObj.GetComponent<TemplatePVPTreasure>();
+        if (com == null) com = gameObj.AddComponent<TemplatePVPTreasure>();
         com.stairData = stairData;
         com.onfinished = onfinished;
         return com;
@@ -160,6 +161,7 @@ public class TemplatePVPTreasure : TemplateBase
                         Singleton<UIManager>.Instance.AddPopupWindowData2(UIDefine.POPUPWINDOW_TYPE.RANK_UI, false,true,
                         new object[]{Globals.Instance.m_userData.m_oldStairScore, stairData.StairScore, 
                         stairData.IsFirstTrigger, Globals.Instance.m_userData.m_star, Globals.Instance.m_userData.m_star, Globals.Instance.m_userData.m_stair, Globals.Instance.m_userData.m_stair});
+                        if (onfinished != null) onfinished();
                     });
                     curVarges.transform.parent = Singleton<UIManager>.Instance.Root;
                     curVarges.transform.localScale = Vector3.one;
