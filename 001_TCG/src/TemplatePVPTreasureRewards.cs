@@ -114,7 +114,8 @@ public class TemplatePVPTreasureRewards : TemplateBase, ITemplateRewardUI, ITemp
 	{
 		GameObject prefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefebPath);
 		GameObject gameObj = GameObject.Instantiate(prefab) as GameObject;
-		var com = gameObj.GetComponent<TemplatePVPTreasureRewards>() ?? gameObj.AddComponent<TemplatePVPTreasureRewards>();
+		var com = gameObj.GetComponent<TemplatePVPTreasureRewards>();
+		if (com == null) com = gameObj.AddComponent<TemplatePVPTreasureRewards>();
 		com.rewards = rewards;
 		com.splits = splits;
 		com.StartCoroutine(com.PlayAnimation());
@@ -196,7 +197,7 @@ public class TemplatePVPTreasureRewards : TemplateBase, ITemplateRewardUI, ITemp
 				decomposeObj.transform.localScale = Vector3.one;
 				TemplateDecomposeUI decomposeCom = decomposeObj.GetComponent<TemplateDecomposeUI>();
 				decomposeCom.ReInit(kv.Key);
-				UIWidget decomposeWgt = item.GetComponent<UIWidget>();
+				UIWidget decomposeWgt = decomposeObj.GetComponent<UIWidget>();
 				if (decomposeWgt != null)
 				{
 					decomposeWgt.SetDepthRecursively(wgt.depth + 5, true);
