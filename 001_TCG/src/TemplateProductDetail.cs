@@ -255,7 +255,8 @@ public class TemplateProductDetail : TemplateBase
         GameObject loadedAsset = GameDataManager.Instance.LoadObject<GameObject>(prefabPath);
 
         GameObject gameObject = Object.Instantiate(loadedAsset) as GameObject;
-        TemplateProductDetail instance = gameObject.GetComponent<TemplateProductDetail>() ?? gameObject.AddComponent<TemplateProductDetail>();
+        TemplateProductDetail instance = gameObject.GetComponent<TemplateProductDetail>();
+        if (instance == null) instance = gameObject.AddComponent<TemplateProductDetail>();
 
         return instance;
     }
