@@ -172,7 +172,8 @@ public class TemplateProductDetailDiamond : TemplateBase
         var prefabGO = GameObject.Instantiate(srcPrefab) as GameObject;
 
         //预制体只挂载UI脚本
-        var templateUI = (prefabGO.GetComponent<TemplateProductDetailDiamond>() ?? prefabGO.AddComponent<TemplateProductDetailDiamond>());
+        var templateUI = prefabGO.GetComponent<TemplateProductDetailDiamond>();
+        if (templateUI == null) templateUI = prefabGO.AddComponent<TemplateProductDetailDiamond>();
 
         return templateUI;
     }
