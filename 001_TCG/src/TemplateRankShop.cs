@@ -114,8 +114,8 @@ public class TemplateRankShop : TemplateBase
         heroui.SetActivityData(_activityData);
         heroui.SetRankBuyInfo(shopInfo, iteminfo, m_obj);
         heroui.transform.localScale = Vector3.one;
-        // m_stairshopData appears to hold ids of items still on sale, so a row counts as sold out
-        // when its id is missing from it.
+        // m_stairshopData holds the ids bought since the last refresh, so a row in it counts as
+        // sold out.
         bool isout = Globals.Instance.m_stairshopData.Contains(int.Parse(go.name));
         heroui.SetIsOut(isout);
          
