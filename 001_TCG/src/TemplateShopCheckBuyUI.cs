@@ -129,6 +129,7 @@ public class TemplateShopCheckBuyUI : TemplateBase
 	private int m_gold;
 	private int m_rmb;
 	private GameObject m_selectObj;
+	private bool m_isFreeBag;
 
 	private Action m_onFinishedBuy;
 
@@ -282,7 +283,8 @@ public class TemplateShopCheckBuyUI : TemplateBase
         GameObject uiPrefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(BuyCheckUIPrefabPath);
         GameObject go = MonoBehaviour.Instantiate(uiPrefab) as GameObject;
 
-        TemplateShopCheckBuyUI tpl = go.GetComponent<TemplateShopCheckBuyUI>() ?? go.AddComponent<TemplateShopCheckBuyUI>();
+        TemplateShopCheckBuyUI tpl = go.GetComponent<TemplateShopCheckBuyUI>();
+        if (tpl == null) tpl = go.AddComponent<TemplateShopCheckBuyUI>();
 
         // Setting transform.parent keeps the world transform, so the local position and scale are
         // reset right after it.
@@ -365,17 +367,18 @@ public class TemplateShopCheckBuyUI : TemplateBase
             // button is hidden and the gold label shows message 884 instead of a price.
             m_rmbbuy.SetActive(false);
             GoldLabel.text = MessageManager.Instance.GetMessageInfo(884);
+            m_isFreeBag = true;
         }
         else
         {
             if ((cardbag.Rmb > 0))
             {
-                // The factor applies to RMB only when bonusType contains "1". The reassignment
-                // also changes the bonusFactor that the gold branch below starts from.
-                if (bonusType == null) bonusFactor = 1.0f;
-                else if (System.Array.IndexOf(bonusType, "1") == -1) bonusFactor = 1.0f;
+                // The factor applies to RMB only when bonusType contains "1".
+                float rmbFactor = bonusFactor;
+                if (bonusType == null) rmbFactor = 1.0f;
+                else if (System.Array.IndexOf(bonusType, "1") == -1) rmbFactor = 1.0f;
 
-                int price = (int)((float)cardbag.Rmb * bonusFactor);
+                int price = (int)((float)cardbag.Rmb * rmbFactor);
 
                 if (Globals.Instance.m_userData.m_nRmb >= price)
                 {
@@ -393,8 +396,7 @@ public class TemplateShopCheckBuyUI : TemplateBase
 
             if ((cardbag.Gold > 0))
             {
-                // The factor applies to gold only when bonusType contains "2". It starts from
-                // whatever value the RMB branch left in bonusFactor.
+                // The factor applies to gold only when bonusType contains "2".
                 if (bonusType == null) bonusFactor = 1.0f;
                 else if (System.Array.IndexOf(bonusType, "2") == -1) bonusFactor = 1.0f;
 
@@ -955,15 +957,15 @@ public class TemplateShopCheckBuyUI : TemplateBase
             DestoryObj(this.gameObject);
         }
         //无免费如果钱不够，充值
-        else if (type == 1 && m_gold > Globals.Instance.m_userData.m_nGold && Globals.Instance.m_havenewcardbag.Count == 0)
+        else if ((type == 1 || !m_isFreeBag) && m_gold > Globals.Instance.m_userData.m_nGold && Globals.Instance.m_havenewcardbag.Count == 0)
         {
             Singleton<UIManager>.Instance.QuickEntrance(UIDefine.LAYOUT_TYPE.LayoutPurchase, 1);
             DestoryObj(this.gameObject);
         }
 		else
 		{
-			// Reached for type 2 whenever m_havenewcardbag is empty, even if gold is short. This
-			// lets the free pack shown by SetCheckinfoOther go through.
+			// Reached for a free type 2 pack even if gold is short. This lets the free pack
+			// shown by SetCheckinfoOther go through.
 			if (type == 1)
             {
                 Singleton<NetSender>.Instance.C2S_BUY_HERO_INFO(nid, 0, (errCode) =>
