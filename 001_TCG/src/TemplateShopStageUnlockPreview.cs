@@ -185,7 +185,8 @@ public class TemplateShopStageUnlockPreview : TemplateBase
     {
         GameObject tempObj = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject newObj = Instantiate(tempObj) as GameObject;
-        TemplateShopStageUnlockPreview script = newObj.GetComponent<TemplateShopStageUnlockPreview>() ?? newObj.AddComponent<TemplateShopStageUnlockPreview>();
+        TemplateShopStageUnlockPreview script = newObj.GetComponent<TemplateShopStageUnlockPreview>();
+        if (script == null) script = newObj.AddComponent<TemplateShopStageUnlockPreview>();
         script.stageUnlock = model;
         return script;
     }
@@ -278,6 +279,7 @@ public class TemplateShopStageUnlockPreview : TemplateBase
         // purchase layout opens and the preview stays open behind it.
         RespondButtonClick(m_gold.gameObject, go =>
         {
+            if(supportedBuy == null) return;
             if(supportedBuy.Cost1Afford.Value)
             {
                 stageUnlock.ConsumeGold.Execute(true);
@@ -297,6 +299,7 @@ public class TemplateShopStageUnlockPreview : TemplateBase
 
         RespondButtonClick(m_diamon.gameObject, go =>
         {
+            if(supportedBuy == null) return;
             if(supportedBuy.Cost3Afford.Value) 
             {
                 stageUnlock.ConsumeDiamon.Execute(true);
