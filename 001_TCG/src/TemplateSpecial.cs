@@ -89,12 +89,19 @@ public class TemplateSpecial : TemplateBase
                 _itemObjs.Add(item);
             }
 
+            item.SetActive(true);
             item.name = i.ToString();
             item.transform.localPosition = Vector3.zero;
             item.transform.localScale = Vector3.one;
             item.GetComponent<TemplateSpecialStage>().Init(chapter.Value[i]);
         }
 
+        for (int i = chapter.Value.Count; i < _itemObjs.Count; i++)
+        {
+            _itemObjs[i].SetActive(false);
+        }
+
+        grid.hideInactive = true;
         grid.repositionNow = true;
         grid.Reposition();
 
