@@ -148,7 +148,8 @@ public class TemplateStageShopUnlock : TemplateBase
 	{
 		GameObject pb = Singleton<GameDataManager>.Instance.LoadObject<GameObject> (TemplateStageShopUnlock.PrefabPath);
 		GameObject ins = GameObject.Instantiate (pb)as GameObject;
-		TemplateStageShopUnlock retScript = ins.GetComponent<TemplateStageShopUnlock>() ?? ins.AddComponent<TemplateStageShopUnlock>();
+		TemplateStageShopUnlock retScript = ins.GetComponent<TemplateStageShopUnlock>();
+		if (retScript == null) retScript = ins.AddComponent<TemplateStageShopUnlock>();
 		retScript.stageUnlock = stageUnlock;
 		return retScript;
 	}
@@ -163,8 +164,7 @@ public class TemplateStageShopUnlock : TemplateBase
 		MGUtility.GetCompt<UILabel> (gameObject, "diamon/Label").text = MessageManager.Instance.GetMessageInfo (1514);//钻石购买
 
 		// Gold and diamond pricing only appear when the stage supports buy types. The click
-		// handlers below dereference supportedBuy without a null check, so they rely on this cast
-		// succeeding.
+		// handlers below do nothing when this cast does not succeed.
 		var supportedBuy = stageUnlock as ISupporedBuyType;
 		//购买按钮逻辑
 		if (supportedBuy != null) {
@@ -226,6 +226,8 @@ public class TemplateStageShopUnlock : TemplateBase
 		RespondButtonClick (m_gold.gameObject, (go) => {
 			// When gold is affordable, the preview/confirm panel opens. Otherwise the purchase
 			// layout opens, passing 1, while the diamond path passes 0.
+			if (supportedBuy == null)
+				return;
 			if (supportedBuy.Cost1Afford.Value)
 			{
 				// The preview is parented under the UI root and given unit scale, so it is not
@@ -246,6 +248,8 @@ public class TemplateStageShopUnlock : TemplateBase
 			ins.Init();
 		});
 		RespondButtonClick (m_diamon.gameObject, (go) => {
+			if (supportedBuy == null)
+				return;
 			if (supportedBuy.Cost3Afford.Value)
 			{
 				var ins = TemplateShopStageUnlockPreview.Create(stageUnlock);
