@@ -97,14 +97,16 @@ public class UserCardShopCD
         public int drawCount
         {
             set { _drawCount = value; }
-            // Reading resets the count to 0 when the last free draw was at or before today's 03:00
-            // and now is at or after it; e.g. a draw at 02:00 read at 09:00 gives 0.
+            // Reading resets the count to 0 when the last free draw was at or before the most recent
+            // 03:00 reset; e.g. a draw at 02:00 read at 09:00 gives 0.
             get
             {
                 //全局刷新时刷新次数
                 var beforeRefreshTime = DrawDateTime;
                 var nowRefreshTime = TimeMgr.CurrentDateTime;
                 var clock = new DateTime(nowRefreshTime.Year, nowRefreshTime.Month, nowRefreshTime.Day, RefreshClock, 0, 0);
+                if (nowRefreshTime < clock)
+                    clock = clock.AddDays(-1);
 
                 //如果上次免费时间早于全局刷新时间,刷新免费次数
                 if (beforeRefreshTime <= clock && nowRefreshTime >= clock)
@@ -147,9 +149,11 @@ public class UserCardShopCD
                 var beforeRefreshTime = DrawDateTime;
                 var nowRefreshTime = TimeMgr.CurrentDateTime;
                 var clock = new DateTime(nowRefreshTime.Year, nowRefreshTime.Month, nowRefreshTime.Day, RefreshClock, 0, 0);
+                if (nowRefreshTime < clock)
+                    clock = clock.AddDays(-1);
 
-                // The same 03:00 crossing test as drawCount: a draw from before today's reset is
-                // never in cooldown after it.
+                // The same 03:00 crossing test as drawCount: a draw from before the most recent
+                // reset is never in cooldown after it.
                 if (beforeRefreshTime <= clock && nowRefreshTime >= clock)
                     return false;
                 return cardShopInfo.Free_CD == 0 || TimeMgr.CurrentTime - drawTime < cardShopInfo.Free_CD;
