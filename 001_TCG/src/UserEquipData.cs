@@ -81,12 +81,13 @@ public class ItemsBag
     }
 
     /// <summary>
-    /// The dirty flag is not set here, so AllEquip can still return the equipment list cached
-    /// before the clear.
+    /// The dirty flag is set here, so the next read of AllEquip rebuilds the equipment list
+    /// after the clear.
     /// </summary>
     public void Clear()
     {
         m_Items.Clear();
+        dirty = true;
     }
     /// <summary>
     /// Returns the cached list itself rather than a copy, so caller changes affect later reads
