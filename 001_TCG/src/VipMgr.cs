@@ -65,16 +65,17 @@ public class VipMgr {
 		get { return ReactCurrentVIP.Value; }
 	}
 	
+	private IReadOnlyReactiveProperty<VIPInfo> _ReactCurrentVIP;
 	public IReadOnlyReactiveProperty<VIPInfo> ReactCurrentVIP
 	{
 		get
 		{
-			// Each access builds a new derived property; a level with no matching config yields
-			// null.
-			return ReactLevel
+			// The derived property is built once on first access; a level with no matching config
+			// yields null.
+			return _ReactCurrentVIP ?? (_ReactCurrentVIP = ReactLevel
 				.Select((i) => 
 			        VipConfigs.Find((info) => { return i == info.Level; })
-		        ).ToReadOnlyReactiveProperty();
+		        ).ToReadOnlyReactiveProperty());
 		}
 	}
 	
@@ -195,13 +196,14 @@ public class VipMgr {
 		get { return ReactLevel.Value; }
 	}
 	
+	private IReadOnlyReactiveProperty<int> _ReactLevel;
 	public IReadOnlyReactiveProperty<int> ReactLevel
 	{
 		get
 		{
 			// Picks the highest-threshold config whose VipPoint is not above the current points;
 			// e.g. thresholds 0, 100, 300 with 150 points give the level of the 100 entry.
-			return ReactVipPoint.Select(i =>
+			return _ReactLevel ?? (_ReactLevel = ReactVipPoint.Select(i =>
 			{
 				List<VIPInfo> configs = new List<VIPInfo>(VipConfigs);
 				configs.Sort((config, config1) => { return config.VipPoint == config1.VipPoint ? 0 : (config.VipPoint < config1.VipPoint ? -1 : 1); });
@@ -209,7 +211,7 @@ public class VipMgr {
 				// no config at or below the points, temp is null and this throws.
 				VIPInfo temp = configs.FindLast((config) => { return vipPoint >= config.VipPoint; } );
 				return temp.Level;
-			}).ToReadOnlyReactiveProperty();
+			}).ToReadOnlyReactiveProperty());
 		}
 	}
 	
@@ -331,16 +333,18 @@ public class VipMgr {
 		{
 			get 
 			{ 
-				// The command is reused, but every access adds another subscriber, so one execute
-				// sends the request once per prior access.
-				_PickReward = _PickReward ?? new ReactiveCommand<System.Action>(RewardPickable, false);
-				_PickReward.Subscribe((b) => 
-				{ 
-					Singleton<NetSender>.Instance.C2S_VIP_REWARD(Level, (i) => 
+				// The command and its single subscriber are created on first access and reused.
+				if (_PickReward == null)
+				{
+					_PickReward = new ReactiveCommand<System.Action>(RewardPickable, false);
+					_PickReward.Subscribe((b) => 
 					{ 
-						b(); 
-					}); 
-				});
+						Singleton<NetSender>.Instance.C2S_VIP_REWARD(Level, (i) => 
+						{ 
+							b(); 
+						}); 
+					});
+				}
 				return _PickReward; 
 			}
 		}
