@@ -244,7 +244,7 @@ namespace teltaRix
                 // Casting to byte keeps 8 bits of the field number. Numbers 1 to 13 all fit within
                 // that.
                 Proto_GuildInteractiveInfo num2 = (Proto_GuildInteractiveInfo) ((byte) (num >> 3));
-                // A tag with no matching case only consumes the tag bytes, not its value.
+                // A tag with no matching case has its value skipped according to its wire type.
                 switch(num2) {
                 case Proto_GuildInteractiveInfo.PROTO_GUILDINTERACTIVEINFO_RTYPE:
                     length -= Serializer.ReadVarints(br, out this.m_rtype);
@@ -310,6 +310,28 @@ namespace teltaRix
                 case Proto_GuildInteractiveInfo.PROTO_GUILDINTERACTIVEINFO_STAIRSCORE:
                     length -= Serializer.ReadVarints(br, out this.m_stairScore);
                     this.m_has_stairScore = true;
+                    break;
+
+                default:
+                    int skip;
+                    switch(num & 7) {
+                    case 0:
+                        length -= Serializer.ReadVarints(br, out skip);
+                        break;
+                    case 1:
+                        br.ReadBytes(8);
+                        length -= 8;
+                        break;
+                    case 2:
+                        length -= Serializer.ReadVarints(br, out skip);
+                        br.ReadBytes(skip);
+                        length -= skip;
+                        break;
+                    case 5:
+                        br.ReadBytes(4);
+                        length -= 4;
+                        break;
+                    }
                     break;
                 }
             }
