@@ -723,7 +723,16 @@ namespace teltaRix
                 throw new EndOfStreamException();
             }
             bytes = new byte[length];
-            br.Read(bytes, 0, length);
+            int got = 0;
+            while (got < length)
+            {
+                int n = br.Read(bytes, got, length - got);
+                if (n == 0)
+                {
+                    throw new EndOfStreamException();
+                }
+                got += n;
+            }
             // The prefix length is added, not the count br.Read returned, so the caller's
             // countdown moves past the whole declared field.
             readSize += length;
