@@ -147,7 +147,8 @@ public class BaseArrayCard : TemplateBase
     public void OnClickPlusBtn(GameObject obj)
     {
         Singleton<UIManager>.Instance.QuickEntrance(UIDefine.LAYOUT_TYPE.LayoutShopUI, 0);
-        CameraEffectBlur blur = GameObject.Find("/UI Root/Camera0").GetComponent<CameraEffectBlur>();
+        GameObject cam = GameObject.Find("/UI Root/Camera0");
+        CameraEffectBlur blur = cam != null ? cam.GetComponent<CameraEffectBlur>() : null;
         if (blur)
         {
             blur.enabled = false;
