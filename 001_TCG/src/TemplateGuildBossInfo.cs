@@ -118,7 +118,8 @@ public class TemplateGuildBossInfo : TemplateBase
     private bool enabledBlurCamera
     {
         set {
-            CameraEffectBlur blur = GameObject.Find("/UI Root/Camera0").GetComponent<CameraEffectBlur>();
+            GameObject cam = GameObject.Find("/UI Root/Camera0");
+            CameraEffectBlur blur = cam != null ? cam.GetComponent<CameraEffectBlur>() : null;
             if (blur) { blur.enabled = value; }
         }
     }
