@@ -222,6 +222,27 @@ public class QuestMailTests : IDisposable
         Assert.True(Frames(() => classes[0] != null && classes[0].GetComponentsInChildren<TemplateActivitySubItem>().Length == 1));
     }
 
+    /// <summary>
+    /// An activity that ends on the server's clock gives the activity screen its next refresh at
+    /// that end; the limited shop's counts pass over an offer the client does not know and still
+    /// reach the next offer's activity.
+    /// </summary>
+    [Fact]
+    public static void Activities_RefreshAtTheirEndAndTakeTheLimitedShopsCounts() { Isolated.Run(typeof(QuestMailTests), nameof(Activities_RefreshAtTheirEndAndTakeTheLimitedShopsCounts_InOwnContext)); }
+
+    public void Activities_RefreshAtTheirEndAndTakeTheLimitedShopsCounts_InOwnContext()
+    {
+        // An end on a whole minute, a hundred minutes on.
+        int end = (TimeMgr.CurrentTime / 60 + 100) * 60;
+        Push(Packet.PacketTypeS2C.S2C_ACTIVITY_INFO, new S2C_ActivityInfo { bInit = 1, activityList = new List<Activity> { new Activity { activityId = 201, maxNum = 3, endTime = end } } });
+        Assert.True(Frames(() => Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByID(201) != null));
+        Assert.Equal(TimeMgr.TimeStamp2ServerDateTime(end), Globals.Instance.m_ActivityMgr.mActivityClasses.NextRefreshTime);
+
+        LimitShopItemInfo offer = StaticData.ms_limitShopItemConfig.Find(o => o.ActivityID == 201);
+        Push(Packet.PacketTypeS2C.S2C_LIMIT_SHOP_INFO, new S2C_LimitShopInfo { buyCountInfo = new List<BuyCountInfo> { new BuyCountInfo { shopIndex = 999, buyCount = 1 }, new BuyCountInfo { shopIndex = offer.ID, buyCount = 1 } } });
+        Assert.True(Frames(() => Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByID(201).LimitShopBuyCountLeft == offer.BuyCount - 1));
+    }
+
     // ---- J18: mail ----
 
     static S2C_MailInfo TwoMails()
