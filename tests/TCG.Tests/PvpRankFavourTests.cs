@@ -362,6 +362,23 @@ public class PvpRankFavourTests
         Assert.Equal(new[] { "100", "102" }, view.m_heroStates.GetChildList().Select(t => t.name).ToArray());
     }
 
+    [Fact]
+    public static void AnotherHeroineSetAsHomeHeroOnTheFavourScreenBecomesTheHomeHero() { Isolated.Run(typeof(PvpRankFavourTests), nameof(AnotherHeroineSetAsHomeHeroOnTheFavourScreenBecomesTheHomeHero_InOwnContext)); }
+
+    public void AnotherHeroineSetAsHomeHeroOnTheFavourScreenBecomesTheHomeHero_InOwnContext()
+    {
+        Ready();
+        LayoutGalUI gal = Open<LayoutGalUI>(UIDefine.LAYOUT_TYPE.LayoutGalUI);
+        lock (Errors) Errors.Clear();
+        // Hero B (101) in focus, the PvP menu (the home hero's only watcher) never opened: set her as home hero.
+        gal.SetFocusedHeroWithID(101);
+        Frames(3);
+        Click(gal.m_SetGalBtn.gameObject);
+        NoErrors();
+        Assert.Equal("101", Globals.Instance.m_userData.GetCommonPair(UserData.COMMON_PAIR_KEY.HOME_HERO_CONFIG));
+        Assert.Equal(101, Globals.Instance.m_favorInfo.ReactCurrentHomeHero.Value.curFavorHero.ID);
+    }
+
     static int FindAction(TemplateDateActionItem item)
     {
         return ((FavorData.FavorActionData)typeof(TemplateDateActionItem).GetField("model", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(item)).favorAction.ID;
