@@ -147,6 +147,22 @@ public class GuildBossApplyTests : IDisposable
         NoErrors();
     }
 
+    /// <summary>After the last of the boss fights (one a GuildPveConfig row) the page is redrawn: no next fight costs anything.</summary>
+    [Fact]
+    public static void StandIn_BossPageAfterTheLastFight() { Isolated.Run(typeof(GuildBossApplyTests), nameof(StandIn_BossPageAfterTheLastFight_InOwnContext)); }
+
+    public void StandIn_BossPageAfterTheLastFight_InOwnContext()
+    {
+        Transform boss = OpenGuild().transform.FindChild("Container/ChatGuildPage/BossFight");
+        Assert.True(Frames(() => boss.gameObject.activeSelf && Text(boss, "Chrome/Label_HP") == "1000/1000"));
+        TCG.GuildBossInfoModule info = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.GuildBossInfoModule>();
+        info.bossCount.Value = StaticData.ms_dicGuildPveConfig.Count;
+        Frames(() => false, 2);
+        Assert.Equal("0", Text(boss, "Button_Fight/Label_Cost"));
+        NoErrors();
+        info.bossCount.Value = 0;
+    }
+
     /// <summary>
     /// Cid asks to join the closed guild and is not a member yet; Ann's recruit window lists him,
     /// and accepting makes him a member (he gets the guild, Ann's guild counts three).
