@@ -75,4 +75,17 @@ public class ShippedTablesTests
             Assert.True(Singleton<UIToolsClass>.Instance.CheckWord(name, UIToolsClass.ShieldType.NAME, false), name);
         }
     }
+
+    /// <summary>J1: the tables loaded again, as a restart's start-up loads them, hold each row once.</summary>
+    [Fact]
+    public static void ASecondLoadHoldsEachRowOnce() { Isolated.Run(typeof(ShippedTablesTests), nameof(ASecondLoadHoldsEachRowOnce_InOwnContext)); }
+
+    public void ASecondLoadHoldsEachRowOnce_InOwnContext()
+    {
+        Ready();
+        int cards = StaticData.GetDataList<CardInfo>(StaticData.DataType.DT_CardInfo).Count;
+        Assert.True(cards > 0);
+        Assert.True(LoadTables());
+        Assert.Equal(cards, StaticData.GetDataList<CardInfo>(StaticData.DataType.DT_CardInfo).Count);
+    }
 }
