@@ -300,6 +300,33 @@ public class FriendGuildLuaTests : IDisposable
     }
 
     /// <summary>
+    /// A join request in the guild chat does not swallow the members' later words.
+    /// </summary>
+    [Fact]
+    public static void Guild_ChatAfterAJoinRequestIsShown() { Isolated.Run(typeof(FriendGuildLuaTests), nameof(Guild_ChatAfterAJoinRequestIsShown_InOwnContext)); }
+
+    public void Guild_ChatAfterAJoinRequestIsShown_InOwnContext()
+    {
+        TCG.PlayerGuildModule guild = TCG.DataRepository.GlobalRepo.FetchDataModule<TCG.PlayerGuildModule>();
+        guild.QuitGuild();
+        Push(Packet.PacketTypeS2C.S2C_GUILD_INFO, new S2C_GuildInfo { guildId = 7, guildName = "Knights", lv = 1, members = new List<GuildMember> { Member(10001, "Ann", 3), Member(10002, "Bob", 1) } });
+        Frames(() => guild.guildId.Value == 7, 3);
+        OpenGuild();
+        Push(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, new S2C_GuildInteractiveInfo { interactiveList = new List<GuildInteractiveInfo>
+        {
+            new GuildInteractiveInfo { rtype = 1, uid = 10002, username = "Bob", chat = "Welcome", guildInfoIndex = 1 },
+            new GuildInteractiveInfo { rtype = 5, uid = 10003, username = "Cid", guildInfoIndex = 2 },
+        } });
+        Push(Packet.PacketTypeS2C.S2C_GUILD_INTERACTIVE_INFO, new S2C_GuildInteractiveInfo { interactiveList = new List<GuildInteractiveInfo>
+        {
+            new GuildInteractiveInfo { rtype = 1, uid = 10002, username = "Bob", chat = "Anyone here?", guildInfoIndex = 3 },
+        } });
+        Frames(() => guild.chatList.Value?.Count == 3);
+        Assert.Equal(new[] { 1, 5, 1 }, guild.chatList.Value.Select(c => ((TCG.GuildInteractiveData)c).rtype.Value));
+        guild.QuitGuild();
+    }
+
+    /// <summary>
     /// The guild's details list the members; a member's row asks the server to watch that player
     /// (C2S_WATCH_FRIEND) and, once answered, opens the player's card with what the server sent.
     /// </summary>
