@@ -205,4 +205,26 @@ public class RankPlayerDetailTests
         lock (Errors) Assert.True(Errors.Count == 0, string.Join("\n", Errors));
         peer.Dispose();
     }
+    /// <summary>
+    /// A rank request the server refuses does not hold back the next one.
+    /// </summary>
+    [Fact]
+    public static void RankListIsAskedAgainAfterARefusal() { Isolated.Run(typeof(RankPlayerDetailTests), nameof(RankListIsAskedAgainAfterARefusal_InOwnContext)); }
+
+    public void RankListIsAskedAgainAfterARefusal_InOwnContext()
+    {
+        InGame();
+        LoadTables();
+        Globals.Instance.Reset();
+        Peer peer = new Peer();
+        Frames(() => false, 20);
+        int type = (int)TCG.RankInfoModule.ETypeId.RANK_TYPE_PLAYER_LV;
+        Globals.Instance.m_RankMgr.NetRequireRankInfo(type);
+        peer.Expect(Packet.PacketTypeC2S.C2S_RANK_INFO);
+        peer.Confirm(Packet.PacketTypeC2S.C2S_RANK_INFO, 1);
+        Frames(() => false, 5);
+        Globals.Instance.m_RankMgr.NetRequireRankInfo(type);
+        Assert.Equal(type, new C2S_CommonIdInfo(peer.Expect(Packet.PacketTypeC2S.C2S_RANK_INFO)).id);
+        peer.Dispose();
+    }
 }
