@@ -121,7 +121,7 @@ public class TemplateDeckInfo : MonoBehaviour
                             }
 
                             //不是当前英雄
-                            if (StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[_equip.nAlignment].strHeroID.Contains(deckDetailData.heroId.Value.ToString()) == false)
+                            if (System.Text.RegularExpressions.Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[_equip.nAlignment].strHeroID, @"\D+").Contains(deckDetailData.heroId.Value.ToString()) == false)
                             {
                                 continue;
                             }
