@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TCG
 {
@@ -83,10 +84,9 @@ namespace TCG
                         continue;
                     if (!group.m_listCardInfo.ContainsKey(nOldCardID))
                         continue;
-                    // The new card's alignment indexes ElementInfo, whose hero-id string must
-                    // contain the deck's job id; this is a substring test, so one id can match
-                    // inside a longer one.
-                    if (!StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[newCardInfo.nAlignment].strHeroID.Contains(group.m_nJobId.ToString()))
+                    // The new card's alignment indexes ElementInfo, whose hero-id list must
+                    // hold the deck's job id as a whole number.
+                    if (!System.Text.RegularExpressions.Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[newCardInfo.nAlignment].strHeroID, @"\D+").Contains(group.m_nJobId.ToString()))
                         continue;
                     this.replaceCardList.Value.Add(nNewCardID);
                     break;
@@ -130,7 +130,7 @@ namespace TCG
                                 continue;
                             if (!group.m_listCardInfo.ContainsKey(nOldCardID))
                                 continue;
-                            if (!StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[newCard.nAlignment].strHeroID.Contains(group.m_nJobId.ToString()))
+                            if (!System.Text.RegularExpressions.Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[newCard.nAlignment].strHeroID, @"\D+").Contains(group.m_nJobId.ToString()))
                                 continue;
                             bHaveOldCard = true;
                             break;
@@ -184,7 +184,7 @@ namespace TCG
                             continue;
                         if (!group.m_listCardInfo.ContainsKey(nOldCardID))
                             continue;
-                        if (!StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[newCard.nAlignment].strHeroID.Contains(group.m_nJobId.ToString()))
+                        if (!System.Text.RegularExpressions.Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[newCard.nAlignment].strHeroID, @"\D+").Contains(group.m_nJobId.ToString()))
                             continue;
 
                         List<DeckCardData> cardList = new List<DeckCardData>();
