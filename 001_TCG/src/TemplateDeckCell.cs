@@ -118,7 +118,7 @@ public class TemplateDeckCell : TemplateBase
                             EquipInfo equipInfo = StaticData.ms_equipDic[m_nId];
                             // Equipment whose element lists the hero id fills the slot named by
                             // its equip type; when several match, the last one in AllEquip wins.
-                            if (equipInfo.nEquipType == i && StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[equipInfo.nAlignment].strHeroID.Contains(groupCardInfo.heroId.Value.ToString()))
+                            if (equipInfo.nEquipType == i && System.Text.RegularExpressions.Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[equipInfo.nAlignment].strHeroID, @"\D+").Contains(groupCardInfo.heroId.Value.ToString()))
                             {
                                 groupCardInfo.equips.Value[equipInfo.nEquipType] = m_nId;
                             }
