@@ -124,9 +124,9 @@ public class TemplateWriteMailUI : TemplateBase, IComBindExtension
 
 	/// <summary>
 	/// Both filters reject a character by returning '\0' when inserting it would form a banned
-	/// word. The length limit counts bytes of the text before the insertion, in the platform
-	/// default encoding. It stops further input only at exactly 20 bytes for the title and 119 for
-	/// the content, so a single insertion that jumps past the limit is not caught.
+	/// word. The length limit counts bytes of the text with the insertion, in the platform
+	/// default encoding, and rejects a character that would pass 20 bytes for the title or 119 for
+	/// the content.
 	/// </summary>
 	public void ReInit(System.Action onclose)
 	{
@@ -136,8 +136,8 @@ public class TemplateWriteMailUI : TemplateBase, IComBindExtension
 
 			if (check)    return char.Parse("\0");
 			
-			byte[] originTitle = System.Text.Encoding.Default.GetBytes(text);
-			if (originTitle.Length == 20) return char.Parse("\0");
+			byte[] originTitle = System.Text.Encoding.Default.GetBytes(text.Insert(charIndex, addedChar.ToString()));
+			if (originTitle.Length > 20) return char.Parse("\0");
 
 			return addedChar;
 		};
@@ -147,8 +147,8 @@ public class TemplateWriteMailUI : TemplateBase, IComBindExtension
 			bool check = !Singleton<UIToolsClass>.Instance.CheckWord(text.Insert(charIndex, addedChar.ToString()), UIToolsClass.ShieldType.CONTENT, true);		
 			if (check)    return char.Parse("\0");
 
-			byte[] ContentMailBox = System.Text.Encoding.Default.GetBytes(text);
-			if (ContentMailBox.Length == 119) return char.Parse("\0");
+			byte[] ContentMailBox = System.Text.Encoding.Default.GetBytes(text.Insert(charIndex, addedChar.ToString()));
+			if (ContentMailBox.Length > 119) return char.Parse("\0");
 
 			return addedChar;
 		};
