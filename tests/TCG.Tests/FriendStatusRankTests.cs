@@ -157,6 +157,28 @@ public class FriendStatusRankTests
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutFriend);
         NoErrors(output, Errors);
     }
+
+    /// <summary>
+    /// A line to Bob holds at most 36 bytes: after 35, a two-byte character is refused and a
+    /// one-byte one still fits, and nothing more after it.
+    /// </summary>
+    [Fact]
+    public static void ChatWithBobStopsAtItsByteLimit() { Isolated.Run(typeof(FriendStatusRankTests), nameof(ChatWithBobStopsAtItsByteLimit_InOwnContext)); }
+
+    public void ChatWithBobStopsAtItsByteLimit_InOwnContext()
+    {
+        Ready();
+        GameObject screen = Singleton<UIManager>.Instance.OpenLayout(UIDefine.LAYOUT_TYPE.LayoutFriend);
+        Frames(() => false, 5);
+        Click(BobsRow(screen).gameObject);
+        TemplateFriendTalkUI talk = null;
+        Assert.True(Frames(() => (talk = UnityEngine.Object.FindObjectOfType<TemplateFriendTalkUI>()) != null, 1000));
+        UIInput input = talk.transform.FindChild("MainWidget/ChatInput").GetComponent<UIInput>();
+        input.Insert(new string('a', 35) + "\u00e9bc");
+        Assert.Equal(new string('a', 35) + "b", input.value);
+        Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutFriend);
+        NoErrors(output, Errors);
+    }
 }
 
 /// <summary>
