@@ -378,7 +378,8 @@ public class BattleReplayItem : TemplateBase {
 		// index 100 gives "replayItem100".
 		go.name = "replayItem" + index.ToString().PadLeft(2, '0');
 		// Reuses the component if the prefab already carries one, otherwise adds it.
-		var item = go.GetComponent<BattleReplayItem>() ?? go.AddComponent<BattleReplayItem>();
+		var item = go.GetComponent<BattleReplayItem>();
+		if (item == null) item = go.AddComponent<BattleReplayItem>();
 		item.replayInfo = replayInfo;
 		item.layoutDeckStore = layoutDeckStore;
 		return item;
