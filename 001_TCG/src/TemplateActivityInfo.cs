@@ -77,7 +77,8 @@ public class TemplateActivityInfo : TemplateBase
 		GameObject instance = Instantiate(prefab) as GameObject;
 		// Reuses the component the prefab already has, or adds one if missing, so there is exactly
 		// one to receive the text.
-		var template = instance.GetComponent<TemplateActivityInfo>() ?? instance.AddComponent<TemplateActivityInfo>();
+		var template = instance.GetComponent<TemplateActivityInfo>();
+		if (template == null) template = instance.AddComponent<TemplateActivityInfo>();
 		template.detailInfo = detailInfo;
 		return template;
 	}
