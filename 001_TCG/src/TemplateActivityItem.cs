@@ -558,7 +558,8 @@ public class TemplateActivityItem : TemplateBase
     {
         GameObject prefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(TemplateActivityItem.PrefabPath);
         GameObject itemObject = GameObject.Instantiate(prefab) as GameObject;
-        TemplateActivityItem item = itemObject.GetComponent<TemplateActivityItem>() ?? itemObject.AddComponent<TemplateActivityItem>();
+        TemplateActivityItem item = itemObject.GetComponent<TemplateActivityItem>();
+        if (item == null) item = itemObject.AddComponent<TemplateActivityItem>();
 
         item.activity = activity;
         item.index = index;
