@@ -210,7 +210,8 @@ public class TemplateActivitySubItem : TemplateBase
           go.name = "TemplateActivitySubItem" + activity.Activity.ID;
           // The component on the prefab is reused if present; otherwise one is added. The activity
           // and type must be set before OnSafeStart runs, because that method reads both.
-          TemplateActivitySubItem item = go.GetComponent<TemplateActivitySubItem>() ?? go.AddComponent<TemplateActivitySubItem>();
+          TemplateActivitySubItem item = go.GetComponent<TemplateActivitySubItem>();
+          if (item == null) item = go.AddComponent<TemplateActivitySubItem>();
           item.activity= activity;
           item.UIType = ClassType;
           return item;
