@@ -42,7 +42,8 @@ public class TemplateChapterBaseArrayCard : TemplateBase
     {
         GameObject cardPrefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(TemplateChapterBaseArrayCardPath);
         GameObject NewCard = Instantiate(cardPrefab) as GameObject;
-        TemplateChapterBaseArrayCard script = NewCard.GetComponent<TemplateChapterBaseArrayCard>() ?? NewCard.AddComponent<TemplateChapterBaseArrayCard>();
+        TemplateChapterBaseArrayCard script = NewCard.GetComponent<TemplateChapterBaseArrayCard>();
+        if (script == null) script = NewCard.AddComponent<TemplateChapterBaseArrayCard>();
         script.cardId = cardId;
         script.num = num;
         script.cardSize = CardSize;
