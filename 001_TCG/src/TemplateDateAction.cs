@@ -23,7 +23,8 @@ public class TemplateDateAction : TemplateBase
 	{
 		var res = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(prefabPath);
 		var go = (Instantiate(res) as GameObject);
-		var com = go.GetComponent<TemplateDateAction>() ?? go.AddComponent<TemplateDateAction>();
+		var com = go.GetComponent<TemplateDateAction>();
+		if (com == null) com = go.AddComponent<TemplateDateAction>();
 		com.heroModel = heroModel;
 		return com;
 	}
