@@ -249,7 +249,9 @@ public class TemplateDrawPopular : TemplateBase
 	{
 	    var go = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject instance = Object.Instantiate(go) as GameObject;
-	    return instance.GetComponent<TemplateDrawPopular>() ?? instance.AddComponent<TemplateDrawPopular>();
+	    var com = instance.GetComponent<TemplateDrawPopular>();
+	    if (com == null) com = instance.AddComponent<TemplateDrawPopular>();
+	    return com;
     }
 
 	#region constructor
