@@ -135,7 +135,8 @@ public class TemplateFavorFun : TemplateBase
 	public static TemplateFavorFun Create(FavorData.FavorHeroData favorHero = null) {
 	    var go = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         var instance = Object.Instantiate(go) as GameObject;
-	    var script = instance.GetComponent<TemplateFavorFun>() ?? instance.AddComponent<TemplateFavorFun>();
+	    var script = instance.GetComponent<TemplateFavorFun>();
+	    if (script == null) script = instance.AddComponent<TemplateFavorFun>();
         script.m_favorHero = favorHero;        
 	    return script;
 	}
