@@ -184,7 +184,8 @@ public class TemplateFavorFunItem : TemplateBase
 	{
 	    var go = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject instance = Object.Instantiate(go) as GameObject;
-	    var script = instance.GetComponent<TemplateFavorFunItem>() ?? instance.AddComponent<TemplateFavorFunItem>();
+	    var script = instance.GetComponent<TemplateFavorFunItem>();
+	    if (script == null) script = instance.AddComponent<TemplateFavorFunItem>();
         script.m_StoryReplay = replay;
         script.m_favorHero = favorHero;
 
