@@ -75,7 +75,8 @@ public class TemplateFirstTopUp : TemplateBase
     {
         GameObject prefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(FirstTopUp);
         GameObject newObj = GameObject.Instantiate(prefab) as GameObject;
-        TemplateFirstTopUp firstTopUp = newObj.GetComponent<TemplateFirstTopUp>() ?? newObj.AddComponent<TemplateFirstTopUp>();
+        TemplateFirstTopUp firstTopUp = newObj.GetComponent<TemplateFirstTopUp>();
+        if (firstTopUp == null) firstTopUp = newObj.AddComponent<TemplateFirstTopUp>();
         // Throws if no object named "UI Root" exists at the scene root.
         newObj.transform.parent = UnityEngine.GameObject.Find("/UI Root").transform;
         newObj.transform.localScale = Vector3.one;
@@ -105,7 +106,8 @@ public class TemplateFirstTopUp : TemplateBase
                 break;
             GameObject Area = MGUtility.GetObj(gameObject, "Center/Area/" + i.ToString());
             GameObject cObject = GameObject.Instantiate(RewardPrefabs) as GameObject;
-            TemplateRewardItem rewardItem = cObject.GetComponent<TemplateRewardItem>() ?? cObject.AddComponent<TemplateRewardItem>(); ;
+            TemplateRewardItem rewardItem = cObject.GetComponent<TemplateRewardItem>();
+            if (rewardItem == null) rewardItem = cObject.AddComponent<TemplateRewardItem>(); ;
             // Keys above 100000 are shown as plain items with their count.
             if (kv.Key != 0 && kv.Key > 100000)
             {
