@@ -43,7 +43,8 @@ public class TemplateGhostCard : TemplateBase
 
         GameObject templateObj = Singleton<GameDataManager>.Instance.LoadObject(TemplateChapterBaseArrayCardPath) as GameObject;
         GameObject obj = GameObject.Instantiate(templateObj) as GameObject;
-        TemplateGhostCard com = obj.GetComponent<TemplateGhostCard>() ?? obj.AddComponent<TemplateGhostCard>();
+        TemplateGhostCard com = obj.GetComponent<TemplateGhostCard>();
+        if (com == null) com = obj.AddComponent<TemplateGhostCard>();
         com.cardId     = cardId; 
         com.ZoomFact   = zoomFact;
         com.IsZoomable = isZoomable;
