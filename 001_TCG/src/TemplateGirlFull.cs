@@ -102,7 +102,8 @@ public class TemplateGirlFull : TemplateBase
 		GameObject tplGo = GameObject.Instantiate(prefab) as GameObject;
 		// Reuses the component if the prefab already carries one, otherwise adds it, so Create
 		// works either way.
-		var view = tplGo.GetComponent<TemplateGirlFull>() ?? tplGo.AddComponent<TemplateGirlFull>();
+		var view = tplGo.GetComponent<TemplateGirlFull>();
+		if (view == null) view = tplGo.AddComponent<TemplateGirlFull>();
 		view.data = model;
 		return view;
 	}
