@@ -213,7 +213,8 @@ public class TemplateHeroBuyUI : CustomItem
 
         // The prefab may already carry this component; it is added only when missing, so there is
         // never a second copy on the same object.
-        var _uiComponent = objInstantUI.GetComponent<TemplateHeroBuyUI>() ?? objInstantUI.AddComponent<TemplateHeroBuyUI>();
+        var _uiComponent = objInstantUI.GetComponent<TemplateHeroBuyUI>();
+        if (_uiComponent == null) _uiComponent = objInstantUI.AddComponent<TemplateHeroBuyUI>();
         _uiComponent.eStyle = style;
 
         return _uiComponent;
