@@ -108,7 +108,8 @@ public class TemplateHeroIcon : TemplateBase
     {
         GameObject AssetRef = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject ObjRef = GameObject.Instantiate(AssetRef) as GameObject;
-        TemplateHeroIcon mono = ObjRef.GetComponent<TemplateHeroIcon>() ?? ObjRef.AddComponent<TemplateHeroIcon>();
+        TemplateHeroIcon mono = ObjRef.GetComponent<TemplateHeroIcon>();
+        if (mono == null) mono = ObjRef.AddComponent<TemplateHeroIcon>();
         mono.m_favorHero = hero;
         return mono;
     }
