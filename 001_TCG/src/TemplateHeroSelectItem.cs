@@ -114,7 +114,8 @@ public class TemplateHeroSelectItem : TemplateBase
     {
         GameObject AssetRef = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject ObjRef = GameObject.Instantiate(AssetRef) as GameObject;
-        TemplateHeroSelectItem mono = ObjRef.GetComponent<TemplateHeroSelectItem>() ?? ObjRef.AddComponent<TemplateHeroSelectItem>();
+        TemplateHeroSelectItem mono = ObjRef.GetComponent<TemplateHeroSelectItem>();
+        if (mono == null) mono = ObjRef.AddComponent<TemplateHeroSelectItem>();
         mono.m_favorHero = model;
         mono.m_selectedHero = selectedHero;
         return mono;
