@@ -80,7 +80,8 @@ public class TemplateHeroUI : TemplateBase
     {
         GameObject AssetRef = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject ObjRef = GameObject.Instantiate(AssetRef) as GameObject;
-        TemplateHeroUI mono = ObjRef.GetComponent<TemplateHeroUI>() ?? ObjRef.AddComponent<TemplateHeroUI>();
+        TemplateHeroUI mono = ObjRef.GetComponent<TemplateHeroUI>();
+        if (mono == null) mono = ObjRef.AddComponent<TemplateHeroUI>();
         mono.heroID = heroID;
         return mono;
     }
