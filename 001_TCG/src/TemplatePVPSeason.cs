@@ -122,7 +122,8 @@ public class TemplatePVPSeason : TemplateBase
     {
         GameObject AssetRef = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject ObjRef = GameObject.Instantiate(AssetRef) as GameObject;
-        TemplatePVPSeason mono = ObjRef.GetComponent<TemplatePVPSeason>() ?? ObjRef.AddComponent<TemplatePVPSeason>();
+        TemplatePVPSeason mono = ObjRef.GetComponent<TemplatePVPSeason>();
+        if (mono == null) mono = ObjRef.AddComponent<TemplatePVPSeason>();
         mono.stairData = stairData;
         mono.OnFinished = onfinished;
         return mono;
