@@ -202,7 +202,8 @@ public class TemplateProduct : TemplateBase
     {
         GameObject ResPrefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject go = GameObject.Instantiate(ResPrefab) as GameObject;
-        TemplateProduct product = go.GetComponent<TemplateProduct>() ?? go.AddComponent<TemplateProduct>();
+        TemplateProduct product = go.GetComponent<TemplateProduct>();
+        if (product == null) product = go.AddComponent<TemplateProduct>();
         return product;
     }
 
