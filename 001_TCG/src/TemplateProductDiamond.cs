@@ -194,7 +194,8 @@ public class TemplateProductDiamond : TemplateBase
     {
         GameObject loadedAsset = GameDataManager.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject gameObject = UnityEngine.Object.Instantiate(loadedAsset) as GameObject;
-        TemplateProductDiamond instance = gameObject.GetComponent<TemplateProductDiamond>() ?? gameObject.AddComponent<TemplateProductDiamond>();
+        TemplateProductDiamond instance = gameObject.GetComponent<TemplateProductDiamond>();
+        if (instance == null) instance = gameObject.AddComponent<TemplateProductDiamond>();
         return instance;
     }
 
