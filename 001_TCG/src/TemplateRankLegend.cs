@@ -38,7 +38,8 @@ public class TemplateRankLegend : TemplateBase
         GameObject obj = Instantiate(p) as GameObject;
         // Uses the component already on the prefab if there is one, otherwise adds it. The scores
         // must be set before Start runs.
-        TemplateRankLegend comp = obj.GetComponent<TemplateRankLegend>() ?? obj.AddComponent<TemplateRankLegend>();
+        TemplateRankLegend comp = obj.GetComponent<TemplateRankLegend>();
+        if (comp == null) comp = obj.AddComponent<TemplateRankLegend>();
         comp.OldScore = oldScore;
         comp.StairScore = stairScore;
         comp.isFirstTrigger = isFirstTrigger;
