@@ -82,7 +82,8 @@ public class TemplateSetHomeHero : TemplateBase
 		GameObject go = Instantiate(container) as GameObject;
 		// Uses the component already on the prefab when there is one and adds it only when
 		// missing.
-		TemplateSetHomeHero tmpl = go.GetComponent<TemplateSetHomeHero>() ?? go.AddComponent<TemplateSetHomeHero>();
+		TemplateSetHomeHero tmpl = go.GetComponent<TemplateSetHomeHero>();
+		if (tmpl == null) tmpl = go.AddComponent<TemplateSetHomeHero>();
 		tmpl.m_favorInfo = Globals.Instance.m_favorInfo;
 		return tmpl;
 	}
