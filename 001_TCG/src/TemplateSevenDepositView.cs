@@ -147,7 +147,8 @@ public class TemplateSevenDepositView : TemplateBase
 		// rather than adding a second.
 		GameObject gameObject = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(SevenDepositViewPath);
 		GameObject newobj = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-		TemplateSevenDepositView view = newobj.GetComponent<TemplateSevenDepositView>() ?? newobj.AddComponent<TemplateSevenDepositView>();
+		TemplateSevenDepositView view = newobj.GetComponent<TemplateSevenDepositView>();
+		if (view == null) view = newobj.AddComponent<TemplateSevenDepositView>();
 		// Parents under the NGUI root, then resets local scale and position so the prefab's
 		// authored layout is kept regardless of the root's transform.
 		newobj.transform.parent = GameObject.Find("/UI Root").transform;
