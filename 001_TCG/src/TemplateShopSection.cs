@@ -139,7 +139,8 @@ public class TemplateShopSection : TemplateBase
 		GameObject newObj = Instantiate(tempObj) as GameObject;
 		// The prefab may or may not already carry this script, so the existing component is reused
 		// before a new one is added.
-		TemplateShopSection script = newObj.GetComponent<TemplateShopSection>() ?? newObj.AddComponent<TemplateShopSection>();
+		TemplateShopSection script = newObj.GetComponent<TemplateShopSection>();
+		if (script == null) script = newObj.AddComponent<TemplateShopSection>();
 		script.goodsType = type;
 		return script;
 	}
