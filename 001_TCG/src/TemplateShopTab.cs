@@ -125,7 +125,8 @@ public class TemplateShopTab : TemplateBase
 
 		GameObject tempObj = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
 		GameObject newObj = Instantiate(tempObj) as GameObject;
-		TemplateShopTab script = newObj.GetComponent<TemplateShopTab>() ?? newObj.AddComponent<TemplateShopTab>();
+		TemplateShopTab script = newObj.GetComponent<TemplateShopTab>();
+		if (script == null) script = newObj.AddComponent<TemplateShopTab>();
 
         // The tab is placed at the parent's origin with unit scale. The caller spreads tabs out
         // and sizes them through SetWidth and UpdateAnchor.
