@@ -70,7 +70,8 @@ public class TemplateStoryOption : TemplateBase
 	{
 		GameObject pb = Singleton<GameDataManager>.Instance.LoadObject<GameObject> (TemplateStoryOption.PrefabPath);
 		GameObject ins = GameObject.Instantiate (pb)as GameObject;
-		TemplateStoryOption retScript = ins.GetComponent<TemplateStoryOption>() ?? ins.gameObject.AddComponent<TemplateStoryOption>();
+		TemplateStoryOption retScript = ins.GetComponent<TemplateStoryOption>();
+		if (retScript == null) retScript = ins.gameObject.AddComponent<TemplateStoryOption>();
 		retScript.model = model;
 		retScript.onSubmit = onSubmit;
 		return retScript;
