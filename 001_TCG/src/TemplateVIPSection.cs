@@ -88,7 +88,8 @@ public class TemplateVIPSection : TemplateBase, ITemplateRewardUI
     {
         GameObject prefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(PrefabPath);
         GameObject instance = (GameObject)Instantiate(prefab);
-        TemplateVIPSection template = instance.GetComponent<TemplateVIPSection>() ?? instance.AddComponent<TemplateVIPSection>();
+        TemplateVIPSection template = instance.GetComponent<TemplateVIPSection>();
+        if (template == null) template = instance.AddComponent<TemplateVIPSection>();
         template.vipInfo = vipInfo;
         return template;
     }
