@@ -224,6 +224,27 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
+    /// J15's daily free draw: a draw made before yesterday's 03:00 reset, looked at at 01:00
+    /// today, is counted as reset, not held back until today's 03:00.
+    /// </summary>
+    [Fact]
+    public static void ShopJob_ADrawBeforeTheLastResetIsFreeAgainBeforeTodays() { Isolated.Run(typeof(ShopPurchaseTests), nameof(ShopJob_ADrawBeforeTheLastResetIsFreeAgainBeforeTodays_InOwnContext)); }
+
+    public void ShopJob_ADrawBeforeTheLastResetIsFreeAgainBeforeTodays_InOwnContext()
+    {
+        int now = TimeMgr.CurrentTime;
+        DateTime epoch = new DateTime(1970, 1, 1).AddHours(TimeMgr.ServerTimeZone);
+        try
+        {
+            TimeMgr.ServerSyncTime = (int)(new DateTime(2026, 12, 14, 1, 0, 0) - epoch).TotalSeconds;
+            UserCardShopCD.DrawCardCD cd = new UserCardShopCD.DrawCardCD { drawTime = (int)(new DateTime(2026, 12, 13, 2, 0, 0) - epoch).TotalSeconds, drawCount = 1 };
+            Assert.Equal(0, cd.drawCount);
+            Assert.False(cd.isInCD);
+        }
+        finally { TimeMgr.ServerSyncTime = now; }
+    }
+
+    /// <summary>
     /// J16: gold is bought with diamonds (the server's confirm shows message 1519); a diamond
     /// product makes an order, the billing SDK answers unpaid, the client asks the server again
     /// and the diamonds stay as they were.
