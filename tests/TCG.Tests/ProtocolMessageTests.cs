@@ -87,5 +87,19 @@ namespace TCG.Tests
             Assert.Equal(new[] { "1001x2", "1002x1" }, parsed.cardList.Select(c => c.cardId + "x" + c.num));
             Assert.Equal(new[] { -1, -1, 5, -1 }, parsed.equipList);
         }
+
+        // A field this build does not know (as from a newer server) is skipped by its wire type,
+        // so the fields after it still read right.
+        [Fact]
+        public void UnknownFieldBeforeKnownOnes_IsSkipped()
+        {
+            static byte[] With(byte[] unknown, IProto message) { return unknown.Concat(message.Serialize()).ToArray(); }
+
+            var rank = new Rank(With(new byte[] { 11 << 3, 8 }, new Rank { uid = 5, name = "Ann" }));
+            var ev = new EventInfo(With(new byte[] { 9 << 3, 8 }, new EventInfo { eventType = 2, buffId = 6 }));
+            var chat = new GuildInteractiveInfo(With(new byte[] { (14 << 3) | 2, 1, 8 }, new GuildInteractiveInfo { rtype = 1, username = "Bob" }));
+
+            Assert.Equal(new object[] { 5, "Ann", 2, 6, 1, "Bob" }, new object[] { rank.uid, rank.name, ev.eventType, ev.buffId, chat.rtype, chat.username });
+        }
     }
 }
