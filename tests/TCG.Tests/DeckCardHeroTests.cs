@@ -351,6 +351,28 @@ public class DeckCardHeroTests
     }
 
     /// <summary>
+    /// J14: a whole bag sent anew (as at a new login) replaces the equipment listed before it.
+    /// </summary>
+    [Fact]
+    public static void BagSentAnewDropsTheEquipmentNoLongerHeld() { Isolated.Run(typeof(DeckCardHeroTests), nameof(BagSentAnewDropsTheEquipmentNoLongerHeld_InOwnContext)); }
+
+    public void BagSentAnewDropsTheEquipmentNoLongerHeld_InOwnContext()
+    {
+        Ready();
+        using (Server server = new Server())
+        {
+            Login(server, new[] { Card(10001, 3) }, 0, Deck(1, 100, "Light", Card(10001, 2)));
+            server.Send(Packet.PacketTypeS2C.S2C_BAG_INFO, Packet.PacketTypeC2S.C2S_LOGIN,
+                new S2C_BagInfo { bInit = 0, itemList = new[] { 720001, 720002 }.Select(id => new Item { itemId = id, itemNum = 1 }).ToList() });
+            Frames(() => Globals.Instance.m_Items.AllEquip.Count == 2);
+            server.Send(Packet.PacketTypeS2C.S2C_BAG_INFO, Packet.PacketTypeC2S.C2S_LOGIN, new S2C_BagInfo { bInit = 1, itemList = new List<Item>() });
+            Frames(() => Globals.Instance.m_Items.getItemNum(720001) == 0);
+            Assert.Empty(Globals.Instance.m_Items.AllEquip);
+        }
+        AssertNoException();
+    }
+
+    /// <summary>
     /// J13: the deck store lets a player share a deck only from the ladder rank the config names
     /// (below it the button is off, with the rank asked for); a full deck is chosen and shared,
     /// the store lists what players shared, and a shared deck is shown on request.
