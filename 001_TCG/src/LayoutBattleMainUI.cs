@@ -1658,19 +1658,22 @@ public class LayoutBattleMainUI : UIBase
         spineSelf.GetComponent<SkeletonAnimation>().AnimationName = "kz1";
         spineEnemy.GetComponent<SkeletonAnimation>().AnimationName = "tk1";
 
-        // A handler is added on every ShowAllIcon and never removed, so handlers pile up across
-        // rounds; the name checks in them keep the reaction limited to the intro clips.
+        // Each spine handler is removed before it is added, so it is attached once.
+        spineSelf.GetComponent<SkeletonAnimation>().state.Event -= SelfSpineShowEvent;
         spineSelf.GetComponent<SkeletonAnimation>().state.Event += SelfSpineShowEvent;
+        spineEnemy.GetComponent<SkeletonAnimation>().state.Event -= EnemySpineShowEvent;
         spineEnemy.GetComponent<SkeletonAnimation>().state.Event += EnemySpineShowEvent;
-        // This End lambda is also added again each time and is never removed.
-        spineSelf.GetComponent<SkeletonAnimation>().state.End += (Spine.AnimationState state, int trackIndex) =>
-        {
-            m_bIconEnd = true;
-            m_aniBlackMask.enabled = false;
-        };
+        spineSelf.GetComponent<SkeletonAnimation>().state.End -= SelfSpineShowEnd;
+        spineSelf.GetComponent<SkeletonAnimation>().state.End += SelfSpineShowEnd;
         // BATSTART_PLAY_END is sent only if the self Spine clip has ended within 2 s. Otherwise
         // nothing is sent and nothing checks again.
         Invoke("SendIconEnd", 2.0f);
+    }
+
+    private void SelfSpineShowEnd(Spine.AnimationState state, int trackIndex)
+    {
+        m_bIconEnd = true;
+        m_aniBlackMask.enabled = false;
     }
 
     IEnumerator CloseAllIcon()
