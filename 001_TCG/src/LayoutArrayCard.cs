@@ -213,9 +213,9 @@ public class LayoutArrayCard : UIBase {
         CurSearchLab = MGUtility.GetCompt<UILabel>(m_obj, "TemplateFilterUI/FilterSelPanel/FindBtn/SearchLab");
         SearchName = MGUtility.GetCompt<UIInput>(m_obj, "TemplateFilterUI/FilterSelPanel/SearchWidget/SearchName/Input");
         SearchName.onValidate = delegate(string text, int charIndex, char addedChar) {
-            // Blocks further input once the text reaches 16 bytes in the system default encoding,
-            // so multibyte characters count for more than one.
-            if (System.Text.Encoding.Default.GetBytes(text).Length == 16) {
+            // Blocks a character that would take the text past 16 bytes in the system default
+            // encoding, so multibyte characters count for more than one.
+            if (System.Text.Encoding.Default.GetBytes(text.Insert(charIndex, addedChar.ToString())).Length > 16) {
                 return '\0';
             }
             return addedChar;
@@ -242,7 +242,7 @@ public class LayoutArrayCard : UIBase {
         };
 
         GroupCardName.onValidate = delegate(string text, int charIndex, char addedChar) {
-            if (System.Text.Encoding.Default.GetBytes(text).Length == 16) {
+            if (System.Text.Encoding.Default.GetBytes(text.Insert(charIndex, addedChar.ToString())).Length > 16) {
                 return '\0';
             }
             return addedChar;
@@ -542,12 +542,12 @@ public class LayoutArrayCard : UIBase {
     }
     /// <summary>
     /// ElementInfoList is indexed by position, so Alignment must be a valid index. The hero check
-    /// is a substring match on strHeroID.
+    /// compares whole numbers found in strHeroID.
     /// </summary>
     private bool canUseAlignment(int heroId, int Alignment) {
         List<ElementInfo> ElementInfoList = StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo);
         ElementInfo info = ElementInfoList[Alignment];
-        return info.strHeroID.Contains(heroId.ToString());
+        return System.Text.RegularExpressions.Regex.Split(info.strHeroID, @"\D+").Contains(heroId.ToString());
     }
 
     /// <summary>
