@@ -269,9 +269,7 @@ namespace TCG
                     continue;
                 }
 
-                // Uses a substring Contains on strHeroID, so a hero id like 1 also matches an
-                // entry that contains 12.
-                if (!StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[cardInfo.nAlignment].strHeroID.Contains(nHeroID.ToString()))
+                if (!System.Text.RegularExpressions.Regex.Split(StaticData.GetDataList<ElementInfo>(StaticData.DataType.DT_ElementInfo)[cardInfo.nAlignment].strHeroID, @"\D+").Contains(nHeroID.ToString()))
                 {
                     continue;
                 }
