@@ -165,7 +165,8 @@ public class TemplateDateActionItem : TemplateBase
 	{
 		var res = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(prefabPath);
 		var go = (Instantiate(res) as GameObject);
-		var com = go.GetComponent<TemplateDateActionItem>() ?? go.AddComponent<TemplateDateActionItem>();
+		var com = go.GetComponent<TemplateDateActionItem>();
+		if (com == null) com = go.AddComponent<TemplateDateActionItem>();
 		com.model = model;
 		com.heroModel = heroModel;
 		return com;
