@@ -49,8 +49,7 @@ namespace teltaRix {
 				// The low three bits hold the wire type and are dropped; only the field number
 				// picks the case.
 				byte _pb_index = (byte)(varint >> 3); 
-				// Unknown field numbers match no case and their values are not skipped, so the
-				// next read begins inside that value.
+				// An unknown field number has its value skipped by its wire type (default case).
 				switch (_pb_index) {
 				case 2: {
 					int __offset; length -= Serializer.ReadVarints(br, out __offset);
@@ -59,6 +58,7 @@ namespace teltaRix {
 					DayCount _val = new DayCount(); _val.Deserialize(br, __offset);
 					length -= __offset; m_dayCountList.Add(_val); break; 
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}
@@ -118,6 +118,7 @@ namespace teltaRix {
 					Activity _val = new Activity(); _val.Deserialize(br, __offset);
 					length -= __offset; m_activityList.Add(_val); break; 
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

@@ -209,6 +209,7 @@ namespace teltaRix
                 case 12: length -= Serializer.ReadVarints(br, out m_bHero); m_has_bHero = true; break;
                 case 13: { int item; length -= Serializer.ReadVarints(br, out item); m_buffList.Add(item); } break;
                 case 14: { int item; length -= Serializer.ReadVarints(br, out item); m_equipList.Add(item); } break;
+                default: length -= Serializer.SkipField(br, w); break;
                 }
             }
         }

@@ -38,6 +38,7 @@ namespace teltaRix {
 					// a new instance.
 					length -= Serializer.ReadVarints(br, out m_sno); break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

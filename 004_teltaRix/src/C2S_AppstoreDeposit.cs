@@ -117,8 +117,7 @@ namespace teltaRix
                 int key;
                 length -= Serializer.ReadVarints(br, out key); // type | size
                 // Only the field number is kept; the low three wire-type bits are dropped. An
-                // unknown field number consumes no value bytes, so the next pass reads a value as
-                // if it were a key.
+                // unknown field number has its value skipped by its wire type.
                 byte _t = (byte)(key >> 3);
 
                 switch (_t)
@@ -132,6 +131,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_transactionId);
                         m_has_transactionId = true;
                         break;
+                    default: length -= Serializer.SkipField(br, key); break;
                 }
             }
         }

@@ -91,6 +91,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_value);
                     m_has_value = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

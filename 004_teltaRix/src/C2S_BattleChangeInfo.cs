@@ -74,7 +74,7 @@ namespace teltaRix
                 int tag;
                 length -= Serializer.ReadVarints(br, out tag);
                 // Only the field number is kept and the wire-type bits are dropped. An unknown
-                // field number matches no case, so its value is never read.
+                // field number has its value skipped by its wire type.
                 var field = (byte)(tag >> 3);
                 switch (field)
                 {
@@ -85,6 +85,7 @@ namespace teltaRix
                     // instance keeps its earlier cards.
                     m_cards.Add(_val);
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

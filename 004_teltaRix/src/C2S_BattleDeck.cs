@@ -113,6 +113,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_difficulty);
                     m_has_difficulty = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -63,6 +63,7 @@ namespace teltaRix
                 case 1:
                     length -= Serializer.ReadVarints(br, out m_bigRound);
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

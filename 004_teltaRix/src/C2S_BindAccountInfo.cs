@@ -114,6 +114,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_accountId);
 						m_has_accountId = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

@@ -71,6 +71,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_id);
                     m_has_id = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -232,6 +232,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br,out m_var1);
 						m_has_var1 = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

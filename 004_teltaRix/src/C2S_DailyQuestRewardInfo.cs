@@ -75,6 +75,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_questId);
                     m_has_questId = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -112,6 +112,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_free);
                     m_has_free = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

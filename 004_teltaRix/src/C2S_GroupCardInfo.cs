@@ -74,6 +74,7 @@ namespace teltaRix
                     // record consumed.
                     length -= len;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

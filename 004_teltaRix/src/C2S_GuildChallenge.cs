@@ -115,6 +115,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br,out m_oppUid);
 						m_has_oppUid = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

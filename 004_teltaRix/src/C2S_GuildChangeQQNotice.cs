@@ -116,6 +116,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_notice);
 						m_has_notice = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

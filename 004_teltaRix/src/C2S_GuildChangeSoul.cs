@@ -146,6 +146,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br,out m_count);
 						m_has_count = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

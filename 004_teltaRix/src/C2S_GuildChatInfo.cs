@@ -89,6 +89,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_chat);
 						m_has_chat = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

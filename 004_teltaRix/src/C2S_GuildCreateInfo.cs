@@ -147,6 +147,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_notice);
 						m_has_notice = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

@@ -113,6 +113,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_name);
 						m_has_name = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

@@ -115,6 +115,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br,out m_agree);
 						m_has_agree = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

@@ -46,6 +46,7 @@ namespace teltaRix {
 				case 2: {
 					length -= Serializer.ReadVarints(br, out m_canAutoJoin); m_has_canAutoJoin = true; break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

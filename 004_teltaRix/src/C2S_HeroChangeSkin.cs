@@ -128,6 +128,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_skinId);
                         m_has_skinId = true;
                         break;
+                    default: length -= Serializer.SkipField(br, key); break;
                 }
             }
         }

@@ -143,8 +143,7 @@ namespace teltaRix
             {
                 int tag;
                 length -= Serializer.ReadVarints(br, out tag);
-                // A field number with no case here leaves its value bytes unread. The next pass
-                // then reads that value as a tag, so the remaining data goes out of step.
+                // A field number with no case here has its value skipped by its wire type.
                 var field = (byte)(tag >> 3);
                 switch (field)
                 {
@@ -176,6 +175,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_cardId);
                     m_has_cardId = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

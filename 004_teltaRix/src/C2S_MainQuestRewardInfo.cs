@@ -58,8 +58,8 @@ namespace teltaRix
             Deserialize(br, data.Length);
         }
         /// <summary>
-        /// Stops after the single field; any trailing bytes with other field numbers leave their
-        /// values unread.
+        /// Stops after the single field; any other field number has its value skipped by its wire
+        /// type.
         /// </summary>
         public void Deserialize(BinaryReader br, int length)
         {
@@ -74,6 +74,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_groupId);
                     m_has_groupId = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -73,8 +73,8 @@ namespace teltaRix
             Deserialize(br, data.Length);
         }
         /// <summary>
-        /// The read loop exits when length reaches 0 or below. Unknown field numbers consume only
-        /// their tag, not their value.
+        /// The read loop exits when length reaches 0 or below. Unknown field numbers have their
+        /// value skipped by its wire type.
         /// </summary>
         public void Deserialize(BinaryReader br, int length)
         {
@@ -93,6 +93,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_cardNum);
                     m_has_cardNum = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -118,6 +118,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_value);
 						m_has_value = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

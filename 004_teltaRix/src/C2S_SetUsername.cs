@@ -89,6 +89,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br,out m_username);
 						m_has_username = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

@@ -115,6 +115,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br,out m_bRmb);
 						m_has_bRmb = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

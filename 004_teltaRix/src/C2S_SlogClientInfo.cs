@@ -116,6 +116,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br,out m_useTime);
 						m_has_useTime = true;
 						break;
+					default: length -= Serializer.SkipField(br, varint32); break;
 				}
 			}
 		}

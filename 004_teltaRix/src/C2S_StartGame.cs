@@ -59,6 +59,7 @@ namespace teltaRix {
 				case 3: {
 					length -= Serializer.ReadVarints(br, out m_uid); break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

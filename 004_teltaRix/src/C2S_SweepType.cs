@@ -90,6 +90,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out m_type);
                     m_has_type = true;
                     break;
+                default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -68,6 +68,7 @@ namespace teltaRix
                 {
                 case 1: length -= Serializer.ReadVarints(br, out m_cardId); m_has_cardId = true; break;
                 case 2: length -= Serializer.ReadVarints(br, out m_num); m_has_num = true; break;
+                default: length -= Serializer.SkipField(br, w); break;
                 }
             }
         }

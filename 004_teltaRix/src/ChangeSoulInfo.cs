@@ -234,6 +234,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out this.m_totalCount);
                     this.m_has_totalCount = true;
                     break;
+                default: length -= Serializer.SkipField(br, num); break;
                 }
             }
         }

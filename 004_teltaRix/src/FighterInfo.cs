@@ -579,6 +579,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_cardBack);
                         m_has_cardBack = true;
                         break;
+                    default: length -= Serializer.SkipField(br, key); break;
                 }
             }
         }

@@ -110,6 +110,7 @@ namespace teltaRix
                     { int size_cardList; length -= Serializer.ReadVarints(br, out size_cardList); var item = new CardInfo(); item.Deserialize(br, size_cardList); length -= size_cardList; m_cardList.Add(item); }
                     break;
                 case 5: { int item; length -= Serializer.ReadVarints(br, out item); m_equipList.Add(item); } break;
+                default: length -= Serializer.SkipField(br, w); break;
                 }
             }
         }

@@ -169,6 +169,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out this.m_guildImage);
                     this.m_has_guildImage = true;
                     break;
+                default: length -= Serializer.SkipField(br, num); break;
                 }
             }
         }

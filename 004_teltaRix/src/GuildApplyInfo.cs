@@ -167,6 +167,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out this.m_stairScore);
                     this.m_has_stairScore = true;
                     break;
+                default: length -= Serializer.SkipField(br, num); break;
                 }
             }
         }

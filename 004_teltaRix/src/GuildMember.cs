@@ -187,8 +187,7 @@ namespace teltaRix
                 // Drops the 3 wire-type bits to get the field number. For example, tag 26 >> 3 =
                 // 3, which is the username field. The byte cast keeps only the low 8 bits.
                 Proto_GuildMember num2 = (Proto_GuildMember) ((byte) (num >> 3));
-                // A field number with no case here has its tag consumed but not its value, so the
-                // next read starts inside that value.
+                // A field number with no case here has its value skipped by its wire type.
                 switch(num2) {
                 case Proto_GuildMember.PROTO_GUILDMEMBER_POWER:
                     length -= Serializer.ReadVarints(br, out this.m_power);
@@ -236,6 +235,7 @@ namespace teltaRix
                     length -= Serializer.ReadVarints(br, out this.m_guildScore);
                     this.m_has_guildScore = true;
                     break;
+                default: length -= Serializer.SkipField(br, num); break;
                 }
             }
         }

@@ -273,6 +273,7 @@ namespace teltaRix {
                     length -= Serializer.ReadVarints(br, out int __equipList);
                     m_equipList.Add(__equipList);
                     break;
+                default: length -= Serializer.SkipField(br, val); break;
                 }
             }
         }

@@ -258,7 +258,8 @@ namespace teltaRix
 				// field number alone picks the decoding. The cast to byte keeps field numbers up
 				// to 255.
 				var field_number = (byte)(tag >> 3);
-				// Only the field numbers listed below have a case. There is no default branch.
+				// Only the field numbers listed below have a case; the default skips any other by
+				// its wire type.
 				switch(field_number)
 				{
 					case 1:
@@ -304,6 +305,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br, out this.m_skinId);
 						m_has_skinId = true;
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}
@@ -456,6 +458,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br, out this.m_cardNum);
 						m_has_cardNum = true;
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}
@@ -592,6 +595,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br, out this.m_hp);
 						m_has_hp = true;
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}
@@ -950,6 +954,7 @@ namespace teltaRix
 						length -= __size_of_mailRewards_item;
 						this.m_mailRewards.Add(__mailRewards_item);
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}
@@ -1062,6 +1067,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br, out this.m_value);
 						m_has_value = true;
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}
@@ -1157,6 +1163,7 @@ namespace teltaRix
 						length -= Serializer.ReadString(br, out this.m_value);
 						m_has_value = true;
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}
@@ -1251,6 +1258,7 @@ namespace teltaRix
 						length -= Serializer.ReadVarints(br, out this.m_chestTime);
 						m_has_chestTime = true;
 						break;
+					default: length -= Serializer.SkipField(br, tag); break;
 				}
 			}
 		}

@@ -686,7 +686,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }
@@ -837,7 +838,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }
@@ -1021,7 +1023,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }
@@ -1143,7 +1146,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }
@@ -1359,7 +1363,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }
@@ -1570,7 +1575,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }
@@ -1696,7 +1702,8 @@ namespace teltaRix
                         }
                     default:
                         {
-                            continue;
+                            length -= Serializer.SkipField(br, value);
+                            break;
                         }
                 }
             }

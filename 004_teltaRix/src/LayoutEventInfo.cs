@@ -150,8 +150,7 @@ namespace teltaRix {
             Deserialize(br, data.Length);
         }
         public void Deserialize(BinaryReader br, int length){
-            // Fields not listed in the switch are not consumed, so a later tag-number scheme on
-            // the sender can get out of step with this reader.
+            // Fields not listed in the switch have their values skipped by their wire type.
             while(length > 0){
                 length -= Serializer.ReadVarints(br, out int val);
                 byte field = (byte)(val >> 3);
@@ -181,6 +180,7 @@ namespace teltaRix {
                     length -= Serializer.ReadVarints(br, out m_cardIndex);
                     m_has_cardIndex = true;
                     break;
+                default: length -= Serializer.SkipField(br, val); break;
                 }
             }
         }

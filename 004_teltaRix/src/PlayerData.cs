@@ -108,6 +108,7 @@ public class Item : IProto {
 					length -= Serializer.ReadVarints(br, out m_itemNum);
 					m_has_itemNum = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -209,6 +210,7 @@ public class DrawReward : IProto {
 					length -= Serializer.ReadVarints(br, out m_split);
 					m_has_split = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -330,6 +332,7 @@ public class DrawCardTime : IProto {
 					length -= Serializer.ReadVarints(br, out m_tenDrawTime);
 					m_has_tenDrawTime = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -432,6 +435,7 @@ public class MainQuestInfo : IProto {
 					length -= Serializer.ReadVarints(br, out m_num);
 					m_has_num = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -513,6 +517,7 @@ public class DailyQuestInfo : IProto {
 					length -= Serializer.ReadVarints(br, out m_num);
 					m_has_num = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -615,6 +620,7 @@ public class ChallengeQuestInfo : IProto {
 					length -= Serializer.ReadVarints(br, out m_finish);
 					m_has_finish = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -848,6 +854,7 @@ public class Friend : IProto {
 					length -= Serializer.ReadVarints(br, out m_stairScore);
 					m_has_stairScore = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -973,6 +980,7 @@ public class Apply : IProto {
 					length -= Serializer.ReadVarints(br, out m_stairScore);
 					m_has_stairScore = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}
@@ -1065,6 +1073,7 @@ public class KeyVal : IProto {
 					length -= Serializer.ReadString(br, out m_value);
 					m_has_value = true;
 					break;
+				default: length -= Serializer.SkipField(br, key); break;
 			}
 		}
 	}

@@ -112,6 +112,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_uid);
                         m_has_uid = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

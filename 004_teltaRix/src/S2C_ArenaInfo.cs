@@ -282,6 +282,7 @@ namespace teltaRix
                             m_cardGroup2.Add(_val);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -73,7 +73,7 @@ namespace teltaRix
         
         public void Deserialize(BinaryReader br, int length)
         {
-            // Unknown tags are skipped without reading their values, so only field 1 is expected
+            // Unknown tags have their values skipped by their wire type, so only field 1 is read
             // here.
             while (length > 0)
             {
@@ -86,6 +86,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_cardId);
                         m_has_cardId = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

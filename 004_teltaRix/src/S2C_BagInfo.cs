@@ -113,6 +113,7 @@ namespace teltaRix
                             m_itemList.Add(item);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -189,6 +189,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_round);
                         m_has_round = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

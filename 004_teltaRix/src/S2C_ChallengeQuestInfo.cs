@@ -161,6 +161,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_refreshCount);
                         m_has_refreshCount = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -114,6 +114,7 @@ namespace teltaRix
                         length -= Serializer.ReadBytes(br, out m_sign);
                         m_has_sign = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -114,6 +114,7 @@ namespace teltaRix
                         // elements.
                         m_firstDepositList.Add(m_firstDepositList_i);
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

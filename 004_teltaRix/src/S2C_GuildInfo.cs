@@ -323,6 +323,7 @@ namespace teltaRix
                             m_members.Add(item);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -54,6 +54,7 @@ namespace teltaRix {
 				case 3: {
 					length -= Serializer.ReadVarints(br, out m_bossCount); m_has_bossCount = true; break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

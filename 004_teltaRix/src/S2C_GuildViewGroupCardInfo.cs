@@ -84,6 +84,7 @@ namespace teltaRix
                             length -= len;
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

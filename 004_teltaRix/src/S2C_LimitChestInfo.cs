@@ -48,6 +48,7 @@ namespace teltaRix {
 				case 2: {
 					length -= Serializer.ReadVarints(br, out m_chestEndTime); m_has_chestEndTime = true; break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

@@ -48,6 +48,7 @@ namespace teltaRix {
 					BuyCountInfo _val = new BuyCountInfo(); _val.Deserialize(br, __offset);
 					length -= __offset; m_buyCountInfo.Add(_val); break; 
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

@@ -141,6 +141,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_canGetReward);
                         m_has_canGetReward = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -129,6 +129,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out _val);
                         m_removeQuestList.Add(_val);
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -171,6 +171,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_hasDeposit);
                         m_has_hasDeposit = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

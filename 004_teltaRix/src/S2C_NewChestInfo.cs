@@ -58,6 +58,7 @@ namespace teltaRix {
 				case 3: {
 					length -= Serializer.ReadVarints(br, out m_winCount); m_has_winCount = true; break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

@@ -87,6 +87,7 @@ namespace teltaRix
                             m_commonPairs.Add(item);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

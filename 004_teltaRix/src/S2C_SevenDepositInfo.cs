@@ -54,7 +54,7 @@ namespace teltaRix {
 				int varint; 
 				length -= Serializer.ReadVarints(br, out varint);
 				byte _pb_index = (byte)(varint >> 3); 
-				// Field numbers other than 1 to 4 match no case and are not skipped.
+				// Field numbers other than 1 to 4 are skipped by their wire type.
 				switch (_pb_index) {
 				case 1: {
 					length -= Serializer.ReadVarints(br, out m_rewardId); m_has_rewardId = true; break;
@@ -68,6 +68,7 @@ namespace teltaRix {
 				case 4: {
 					length -= Serializer.ReadVarints(br, out m_depositCount); m_has_depositCount = true; break;
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

@@ -108,6 +108,7 @@ namespace teltaRix
                             m_shopIndexList.Add(_val);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -117,6 +117,7 @@ namespace teltaRix
                         length -= m_collectionInfo_l;
                         m_collectionInfo.Add(m_collectionInfo_i);
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

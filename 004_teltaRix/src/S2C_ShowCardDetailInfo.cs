@@ -91,6 +91,7 @@ namespace teltaRix
                         // must consume exactly that many bytes.
                         length -= m_groupCardInfo_l;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

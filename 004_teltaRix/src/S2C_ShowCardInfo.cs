@@ -119,6 +119,7 @@ namespace teltaRix
                         length -= m_showCardList_l;
                         m_showCardList.Add(m_showCardList_i);
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -177,7 +177,7 @@ namespace teltaRix
                 // Drops the low three wire-type bits to get the field number, e.g. tag 0x28 >> 3 =
                 // 5.
                 var id = (byte)(tag >> 3);
-                // Unknown field numbers match no case and their value bytes are not consumed here.
+                // Unknown field numbers have their value skipped by its wire type (default case).
                 switch (id)
                 {
                     case 0x01:
@@ -200,6 +200,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_canAddSign);
                         m_has_canAddSign = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -81,6 +81,7 @@ namespace teltaRix
                             m_skinList.Add(_val);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -108,6 +108,7 @@ namespace teltaRix
                             m_chapterRewardList.Add(_val);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

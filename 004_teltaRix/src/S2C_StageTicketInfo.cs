@@ -58,6 +58,7 @@ namespace teltaRix {
 					StageTicketInfo _val = new StageTicketInfo(); _val.Deserialize(br, __offset);
 					length -= __offset; m_stageTicketInfo.Add(_val); break; 
 				}
+				default: length -= Serializer.SkipField(br, varint); break;
 				}
 			}
 		}

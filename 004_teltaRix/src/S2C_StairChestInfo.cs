@@ -86,6 +86,7 @@ namespace teltaRix
                             m_chestList.Add(item);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

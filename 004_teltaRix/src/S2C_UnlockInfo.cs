@@ -81,6 +81,7 @@ namespace teltaRix
                             m_unlockList.Add(_val);
                         }
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

@@ -140,6 +140,7 @@ namespace teltaRix
                         // wire is kept.
                         m_rewardList.Add(m_rewardList_i);
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

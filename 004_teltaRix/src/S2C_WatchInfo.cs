@@ -243,6 +243,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_guildName);
                         m_has_guildName = true;
                         break;
+                    default: length -= Serializer.SkipField(br, tag); break;
                 }
             }
         }

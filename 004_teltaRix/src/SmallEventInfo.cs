@@ -479,8 +479,7 @@ namespace teltaRix {
                 // Only the field number is kept and the wire type in the low 3 bits is dropped.
                 // The cast to byte means field numbers above 255 wrap around.
                 byte field = (byte)(val >> 3);
-                // A tag with an unknown field number matches no case. Its value is not skipped, so
-                // the next loop pass reads that value's bytes as a tag.
+                // A tag with an unknown field number has its value skipped by its wire type.
                 switch (field){
                 case 1: /*attacker*/
                     length -= Serializer.ReadString(br, out m_attacker);
@@ -552,6 +551,7 @@ namespace teltaRix {
                     length -= Serializer.ReadVarints(br, out m_buffId);
                     m_has_buffId = true;
                     break;
+                default: length -= Serializer.SkipField(br, val); break;
                 }
             }
         }

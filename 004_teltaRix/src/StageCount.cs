@@ -90,6 +90,7 @@ namespace teltaRix
                 case 2: length -= Serializer.ReadVarints(br, out m_maxCount); m_has_maxCount = true; break;
                 case 3: length -= Serializer.ReadVarints(br, out m_remainCount); m_has_remainCount = true; break;
                 case 4: length -= Serializer.ReadVarints(br, out m_buyCount); m_has_buyCount = true; break;
+                default: length -= Serializer.SkipField(br, w); break;
                 }
             }
         }

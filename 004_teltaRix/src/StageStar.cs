@@ -67,6 +67,7 @@ namespace teltaRix
                 {
                 case 1: length -= Serializer.ReadVarints(br, out m_stageId); m_has_stageId = true; break;
                 case 2: length -= Serializer.ReadVarints(br, out m_starNum); m_has_starNum = true; break;
+                default: length -= Serializer.SkipField(br, w); break;
                 }
             }
         }

@@ -236,6 +236,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_message);
                         m_has_message = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }
@@ -400,6 +401,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_deckId);
                         m_has_deckId = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }
@@ -583,6 +585,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_battleIndex);
                         m_has_battleIndex = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }
@@ -694,6 +697,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_cardIndex);
                         m_has_cardIndex = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }
@@ -880,6 +884,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_message);
                         m_has_message = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }
@@ -969,6 +974,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_cdkey);
                         m_has_cdkey = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }
@@ -1423,6 +1429,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_randomKey);
                         m_has_randomKey = true;
                         break;
+                    default: length -= Serializer.SkipField(br, vIn); break;
                 }
             }
         }

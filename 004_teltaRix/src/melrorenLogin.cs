@@ -195,6 +195,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_version);
                         m_has_version = true;
                         break;
+                    default: length -= Serializer.SkipField(br, uint_temp); break;
                 }
             }
         }
@@ -306,6 +307,7 @@ namespace teltaRix
                         length -= Serializer.ReadVarints(br, out m_bFirst);
                         m_has_bFirst = true;
                         break;
+                    default: length -= Serializer.SkipField(br, uint_temp); break;
                 }
             }
         }
@@ -513,6 +515,7 @@ namespace teltaRix
                         length -= Serializer.ReadString(br, out m_platformId);
                         m_has_platformId = true;
                         break;
+                    default: length -= Serializer.SkipField(br, uint_temp); break;
                 }
             }
         }
@@ -745,6 +748,25 @@ namespace teltaRix
             int readSize = ReadBytes(br, out bytes);
             str = Encoding.UTF8.GetString(bytes);
             return readSize;
+        }
+
+        /// <summary>
+        /// Skips the value of a field whose number a reader has no case for, by the wire type in
+        /// the key's low three bits: 0 a varint, 1 eight bytes, 2 a length-prefixed block, 5 four
+        /// bytes. Returns the bytes consumed so callers can count down their length.
+        /// </summary>
+        public static int SkipField(BinaryReader br, int key)
+        {
+            ulong v;
+            byte[] bytes;
+            switch(key & 7)
+            {
+                case 0: return ReadVarints(br, out v);
+                case 1: br.ReadBytes(8); return 8;
+                case 2: return ReadBytes(br, out bytes);
+                case 5: br.ReadBytes(4); return 4;
+            }
+            return 0;
         }
     }
 

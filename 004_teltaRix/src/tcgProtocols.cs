@@ -286,6 +286,7 @@ public class S2C_BattleEnd : IProto
                     length -= Serializer.ReadVarints(br, out m_reason);
                     m_has_reason = true;
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -463,6 +464,7 @@ public class S2C_BattleLayoutEvent : IProto
                     length -= tmp_battleCards_len;
                     m_battleCards.Add(tmp_battleCards);
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -611,6 +613,7 @@ public class S2C_LayoutReturn : IProto
                     length -= Serializer.ReadVarints(br, out m_success);
                     m_has_success = true;
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -726,6 +729,7 @@ public class S2C_GroupCardInfo : IProto
                     length -= tmp_groupCardInfo_len;
                     m_groupCardInfo.Add(tmp_groupCardInfo);
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -871,6 +875,7 @@ public class S2C_OwnCardInfo : IProto
                     length -= Serializer.ReadVarints(br, out m_bInit);
                     m_has_bInit = true;
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -1011,6 +1016,7 @@ public class S2C_ServerTime : IProto
                     length -= Serializer.ReadVarints(br, out m_clientNo);
                     m_has_clientNo = true;
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -1109,6 +1115,7 @@ public class S2C_VitalityInfo : IProto
                 case 2:
                     length -= Serializer.ReadVarints(br, out m_vitalityTime);
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -1253,6 +1260,7 @@ public class S2C_StageStarInfo : IProto
                     length -= tmp_stageStarList_len;
                     m_stageStarList.Add(tmp_stageStarList);
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }
@@ -1396,6 +1404,7 @@ public class S2C_StageCountInfo : IProto
                     length -= tmp_stageCountList_len;
                     m_stageCountList.Add(tmp_stageCountList);
                     break;
+                default: length -= Serializer.SkipField(br, w); break;
 
             }
         }

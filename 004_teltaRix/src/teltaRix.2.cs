@@ -223,6 +223,7 @@ namespace teltaRix
 					case 6: length -= Serializer.ReadVarints(br, out m_oldStairScore); m_has_oldStairScore = true; break;
 					case 7: length -= Serializer.ReadVarints(br, out m_seasonBestStair); m_has_seasonBestStair = true; break;
 					case 8: length -= Serializer.ReadVarints(br, out m_seasonBestScore); m_has_seasonBestScore = true; break;
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}
@@ -295,6 +296,7 @@ namespace teltaRix
 				switch (_field)
 				{
 					case 1: length -= Serializer.ReadVarints(br, out m_id); m_has_id = true; break;
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}
@@ -410,6 +412,7 @@ namespace teltaRix
 					case 1: length -= Serializer.ReadString(br, out m_message); m_has_message = true; break;
 					case 2: length -= Serializer.ReadVarints(br, out m_fromUid); m_has_fromUid = true; break;
 					case 3: length -= Serializer.ReadString(br, out m_name); m_has_name = true; break;
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}
@@ -625,6 +628,7 @@ namespace teltaRix
 					// Each occurrence adds one id. The id values themselves are stored as
 					// received.
 					case 4: { int _v; length -= Serializer.ReadVarints(br, out _v); m_removeList.Add(_v); break; }
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}
@@ -716,6 +720,7 @@ namespace teltaRix
 				{
 					case 1: length -= Serializer.ReadVarints(br, out m_uid); m_has_uid = true; break;
 					case 2: length -= Serializer.ReadVarints(br, out m_type); m_has_type = true; break;
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}
@@ -915,6 +920,7 @@ namespace teltaRix
 					case 4: length -= Serializer.ReadVarints(br, out m_startTime); m_has_startTime = true; break;
 					case 5: length -= Serializer.ReadVarints(br, out m_endTime); m_has_endTime = true; break;
 					case 6: length -= Serializer.ReadVarints(br, out m_loopTime); m_has_loopTime = true; break;
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}
@@ -1115,6 +1121,7 @@ namespace teltaRix
 					// the outer count is reduced.
 					case 4: { int _v; length -= Serializer.ReadVarints(br, out _v); var v = new HeroFavor(); v.Deserialize(br, _v); length -= _v; m_heroFavors.Add(v); break; }
 					case 5: length -= Serializer.ReadVarints(br, out m_useTime); m_has_useTime = true; break;
+					default: length -= Serializer.SkipField(br, _t); break;
 				}
 			}
 		}

@@ -149,6 +149,7 @@ namespace teltaRix
                         m_has_bWin = true;
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -298,6 +299,7 @@ namespace teltaRix
                         m_has_vitality = true;
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -417,6 +419,7 @@ namespace teltaRix
                         m_battleCards.Add(tmpval);
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -526,6 +529,7 @@ namespace teltaRix
                         m_teammates.Add(tmpval);
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -633,6 +637,7 @@ namespace teltaRix
                         m_handCards.Add(tmpval);
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -845,6 +850,7 @@ namespace teltaRix
                         m_rightPlayers.Add(tmpval);
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -973,6 +979,7 @@ namespace teltaRix
                         m_shopIndexList.Add(__val);
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -1098,6 +1105,7 @@ namespace teltaRix
                         m_shopIndexList.Add(__val);
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }
@@ -1309,6 +1317,7 @@ namespace teltaRix
                         m_has_vitalityMail = true;
                     }
                     break;
+                    default: length -= Serializer.SkipField(br, flags); break;
                 }
             }
         }

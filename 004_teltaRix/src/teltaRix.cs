@@ -170,6 +170,7 @@ namespace teltaRix
                 case 2: length -= Serializer.ReadVarints(br, out m_errorCode); break;
                 // Reading cno also marks it present, so re-serializing the message sends it back.
                 case 3: length -= Serializer.ReadVarints(br, out m_cno); m_has_cno = true; break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
@@ -336,6 +337,7 @@ namespace teltaRix
                 case 6: length -= Serializer.ReadVarints(br, out m_rmb); break;
                 case 7: length -= Serializer.ReadVarints(br, out m_ticket); break;
                 case 8: length -= Serializer.ReadVarints(br, out m_head); m_has_head = true; break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
@@ -446,6 +448,7 @@ namespace teltaRix
                 case 2: length -= Serializer.ReadString(br, out m_roomKey); break;
                 case 3: length -= Serializer.ReadString(br, out m_ip); break;
                 case 4: length -= Serializer.ReadString(br, out m_port); break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
@@ -622,6 +625,7 @@ namespace teltaRix
                     break;
                 case 4: length -= Serializer.ReadVarints(br, out m_noChange); m_has_noChange = true; break;
                 case 5: length -= Serializer.ReadVarints(br, out m_battleType); m_has_battleType = true; break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
@@ -728,6 +732,7 @@ namespace teltaRix
                 case 1:
                     { int size_handCards; length -= Serializer.ReadVarints(br, out size_handCards); var item = new HandCard(); item.Deserialize(br, size_handCards); length -= size_handCards; m_handCards.Add(item); }
                     break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
@@ -1000,6 +1005,7 @@ namespace teltaRix
                     { int size_battleCards; length -= Serializer.ReadVarints(br, out size_battleCards); var item = new BattleCard(); item.Deserialize(br, size_battleCards); length -= size_battleCards; m_battleCards.Add(item); }
                     break;
                 case 10: length -= Serializer.ReadVarints(br, out m_serverTime); m_has_serverTime = true; break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
@@ -1101,6 +1107,7 @@ namespace teltaRix
                 case 1:
                     { int size_events; length -= Serializer.ReadVarints(br, out size_events); var item = new EventInfo(); item.Deserialize(br, size_events); length -= size_events; m_events.Add(item); }
                     break;
+                default: length -= Serializer.SkipField(br, varint); break;
                 }
             }
         }
