@@ -98,8 +98,9 @@ namespace TCG.Tests
             var rank = new Rank(With(new byte[] { 11 << 3, 8 }, new Rank { uid = 5, name = "Ann" }));
             var ev = new EventInfo(With(new byte[] { 9 << 3, 8 }, new EventInfo { eventType = 2, buffId = 6 }));
             var chat = new GuildInteractiveInfo(With(new byte[] { (14 << 3) | 2, 1, 8 }, new GuildInteractiveInfo { rtype = 1, username = "Bob" }));
+            var card = new BattleCard(With(new byte[] { (15 << 3) | 5, 0, 0, 0, 16 }, new BattleCard { cardId = 7, hp = 9 }));
 
-            Assert.Equal(new object[] { 5, "Ann", 2, 6, 1, "Bob" }, new object[] { rank.uid, rank.name, ev.eventType, ev.buffId, chat.rtype, chat.username });
+            Assert.Equal(new object[] { 5, "Ann", 2, 6, 1, "Bob", 7, 9 }, new object[] { rank.uid, rank.name, ev.eventType, ev.buffId, chat.rtype, chat.username, card.cardId, card.hp });
         }
     }
 }
