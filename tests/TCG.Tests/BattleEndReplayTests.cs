@@ -10,7 +10,7 @@ using Xunit;
 using Xunit.Abstractions;
 
 /// <summary>
-/// J6/J7: a battle fought to its end against the battle server's stand-in, its replay in the
+/// A battle fought to its end against the battle server's stand-in, its replay in the
 /// replay scene, and a line said in a friend battle reaching the other player.
 /// </summary>
 public class BattleEndReplayTests : IDisposable

@@ -11,7 +11,7 @@ using Xunit;
 using Xunit.Abstractions;
 
 /// <summary>
-/// J6 a battle, J7 battle replays, J8 the tutorial: the battle server's messages reach BattleData
+/// A battle, battle replays, the tutorial: the battle server's messages reach BattleData
 /// through NetManager as the network code hands them on, and the battle scene (BattleMain and its
 /// screen) runs on the engine's frame loop.
 /// </summary>
@@ -136,7 +136,7 @@ public class BattleTests : IDisposable
     }
 
     /// <summary>
-    /// J6: the battle's rounds against the server: the start and its opening hand, the swap of a
+    /// The battle's rounds against the server: the start and its opening hand, the swap of a
     /// card, two cards played (a card the hand does not hold refused), the round's events, and the
     /// battle's end when the player gives up.
     /// </summary>
@@ -207,7 +207,7 @@ public class BattleTests : IDisposable
     }
 
     /// <summary>
-    /// J6 on screen: the battle scene that the matching screen loads deals the opening hand as
+    /// The battle on screen: the battle scene that the matching screen loads deals the opening hand as
     /// cards, its swap button ends the swap, two cards dropped on the grid use up the mana so that
     /// the third can no longer be moved, and giving up brings the battle-end screen.
     /// </summary>
@@ -264,7 +264,7 @@ public class BattleTests : IDisposable
     }
 
     /// <summary>
-    /// J6 reconnect: the battle socket drops in the middle of a round; the reconnect (Globals)
+    /// The battle's reconnect: the battle socket drops in the middle of a round; the reconnect (Globals)
     /// brings back the round, its hand and the cards laid in it, and the units already on the board.
     /// </summary>
     [Fact]
@@ -304,7 +304,7 @@ public class BattleTests : IDisposable
     }
 
     /// <summary>
-    /// J7: two battles played to their end are listed as replays (the replay list's own parser);
+    /// Two battles played to their end are listed as replays (the replay list's own parser);
     /// a replay's button downloads its file, whose packets are queued for the replay scene, and
     /// handed on as the replay plays them they bring the battle back.
     /// </summary>
@@ -390,7 +390,7 @@ public class BattleTests : IDisposable
     }
 
     /// <summary>
-    /// J8: a PvE battle with a tutorial (battle 2001): its first talk comes at round 1's start and
+    /// A PvE battle with a tutorial (battle 2001): its first talk comes at round 1's start and
     /// holds the battle; when it hides, the talk that follows it comes; each step's end is told to
     /// the server; a battle without one has none, and a later round does not bring the first talk
     /// back.

@@ -9,7 +9,7 @@ using Xunit.Abstractions;
 using static Harness;
 
 /// <summary>
-/// J5 the PvE campaign and J9 story talk: the screens opened as the program opens them, the
+/// The PvE campaign and story talk: the screens opened as the program opens them, the
 /// server's messages handed in on the game socket, the requests read off it.
 /// </summary>
 public class CampaignStoryTests

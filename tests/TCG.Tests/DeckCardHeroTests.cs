@@ -10,7 +10,7 @@ using Server = Harness.Peer;
 using WireCard = teltaRix.CardInfo;
 using WireDeck = teltaRix.GroupCardInfo;
 
-// J13 decks and J14 cards and heroes, run through the client's own screens and network code: the
+// Decks, cards and heroes, run through the client's own screens and network code: the
 // game socket is a loopback listener that answers as the server would.
 [Collection("Engine")]
 public class DeckCardHeroTests
@@ -105,7 +105,7 @@ public class DeckCardHeroTests
     void AssertNoException() { NoErrors(output, Errors); }
 
     /// <summary>
-    /// J13: the player's cards and decks come with the login; the deck screen shows the decks;
+    /// The player's cards and decks come with the login; the deck screen shows the decks;
     /// a deck is opened, a card dragged into it, and it is saved with too few cards: the screen
     /// asks first, and on OK sends the deck, whose answer replaces the player's decks.
     /// </summary>
@@ -156,7 +156,7 @@ public class DeckCardHeroTests
     }
 
     /// <summary>
-    /// J14: in the making view a card is shown big and made with the dust it needs; leaving the
+    /// In the making view a card is shown big and made with the dust it needs; leaving the
     /// view sends the make, and the answer gives the player the new copy. A legend that the dust
     /// does not pay for is not made, and nothing is sent.
     /// </summary>
@@ -316,7 +316,7 @@ public class DeckCardHeroTests
     }
 
     /// <summary>
-    /// J14: a slot of the hero's equipment offers the owned pieces of that slot whose alignment
+    /// A slot of the hero's equipment offers the owned pieces of that slot whose alignment
     /// the hero may use; the one chosen shows on the hero and is saved with the deck.
     /// </summary>
     [Fact]
@@ -351,7 +351,7 @@ public class DeckCardHeroTests
     }
 
     /// <summary>
-    /// J14: a whole bag sent anew (as at a new login) replaces the equipment listed before it.
+    /// A whole bag sent anew (as at a new login) replaces the equipment listed before it.
     /// </summary>
     [Fact]
     public static void BagSentAnewDropsTheEquipmentNoLongerHeld() { Isolated.Run(typeof(DeckCardHeroTests), nameof(BagSentAnewDropsTheEquipmentNoLongerHeld_InOwnContext)); }
@@ -373,7 +373,7 @@ public class DeckCardHeroTests
     }
 
     /// <summary>
-    /// J13: the deck store lets a player share a deck only from the ladder rank the config names
+    /// The deck store lets a player share a deck only from the ladder rank the config names
     /// (below it the button is off, with the rank asked for); a full deck is chosen and shared,
     /// the store lists what players shared, and a shared deck is shown on request.
     /// </summary>

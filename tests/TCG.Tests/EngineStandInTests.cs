@@ -65,7 +65,7 @@ public class EngineStandInTests
     }
 
     /// <summary>
-    /// J10: a PvP match asked for from the PvP menu gets its battle room; the matching screen loads
+    /// A PvP match asked for from the PvP menu gets its battle room; the matching screen loads
     /// the battle scene and holds it back until the battle starts, so it stays, and its Cancel asks
     /// the battle server to stop.
     /// </summary>
@@ -117,7 +117,7 @@ public class EngineStandInTests
     }
 
     /// <summary>
-    /// J5: the PvE loading screen plays its wait, loads the battle scene held back, fills its bar,
+    /// The PvE loading screen plays its wait, loads the battle scene held back, fills its bar,
     /// plays itself out and then lets the battle scene show.
     /// </summary>
     [Fact]
@@ -133,7 +133,7 @@ public class EngineStandInTests
     }
 
     /// <summary>
-    /// J20: a guild member's rune offer asks for runes the player has none of: its Yes button is
+    /// A guild member's rune offer asks for runes the player has none of: its Yes button is
     /// greyed and switched off, so a touch does not reach it.
     /// </summary>
     [Fact]

@@ -8,9 +8,9 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// Friends and the guild (J19, J20): the screens open as the menus open them, the server's
+/// Friends and the guild: the screens open as the menus open them, the server's
 /// messages come in on the game socket and reach their handlers through NetManager, and the
-/// requests the screens send are read back from the socket. Lua scripts (J22) run through
+/// requests the screens send are read back from the socket. Lua scripts run through
 /// GameDataManager and LuaBehavior.
 /// </summary>
 public class FriendGuildLuaTests : IDisposable
@@ -111,7 +111,7 @@ public class FriendGuildLuaTests : IDisposable
         return screen.transform.FindChild(grid).GetComponent<UIGrid>().GetChildList();
     }
 
-    // ---- J19: friends ----
+    // ---- friends ----
 
     static S2C_FriendInfo TwoFriendsOneRequest()
     {
@@ -170,7 +170,7 @@ public class FriendGuildLuaTests : IDisposable
         NoErrors();
     }
 
-    // ---- J20: the guild ----
+    // ---- the guild ----
 
     static GameObject OpenGuild()
     {
@@ -399,7 +399,7 @@ public class FriendGuildLuaTests : IDisposable
         NoErrors();
     }
 
-    // ---- J22: Lua scripts ----
+    // ---- Lua scripts ----
 
     /// <summary>
     /// Writes a script where the game loads its Lua files (LuaScript/ of the resources), runs the

@@ -11,7 +11,7 @@ using Xunit.Abstractions;
 using static Harness;
 
 /// <summary>
-/// The other player in a friend or guild battle (J19, J20, J6) and in the rank lists (J11), against
+/// The other player in a friend or guild battle and in the rank lists, against
 /// the game server's stand-in: the client is Ann, and Bob speaks on the server's sockets as his
 /// client would, since the client's managers are one per process.
 /// </summary>

@@ -12,7 +12,7 @@ using Xunit.Abstractions;
 using static Harness;
 
 /// <summary>
-/// Friends online (J19) and another player's details, against the game server's stand-in run as a
+/// Friends online and another player's details, against the game server's stand-in run as a
 /// child process: the client is one player, and a second player (Bob) speaks on the game socket as
 /// its client would, since the client's managers are one per process.
 /// </summary>
@@ -182,7 +182,7 @@ public class FriendStatusRankTests
 }
 
 /// <summary>
-/// The rank list's rows (J11): a tapped player's details, asked with C2S_WATCH_FRIEND, open that
+/// The rank list's rows: a tapped player's details, asked with C2S_WATCH_FRIEND, open that
 /// player's card; the server's side is a socket the test serves.
 /// </summary>
 public class RankPlayerDetailTests

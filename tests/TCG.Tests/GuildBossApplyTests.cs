@@ -10,7 +10,7 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// The guild (J20) against the game server's stand-in: the client (Ann, the guild's founder) opens
+/// The guild against the game server's stand-in: the client (Ann, the guild's founder) opens
 /// the guild screen as the main menu opens it, and a second and third player sit on the server's
 /// game socket beside it. The guild's boss is shown; a join while recruiting is closed waits for
 /// the leader; a member's deck shown in the guild's chat is viewed; a challenge posted there greys

@@ -9,7 +9,7 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// J2 login, J3 main menu, J4 settings and sound: the client's own screens in the engine's frame loop,
+/// Login, main menu, settings and sound: the client's own screens in the engine's frame loop,
 /// against the game server's stand-in run as a child process on free loopback ports.
 /// </summary>
 public class J2J3J4Tests
@@ -53,7 +53,7 @@ public class J2J3J4Tests
         if (Globals.Instance == null)
         {
             new GameObject("GlobalObject").AddComponent<Globals>();
-            // Start-up (J1) is run by its own tests: here the steps the login scene needs are run below.
+            // Start-up is run by its own tests: here the steps the login scene needs are run below.
             Globals.Instance.m_gameStatus = GameDefine.GAME_STATUS.GAME_STA_LOGIN;
         }
         Singleton<NetManager>.Instance.Initialize();

@@ -6,7 +6,7 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// J10 against the game server's stand-in (a child process on free loopback ports): a PvP chest's
+/// The PvP menu against the game server's stand-in (a child process on free loopback ports): a PvP chest's
 /// cards in the pack-opening window, the ended season's popup, and the arena from its entry to the
 /// hero and deck choices, its look at the deck, its start and its reward.
 /// </summary>

@@ -100,7 +100,7 @@ public class PvpRankFavourTests
         }
     }
 
-    // ---- J10: the PvP menu's chests ----
+    // ---- the PvP menu's chests ----
 
     [Fact]
     public static void ChestTakenFromThePvpMenuRestartsItsTimerAndIsClosedUntilThen() { Isolated.Run(typeof(PvpRankFavourTests), nameof(ChestTakenFromThePvpMenuRestartsItsTimerAndIsClosedUntilThen_InOwnContext)); }
@@ -147,7 +147,7 @@ public class PvpRankFavourTests
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
     }
 
-    // ---- J10: the arena ----
+    // ---- the arena ----
 
     [Fact]
     public static void ArenaWithoutAnEntryOffersToBuyOneAndTheBuyIsSent() { Isolated.Run(typeof(PvpRankFavourTests), nameof(ArenaWithoutAnEntryOffersToBuyOneAndTheBuyIsSent_InOwnContext)); }
@@ -201,7 +201,7 @@ public class PvpRankFavourTests
         NoErrors();
     }
 
-    // ---- J11: the rank list ----
+    // ---- the rank list ----
 
     static Rank Player(int uid, string name, int lv, int stair = 0, int score = 0)
     {
@@ -289,7 +289,7 @@ public class PvpRankFavourTests
         Singleton<UIManager>.Instance.DestroyUI(UIDefine.LAYOUT_TYPE.LayoutPvPMenu);
     }
 
-    // ---- J12: the stair ----
+    // ---- the stair ----
 
     [Fact]
     public static void StairInfoReachesThePvpMenusPendingCall() { Isolated.Run(typeof(PvpRankFavourTests), nameof(StairInfoReachesThePvpMenusPendingCall_InOwnContext)); }
@@ -308,7 +308,7 @@ public class PvpRankFavourTests
         Assert.Null(Globals.Instance.delegateMethod);
     }
 
-    // ---- J21: favour ----
+    // ---- favour ----
 
     [Fact]
     public static void DateWithAHeroineSendsTheActionAndItIsMarkedUsed() { Isolated.Run(typeof(PvpRankFavourTests), nameof(DateWithAHeroineSendsTheActionAndItIsMarkedUsed_InOwnContext)); }

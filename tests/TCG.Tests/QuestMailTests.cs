@@ -6,7 +6,7 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// Quests, sign-in, level rewards, activities and mail (J17, J18): the screens open as the main
+/// Quests, sign-in, level rewards, activities and mail: the screens open as the main
 /// menu opens them, the server's messages come in on the game socket and reach their handlers
 /// through NetManager, and the requests the screens send are read back from the socket.
 /// </summary>
@@ -58,7 +58,7 @@ public class QuestMailTests : IDisposable
         return screen.transform.FindChild(grid).GetComponent<UIGrid>().GetChildList().FindAll(t => Array.Exists(t.GetComponents<Component>(), c => c is TCG.ViewMediator));
     }
 
-    // ---- J17: quests ----
+    // ---- quests ----
 
     /// <summary>
     /// Two daily quests come at login, one of them done: the quest screen opens on the daily tab
@@ -243,7 +243,7 @@ public class QuestMailTests : IDisposable
         Assert.True(Frames(() => Globals.Instance.m_ActivityMgr.mActivityClasses.GetActiveActivityByID(201).LimitShopBuyCountLeft == offer.BuyCount - 1));
     }
 
-    // ---- J18: mail ----
+    // ---- mail ----
 
     static S2C_MailInfo TwoMails()
     {

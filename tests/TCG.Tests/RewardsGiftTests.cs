@@ -6,8 +6,8 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// Level rewards, gift codes, make-up signs, the shop's limited chest and the limited shop (J15,
-/// J17): the screens open as the menus open them, the server's messages come in on the game socket
+/// Level rewards, gift codes, make-up signs, the shop's limited chest and the limited shop: the
+/// screens open as the menus open them, the server's messages come in on the game socket
 /// and reach their handlers through NetManager, and the requests the screens send are read back.
 /// </summary>
 public class RewardsGiftTests : IDisposable

@@ -7,7 +7,7 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// Issue 31 against the game server's stand-in (set up as PvpChestSeasonArenaTests sets it up, a new
+/// Progress kept by the game server's stand-in (set up as PvpChestSeasonArenaTests sets it up, a new
 /// player logged in): a won campaign stage opens the next, an arena run ends at its third fail, a
 /// rarity-4 copy comes split, and counts refuse a login gift not reached and an offer sold out.
 /// </summary>

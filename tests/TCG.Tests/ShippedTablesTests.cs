@@ -26,7 +26,7 @@ public class ShippedTablesTests
     static string Label(Transform t, string path) { return t.FindChild(path).GetComponent<UILabel>().text; }
 
     /// <summary>
-    /// J2: a name holding a shield word or symbol is refused by the window's own check (its
+    /// A name holding a shield word or symbol is refused by the window's own check (its
     /// refusal shown, OK greyed, nothing sent); a plain name, typed after, is sent.
     /// </summary>
     [Fact]
@@ -60,7 +60,7 @@ public class ShippedTablesTests
         Assert.Empty(Errors);
     }
 
-    /// <summary>J2: the random name, for any player id, is a name from the lists that passes the check.</summary>
+    /// <summary>The random name, for any player id, is a name from the lists that passes the check.</summary>
     [Fact]
     public static void TheRandomNameIsNeverEmpty() { Isolated.Run(typeof(ShippedTablesTests), nameof(TheRandomNameIsNeverEmpty_InOwnContext)); }
 
@@ -76,7 +76,7 @@ public class ShippedTablesTests
         }
     }
 
-    /// <summary>J1: the tables loaded again, as a restart's start-up loads them, hold each row once.</summary>
+    /// <summary>The tables loaded again, as a restart's start-up loads them, hold each row once.</summary>
     [Fact]
     public static void ASecondLoadHoldsEachRowOnce() { Isolated.Run(typeof(ShippedTablesTests), nameof(ASecondLoadHoldsEachRowOnce_InOwnContext)); }
 

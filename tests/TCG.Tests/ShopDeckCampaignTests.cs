@@ -9,8 +9,8 @@ using Xunit.Abstractions;
 using static Harness;
 
 /// <summary>
-/// J15 shop packs, draws and stage unlocks, J13 recommended, shared and collected decks, J14 skins and
-/// J5 stage rewards: the screens opened as the program opens them, driven by clicks, against the game
+/// Shop packs, draws and stage unlocks, recommended, shared and collected decks, skins and
+/// stage rewards: the screens opened as the program opens them, driven by clicks, against the game
 /// server's stand-in run as a child process on free loopback ports.
 /// </summary>
 public class ShopDeckCampaignTests
@@ -103,7 +103,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J15: buying the Starter Pack asks the server, whose answer names the packs bought and the pack's
+    /// Buying the Starter Pack asks the server, whose answer names the packs bought and the pack's
     /// cards; the shop drops the pack's tile and queues the pack-opening window with those cards.
     /// </summary>
     [Fact]
@@ -128,7 +128,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J15/J14: a ten-card draw is answered with ten cards of the draw's pool; those the player holds
+    /// A ten-card draw is answered with ten cards of the draw's pool; those the player holds
     /// the most copies of come split (their decompose widget shown), the others join the player's cards.
     /// </summary>
     [Fact]
@@ -153,7 +153,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J15: the shop shows the stage unlock tiles of the table; one bought with diamonds through its
+    /// The shop shows the stage unlock tiles of the table; one bought with diamonds through its
     /// preview is kept by the server as a ticket, and its tile leaves the shop.
     /// </summary>
     [Fact]
@@ -176,7 +176,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J14: the skin chosen in the heroine's full view is kept: the server's answer updates the skin
+    /// The skin chosen in the heroine's full view is kept: the server's answer updates the skin
     /// she wears, and the next login brings it back.
     /// </summary>
     [Fact]
@@ -204,7 +204,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J13: the new player's rank may share decks, so the deck store's share button is on; the share
+    /// The new player's rank may share decks, so the deck store's share button is on; the share
     /// window lists the player's full deck, which is shared and then listed under the player's name.
     /// </summary>
     [Fact]
@@ -253,7 +253,7 @@ public class ShopDeckCampaignTests
         return string.Join(" ", deck.cardList.Value.OrderBy(c => c.cardId.Value).Select(c => c.cardId.Value + "x" + c.num.Value));
     }
 
-    /// <summary>J13: the recommended "Dark starter" opens in the builder with its five cards, not its empty columns.</summary>
+    /// <summary>The recommended "Dark starter" opens in the builder with its five cards, not its empty columns.</summary>
     [Fact]
     public static void TheRecommendedDeckOpensWithItsFiveCards() { Isolated.Run(typeof(ShopDeckCampaignTests), nameof(TheRecommendedDeckOpensWithItsFiveCards_InOwnContext)); }
 
@@ -269,7 +269,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J13: a shared deck that the player collects is listed again after the next login, and opens in
+    /// A shared deck that the player collects is listed again after the next login, and opens in
     /// the builder with its cards and the four equipment slots the builder reads.
     /// </summary>
     [Fact]
@@ -301,7 +301,7 @@ public class ShopDeckCampaignTests
     }
 
     /// <summary>
-    /// J5: with stages 1 to 3 passed the campaign asks once for each passed stage's reward; the server
+    /// With stages 1 to 3 passed the campaign asks once for each passed stage's reward; the server
     /// answers each with its confirmation, which fills the reward window's list; opening the campaign
     /// again asks nothing.
     /// </summary>

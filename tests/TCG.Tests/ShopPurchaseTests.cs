@@ -11,7 +11,7 @@ using Xunit.Abstractions;
 using static Harness;
 
 /// <summary>
-/// J15 shop and J16 purchase, deposit and VIP: the screens opened as the code opens them, driven
+/// Shop and purchase, deposit and VIP: the screens opened as the code opens them, driven
 /// by clicks, against the game server's stand-in run as a child process on free loopback ports.
 /// </summary>
 public class ShopPurchaseTests
@@ -132,7 +132,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J15: the shop lists the draw packs, the card packs and the items of its tabs; an item is
+    /// The shop lists the draw packs, the card packs and the items of its tabs; an item is
     /// bought with gold and another with diamonds through the check dialog, and the server's
     /// confirm takes each tile out of the shop; a card pack is asked for the same way.
     /// </summary>
@@ -173,7 +173,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J15 opening a pack: a draw waits for the packs to fade out, then asks the server for the
+    /// Opening a pack: a draw waits for the packs to fade out, then asks the server for the
     /// cards and shows the draw's view; the back button closes it once it has left.
     /// </summary>
     [Fact]
@@ -200,7 +200,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J15's harmless mistake: an item dearer than the player's gold is not asked for; the gold
+    /// The shop's harmless mistake: an item dearer than the player's gold is not asked for; the gold
     /// tab of the purchase screen opens instead.
     /// </summary>
     [Fact]
@@ -224,7 +224,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J15's daily free draw: a draw made before yesterday's 03:00 reset, looked at at 01:00
+    /// The shop's daily free draw: a draw made before yesterday's 03:00 reset, looked at at 01:00
     /// today, is counted as reset, not held back until today's 03:00.
     /// </summary>
     [Fact]
@@ -245,7 +245,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J16: gold is bought with diamonds (the server's confirm shows message 1519); a diamond
+    /// Gold is bought with diamonds (the server's confirm shows message 1519); a diamond
     /// product makes an order, the billing SDK answers unpaid, the client asks the server again
     /// and the diamonds stay as they were.
     /// </summary>
@@ -299,7 +299,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J16 VIP: the VIP screen shows the player's level and the points to the next one, a card
+    /// VIP: the VIP screen shows the player's level and the points to the next one, a card
     /// per level with its rewards, and its top-up button opens the diamond tab of the purchase
     /// screen.
     /// </summary>
@@ -412,7 +412,7 @@ public class ShopPurchaseTests
     }
 
     /// <summary>
-    /// J16 first top-up: the advert opens as the menus open it, shows the table's rewards, and
+    /// First top-up: the advert opens as the menus open it, shows the table's rewards, and
     /// for a player who never paid its button opens the purchase screen.
     /// </summary>
     [Fact]

@@ -4,7 +4,7 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// J1, start-up, run as the README starts the program: the game server's stand-in and the player as
+/// Start-up, run as the README starts the program: the game server's stand-in and the player as
 /// processes, the player's commands on its standard input.
 /// </summary>
 public class StartupTests
