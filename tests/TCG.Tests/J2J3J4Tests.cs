@@ -12,7 +12,7 @@ using static Harness;
 /// Login, main menu, settings and sound: the client's own screens in the engine's frame loop,
 /// against the game server's stand-in run as a child process on free loopback ports.
 /// </summary>
-public class J2J3J4Tests
+public class LoginMainMenuSettingsTests
 {
     static readonly List<string> Log = new List<string>();
     static bool s_ready;
@@ -138,9 +138,9 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public static void J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene() { Isolated.Run(typeof(J2J3J4Tests), nameof(J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene_InOwnContext)); }
+    public static void RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene() { Isolated.Run(typeof(LoginMainMenuSettingsTests), nameof(RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene_InOwnContext)); }
 
-    public void J2_RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene_InOwnContext()
+    public void RegisterChooseTheSecondServerNameThePlayerAndEnterTheMainScene_InOwnContext()
     {
         ToLoginScene();
         // The harmless mistake: start with no account name.
@@ -162,9 +162,9 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public static void J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer() { Isolated.Run(typeof(J2J3J4Tests), nameof(J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer_InOwnContext)); }
+    public static void TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer() { Isolated.Run(typeof(LoginMainMenuSettingsTests), nameof(TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer_InOwnContext)); }
 
-    public void J3_TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer_InOwnContext()
+    public void TheMainMenuShowsThePlayerAndTheHomeHeroChosenIsKeptByTheServer_InOwnContext()
     {
         ToLoginScene();
         RegisterAndStart("bob" + s_port, 0);
@@ -206,9 +206,9 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public static void J4_TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt() { Isolated.Run(typeof(J2J3J4Tests), nameof(J4_TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt_InOwnContext)); }
+    public static void TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt() { Isolated.Run(typeof(LoginMainMenuSettingsTests), nameof(TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt_InOwnContext)); }
 
-    public void J4_TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt_InOwnContext()
+    public void TheSettingsKeepTheMusicVolumeAndTheMusicFollowsIt_InOwnContext()
     {
         ToLoginScene();
         RegisterAndStart("cy" + s_port, 0);
@@ -244,7 +244,7 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public static void RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount() { Isolated.Run(typeof(J2J3J4Tests), nameof(RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount_InOwnContext)); }
+    public static void RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount() { Isolated.Run(typeof(LoginMainMenuSettingsTests), nameof(RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount_InOwnContext)); }
 
     public void RegisterRefusesAShortPasswordAnUnrepeatedOneAndATakenAccount_InOwnContext()
     {
@@ -282,7 +282,7 @@ public class J2J3J4Tests
     }
 
     [Fact]
-    public static void AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain() { Isolated.Run(typeof(J2J3J4Tests), nameof(AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain_InOwnContext)); }
+    public static void AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain() { Isolated.Run(typeof(LoginMainMenuSettingsTests), nameof(AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain_InOwnContext)); }
 
     public void AStaleTokenIsRefusedWithItsMessageAndStartIsOfferedAgain_InOwnContext()
     {
