@@ -823,7 +823,7 @@ public class BaseCard : MonoBehaviour
         // sends m_eventOnBorn. That means the OnBorn event, not the gain event.
         if (m_bIsDieAtOnce)
         {
-            EffectManager.Inatance.AddCommonEffect(100037, cardfab.transform.position, m_RQEffectFront, this.OnBurnOver);
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_BURN_CARD, cardfab.transform.position, m_RQEffectFront, this.OnBurnOver);
             if (m_eventOnGain != GameEvent.EventType.None)
                 EventManager.SendEvent(m_eventOnGain);
         }
@@ -859,7 +859,7 @@ public class BaseCard : MonoBehaviour
         yield return new WaitForSeconds(1f);                
         if (bIsDieAtOnce)
         {
-            EffectManager.Inatance.AddCommonEffect(100037, cardfab.transform.position, m_RQEffectFront, this.OnGainReturnHandBurnOver);
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_BURN_CARD, cardfab.transform.position, m_RQEffectFront, this.OnGainReturnHandBurnOver);
         }
         else
         {
@@ -921,7 +921,7 @@ public class BaseCard : MonoBehaviour
         m_animator.enabled = false;
         if (this.m_bIsDieAtOnce)
         {
-            EffectManager.Inatance.AddCommonEffect(100037, cardfab.transform.position, m_RQEffectFront, this.OnBurnOver);
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_BURN_CARD, cardfab.transform.position, m_RQEffectFront, this.OnBurnOver);
         }
         else
         {
@@ -1234,7 +1234,7 @@ public class BaseCard : MonoBehaviour
 
     private void PlayUseEffect()
     {
-        EffectManager.Inatance.AddCommonEffect(100063, cardfab.transform.position, m_RQEffectFront, this.OnUseEffectOver);
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_USE_SKILL, cardfab.transform.position, m_RQEffectFront, this.OnUseEffectOver);
     }
 
     private void PlayEnemyUseEffect()
@@ -1285,7 +1285,7 @@ public class BaseCard : MonoBehaviour
 
     private void OnLostMoveComplete()
     {
-        EffectManager.Inatance.AddCommonEffect(100037, cardfab.transform.position, m_RQEffectFront, this.OnLostCardBurnOver);
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_BURN_CARD, cardfab.transform.position, m_RQEffectFront, this.OnLostCardBurnOver);
     }
 
     private void OnLostCardBurnOver()

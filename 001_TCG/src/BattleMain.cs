@@ -847,7 +847,7 @@ public class BattleMain : MonoBehaviour
             // component, to find the world offset from the monster's origin. For example, an
             // offset of (0, 2, 0) at scale (1, 0.5, 1) gives (0, 1, 0).
             Vector3 vecHide = new Vector3(vecPos.x * vecOldPos.x, vecPos.y * vecOldPos.y, vecPos.z * vecOldPos.z);
-            EffectManager.Inatance.AddCommonEffect(100075, m_MonsterManager.m_listObjMon[i].m_vecOriginPos + vecHide,
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_MonsterManager.m_listObjMon[i].m_vecOriginPos + vecHide,
                                                     m_MonsterManager.m_listObjMon[i].m_objCardMon.m_RQEffectFront, null, false,
                                                     m_MonsterManager.m_listObjMon[i].m_objCardMon.m_cardMonfab);
         }
@@ -862,18 +862,18 @@ public class BattleMain : MonoBehaviour
             }            
             if (bIsShow)
             {                
-                EffectManager.Inatance.AddCommonEffect(100075, m_objEnemyHeadCollider.transform.position, 5001, null, true, m_objEnemyHeadCollider);
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objEnemyHeadCollider.transform.position, 5001, null, true, m_objEnemyHeadCollider);
             }
             bEffectiveHead = true;
             ChangeHeroHeadStateBySel(true);
-            EffectManager.Inatance.AddCommonEffect(100075, m_objHeroHeadCollider.transform.position, 5001, null, true, m_objHeroHeadCollider);  
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objHeroHeadCollider.transform.position, 5001, null, true, m_objHeroHeadCollider);  
                  
         }
         if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_FRIEND)//友方英雄
         {
             bEffectiveHead = true;
             ChangeHeroHeadStateBySel(true);
-            EffectManager.Inatance.AddCommonEffect(100075, m_objHeroHeadCollider.transform.position, 5001, null, true, m_objHeroHeadCollider);            
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objHeroHeadCollider.transform.position, 5001, null, true, m_objHeroHeadCollider);            
         }
         if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ENEMY)//敌方
         {
@@ -884,7 +884,7 @@ public class BattleMain : MonoBehaviour
             }
             if (bIsShow)
             {
-                EffectManager.Inatance.AddCommonEffect(100075, m_objEnemyHeadCollider.transform.position, 5001, null, true, m_objEnemyHeadCollider);
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objEnemyHeadCollider.transform.position, 5001, null, true, m_objEnemyHeadCollider);
             }
         }
         return bEffectiveHead;
@@ -900,7 +900,7 @@ public class BattleMain : MonoBehaviour
             caradEmbbattleRecord.m_monObj.m_bfPos = caradEmbbattleRecord.m_oldFbPos;
             caradEmbbattleRecord.m_monObj.m_nGridIndex = (int)caradEmbbattleRecord.m_gridIndex;
             caradEmbbattleRecord.m_monObj.m_objCardMon.m_IsMoveCard = true;
-            EffectManager.Inatance.AddBuffEffect(100003, caradEmbbattleRecord.m_monObj.m_objCardMon.m_cardMonfab,
+            EffectManager.Inatance.AddBuffEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_MOVE_CARD, caradEmbbattleRecord.m_monObj.m_objCardMon.m_cardMonfab,
                 caradEmbbattleRecord.m_monObj.m_objCardMon.m_objEffectNode,
                 caradEmbbattleRecord.m_monObj.m_objCardMon.m_RQEffectFront);
             return;
@@ -1214,7 +1214,7 @@ public class BattleMain : MonoBehaviour
         }
         if (bIsEffective || (!bIsEffective && bIsShowEffect))
         {
-            EffectManager.Inatance.DeleteEffectByID(100075);
+            EffectManager.Inatance.DeleteEffectByID((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM);
             if (BattleData.Instance.m_battleStatus == GameDefine.BATTLE_STATUS.BAT_STA_EMBATTLE_SEL_TARGET)
             {
                 BattleData.Instance.m_battleStatus = GameDefine.BATTLE_STATUS.BAT_STA_EMBATTLE;
@@ -1305,7 +1305,7 @@ public class BattleMain : MonoBehaviour
                 // of the +1 used on send.
                 caradEmbbattleRecord.m_monObj.m_nGridIndex = ((int)caradEmbbattleRecord.m_newFbPos - 1);
                 caradEmbbattleRecord.m_monObj.m_objCardMon.m_IsMoveCard = false;
-                EffectManager.Inatance.DeleteEffectByID(caradEmbbattleRecord.m_monObj.m_objCardMon.m_cardMonfab, 100003);
+                EffectManager.Inatance.DeleteEffectByID(caradEmbbattleRecord.m_monObj.m_objCardMon.m_cardMonfab, (int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_MOVE_CARD);
                 return;
             }
             else
@@ -1877,7 +1877,7 @@ public class BattleMain : MonoBehaviour
         }
         m_MonsterManager.OnRestore();
         ArrowManager.Inatance.DelAllArrow();
-        EffectManager.Inatance.DeleteEffectByID(100075);
+        EffectManager.Inatance.DeleteEffectByID((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM);
     }
     private void OnUIBattlePlayRecordEmbattleHandle(object[] args)//播放敌方战斗动画
     {

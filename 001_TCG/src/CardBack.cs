@@ -218,7 +218,7 @@ public class CardBack : MonoBehaviour
     {
         // Step 2 (OnCallBackToHandStep2Start) passes the card data on. Step 1 ends on the kill
         // event and hides the card back.
-        EffectManager.Inatance.AddCommonEffect(100078,
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALLBACK_STEP1,
             cardBackfab.transform.position, cardBackfab.renderer.material.renderQueue + 1,
             OnCallBackToHandStep2Start, false, null, null, new Vector3(), EffectManager.COMMON_EVENT_KILL, OnCallBackToHandStep1Over);
     }

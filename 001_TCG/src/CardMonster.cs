@@ -845,7 +845,7 @@ public class CardMonster : MonoBehaviour
         else
         {
 
-            EffectManager.Inatance.AddCommonEffect(100066
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALL_MON
                 , m_objCurCarMon.transform.position
                 , m_RQEffectFront
                 , OnOpenEffectOver
@@ -899,7 +899,7 @@ public class CardMonster : MonoBehaviour
 
     public void OnRelive()
     {
-        EffectManager.Inatance.AddCommonEffect(100034
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_RELIVE
                 , m_objEffectNode.transform.position
                 , m_RQEffectFront
                 , OnReliveEffectOver
@@ -923,7 +923,7 @@ public class CardMonster : MonoBehaviour
     {
         // The card is reactivated before the summon effect plays on it.
         m_cardMonfab.SetActive(true);
-        EffectManager.Inatance.AddCommonEffect(100066
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALL_MON
                 , m_objCurCarMon.transform.position
                 , m_RQEffectFront
                 , OnOpenEffectOver
@@ -965,7 +965,7 @@ public class CardMonster : MonoBehaviour
         {
             if (bIsShowEff)
             {
-                EffectManager.Inatance.AddCommonEffect(100005
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_MON_DIE
                     , m_objEffectNode.transform.position
                     , m_RQEffectFront
                     , OnDeadEffectOver
@@ -1224,7 +1224,7 @@ public class CardMonster : MonoBehaviour
                 epd.m_vecPos = new Vector3();
                 epd.m_targetPos = m_monObjDataBeAttack.m_bfPos;
                 epd.m_bIsBelongToHero = m_cardMonObjData.m_bIsBelongToHero;
-                EffectManager.Inatance.AddCommonEffect(100076, epd, m_RQEffectFront, false);
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_PERFORATION, epd, m_RQEffectFront, false);
             }
         }
 
@@ -1238,7 +1238,7 @@ public class CardMonster : MonoBehaviour
         {
             if (m_cardMonObjData.m_bIsBelongToHero)
             {
-                EffectManager.Inatance.AddCommonEffect(100007
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_NEAR_ATTACK
                     , m_objAtkPointUp.transform.position
                     , m_RQEffectFront
                     , null
@@ -1259,7 +1259,7 @@ public class CardMonster : MonoBehaviour
             }
             else
             {
-                EffectManager.Inatance.AddCommonEffect(100007
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_NEAR_ATTACK
                     , m_objAtkPointDown.transform.position
                     , m_RQEffectFront
                     , null
@@ -1388,7 +1388,7 @@ public class CardMonster : MonoBehaviour
     {
         // The effect's kill event hides the card (step 1). Its completion then hands the data to
         // the caller (step 2).
-        EffectManager.Inatance.AddCommonEffect(100078
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALLBACK_STEP1
             , m_objEffectNode.transform.position
             , m_RQEffectFront
             , OnCallBackToHandStep2Start

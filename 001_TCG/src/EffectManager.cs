@@ -982,7 +982,7 @@ public class EffectManager
                 continue;
             }
 
-            if (effectData.m_nID != 100003)
+            if (effectData.m_nID != (int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_MOVE_CARD)
             {
                 continue;
             }

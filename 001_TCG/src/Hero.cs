@@ -544,7 +544,7 @@ public class Hero : IPlayer
         // complete in the same order they began.
         m_listReturnCardData.Add(returnData);
 
-        EffectManager.Inatance.AddCommonEffect(100077, transform.position, 5001, GainReturnHandCardEffOver);
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALLBACK_STEP2, transform.position, 5001, GainReturnHandCardEffOver);
 
     }
 
