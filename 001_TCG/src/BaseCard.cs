@@ -156,7 +156,7 @@ public class BaseCard : MonoBehaviour
     {
         // 4011 matches the AtkDefPlane base in SetRQ. The cached value follows that plane's queue
         // at the current offset, and OnRestore sets it again.
-        cachedRenderQueue = 4011 + m_nRenderqueueOffset;
+        cachedRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_ATK_DEF + m_nRenderqueueOffset;
         m_bIsReplace = false;
         //初始化碰撞
         cardBoxCollider = gameObject.GetComponent<BoxCollider>();
@@ -636,24 +636,24 @@ public class BaseCard : MonoBehaviour
                 // nCardType 0 puts the icon above the frame at 4009. Other types put it at 4006,
                 // behind the frame at 4007.
                 if (m_cardDataVo.m_cardInfo.nCardType == 0)     // monster
-                    nRenderQueue = 4009 + _offset;
+                    nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_TYPE_ICON + _offset;
                 else                                            // other
-                    nRenderQueue = 4006 + _offset;
+                    nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MAGIC_TYPE_ICON + _offset;
             }
             // 攻防面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "AtkDefPlane")
             {
-                nRenderQueue = 4011 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_ATK_DEF + _offset;
             }
             // 描述面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "DescPlane")
             {
-                nRenderQueue = 4007 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_FRAME_DESCBG + _offset;
             }
             // 卡底面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "BaseCard(Clone)")
             {
-                nRenderQueue = 4003 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_BG + _offset;
             }
             // 花纹面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "FlowerPlane")
@@ -666,13 +666,13 @@ public class BaseCard : MonoBehaviour
                 }
                 else
                 {
-                    nRenderQueue = 4012 + _offset;
+                    nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_FLOWER + _offset;
                 }                
             }
             // 卡框面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "FramePlane")
             {
-                nRenderQueue = 4007 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_FRAME_DESCBG + _offset;
             }
             // 费用底面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "CostPlane")
@@ -682,12 +682,12 @@ public class BaseCard : MonoBehaviour
             // 名称面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "NamePlane")
             {
-                nRenderQueue = 4010 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_NAMEBG_COST + _offset;
             }
             // 稀有度标记
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "RarePlane")
             {
-                nRenderQueue = 4013 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_RARE + _offset;
             }
             // 卡背面
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "CardBackPlane")
@@ -696,11 +696,11 @@ public class BaseCard : MonoBehaviour
             }
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "ShadowPlane")
             {
-                nRenderQueue = 4000 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_SHADOW + _offset;
             }
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "BottomPlane")
             {
-                nRenderQueue = 4008 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_BOTTOM + _offset;
             }
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "RacePlane")
             {
@@ -708,18 +708,18 @@ public class BaseCard : MonoBehaviour
             }
             //文字
             else if (arrMeshFilter[i] && (arrMeshFilter[i].name == "DescTxtPlane" || arrMeshFilter[i].name == "CostTxtPlane" || arrMeshFilter[i].name == "AtkTxtPlane" || arrMeshFilter[i].name == "DefTxtPlane" || arrMeshFilter[i].name == "NameTxtPlane" || arrMeshFilter[i].name == "RaceTxtPlane"))
-                nRenderQueue = 4014 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_TXT + _offset;
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "bakedMesh")
             {
-                nRenderQueue = 4005 + _offset;
+                nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_CARDBAKED + _offset;
             }
             arrMeshFilter[i].renderer.material.renderQueue = nRenderQueue;
         }
 
         // Effects played on this card, such as burn or use, draw above all of its text. The
         // can-move flare draws just behind the card base.
-        m_RQEffectFront = _offset + 4015;
-        m_RQEffectBack = _offset + 4002;
+        m_RQEffectFront = _offset + (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_EFFECT_FRONT;
+        m_RQEffectBack = _offset + (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_EFFECT_BACK;
         if (m_canMoveCard != null)
         {
             m_canMoveCard.renderer.material.renderQueue = m_RQEffectBack;
@@ -1048,7 +1048,7 @@ public class BaseCard : MonoBehaviour
             iTween.RotateTo(cardfab, CARD_FACE_ROTATE, 0.5f);
             
             SetRQ(m_nRenderqueueOffset);
-            cachedRenderQueue = 4011 + m_nRenderqueueOffset;
+            cachedRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_ATK_DEF + m_nRenderqueueOffset;
         }
         IsDisplay = false;
         if (m_cardDataVo.m_bIsHeroCard)

@@ -277,7 +277,7 @@ public class BattleMain : MonoBehaviour
         m_areaSkeAni2 = areaObj.GetComponent<SkeletonAnimation>();
         // Render queues are layered. The board is at 2000, grid effects at 2001, and the dark
         // overlay at 2100 so that it covers both.
-        m_areaSkeAni2.SetRenderQueue(2000);
+        m_areaSkeAni2.SetRenderQueue((int)GameDefine.RENDERQUEUE.RENDERQUEUE_BATTLE_GROUND);
         SetAnimation(m_areaSkeAni2, "animation");
 
 
@@ -288,7 +288,7 @@ public class BattleMain : MonoBehaviour
         strBatRes = "Prefab/Terrain/darkBoard/darkBoardPrefab";
         loadGame = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(strBatRes);
         m_objDarkLayer = (GameObject)Instantiate(loadGame, loadGame.transform.position, loadGame.transform.rotation);
-        m_objDarkLayer.GetComponent<Renderer>().material.renderQueue = 2100;
+        m_objDarkLayer.GetComponent<Renderer>().material.renderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_DARK;
         m_objDarkLayer.SetActive(false);
         strBatRes = "Prefab/BattleArea/Collider/EnemyHeadCollider";
         loadGame = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(strBatRes);
@@ -862,18 +862,18 @@ public class BattleMain : MonoBehaviour
             }            
             if (bIsShow)
             {                
-                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objEnemyHeadCollider.transform.position, 5001, null, true, m_objEnemyHeadCollider);
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objEnemyHeadCollider.transform.position, (int)GameDefine.RENDERQUEUE.RENDERQUEUE_EFFECT_FRONT, null, true, m_objEnemyHeadCollider);
             }
             bEffectiveHead = true;
             ChangeHeroHeadStateBySel(true);
-            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objHeroHeadCollider.transform.position, 5001, null, true, m_objHeroHeadCollider);  
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objHeroHeadCollider.transform.position, (int)GameDefine.RENDERQUEUE.RENDERQUEUE_EFFECT_FRONT, null, true, m_objHeroHeadCollider);  
                  
         }
         if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_FRIEND)//友方英雄
         {
             bEffectiveHead = true;
             ChangeHeroHeadStateBySel(true);
-            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objHeroHeadCollider.transform.position, 5001, null, true, m_objHeroHeadCollider);            
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objHeroHeadCollider.transform.position, (int)GameDefine.RENDERQUEUE.RENDERQUEUE_EFFECT_FRONT, null, true, m_objHeroHeadCollider);            
         }
         if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ENEMY)//敌方
         {
@@ -884,7 +884,7 @@ public class BattleMain : MonoBehaviour
             }
             if (bIsShow)
             {
-                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objEnemyHeadCollider.transform.position, 5001, null, true, m_objEnemyHeadCollider);
+                EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_objEnemyHeadCollider.transform.position, (int)GameDefine.RENDERQUEUE.RENDERQUEUE_EFFECT_FRONT, null, true, m_objEnemyHeadCollider);
             }
         }
         return bEffectiveHead;

@@ -29,7 +29,7 @@ public class BattleMock : MonoBehaviour {
         GameObject skeletal = Object.Instantiate(obj, obj.transform.position, obj.transform.rotation) as GameObject;
         skeletal.name = "skeleton";
         SkeletonAnimation skeAni = skeletal.GetComponent<SkeletonAnimation>();
-        skeAni.SetRenderQueue(2000, true);
+        skeAni.SetRenderQueue((int)GameDefine.RENDERQUEUE.RENDERQUEUE_BATTLE_GROUND, true);
 
         SetAnimation(skeAni, "animation");
     }

@@ -363,15 +363,15 @@ public class CardMonster : MonoBehaviour
         for (int i = 0; i < arrMeshFilter.Length; i++)
         {
             if (arrMeshFilter[i] && arrMeshFilter[i].name == "FrameBg")
-                rq = 3003 + _offset;
+                rq = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_FRAME + _offset;
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "Icon")
-                rq = 3004 + _offset;
+                rq = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_ICON + _offset;
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "MonBg")
-                rq = 3002 + _offset;
+                rq = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_BG + _offset;
             else if ((arrMeshFilter[i] && arrMeshFilter[i].name == "AtkDefBg") || (arrMeshFilter[i] && arrMeshFilter[i].name == "AtkBg") || (arrMeshFilter[i] && arrMeshFilter[i].name == "DefBg"))
-                rq = 3007 + _offset;//力量、防御
+                rq = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_ATK_DEF_ATTLR + _offset;//力量、防御
             else if ((arrMeshFilter[i] && arrMeshFilter[i].name == "AtkLab") || (arrMeshFilter[i] && arrMeshFilter[i].name == "DefLab"))
-                rq = 3008 + _offset;
+                rq = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_ATTSING_TXT + _offset;
             else if (arrMeshFilter[i] && arrMeshFilter[i].name == "Frozen")//冻结背景
                 rq = 3003 + _offset;
             else if (arrMeshFilter[i] != null && arrMeshFilter[i].name == "bakedMesh")
@@ -383,8 +383,8 @@ public class CardMonster : MonoBehaviour
         {
             m_skeSpine.SetRenderQueue(3005 + _offset, true);
         }
-        m_RQEffectFront = 3006 + _offset;
-        m_RQEffectBack = 3001 + _offset;
+        m_RQEffectFront = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_EFFECT_FRONT + _offset;
+        m_RQEffectBack = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_EFFECT_BACK + _offset;
     }
 
     // Update is called once per frame

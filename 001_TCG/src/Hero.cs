@@ -544,7 +544,7 @@ public class Hero : IPlayer
         // complete in the same order they began.
         m_listReturnCardData.Add(returnData);
 
-        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALLBACK_STEP2, transform.position, 5001, GainReturnHandCardEffOver);
+        EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_CALLBACK_STEP2, transform.position, (int)GameDefine.RENDERQUEUE.RENDERQUEUE_EFFECT_FRONT, GainReturnHandCardEffOver);
 
     }
 
@@ -751,7 +751,7 @@ public class Hero : IPlayer
 		var inst = UnityEngine.Object.Instantiate(cInst, initPos, Quaternion.identity) as GameObject ;
 	
 		// set material and rotation
-		inst.renderer.material.renderQueue = 4001;
+		inst.renderer.material.renderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD;
 		inst.transform.rotation = initRot;
 	
 		var bc = inst.GetComponent<BaseCard>();
