@@ -392,7 +392,7 @@ public class BaseArrayCard : TemplateBase
     {
         GameObject cardObj = null;
         bool bIsBigPic = cardInfo.mainType == GameDefine.CARD_MAIN_TYPE.BIG_PIC || cardInfo.mainType == GameDefine.CARD_MAIN_TYPE.BIG_PIC_FLICKER;
-        if (cardInfo.nCardType == 1)
+        if (cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
         {
             cardObj = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(bIsBigPic ? ARRAY_CARD_PATH_BIGPIC_SKILL : ARRAY_CARD_PATH_SKILL);
         }
@@ -489,7 +489,7 @@ public class BaseArrayCard : TemplateBase
         m_turNameFrameBg.mainTexture = LoadTexture(m_cardInfo.NAMEBG_PNG);
         m_turCardOutFrame.mainTexture = LoadTexture(m_cardInfo.CARDFRAMEBG_PNG);
         m_turCardOutFrame.gameObject.SetActive(m_cardInfo.eCardStyle != CardInfo.CardStyle.BigPic_Mon && m_cardInfo.eCardStyle != CardInfo.CardStyle.BigPic_Skill && m_cardInfo.eCardStyle != CardInfo.CardStyle.Hero);
-        m_sprAtkAndDefBg.gameObject.SetActive(m_cardInfo.nCardType == 0);
+        m_sprAtkAndDefBg.gameObject.SetActive(m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.MONSTER);
         // The flower shows for rarity 4 and above, and always on big-picture cards.
         if (m_cardInfo.nRare >= 4 || m_cardInfo.eCardStyle == CardInfo.CardStyle.BigPic_Mon || m_cardInfo.eCardStyle == CardInfo.CardStyle.BigPic_Skill)
         {

@@ -486,7 +486,7 @@ public class BaseCard : MonoBehaviour
                 material = Singleton<GameDataManager>.Instance.LoadObject<Material>(m_cardDataVo.m_cardInfo.ATKANDDEF_MATERIALS);
                 // nCardType 1 hides the attack/defence plane and texts. The same rule is applied
                 // to AtkTxtPlane and DefTxtPlane below.
-                if (_cardDataVo.m_cardInfo.nCardType == 1)
+                if (_cardDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
                 {
                     arrMeshFilter[i].gameObject.SetActive(false);
                 }
@@ -552,7 +552,7 @@ public class BaseCard : MonoBehaviour
                 {
                     m_textMeshAtk.text = m_cardDataVo.m_strCurAtk;
                 }
-                if (_cardDataVo.m_cardInfo.nCardType == 1)
+                if (_cardDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
                 {
                     arrMeshFilter[i].gameObject.SetActive(false);
                 }
@@ -569,7 +569,7 @@ public class BaseCard : MonoBehaviour
                 {
                     m_textMeshDef.text = m_cardDataVo.m_strCurDef;
                 }
-                if (_cardDataVo.m_cardInfo.nCardType == 1)
+                if (_cardDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
                 {
                     arrMeshFilter[i].gameObject.SetActive(false);
                 }
@@ -635,7 +635,7 @@ public class BaseCard : MonoBehaviour
             {
                 // nCardType 0 puts the icon above the frame at 4009. Other types put it at 4006,
                 // behind the frame at 4007.
-                if (m_cardDataVo.m_cardInfo.nCardType == 0)     // monster
+                if (m_cardDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.MONSTER)     // monster
                     nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_TYPE_ICON + _offset;
                 else                                            // other
                     nRenderQueue = (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MAGIC_TYPE_ICON + _offset;
@@ -1424,7 +1424,7 @@ public class BaseCard : MonoBehaviour
                         monster.m_nShowState != MONSTER_SHOW_STATE.OPEN_STATE_RELIVE &&
                         monster.m_nShowState != MONSTER_SHOW_STATE.OPEN_STATE_ADD_NEW)
                         continue;
-                    if (monster.m_cardMonDataVo.m_cardInfo.nCardType == 1)//技能卡上场时不会生成monsterObj,但在敏捷等环境下,水晶怪打出卡牌（时间结界）碰到技能卡时可能出现意外BUG)
+                    if (monster.m_cardMonDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)//技能卡上场时不会生成monsterObj,但在敏捷等环境下,水晶怪打出卡牌（时间结界）碰到技能卡时可能出现意外BUG)
                         continue;
                     if (nParam >= 101 && nParam <= 200) // 种族
                     {
@@ -1466,7 +1466,7 @@ public class BaseCard : MonoBehaviour
             {
                 continue;
             }
-            if (monster.m_cardMonDataVo.m_cardInfo.nCardType == 1)  //技能卡上场时不会生成monsterObj,但在敏捷等环境下,水晶怪打出卡牌（时间结界）碰到技能卡时可能出现意外BUG)
+            if (monster.m_cardMonDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)  //技能卡上场时不会生成monsterObj,但在敏捷等环境下,水晶怪打出卡牌（时间结界）碰到技能卡时可能出现意外BUG)
                 continue;
             for (int i = 0; i < monster.m_listBuffID.Count; i++)
             {
@@ -1500,10 +1500,10 @@ public class BaseCard : MonoBehaviour
                                 bRightCard = true;
                                 break;
                             case 1:
-                                bRightCard = m_cardDataVo.m_cardInfo.nCardType == 0;
+                                bRightCard = m_cardDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.MONSTER;
                                 break;
                             case 2:
-                                bRightCard = m_cardDataVo.m_cardInfo.nCardType == 1;
+                                bRightCard = m_cardDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL;
                                 break;
                             case 3:
                                 // Race and alignment filters need a third param. With only two

@@ -67,7 +67,7 @@ public class BaseDisplayCard : MonoBehaviour
         m_sprCardFrame.spriteName = m_cardInfo.FRAMEBG_PNG;
         m_sprAtkAndDefBg.spriteName = m_cardInfo.ATKANDDEF_PNG;
         // Type 1 cards have no attack/defence panel.
-        if (m_cardInfo.nCardType == 1)
+        if (m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
         {
             m_sprAtkAndDefBg.gameObject.SetActive(false);
         }

@@ -367,7 +367,7 @@ public class CardInfo
         this.COSTBG_PNG = COST_PNG_PATH + ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= 4) ? 1 : 0);
 
         // Card type 0 is treated as a monster; any other value takes the skill branch below.
-        if (this.nCardType == 0)
+        if (this.nCardType == (int)GameDefine.CARD_TYPE.MONSTER)
         {
             if (cardMode == GameDefine.CARD_MODE.HERO)
             {
