@@ -491,7 +491,7 @@ public class BaseArrayCard : TemplateBase
         m_turCardOutFrame.gameObject.SetActive(m_cardInfo.eCardStyle != CardInfo.CardStyle.BigPic_Mon && m_cardInfo.eCardStyle != CardInfo.CardStyle.BigPic_Skill && m_cardInfo.eCardStyle != CardInfo.CardStyle.Hero);
         m_sprAtkAndDefBg.gameObject.SetActive(m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.MONSTER);
         // The flower shows for rarity 4 and above, and always on big-picture cards.
-        if (m_cardInfo.nRare >= 4 || m_cardInfo.eCardStyle == CardInfo.CardStyle.BigPic_Mon || m_cardInfo.eCardStyle == CardInfo.CardStyle.BigPic_Skill)
+        if (m_cardInfo.nRare >= (int)GameDefine.RARE.RARE_ORANGE || m_cardInfo.eCardStyle == CardInfo.CardStyle.BigPic_Mon || m_cardInfo.eCardStyle == CardInfo.CardStyle.BigPic_Skill)
         {
             m_objRareFlower.SetActive(true);
         }

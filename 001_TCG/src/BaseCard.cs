@@ -1531,7 +1531,7 @@ public class BaseCard : MonoBehaviour
                                 }
                                 break;
                             case 5:
-                                bRightCard = m_cardDataVo.m_cardInfo.nRare >= 4;
+                                bRightCard = m_cardDataVo.m_cardInfo.nRare >= (int)GameDefine.RARE.RARE_ORANGE;
                                 break;
                             default:
                                 break;

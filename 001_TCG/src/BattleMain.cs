@@ -721,12 +721,12 @@ public class BattleMain : MonoBehaviour
                         }
                         // Rarity 4 and above counts as orange. The UNORANGE case below uses the
                         // complementary test, rarity below 4.
-                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ORANGE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare >= 4)
+                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ORANGE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare >= (int)GameDefine.RARE.RARE_ORANGE)
                         {
                             bIsHave = true;
                             break;
                         }
-                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_UNORANGE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare < 4)
+                        if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_UNORANGE_MON && m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare < (int)GameDefine.RARE.RARE_ORANGE)
                         {
                             bIsHave = true;
                             break;
@@ -798,14 +798,14 @@ public class BattleMain : MonoBehaviour
             }
             else if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ORANGE_MON)
             {
-                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare < 4)
+                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare < (int)GameDefine.RARE.RARE_ORANGE)
                 {
                     continue;
                 }
             }
             else if (cardInfo.nTargetType == (int)GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_UNORANGE_MON)
             {
-                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare >= 4)
+                if (m_MonsterManager.m_listObjMon[i].m_cardMonDataVo.m_cardInfo.nRare >= (int)GameDefine.RARE.RARE_ORANGE)
                 {
                     continue;
                 }
@@ -994,13 +994,13 @@ public class BattleMain : MonoBehaviour
                 }
                 break;
             case GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_ORANGE_MON:
-                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nRare >= 4)
+                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nRare >= (int)GameDefine.RARE.RARE_ORANGE)
                 {
                     return true;
                 }
                 break;
             case GameDefine.CARD_TARGET_TYPE.CARD_TARGET_TYPE_ALL_UNORANGE_MON:
-                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nRare < 4)
+                if (targetMoster != null && targetMoster.m_cardMonObjData.m_cardMonDataVo.m_cardInfo.nRare < (int)GameDefine.RARE.RARE_ORANGE)
                 {
                     return true;
                 }

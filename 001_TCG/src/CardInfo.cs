@@ -286,7 +286,7 @@ public class CardInfo
 
         // Deck copy limit comes only from rarity: rarity below 4 allows two copies, 4 and above
         // allows one.
-        if (this.nRare < 4)
+        if (this.nRare < (int)GameDefine.RARE.RARE_ORANGE)
         {
             this.nMaxNum = 2;
         }
@@ -348,7 +348,7 @@ public class CardInfo
     private void SetCardResPath()
     {
         // 稀有度<4且生物类型为默认类型的为普通生物卡,否则为特殊生物卡
-        if ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= 4))
+        if ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= (int)GameDefine.RARE.RARE_ORANGE))
         {
             // Special cards (non-default mode or rarity 4+) use name plate 2; ordinary ones use 1
             // for rarity 3 and 0 otherwise.
@@ -357,14 +357,14 @@ public class CardInfo
         }
         else
         {
-            this.NAMEBG_MATERIALS = MON_NAME_MATERIALS_PATH + (nRare == 3 ? 1 : 0);
-            this.NAMEBG_PNG = MON_NAME_PNG_PATH + (nRare == 3 ? 1 : 0);
+            this.NAMEBG_MATERIALS = MON_NAME_MATERIALS_PATH + (nRare == (int)GameDefine.RARE.RARE_PURPLE ? 1 : 0);
+            this.NAMEBG_PNG = MON_NAME_PNG_PATH + (nRare == (int)GameDefine.RARE.RARE_PURPLE ? 1 : 0);
         }
 
 
         // Same special-card test as the name plate: 1 for special, 0 for ordinary.
-        this.COSTBG_MATERIALS = COST_MATERIALS_PATH + ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= 4) ? 1 : 0);
-        this.COSTBG_PNG = COST_PNG_PATH + ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= 4) ? 1 : 0);
+        this.COSTBG_MATERIALS = COST_MATERIALS_PATH + ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= (int)GameDefine.RARE.RARE_ORANGE) ? 1 : 0);
+        this.COSTBG_PNG = COST_PNG_PATH + ((this.cardMode != default(GameDefine.CARD_MODE)) || (nRare >= (int)GameDefine.RARE.RARE_ORANGE) ? 1 : 0);
 
         // Card type 0 is treated as a monster; any other value takes the skill branch below.
         if (this.nCardType == (int)GameDefine.CARD_TYPE.MONSTER)
@@ -406,7 +406,7 @@ public class CardInfo
                     this.CARDFRAMEBG_MATERIALS = CARD_OUT_FRAME_MATERIALS_NAME + 1;
                     this.CARDFRAMEBG_PNG = CARD_OUT_FRAME_PNG_PATH + 1;
                 }
-                else if (nRare > 3)
+                else if (nRare > (int)GameDefine.RARE.RARE_PURPLE)
                 {
                     this.eCardStyle = CardStyle.YellowRed;
                     this.FRAMEBG_MATERIALS = FRAME_MATERIALS_PATH + 1;
@@ -443,11 +443,11 @@ public class CardInfo
                 this.eCardStyle = CardStyle.Skill;
                 // Skill frames use 3 above rarity 3 and 4 otherwise, e.g. rarity 2 gives
                 // "Frame_4".
-                this.FRAMEBG_MATERIALS = FRAME_MATERIALS_PATH + (nRare > 3 ? 3 : 4);
-                this.CARDFRAMEBG_MATERIALS = CARD_OUT_FRAME_MATERIALS_NAME + (nRare > 3 ? 3 : 4);
+                this.FRAMEBG_MATERIALS = FRAME_MATERIALS_PATH + (nRare > (int)GameDefine.RARE.RARE_PURPLE ? 3 : 4);
+                this.CARDFRAMEBG_MATERIALS = CARD_OUT_FRAME_MATERIALS_NAME + (nRare > (int)GameDefine.RARE.RARE_PURPLE ? 3 : 4);
 
-                this.FRAMEBG_PNG = FRAME_PNG_PATH + (nRare > 3 ? 3 : 4);
-                this.CARDFRAMEBG_PNG = CARD_OUT_FRAME_PNG_PATH + (nRare > 3 ? 3 : 4);
+                this.FRAMEBG_PNG = FRAME_PNG_PATH + (nRare > (int)GameDefine.RARE.RARE_PURPLE ? 3 : 4);
+                this.CARDFRAMEBG_PNG = CARD_OUT_FRAME_PNG_PATH + (nRare > (int)GameDefine.RARE.RARE_PURPLE ? 3 : 4);
             }
         }
         this.CARDBG_MATERIALS = CARD_MATERIALS_PATH + this.nAlignment;

@@ -51,7 +51,7 @@ public class CardMonsterDataVo : CardDataVo
 		// 0 selects the normal frame set (rarity below 4), 1 the higher frame set; it is also
 		// spliced into the side-art paths below.
 		int nTmpRare = 0;
-        if (m_cardInfo.nRare < 4)
+        if (m_cardInfo.nRare < (int)GameDefine.RARE.RARE_ORANGE)
         {
             // R卡框体
             m_strMontkAndDefBg = MONSTER_ATKDEF_MATERIALS_PATH + "0";
