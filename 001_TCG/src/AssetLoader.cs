@@ -114,8 +114,7 @@ public static class AssetLoader
 		
 		if (persistentConfigDataAssetBundle != null)
 		{
-            var result = persistentConfigDataAssetBundle.Load(configPath) as TextAsset;
-            return result;
+            return persistentConfigDataAssetBundle.Load(configPath) as TextAsset;
 		}
 		
 		LogMgr.Log(string.Format("Load config data file failed! : {0}", configPath), LogType.Warning);
@@ -136,8 +135,7 @@ public static class AssetLoader
 		
 		if (persistentLuaScriptAssetBundle != null)
 		{
-			var result = persistentLuaScriptAssetBundle.Load(luaPath) as TextAsset;
-			return result;
+			return persistentLuaScriptAssetBundle.Load(luaPath) as TextAsset;
 		}
 		
 		LogMgr.Log(string.Format("Load lua script file failed! : {0}", luaPath), LogType.Warning);

@@ -110,8 +110,7 @@ public class FavorData
         }
         // The text is stored so that the next call can skip this same line.
         this.lastTalkHash = talk.TalkTXT;
-        var retTalk = new FavorTalkData(talk);
-        return retTalk;
+        return new FavorTalkData(talk);
     }
     #endregion
     #region 亲密剧情配置数据
@@ -333,8 +332,7 @@ public class FavorData
             int remain = _nextUseTime - TimeMgr.CurrentTime;
             // Clamping to the range [0, remain] only cuts negative values. For example, -30
             // becomes 0 and 45 stays 45.
-            int clamp = Mathf.Clamp(remain, 0, remain);
-            return clamp;
+            return Mathf.Clamp(remain, 0, remain);
         }
     }
 
