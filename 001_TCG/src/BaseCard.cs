@@ -1428,7 +1428,7 @@ public class BaseCard : MonoBehaviour
                         continue;
                     if (nParam >= 101 && nParam <= 200) // 种族
                     {
-                        int nRace = (int)nParam - 100;
+                        int nRace = nParam - 100;
                         if (monster.m_cardMonDataVo.m_cardInfo.nRace1 != nRace &&
                             monster.m_cardMonDataVo.m_cardInfo.nRace2 != nRace)
                         {

@@ -1324,7 +1324,7 @@ public class BattleMain : MonoBehaviour
             // after the play is confirmed.
             while (BattleData.Instance.m_queEmbattleReturnCardAttChange.Count > 0)
             {
-                var csBattleCard = BattleData.Instance.m_queEmbattleReturnCardAttChange.Dequeue() as teltaRix.BattleCard;
+                var csBattleCard = BattleData.Instance.m_queEmbattleReturnCardAttChange.Dequeue();
                 if (csBattleCard == null)
                 {
                     continue;
@@ -1593,7 +1593,7 @@ public class BattleMain : MonoBehaviour
         {
             while (queueHeroMon.Count > 0)
             {
-                var csCardMon = queueHeroMon.Dequeue() as CliBatMonCardData;
+                var csCardMon = queueHeroMon.Dequeue();
                 if (csCardMon == null)
                 {
                     continue;
@@ -1611,7 +1611,7 @@ public class BattleMain : MonoBehaviour
         {
             while (queueEnemyMon.Count > 0)
             {
-                var csCardMon = queueEnemyMon.Dequeue() as CliBatMonCardData;
+                var csCardMon = queueEnemyMon.Dequeue();
                 if (csCardMon == null)
                 {
                     continue;
@@ -1799,7 +1799,7 @@ public class BattleMain : MonoBehaviour
         {
             while (BattleData.Instance.m_queueSyncBatMon.Count > 0)
             {
-                var csBatMonCard = BattleData.Instance.m_queueSyncBatMon.Dequeue() as CliBatMonCardData;
+                var csBatMonCard = BattleData.Instance.m_queueSyncBatMon.Dequeue();
                 if (csBatMonCard == null)
                 {
                     continue;

@@ -76,7 +76,7 @@ public class BindTargetAttribute : PropertyAttribute
     {
         FieldInfo[] props = new FieldInfo [] { infiledInfo };
         foreach (var fieldInfo in props) {
-            BindTargetAttribute bindTargetAttri = this as BindTargetAttribute;
+            BindTargetAttribute bindTargetAttri = this;
             if (bindTargetAttri != null) {
                 object bindTraget = null;
                 if (fieldInfo.FieldType != typeof(GameObject))

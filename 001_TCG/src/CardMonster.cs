@@ -407,7 +407,7 @@ public class CardMonster : MonoBehaviour
                     // A clip counts as finished when normalizedTime reaches 1, or reaches its
                     // length if that is shorter. The callback runs before Clear, so a callback
                     // that enqueues more work is picked up on a later frame.
-                    if (aniInfo.normalizedTime >= Mathf.Min(aniInfo.length, (float)1))
+                    if (aniInfo.normalizedTime >= Mathf.Min(aniInfo.length, 1))
                     {
                         if (m_curAniData.callBack != null)
                         {
