@@ -272,16 +272,16 @@ public class BaseCard : MonoBehaviour
         // reductions are zero or negative. Example: current cost 5, two matching board units give
         // selfChangeCost -2, an aura gives aureChangeCost -1, so the card shows 2. No lower bound
         // is applied here.
-        int currentensure = selfChangeCost + aureChangeCost + m_cardDataVo.m_nCurCost;
+        int nShowCost = selfChangeCost + aureChangeCost + m_cardDataVo.m_nCurCost;
         // The text and the number-change animation are refreshed only when the total changes,
         // unless needRefresh forces it. This keeps repeated cost-check events from replaying the
         // animation.
-        if (needRefresh || (m_nLastCost != currentensure))
+        if (needRefresh || (m_nLastCost != nShowCost))
         {
-            m_nLastCost = currentensure;
+            m_nLastCost = nShowCost;
             // m_textMeshCost is dereferenced before the null test below, so this method must not
             // run before SetCardData has bound CostTxtPlane.
-            m_textMeshCost.text = m_cardDataVo.getstrCurCost(currentensure);
+            m_textMeshCost.text = m_cardDataVo.getstrCurCost(nShowCost);
             if (m_textMeshCost)
                 m_aniNumChange = m_textMeshCost.GetComponent<Animation>();
             if (m_aniNumChange)

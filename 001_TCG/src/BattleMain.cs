@@ -842,12 +842,12 @@ public class BattleMain : MonoBehaviour
             }
             // 在对应的怪兽头像上显示目标亮点和高度增加
             Vector3 vecPos = m_MonsterManager.m_listObjMon[i].m_objCardMon.m_objEffectNode.transform.localPosition;
-            Vector3 vecOldPos = m_MonsterManager.m_listObjMon[i].m_vecScale;
+            Vector3 vecScale = m_MonsterManager.m_listObjMon[i].m_vecScale;
             // Scales the effect node's local offset by the monster's scale, component by
             // component, to find the world offset from the monster's origin. For example, an
             // offset of (0, 2, 0) at scale (1, 0.5, 1) gives (0, 1, 0).
-            Vector3 vecHide = new Vector3(vecPos.x * vecOldPos.x, vecPos.y * vecOldPos.y, vecPos.z * vecOldPos.z);
-            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_MonsterManager.m_listObjMon[i].m_vecOriginPos + vecHide,
+            Vector3 vecOffset = new Vector3(vecPos.x * vecScale.x, vecPos.y * vecScale.y, vecPos.z * vecScale.z);
+            EffectManager.Inatance.AddCommonEffect((int)GameDefine.COMMON_SKILLEFFECT_ID.COMMON_SE_AIM, m_MonsterManager.m_listObjMon[i].m_vecOriginPos + vecOffset,
                                                     m_MonsterManager.m_listObjMon[i].m_objCardMon.m_RQEffectFront, null, false,
                                                     m_MonsterManager.m_listObjMon[i].m_objCardMon.m_cardMonfab);
         }
