@@ -308,7 +308,7 @@ public class EffectManager
         
         if (info.bIsBlack)
         {
-            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, 1);
+            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, (int)GameDefine.HEROCARTON_TYPE.HT_OPEN);
         }
 
         objInstance.transform.position = resultPos;
@@ -441,7 +441,7 @@ public class EffectManager
 
         if (info.bIsBlack)
         {
-            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, 1);
+            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, (int)GameDefine.HEROCARTON_TYPE.HT_OPEN);
         }
 
         objInstance.transform.position = resultStartPos;
@@ -517,7 +517,7 @@ public class EffectManager
 
         if (info.bIsBlack)
         {
-            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, 1);
+            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, (int)GameDefine.HEROCARTON_TYPE.HT_OPEN);
         }
 
         objInstance.transform.position = vecPosition;
@@ -643,7 +643,7 @@ public class EffectManager
 		
         if (info.bIsBlack)
         {
-            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, 1);
+            EventManager.SendEvent(GameEvent.EventType.BATTLE_UPDATE_DARK, (int)GameDefine.HEROCARTON_TYPE.HT_OPEN);
         }
 
         objInstance.transform.position = resultPos;
