@@ -3092,7 +3092,7 @@ public class BattleMain : MonoBehaviour
                     {
                         // The enemy hand count is capped at 8. For example, 8 stays 8 and 5
                         // becomes 6.
-                        BattleData.Instance.m_enemyData.m_nCardNum = BattleData.Instance.m_enemyData.m_nCardNum + 1 > 8 ? 8 : BattleData.Instance.m_enemyData.m_nCardNum + 1;
+                        BattleData.Instance.m_enemyData.m_nCardNum = BattleData.Instance.m_enemyData.m_nCardNum + 1 > BattleData.HAND_CARD_MAX ? BattleData.HAND_CARD_MAX : BattleData.Instance.m_enemyData.m_nCardNum + 1;
                         EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_UPDATE_ENEMY_CARDNUM);
                     }
 				}   
@@ -3252,7 +3252,7 @@ public class BattleMain : MonoBehaviour
 				
 				if (handCard.m_nUserID != BattleData.Instance.m_heroData.m_nNetId && bIsSuc)
 				{
-                    BattleData.Instance.m_enemyData.m_nCardNum = BattleData.Instance.m_enemyData.m_nCardNum + 1 > 8 ? 8 : BattleData.Instance.m_enemyData.m_nCardNum + 1;
+                    BattleData.Instance.m_enemyData.m_nCardNum = BattleData.Instance.m_enemyData.m_nCardNum + 1 > BattleData.HAND_CARD_MAX ? BattleData.HAND_CARD_MAX : BattleData.Instance.m_enemyData.m_nCardNum + 1;
                     EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_UPDATE_ENEMY_CARDNUM);
                 }
 		        nIndex++;
@@ -3318,7 +3318,7 @@ public class BattleMain : MonoBehaviour
                     }
                     if (handCard.m_nUserID != BattleData.Instance.m_heroData.m_nNetId)
                     {
-                        BattleData.Instance.m_enemyData.m_nCardNum = BattleData.Instance.m_enemyData.m_nCardNum + 1 > 8 ? 8 : BattleData.Instance.m_enemyData.m_nCardNum + 1;
+                        BattleData.Instance.m_enemyData.m_nCardNum = BattleData.Instance.m_enemyData.m_nCardNum + 1 > BattleData.HAND_CARD_MAX ? BattleData.HAND_CARD_MAX : BattleData.Instance.m_enemyData.m_nCardNum + 1;
                         EventManager.SendEvent(GameEvent.EventType.UI_BATTLEMAINUI_UPDATE_ENEMY_CARDNUM);
                     }
                 }
