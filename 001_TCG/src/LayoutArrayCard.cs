@@ -366,8 +366,8 @@ public class LayoutArrayCard : UIBase {
         EventManager.RegisterEvent(GameEvent.EventType.TEACH_CARDGROUP_GOTO_PAGE_BYID, OnGotoSpecifyCardPage);
         EventManager.RegisterEvent(GameEvent.EventType.UI_UPDATE_CARDGROUPLIST, UpdateCardGroupList);
 
-        CARD_MAX_NUM = (int)GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.GLOBAL_TYPE_CARDNUM_MAX);
-        NORMAL_CARD_USE_LIMIT = (int)GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.NORMAL_SINGLE_CARDNUM_MAX);
+        CARD_MAX_NUM = GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.GLOBAL_TYPE_CARDNUM_MAX);
+        NORMAL_CARD_USE_LIMIT = GlobalInfo.GetValueByGlobalType(GlobalInfo.GLOBAL_TYPE.NORMAL_SINGLE_CARDNUM_MAX);
     }
 
     private void OnChangeGroupCardNameText(GameObject obj) {
@@ -1039,7 +1039,7 @@ public class LayoutArrayCard : UIBase {
                 }
                 int num = Globals.Instance.m_userCardGroupData.grouplistinfo.Count;
 
-                DeckNum.text = num + "/" + (int)GameDefine.MAX_GROUPCARD_COUNT;
+                DeckNum.text = num + "/" + GameDefine.MAX_GROUPCARD_COUNT;
                 for (int i = 0; i < Globals.Instance.m_userCardGroupData.grouplistinfo.Count; i++) {
                     var card = Globals.Instance.m_userCardGroupData.grouplistinfo[i];
                     GameObject ob = GameObject.Instantiate(OwnGroupCard) as GameObject;

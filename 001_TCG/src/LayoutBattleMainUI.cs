@@ -326,24 +326,24 @@ public class LayoutBattleMainUI : UIBase
         //启动信息
         m_StartShowSelf = MGUtility.GetCompt<StartShow>(m_obj, "VSSelf/VSSelf");
         // A null battleInfo falls back to an empty icon and opening talk 0.
-        m_StartShowSelf.SetData((int)BattleData.Instance.m_heroData.m_nJob,
+        m_StartShowSelf.SetData(BattleData.Instance.m_heroData.m_nJob,
             BattleData.Instance.m_battleInfo == null ? string.Empty : BattleData.Instance.m_battleInfo.strUserHeadIcon,
             BattleData.Instance.m_heroData.m_skinId,
             BattleData.Instance.m_battleInfo == null ? 0 : BattleData.Instance.m_battleInfo.nPlayerOpenTalk);
 
         m_StartShowEnemy = MGUtility.GetCompt<StartShow>(m_obj, "Top-Right/Top-Right");
-        m_StartShowEnemy.SetData((int)BattleData.Instance.m_enemyData.m_nJob, 
+        m_StartShowEnemy.SetData(BattleData.Instance.m_enemyData.m_nJob, 
             BattleData.Instance.m_battleInfo == null ? string.Empty : BattleData.Instance.m_battleInfo.strBossIcon,
             BattleData.Instance.m_enemyData.m_skinId,
             BattleData.Instance.m_battleInfo == null ? 0 : BattleData.Instance.m_battleInfo.nEnemyOpenTalk);
 
         m_ShowIconSelf = MGUtility.GetCompt<ShowIcon>(m_obj, "SelfSpine");
-        m_ShowIconSelf.SetData((int)BattleData.Instance.m_heroData.m_nJob,
+        m_ShowIconSelf.SetData(BattleData.Instance.m_heroData.m_nJob,
             BattleData.Instance.m_battleInfo == null ? string.Empty : BattleData.Instance.m_battleInfo.strUserHeadIcon,
             BattleData.Instance.m_heroData.m_skinId);
 
         m_ShowIconEnemy = MGUtility.GetCompt<ShowIcon>(m_obj, "EnemySpine");
-        m_ShowIconEnemy.SetData((int)BattleData.Instance.m_enemyData.m_nJob,
+        m_ShowIconEnemy.SetData(BattleData.Instance.m_enemyData.m_nJob,
             BattleData.Instance.m_battleInfo == null ? string.Empty : BattleData.Instance.m_battleInfo.strBossIcon,
             BattleData.Instance.m_enemyData.m_skinId);
 

@@ -276,7 +276,7 @@ public class LayoutFriend : UIBase, ILayourFriend, IComBindExtension
         {
             GameObject templateFindFriendGO = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(TemplateFindFriendUIPrefabPath);
             GameObject findFriendObj = GameObject.Instantiate(templateFindFriendGO) as GameObject;
-            TemplateFindFriendUI findFriendHandler = findFriendObj.GetComponent<TemplateFindFriendUI>() as TemplateFindFriendUI;
+            TemplateFindFriendUI findFriendHandler = findFriendObj.GetComponent<TemplateFindFriendUI>();
             findFriendHandler.ReInit();
             // Parented after ReInit, and the scale reset after parenting, so the panel appears at
             // prefab size inside this layout.

@@ -173,7 +173,7 @@ public class LayoutRankUI : UIBase
                 TemplateScrollViewWithGrid scroll = cachedSrcollView.AddComponent<TemplateScrollViewWithGrid>();
 
                 // Sits one depth above this layout so the lists draw on top of it.
-                scroll.SetParentDepth((int)m_nDepth + 1);
+                scroll.SetParentDepth(m_nDepth + 1);
 
                 int typeId = tpId.Key;
 
@@ -245,7 +245,7 @@ public class LayoutRankUI : UIBase
 
         if (uiRankBackPanel != null)
         {
-            uiRankBackPanel.depth = (int)m_nDepth + 1;
+            uiRankBackPanel.depth = m_nDepth + 1;
         }
     }
 }

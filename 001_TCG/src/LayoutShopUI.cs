@@ -151,7 +151,7 @@ public class LayoutShopUI : UIBase
         }
         else
         {
-            obj = (T)(weakref.Target as T);
+            obj = weakref.Target as T;
         }
 
         return (T)obj;
