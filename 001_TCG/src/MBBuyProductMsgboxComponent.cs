@@ -27,7 +27,7 @@ class MBBuyProductMsgboxComponent : TemplateBase
         GameObject prefab = Singleton<GameDataManager>.Instance.LoadObject<GameObject>(prefabPath);
         GameObject obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
 
-        MBBuyProductMsgboxComponent mbBuyPMCop = obj.GetComponent<MBBuyProductMsgboxComponent>() as MBBuyProductMsgboxComponent ?? obj.AddComponent<MBBuyProductMsgboxComponent>();
+        MBBuyProductMsgboxComponent mbBuyPMCop = obj.GetComponent<MBBuyProductMsgboxComponent>() ?? obj.AddComponent<MBBuyProductMsgboxComponent>();
         return mbBuyPMCop;
     }
 

@@ -2124,7 +2124,7 @@ public class MonsterManager
                     // The attacker's own entry is skipped. The first other card is taken as the
                     // one being attacked.
                     if ( bfPos == (BATTLE_FIGHT_POS)curSmallBattleEvent.m_listBatMonCards[i].m_nPosition && 
-                        nUserID == (int)curSmallBattleEvent.m_listBatMonCards[i].m_nUserID)
+                        nUserID == curSmallBattleEvent.m_listBatMonCards[i].m_nUserID)
                     {
                         continue;
                     } 

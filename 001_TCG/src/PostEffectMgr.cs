@@ -95,7 +95,7 @@ public class PostEffectMgr : MonoBehaviour
                 {
                     if (remove)
                     {
-                        PostEffectMgr.RemoveEffect((SkeletonRenderer)ske);
+                        PostEffectMgr.RemoveEffect(ske);
                         return;
                     }
 

@@ -104,10 +104,10 @@ public class SoundManager : Singleton<SoundManager> {
             if (!this.bgmDataConfig.ContainsKey(key)) {
                 var data = new BGMSoundData {
                     path = config.Path,
-                    loop = (int)config.Loop,
-                    fadeIn = (int)config.Fadein == 1,
-                    fadeOut = (int)config.Fadeout == 1,
-                    maxVolume = Mathf.Clamp((int)config.MaxVolume / 100.0f, 0.0f, 1.0f)
+                    loop = config.Loop,
+                    fadeIn = config.Fadein == 1,
+                    fadeOut = config.Fadeout == 1,
+                    maxVolume = Mathf.Clamp(config.MaxVolume / 100.0f, 0.0f, 1.0f)
                 };
                 this.bgmDataConfig.Add(key, data);
             }
@@ -175,7 +175,7 @@ public class SoundManager : Singleton<SoundManager> {
             if (!result) {
                 return;
             }
-            bgm.clip = Singleton<GameDataManager>.Instance.LoadBGM(info.path) as AudioClip;
+            bgm.clip = Singleton<GameDataManager>.Instance.LoadBGM(info.path);
             // Only a negative Loop value makes the music loop. Zero or positive values play the
             // track once.
             bgm.loop = info.loop < 0;
@@ -224,7 +224,7 @@ public class SoundManager : Singleton<SoundManager> {
 
 			AudioClip clip = null;
 			if (!audioClipCache.TryGetValue(id, out clip)) {
-				clip = Singleton<GameDataManager>.Instance.LoadSFX(info.path) as AudioClip;
+				clip = Singleton<GameDataManager>.Instance.LoadSFX(info.path);
                 if (clip == null) {
                     return;
                 }
@@ -268,7 +268,7 @@ public class SoundManager : Singleton<SoundManager> {
 			// cancelled first.
 			StopCV ();
 
-			AudioClip clip = Singleton<GameDataManager>.Instance.LoadCV(info.path) as AudioClip;
+			AudioClip clip = Singleton<GameDataManager>.Instance.LoadCV(info.path);
 
 			AudioSource source = audioPool.Get (false);
 			source.clip = clip;
@@ -325,7 +325,7 @@ public class SoundManager : Singleton<SoundManager> {
                 return;
             }
 
-            AudioClip clip = Singleton<GameDataManager>.Instance.LoadSFX(info.path) as AudioClip;
+            AudioClip clip = Singleton<GameDataManager>.Instance.LoadSFX(info.path);
 
             AudioSource source = audioPool.Get(false);
             source.clip = clip;
