@@ -269,12 +269,12 @@ public class ShopMgr
                                // compares equal.
                                if (A is ShopCardInfo && tabIndex is ShopCardInfo)
                                {
-                                   if ((A as ShopCardInfo).BagType == 3 && (A as ShopCardInfo).BagType > (tabIndex as ShopCardInfo).BagType)
+                                   if ((A as ShopCardInfo).BagType == ItemBagType.PreferentialShort && (A as ShopCardInfo).BagType > (tabIndex as ShopCardInfo).BagType)
                                    {
                                        return -1;
                                    }
 
-                                   if ((tabIndex as ShopCardInfo).BagType == 3 && (tabIndex as ShopCardInfo).BagType > (A as ShopCardInfo).BagType)
+                                   if ((tabIndex as ShopCardInfo).BagType == ItemBagType.PreferentialShort && (tabIndex as ShopCardInfo).BagType > (A as ShopCardInfo).BagType)
                                    {
                                        return 1;
                                    }
