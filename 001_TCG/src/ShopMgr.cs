@@ -175,32 +175,32 @@ public class ShopMgr
               // Same ordering as GetTabIndex without the BagType rule: IUIStyle entries that stand
               // on a whole line come first, then other IUIStyle entries, then the rest in
               // insertion order.
-              map[info].Sort((ITabIndex A, ITabIndex tabIndex) =>
+              map[info].Sort((ITabIndex A, ITabIndex B) =>
                     {
-                        if (A is IUIStyle && tabIndex is IUIStyle)
+                        if (A is IUIStyle && B is IUIStyle)
                         {
-                            if (((A as IUIStyle).IsStandWholeLine && (tabIndex as IUIStyle).IsStandWholeLine) ||
-                                (!(A as IUIStyle).IsStandWholeLine && !(tabIndex as IUIStyle).IsStandWholeLine))
+                            if (((A as IUIStyle).IsStandWholeLine && (B as IUIStyle).IsStandWholeLine) ||
+                                (!(A as IUIStyle).IsStandWholeLine && !(B as IUIStyle).IsStandWholeLine))
                             {
                                 return 0;
                             }
 
                             return (A as IUIStyle).IsStandWholeLine ? -1 : 1;
                         }
-                        else if (!(A is IUIStyle) && !(tabIndex is IUIStyle))
+                        else if (!(A is IUIStyle) && !(B is IUIStyle))
                         {
                             var indexA = oldOrder.IndexOf(A);
-                            var indexB = oldOrder.IndexOf(tabIndex);
+                            var indexB = oldOrder.IndexOf(B);
                             if (indexA == indexB)
                                 return 0;
                             else
                                 return indexA < indexB ? -1 : 1;
                         }
-                        else if (A is IUIStyle && !(tabIndex is IUIStyle))
+                        else if (A is IUIStyle && !(B is IUIStyle))
                         {
                             return -1;
                         }
-                        else if (!(A is IUIStyle) && tabIndex is IUIStyle)
+                        else if (!(A is IUIStyle) && B is IUIStyle)
                         {
                             return 1;
                         }
@@ -256,25 +256,25 @@ public class ShopMgr
       var oldOrder = new List<ITabIndex>(tabIndexList);
       // List.Sort is not stable, so pairs that compare as 0 may come out in any order; only
       // non-IUIStyle entries keep their insertion order, through oldOrder.
-      tabIndexList.Sort((ITabIndex A, ITabIndex tabIndex) =>
+      tabIndexList.Sort((ITabIndex A, ITabIndex B) =>
                    {
-                       if (A is IUIStyle && tabIndex is IUIStyle)
+                       if (A is IUIStyle && B is IUIStyle)
                        {
-                           if (((A as IUIStyle).IsStandWholeLine && (tabIndex as IUIStyle).IsStandWholeLine) ||
-                               (!(A as IUIStyle).IsStandWholeLine && !(tabIndex as IUIStyle).IsStandWholeLine))
+                           if (((A as IUIStyle).IsStandWholeLine && (B as IUIStyle).IsStandWholeLine) ||
+                               (!(A as IUIStyle).IsStandWholeLine && !(B as IUIStyle).IsStandWholeLine))
                            {
                                // Within the same whole-line class, two card packs are ordered only
                                // by BagType 3 versus a lower BagType: a pack with BagType 3 goes
                                // ahead of one with a smaller BagType, and every other pair
                                // compares equal.
-                               if (A is ShopCardInfo && tabIndex is ShopCardInfo)
+                               if (A is ShopCardInfo && B is ShopCardInfo)
                                {
-                                   if ((A as ShopCardInfo).BagType == ItemBagType.PreferentialShort && (A as ShopCardInfo).BagType > (tabIndex as ShopCardInfo).BagType)
+                                   if ((A as ShopCardInfo).BagType == ItemBagType.PreferentialShort && (A as ShopCardInfo).BagType > (B as ShopCardInfo).BagType)
                                    {
                                        return -1;
                                    }
 
-                                   if ((tabIndex as ShopCardInfo).BagType == ItemBagType.PreferentialShort && (tabIndex as ShopCardInfo).BagType > (A as ShopCardInfo).BagType)
+                                   if ((B as ShopCardInfo).BagType == ItemBagType.PreferentialShort && (B as ShopCardInfo).BagType > (A as ShopCardInfo).BagType)
                                    {
                                        return 1;
                                    }
@@ -286,20 +286,20 @@ public class ShopMgr
 
                            return (A as IUIStyle).IsStandWholeLine ? -1 : 1;
                        }
-                       else if (!(A is IUIStyle) && !(tabIndex is IUIStyle))
+                       else if (!(A is IUIStyle) && !(B is IUIStyle))
                        {
                            var indexA = oldOrder.IndexOf(A);
-                           var indexB = oldOrder.IndexOf(tabIndex);
+                           var indexB = oldOrder.IndexOf(B);
                            if (indexA == indexB)
                                return 0;
                            else
                                return indexA < indexB ? -1 : 1;
                        }
-                       else if (A is IUIStyle && !(tabIndex is IUIStyle))
+                       else if (A is IUIStyle && !(B is IUIStyle))
                        {
                            return -1;
                        }
-                       else if (!(A is IUIStyle) && tabIndex is IUIStyle)
+                       else if (!(A is IUIStyle) && B is IUIStyle)
                        {
                            return 1;
                        }
