@@ -272,7 +272,7 @@ public class LayoutBattlePVE : UIBase
 
         bool bIsEnter = true;
         // 判断关卡是否通过
-        if (data.m_enterInfo.nType == 2)
+        if (data.m_enterInfo.nType == (int)BattleEnterInfo.BattleEnterType.Diff)
         {
             // For type 2 stages, stage n can be entered only once the stored elite progress is at
             // least n-1. For example, stage 3 needs m_nEliteStage >= 2.
