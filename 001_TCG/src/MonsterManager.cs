@@ -2462,7 +2462,7 @@ public class MonsterManager
             m_bIsOpenCardAniOver = false;
 
             //special process for 2 card
-            if (monObjSourceData.m_cardMonDataVo.m_cardInfo.nCardType == 1)
+            if (monObjSourceData.m_cardMonDataVo.m_cardInfo.nCardType == (int)GameDefine.CARD_TYPE.SKILL)
             {
                 bool bIsByHero = true;
                 if (BattleData.Instance.m_enemyData.m_nNetId == nUserID)
