@@ -1563,10 +1563,10 @@ public class LayoutArrayCard : UIBase {
     }
 
     private string gender(int nSex) {
-        if (nSex == 1) {
+        if (nSex == (int)GameDefine.SEX.SEX_MALE) {
             return MessageManager.Instance.GetMessageInfo(185);
         }
-        else if (nSex == 2) {
+        else if (nSex == (int)GameDefine.SEX.SEX_FEMALE) {
             return MessageManager.Instance.GetMessageInfo(186);
         }
         return null;
