@@ -184,7 +184,7 @@ public class LayoutArenaUI : UIBase
 			// Status -1 means no entry has been bought. While a reward is still pending
 			// (m_getRewardType not OVER) the buy window is held back so it does not cover the
 			// result.
-			case -1:
+			case (int)GameDefine.ARENA_STATE_RECEIVER.BUY:
 				if (m_getRewardType != GET_REWARD_TYPE.OVER)
 				{
 					break;
@@ -196,7 +196,7 @@ public class LayoutArenaUI : UIBase
                 m_choosefram.SetActive(false);
 				break;
 			
-			case 1:
+			case (int)GameDefine.ARENA_STATE_RECEIVER.CHOOSE:
 				// With no hero chosen (-1) and no buy window open, show hero selection; once a
 				// hero id exists, go on to deck selection instead.
 				if (Globals.Instance.m_arenaData.m_nHeroId == -1 && m_otherWindow == null)
@@ -223,7 +223,7 @@ public class LayoutArenaUI : UIBase
 			
 			// Status 2 is matchmaking: deck slots are cleared and give-up is offered. Status 3 is
 			// opponent found, where giving up and viewing the deck are hidden again.
-			case 2:
+			case (int)GameDefine.ARENA_STATE_RECEIVER.MATCHING:
 			    if (m_listObjCardGroup.Count != 0)
 			    {
 			        for (int i= 0; i< m_listObjCardGroup.Count; i++)
@@ -242,7 +242,7 @@ public class LayoutArenaUI : UIBase
 
 				break;
 			
-			case 3:
+			case (int)GameDefine.ARENA_STATE_RECEIVER.GET_REWARD:
                 m_choosefram.SetActive(false);
 				m_btnGiveUp.SetActive(false);
 				
@@ -483,7 +483,7 @@ public class LayoutArenaUI : UIBase
         {
             // The fourth arena request is sent only after the player confirms message 416; the
             // screen does not change here and waits for the server's status event.
-            Singleton<NetSender>.Instance.CS_ARENA_INFO(4, 0);
+            Singleton<NetSender>.Instance.CS_ARENA_INFO((int)GameDefine.ARENA_STATE_SEND.GIVE_UP, 0);
         }, null); 
 	}
 	

@@ -579,7 +579,7 @@ public partial class NetManager : Singleton<NetManager>
                 arena.m_cardGroupID = new int[][] { info.cardGroup1.ToArray(), info.cardGroup2.ToArray() };
                 EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_STATUS);
                 EventManager.SendEvent(GameEvent.EventType.UI_ARENA_REFRESH_CARD_GROUP);
-                if (info.status == 1)
+                if (info.status == (int)GameDefine.ARENA_STATE_RECEIVER.CHOOSE)
                 {
                     // The entry is paid: the pay window waiting for it gives way to the hero choice.
                     EventManager.SendEvent(GameEvent.EventType.UI_SHOW_WAITING_UI);
