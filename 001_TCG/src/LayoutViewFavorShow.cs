@@ -552,7 +552,7 @@ public class LayoutViewFavorShow : UIBase
 
         // The heart bar fills 0.2 per favour level, so level 3 shows 0.6 and level 5 or above
         // shows a full bar.
-        m_HeartProgress.value = (float)favorHeroData.Lv * 0.2f;
+        m_HeartProgress.value = favorHeroData.Lv * 0.2f;
 
         m_TalkNameWidget.text = "[ " + favorHeroData.CurHeroSkin.strHeroName + " ]";
         RandomFavorTalk(favorHeroData);

@@ -178,7 +178,7 @@ public class ReplayDeckInfo :MonoBehaviour
             {
 				// The tallest bar fills to 0.95; with max 10, a bucket of 4 gives 4 * 0.95 / 10 =
 				// 0.38.
-				slider.value = (float)((float)arraynum[j] * 0.95 / maxnum);
+				slider.value = (float)(arraynum[j] * 0.95 / maxnum);
                 // Non-empty bars are raised to at least 0.186 so small counts stay visible; a
                 // bucket of 1 against 10 gives 0.095, shown as 0.186.
                 if(slider.value < 0.186f && slider.value != 0)
