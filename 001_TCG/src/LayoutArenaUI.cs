@@ -145,13 +145,13 @@ public class LayoutArenaUI : UIBase
         {
             // Keeps the button panel above the layouts already stacked by UIManager, so Back stays
             // clickable over the popups this screen opens.
-            UIBtnPanel.depth = 150 + Singleton<UIManager>.Instance.m_nLayoutCount;
+            UIBtnPanel.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
         }
 
         UIPanel UIBtnPanel_StartReward = MGUtility.GetCompt<UIPanel>(m_obj, "MainWidget/RewardStartPanel");
         if (UIBtnPanel_StartReward != null)
         {
-            UIBtnPanel_StartReward.depth = 300;
+            UIBtnPanel_StartReward.depth = (int)UIDefine.UI_DEPTH.REWARDSTARTPANEL;
         }
 
         // Every reopen starts from a clean state; the screen is then rebuilt from the status

@@ -456,7 +456,7 @@ public class LayoutGalUI : UIBase {
 	/// </summary>
 	public override void ReInit() {
 		if (m_BackBtnPanel != null) {
-			m_BackBtnPanel.depth = 150 + Singleton<UIManager>.Instance.m_nLayoutCount;
+			m_BackBtnPanel.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
 		}
 		if (m_TemplateChoseGirlUI != null) {
 			m_TemplateChoseGirlUI.depth = m_nDepth + 4;

@@ -244,7 +244,7 @@ public class LayoutMailUI : UIBase,ILayoutMainUI, IComBindExtension
         if (back != null)
         {
             // Back button sits above other layouts: with 2 open layouts its depth is 152.
-            back.depth = 150 + Singleton<UIManager>.Instance.m_nLayoutCount;
+            back.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
         }
         var scrollView = MGUtility.GetCompt<UIPanel>(gameObject, m_MailScroll_PATH);
         if (scrollView != null)

@@ -292,7 +292,7 @@ public class LayoutQuestUI : UIBase, ILayoutQuestUI, IComBindExtension
         UIPanel pneBackPanel = MGUtility.GetCompt<UIPanel>(gameObject, "MainWidget/BackBtnPanel");
         if (pneBackPanel != null)
         {
-            pneBackPanel.depth = 150 + Singleton<UIManager>.Instance.m_nLayoutCount;
+            pneBackPanel.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
         }
         
         ShowMainQuestRedPoint();

@@ -786,7 +786,7 @@ public class LayoutShopUI : UIBase
         UIPanel capBag = MGUtility.GetCompt<UIPanel>(gameObject, "BackBtnPanel");
         if (capBag != null)
         {
-            capBag.depth = 150 + Singleton<UIManager>.Instance.m_nLayoutCount;
+            capBag.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
         }
 
         UIPanel scrollPanel = MGUtility.GetCompt<UIPanel>(this.gameObject, ShopScrollView_PATH);

@@ -115,7 +115,7 @@ public class LayoutTeamBattleUI : UIBase
         {
             // Raises the back panel above the other layouts as the layout count grows, keeping the
             // back button reachable.
-            m_panBack.depth = 150 + Singleton<UIManager>.Instance.m_nLayoutCount;
+            m_panBack.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
         }
 
         base.ReInit();
