@@ -783,10 +783,10 @@ public class LayoutShopUI : UIBase
     public override void ReInit()
     {
         //描述
-        UIPanel capBag = MGUtility.GetCompt<UIPanel>(gameObject, "BackBtnPanel");
-        if (capBag != null)
+        UIPanel backBtnPanel = MGUtility.GetCompt<UIPanel>(gameObject, "BackBtnPanel");
+        if (backBtnPanel != null)
         {
-            capBag.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
+            backBtnPanel.depth = (int)UIDefine.UI_DEPTH.BACK_BTN + Singleton<UIManager>.Instance.m_nLayoutCount;
         }
 
         UIPanel scrollPanel = MGUtility.GetCompt<UIPanel>(this.gameObject, ShopScrollView_PATH);
