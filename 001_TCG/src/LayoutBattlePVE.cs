@@ -63,7 +63,7 @@ public class LayoutBattlePVE : UIBase
         {
             var tog = MGUtility.GetCompt<UIToggle>(gameObject, _tabs[i]);
             // Both tabs share toggle group 60, so turning one on turns the other off.
-            tog.group = 60;
+            tog.group = (int)UIDefine.TOGGLE_GROUP.PVE_BATTLE;
             tog.gameObject.SetActive(scenarioEnabled);
             UIEventListener.Get(tog.gameObject).onClick = (go) =>
             {

@@ -121,7 +121,7 @@ public class LayoutDeckStore : UIBase
         UIToggle deckBtn = MGUtility.GetCompt<UIToggle>(gameObject, "MainWidget/DeckBtn");
         UIToggle replayBtn = MGUtility.GetCompt<UIToggle>(gameObject, m_ReplayBtn_PATH);
         // Both tabs share toggle group 80, so turning one on turns the other off.
-        const int group = 80;
+        const int group = (int)UIDefine.TOGGLE_GROUP.DECK_STORE;
         deckBtn.group = replayBtn.group = group;
         var deckBtnCom = MGUtility.GetCompt<UIToggle>(gameObject, "MainWidget/DeckBtn");
         deckBtnCom.Set(true);

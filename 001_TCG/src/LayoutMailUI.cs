@@ -124,7 +124,7 @@ public class LayoutMailUI : UIBase,ILayoutMainUI, IComBindExtension
     {
 		// Group 30 makes the mail toggle exclusive with any other toggle in that group. The AP
 		// toggle is hidden, so the mail list is selected by default.
-		m_MailBtn.GetComponent<UIToggle>().group = 30;
+		m_MailBtn.GetComponent<UIToggle>().group = (int)UIDefine.TOGGLE_GROUP.MAIL;
         m_APBtn.gameObject.SetActive(false);
         m_MailBtn.GetComponent<UIToggle>().Set(true);
 

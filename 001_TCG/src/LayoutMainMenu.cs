@@ -78,7 +78,7 @@ public class  LayoutMainMenu: UIBase
 
                 // Putting every tab toggle in the same NGUI group makes them mutually exclusive,
                 // so setting one to true in OnToggleChange clears the rest.
-                toggle.group = 10;
+                toggle.group = (int)UIDefine.TOGGLE_GROUP.MAIN_MENU;
             }
         }
 		//event

@@ -201,8 +201,8 @@ public class LayoutQuestUI : UIBase, ILayoutQuestUI, IComBindExtension
         mReqTemplateQuestUIPrefab = UnityEngine.Resources.LoadAsync<GameObject>(TemplateQuestUIPrefabPath);
         // Both tab toggles share group 20 so selecting one unselects the other. The challenge tab
         // is hidden and not in the group.
-        m_DailyBtn.GetComponent<UIToggle>().group = 20;
-        m_MainBtn.GetComponent<UIToggle>().group = 20;
+        m_DailyBtn.GetComponent<UIToggle>().group = (int)UIDefine.TOGGLE_GROUP.QUEST;
+        m_MainBtn.GetComponent<UIToggle>().group = (int)UIDefine.TOGGLE_GROUP.QUEST;
         m_challengeBtn.gameObject.SetActive(false);
 
         // The stay report is sent before the state is cleared to None. Reversing the order would
