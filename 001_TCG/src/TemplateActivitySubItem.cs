@@ -595,7 +595,7 @@ public class TemplateActivitySubItem : TemplateBase
      bool CanDrawContinue(int priceType, int price, out GameDefine.SpecialIconData iconData)
      {
           GameDefine.SpecialIconType sipType = priceType > 0 && priceType < 3 ? (GameDefine.SpecialIconType)priceType : (GameDefine.SpecialIconType)1000;
-          iconData = GameDefine.GetSpecialIconData(sipType, (int)priceType);
+          iconData = GameDefine.GetSpecialIconData(sipType, priceType);
           return getCurrency(priceType) >= price;
      }
      /// <summary>

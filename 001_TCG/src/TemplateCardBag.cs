@@ -1140,7 +1140,7 @@ public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag
                     GenerateRewardObj(DrawOneWidget, info);
                 });
             }
-            var targetAnimator = ((Component)DrawTenWidget).GetComponent<Animator>();
+            var targetAnimator = DrawTenWidget.GetComponent<Animator>();
             StartCoroutine(delayAnimator(targetAnimator));
             RefreshPrice();
             RefreshDrawBagUI(drawCardData.rewards.Count > 1);
@@ -1176,7 +1176,7 @@ public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag
             });
 
             // 伸展动画
-            var targetAnimator = ((Component)DrawOneWidget).GetComponent<Animator>();
+            var targetAnimator = DrawOneWidget.GetComponent<Animator>();
             targetAnimator.enabled = true;
 
             RefreshPrice();
@@ -1221,7 +1221,7 @@ public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag
                 ++idx;
             });
             // 伸展动画
-            var targetAnimator = ((Component)DrawTenWidget).GetComponent<Animator>();
+            var targetAnimator = DrawTenWidget.GetComponent<Animator>();
             StartCoroutine(delayAnimator(targetAnimator));
             RefreshPrice();
             RefreshDrawBagUI(true);
@@ -1284,7 +1284,7 @@ public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag
 
     private IEnumerator preClose(Transform targetAnimatorParent, bool isTenDraw)
     {
-        var leaveAnim = ((Component)targetAnimatorParent).GetComponent<Animator>();
+        var leaveAnim = targetAnimatorParent.GetComponent<Animator>();
         // For ten draws, every slot animator must reach "finished" before the leave animation
         // starts. The coroutine does not end until each state is reached.
         while (isTenDraw)
@@ -1293,7 +1293,7 @@ public class TemplateCardBag : TemplateBase, LayoutShopUI.ITemplateCardBag
             for (int i = 0; i < targetAnimatorParent.childCount; ++i)
             {
                 Transform child = targetAnimatorParent.GetChild(i);
-                var info = ((Component)child).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
+                var info = child.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
                 if (!info.IsName("finished"))
                 {
                     isAllFinished = false;

@@ -300,7 +300,7 @@ public class TemplateCardBagOpen : TemplateBase
             if (Singleton<TeachManager>.Instance.IsHaveTeach(TeachManager.TEACH_TYPE.MAIN_TEACH))
             {
                 EventManager.SendEvent(GameEvent.EventType.TEACH_UPDATE_MAIN_STATE_DATA,
-                    (object)TeachManager.MAIN_STATE_TYPE.ON_GET_CHEST_REWARD_OVER);
+                    TeachManager.MAIN_STATE_TYPE.ON_GET_CHEST_REWARD_OVER);
             }
             return;
         }
@@ -363,7 +363,7 @@ public class TemplateCardBagOpen : TemplateBase
         if (Singleton<TeachManager>.Instance.IsHaveTeach(TeachManager.TEACH_TYPE.MAIN_TEACH))
         {
             EventManager.SendEvent(GameEvent.EventType.TEACH_UPDATE_MAIN_STATE_DATA,
-                (object)TeachManager.MAIN_STATE_TYPE.ON_GET_CHEST_REWARD_OVER);
+                TeachManager.MAIN_STATE_TYPE.ON_GET_CHEST_REWARD_OVER);
         }
         DestroyImmediate(gameObject, true);
     }

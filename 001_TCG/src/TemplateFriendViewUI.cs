@@ -133,7 +133,7 @@ public class TemplateFriendViewUI : TemplateBase
         {
             // FindChild returns null when the path does not exist in the prefab, so a renamed node
             // fails here with a null reference rather than returning null to the caller.
-            _component = (T)transform.FindChild(path).GetComponent<T>();
+            _component = transform.FindChild(path).GetComponent<T>();
             _wr = new WeakReference(_component);
             componentCache[name] = _wr;
         }

@@ -210,7 +210,7 @@ public class TemplateGroupChooseWindow : TemplateBase
             int nCardNum = 0;
             foreach (KeyValuePair<int, int> pair in Globals.Instance.m_userCardGroupData.grouplistinfo[i].m_listCardInfo)
             {
-                nCardNum += (int)pair.Value;
+                nCardNum += pair.Value;
             }
             if (nCardNum == CARD_MAX_NUM)
             {
@@ -229,10 +229,10 @@ public class TemplateGroupChooseWindow : TemplateBase
             }
 
             HeroSkinInfo heroInfo = null;
-            StaticData.ms_heroDic.TryGetValue((int)deckInfo.nHeroID, out heroInfo);
+            StaticData.ms_heroDic.TryGetValue(deckInfo.nHeroID, out heroInfo);
             if (heroInfo != null)
             {
-                GroupListData data = new GroupListData(nNeopaID, heroInfo.strHeroName, (int)heroInfo.nID, null, null);
+                GroupListData data = new GroupListData(nNeopaID, heroInfo.strHeroName, heroInfo.nID, null, null);
                 m_listDefaultGroup.Add(data);
             }
         }

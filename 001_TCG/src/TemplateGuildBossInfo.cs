@@ -20,10 +20,10 @@ public class TemplateGuildBossInfo : TemplateBase
         enabledBlurCamera = true;
 
         TCG.GuildBossInfoData guilbossInfoData = null;
-        StaticData.ms_dicGuildBossIdConfig.TryGetValue((int)guildBossInfoMdl.bossId.Value, out guilbossInfoData); //boss信息
+        StaticData.ms_dicGuildBossIdConfig.TryGetValue(guildBossInfoMdl.bossId.Value, out guilbossInfoData); //boss信息
 
         TCG.GuildBossPVEData guildPvEData = null;
-        StaticData.ms_dicGuildPveConfig.TryGetValue((int)guildBossInfoMdl.bossCount.Value, out guildPvEData);  //挑战次数
+        StaticData.ms_dicGuildPveConfig.TryGetValue(guildBossInfoMdl.bossCount.Value, out guildPvEData);  //挑战次数
 
         UITexture _UITexture = MGUtility.GetCompt<UITexture>(gameObject, "Chrome/BossIcon");
 

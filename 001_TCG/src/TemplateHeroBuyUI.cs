@@ -94,7 +94,7 @@ public class TemplateHeroBuyUI : CustomItem
         // forces a fresh search.
         if (object.Equals(null, _wref) || object.Equals(null, _wref.Target))
         {
-            _obj = (transform.FindChild(path).GetComponent<T>() as UnityEngine.Object);
+            _obj = transform.FindChild(path).GetComponent<T>();
             _wref = new WeakReference(_obj);
             componentCache[name] = _wref;
         }
@@ -116,7 +116,7 @@ public class TemplateHeroBuyUI : CustomItem
         componentCache.TryGetValue(name, out _wref);
         if (object.Equals(null, _wref) || object.Equals(null, _wref.Target))
         {
-            _obj = (transform.FindChild(path).gameObject as UnityEngine.Object);
+            _obj = transform.FindChild(path).gameObject;
             _wref = new WeakReference(_obj);
             componentCache[name] = _wref;
         }
@@ -382,7 +382,7 @@ public class TemplateHeroBuyUI : CustomItem
                 m_HeroName.text = m_shopItemInfo.StrItemName;
                 MGUtility.ChangeAtlas(m_HeroIcon, m_shopItemInfo.m_itemInfo.strAtlas, m_shopItemInfo.m_itemInfo.strIcon);
                 m_HeroIcon.MakePixelPerfect();
-                m_IconFram.GetComponent<UISprite>().spriteName = ((int)m_shopItemInfo.m_itemInfo.nRare).ToString();
+                m_IconFram.GetComponent<UISprite>().spriteName = m_shopItemInfo.m_itemInfo.nRare.ToString();
 
                 // List<int>.Find returns 0 when no id matches, so active > 0 means this goods id
                 // is part of the event. An id of 0 would therefore never count as discounted.
@@ -439,7 +439,7 @@ public class TemplateHeroBuyUI : CustomItem
                 // IndexOf gives -1 and the whole text is used. int.Parse throws if what remains is
                 // not a plain integer.
                 cbui.SetCheckInfo(m_shopItemInfo.Module.Index.Value, m_shopItemInfo.ID, m_shopItemInfo.StrItemName, m_shopItemInfo.m_itemInfo.strAtlas, m_shopItemInfo.m_itemInfo.strIcon,
-                    m_shopItemInfo.Rmb, int.Parse(m_CostLab3.text.Substring(m_CostLab3.text.IndexOf(']') + 1)), (int)m_shopItemInfo.m_itemInfo.nRare, gameObject);
+                    m_shopItemInfo.Rmb, int.Parse(m_CostLab3.text.Substring(m_CostLab3.text.IndexOf(']') + 1)), m_shopItemInfo.m_itemInfo.nRare, gameObject);
             };
         }
 
@@ -882,7 +882,7 @@ public class TemplateHeroBuyUI : CustomItem
         m_HeroName.text = itemInfo.StrItemName;
         MGUtility.ChangeAtlas(m_HeroIcon, itemInfo.m_itemInfo.strAtlas, itemInfo.m_itemInfo.strIcon);
         m_HeroIcon.MakePixelPerfect();
-        m_IconFram.GetComponent<UISprite>().spriteName = ((int)itemInfo.m_itemInfo.nRare).ToString();
+        m_IconFram.GetComponent<UISprite>().spriteName = itemInfo.m_itemInfo.nRare.ToString();
         int isActived = 0;
 
 		if (_activityData != null) {
@@ -922,7 +922,7 @@ public class TemplateHeroBuyUI : CustomItem
             chargeUI.transform.localPosition = Vector3.zero;
             chargeUI.transform.localScale = Vector3.one;
             cbui.SetCheckInfo(itemInfo.Module.Index.Value, itemInfo.ID, itemInfo.StrItemName, itemInfo.m_itemInfo.strAtlas, itemInfo.m_itemInfo.strIcon,
-                itemInfo.Rmb, int.Parse(m_CostLab3.text.Substring(m_CostLab3.text.IndexOf(']') + 1)), (int)itemInfo.m_itemInfo.nRare, gameObject);
+                itemInfo.Rmb, int.Parse(m_CostLab3.text.Substring(m_CostLab3.text.IndexOf(']') + 1)), itemInfo.m_itemInfo.nRare, gameObject);
         };
     }
 
@@ -952,7 +952,7 @@ public class TemplateHeroBuyUI : CustomItem
         m_HeroName.text = GameDefine.GetColorStr((GameDefine.COLOR_TYPE)itemInfo.m_itemInfo.nRare) + itemInfo.Name;
         MGUtility.ChangeAtlas(m_HeroIcon, itemInfo.m_itemInfo.strAtlas, itemInfo.m_itemInfo.strIcon);
         m_HeroIcon.MakePixelPerfect();
-        m_IconFram.GetComponent<UISprite>().spriteName = ((int)itemInfo.m_itemInfo.nRare).ToString();
+        m_IconFram.GetComponent<UISprite>().spriteName = itemInfo.m_itemInfo.nRare.ToString();
 
         m_Cost1.SetActive(itemInfo.SupportRmbBuy);
         m_Cost3.SetActive(itemInfo.SupportGoldBuy);
@@ -991,7 +991,7 @@ public class TemplateHeroBuyUI : CustomItem
             chargeUI.transform.localPosition = Vector3.zero;
             chargeUI.transform.localScale = Vector3.one;
             cbui.SetCheckInfo(itemInfo.Module.Index.Value, itemInfo.ID, itemInfo.Name, itemInfo.m_itemInfo.strAtlas, itemInfo.m_itemInfo.strIcon,
-                itemInfo.Rmb, itemInfo.Gold, (int)itemInfo.m_itemInfo.nRare, gameObject);
+                itemInfo.Rmb, itemInfo.Gold, itemInfo.m_itemInfo.nRare, gameObject);
         };
     }
 
@@ -1253,13 +1253,13 @@ public class TemplateHeroBuyUI : CustomItem
         m_HeroName.text = GameDefine.GetColorStr((GameDefine.COLOR_TYPE)item.nRare) + item.strName;
         MGUtility.ChangeAtlas(m_HeroIcon, item.strAtlas, item.strIcon);
         m_HeroIcon.MakePixelPerfect();
-        m_IconFram.GetComponent<UISprite>().spriteName = ((int)item.nRare).ToString();
+        m_IconFram.GetComponent<UISprite>().spriteName = item.nRare.ToString();
 
         if (item.itemType == ItemInfo.ITEM_TYPE.CHIP)
         {
             CardInfo cardInfo = null;
             StaticData.ms_cardConfigDic.TryGetValue(item.contactitem, out cardInfo);
-            m_IconFram.GetComponent<UISprite>().spriteName = ((int)cardInfo.nRare).ToString();
+            m_IconFram.GetComponent<UISprite>().spriteName = cardInfo.nRare.ToString();
             m_HeroName.text = GameDefine.GetColorStr((GameDefine.COLOR_TYPE)cardInfo.nRare) + m_HeroName.text;
         }
 
@@ -1358,13 +1358,13 @@ public class TemplateHeroBuyUI : CustomItem
         m_HeroName.text = GameDefine.GetColorStr((GameDefine.COLOR_TYPE)item.nRare) + item.strName;
         MGUtility.ChangeAtlas(m_HeroIcon, item.strAtlas, item.strIcon);
         m_HeroIcon.MakePixelPerfect();
-        m_IconFram.GetComponent<UISprite>().spriteName = ((int)item.nRare).ToString();
+        m_IconFram.GetComponent<UISprite>().spriteName = item.nRare.ToString();
 
         if (item.itemType == ItemInfo.ITEM_TYPE.CHIP)
         {
             CardInfo cardInfo = null;
             StaticData.ms_cardConfigDic.TryGetValue(item.contactitem, out cardInfo);
-            m_IconFram.GetComponent<UISprite>().spriteName = ((int)cardInfo.nRare).ToString();
+            m_IconFram.GetComponent<UISprite>().spriteName = cardInfo.nRare.ToString();
             m_HeroName.text = GameDefine.GetColorStr((GameDefine.COLOR_TYPE)cardInfo.nRare) + m_HeroName.text;
         }
 

@@ -152,7 +152,7 @@ public class TemplateProductDetail : TemplateBase
 
         if (object.Equals(null, component))
         {
-            component = (Object)transform.FindChild(path).GetComponent<T>();
+            component = transform.FindChild(path).GetComponent<T>();
             componentCache[name] = component;
         }
 

@@ -118,13 +118,13 @@ public class TemplateProductDiamond : TemplateBase
         componentCache.TryGetValue(name, out reference);
         if (object.Equals(null, reference) || object.Equals(null, reference.Target))
         {
-            component = (UnityEngine.Object)transform.FindChild(path).GetComponent<T>();
+            component = transform.FindChild(path).GetComponent<T>();
             reference = new WeakReference(component);
             componentCache[name] = reference;
         }
         else
         {
-            component = (UnityEngine.Object)(T)reference.Target;
+            component = (T)reference.Target;
         }
         return (T)(object)component;
     }

@@ -230,7 +230,7 @@ public class TemplateQuestUI : TemplateBase, ITemplateQuestUI, IComBindExtension
                     m_RewardGrid.AddChild(ch.transform);
                     ch.transform.localScale = Vector3.one;
                     ch.transform.localPosition = Vector3.zero;
-                    UITexture lab = ch.GetComponent<UITexture>() as UITexture;
+                    UITexture lab = ch.GetComponent<UITexture>();
                     lab.mainTexture = tex;
                     m_CachedTex = tex;
                 });

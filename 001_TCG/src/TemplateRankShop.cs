@@ -219,7 +219,7 @@ public class TemplateRankShop : TemplateBase
         bool hasbuy = true;
         for (int i = 0; i < RankShopIos.Count; i++)
         {
-            StairShopInfo shopInfo = RankShopIos[i] as StairShopInfo;
+            StairShopInfo shopInfo = RankShopIos[i];
             ItemInfo iteminfo = null;
             StaticData.ms_itemInfoDic.TryGetValue(shopInfo.nItemId, out iteminfo);
             if (iteminfo == null)

@@ -63,7 +63,7 @@ public static class ITemplateRewardUIExt
                                         rewardItemDispayTips);
             // Uses the grid's AddChild when the target has a UIGrid so the grid keeps its layout;
             // otherwise the object is just parented.
-            UIGrid grid = (m_RewardGrid as Component).GetComponent<UIGrid>();
+            UIGrid grid = m_RewardGrid.GetComponent<UIGrid>();
             if (grid != null)
             {
                 grid.AddChild(obj.transform);
@@ -94,7 +94,7 @@ public static class ITemplateRewardUIExt
                 cardTex.MakePixelPerfect();
                 self.m_cachedTex.Add(tex);
             });
-            UIGrid grid = (m_RewardGrid as Component).GetComponent<UIGrid>();
+            UIGrid grid = m_RewardGrid.GetComponent<UIGrid>();
             if (grid != null)
             {
                 grid.AddChild(obj.transform);

@@ -63,10 +63,10 @@ public class TextureCombine : MonoBehaviour {
 		if (zoom) {
 			// Grows the rect by 1/zoomFct around a scaled origin; with 0.8, width 100 becomes 125
 			// and x shifts left by 10.
-			texRect.x = (int)Mathf.RoundToInt(texRect.x * zoomFct - (1 - zoomFct) * texRect.width * 0.5f);
-			texRect.y = (int)Mathf.RoundToInt(texRect.y * zoomFct  - (1 - zoomFct) * texRect.height * 0.5f);
-			texRect.width = (int)Mathf.RoundToInt(texRect.width * (1f / zoomFct));
-			texRect.height = (int)Mathf.RoundToInt(texRect.height * (1f / zoomFct));
+			texRect.x = Mathf.RoundToInt(texRect.x * zoomFct - (1 - zoomFct) * texRect.width * 0.5f);
+			texRect.y = Mathf.RoundToInt(texRect.y * zoomFct  - (1 - zoomFct) * texRect.height * 0.5f);
+			texRect.width = Mathf.RoundToInt(texRect.width * (1f / zoomFct));
+			texRect.height = Mathf.RoundToInt(texRect.height * (1f / zoomFct));
 		}
 
 		Debug.Log("texBig Size:" + texBig.width + " " + texBig.height);

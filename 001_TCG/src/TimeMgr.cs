@@ -71,7 +71,7 @@ public static class TimeMgr
             // Rounds elapsed real seconds up and adds them to the last server time. Example:
             // synced 5000 at realtime 100.2, read at 103.5, so ceil(3.3) = 4 and the result is
             // 5004.
-            return ((int)Mathf.CeilToInt((SystemTime - SyncedTime)) + ServerSyncTime);
+            return (Mathf.CeilToInt((SystemTime - SyncedTime)) + ServerSyncTime);
         }
     }
 
@@ -124,7 +124,7 @@ public static class TimeMgr
     {
         get
         {
-            return ((int)Mathf.CeilToInt((SystemTime - batSyncedTime)) + BatServerSyncTime);
+            return (Mathf.CeilToInt((SystemTime - batSyncedTime)) + BatServerSyncTime);
         }
     }
     public static System.DateTime CurrentBatDateTime

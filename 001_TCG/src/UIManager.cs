@@ -1211,7 +1211,7 @@ public class UIManager : Singleton<UIManager>
 
         // Error messages go to the front of the queue, and the currently shown confirm is asked to
         // hide.
-        if ((int)UIDefine.CONFIRM_TYPE.ERROR == (int)type)
+        if ((int)UIDefine.CONFIRM_TYPE.ERROR == type)
         {
             m_listConfirmData.Insert(0, conData);
             EventManager.SendEvent(GameEvent.EventType.UI_HIDE_CONFIRM);
@@ -1274,7 +1274,7 @@ public class UIManager : Singleton<UIManager>
 
 		// Here an error goes to the front only when the queue is non-empty; with an empty queue
 		// Add gives the same position, and no hide event is sent.
-		if ((int)UIDefine.CONFIRM_TYPE.ERROR == (int)type && m_listConfirmData.Count > 0)
+		if ((int)UIDefine.CONFIRM_TYPE.ERROR == type && m_listConfirmData.Count > 0)
 		{
 			m_listConfirmData.Insert(0, conData);
 			EventManager.SendEvent(GameEvent.EventType.UI_HIDE_CONFIRM);

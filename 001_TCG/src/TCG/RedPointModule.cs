@@ -138,7 +138,7 @@ namespace TCG
                 {
                     continue;
                 }
-                if( tempData as RedPointData != null ) 
+                if( tempData != null ) 
                 {
                     tempData.Update(data);
                 }
