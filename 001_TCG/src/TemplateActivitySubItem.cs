@@ -594,7 +594,7 @@ public class TemplateActivitySubItem : TemplateBase
      /// </summary>
      bool CanDrawContinue(int priceType, int price, out GameDefine.SpecialIconData iconData)
      {
-          GameDefine.SpecialIconType sipType = priceType > 0 && priceType < 3 ? (GameDefine.SpecialIconType)priceType : (GameDefine.SpecialIconType)1000;
+          GameDefine.SpecialIconType sipType = priceType > 0 && priceType < 3 ? (GameDefine.SpecialIconType)priceType : GameDefine.SpecialIconType.Other_Item;
           iconData = GameDefine.GetSpecialIconData(sipType, priceType);
           return getCurrency(priceType) >= price;
      }
