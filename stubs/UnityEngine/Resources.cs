@@ -35,7 +35,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
         static readonly string[] s_extensions = { "", ".bytes", ".txt", ".json", ".xml", ".lua", ".protodata" };
 
-        /// <summary>The Resources folder: set by the player, else env TCG_RESOURCES, else the 001_TCG/Resources
+        /// <summary>The Resources folder: set by the player, else env TCG_RESOURCES, else the TCG/Resources
         /// folder found by walking up from the current directory or the program's folder.</summary>
         public static string RootPath
         {
@@ -47,7 +47,7 @@ namespace UnityEngine
                 foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                     for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
                     {
-                        string c = Path.Combine(d.FullName, "001_TCG", "Resources");
+                        string c = Path.Combine(d.FullName, "TCG", "Resources");
                         if (Directory.Exists(c)) return s_root = c;
                     }
                 return s_root = Path.Combine(Directory.GetCurrentDirectory(), "Resources");

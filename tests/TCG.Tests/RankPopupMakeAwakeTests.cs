@@ -103,7 +103,7 @@ public class PlayerSceneFieldsTests
     {
         string root = TestServer.Root();
         string name = "test_" + Guid.NewGuid().ToString("N");
-        string script = Path.Combine(root, "001_TCG", "Resources", "LuaScript", name + ".lua");
+        string script = Path.Combine(root, "TCG", "Resources", "LuaScript", name + ".lua");
         File.WriteAllText(script, "return function()\n  local self = {}\n  function self.setGameObject(go) self.go = go end\n" +
             "  function self.awake() self.go.name = 'awoken by lua' end\n  return self\nend\n");
         try
