@@ -380,33 +380,7 @@ namespace teltaRix
                         break;
                     }
 
-                    default: // unknown field, skipped by its wire type
-                    {
-                        int wt = key & 7;
-                        if (wt == 0)
-                        {
-                            int skip;
-                            length -= Serializer.ReadVarints(br, out skip);
-                        }
-                        else if (wt == 2)
-                        {
-                            int size;
-                            length -= Serializer.ReadVarints(br, out size);
-                            br.ReadBytes(size);
-                            length -= size;
-                        }
-                        else if (wt == 1)
-                        {
-                            br.ReadBytes(8);
-                            length -= 8;
-                        }
-                        else if (wt == 5)
-                        {
-                            br.ReadBytes(4);
-                            length -= 4;
-                        }
-                        break;
-                    }
+                    default: length -= Serializer.SkipField(br, key); break;
                 }
             }
         }

@@ -312,27 +312,7 @@ namespace teltaRix
                     this.m_has_stairScore = true;
                     break;
 
-                default:
-                    int skip;
-                    switch(num & 7) {
-                    case 0:
-                        length -= Serializer.ReadVarints(br, out skip);
-                        break;
-                    case 1:
-                        br.ReadBytes(8);
-                        length -= 8;
-                        break;
-                    case 2:
-                        length -= Serializer.ReadVarints(br, out skip);
-                        br.ReadBytes(skip);
-                        length -= skip;
-                        break;
-                    case 5:
-                        br.ReadBytes(4);
-                        length -= 4;
-                        break;
-                    }
-                    break;
+                default: length -= Serializer.SkipField(br, num); break;
                 }
             }
         }

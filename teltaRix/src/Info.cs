@@ -388,33 +388,7 @@ namespace teltaRix
                         }
                     default:
                         {
-                            switch (value & 7)
-                            {
-                                case 0:
-                                    {
-                                        int _skip;
-                                        length -= Serializer.ReadVarints(br, out _skip);
-                                        break;
-                                    }
-                                case 1:
-                                    {
-                                        br.ReadBytes(8);
-                                        length -= 8;
-                                        break;
-                                    }
-                                case 2:
-                                    {
-                                        string _skip;
-                                        length -= Serializer.ReadString(br, out _skip);
-                                        break;
-                                    }
-                                case 5:
-                                    {
-                                        br.ReadBytes(4);
-                                        length -= 4;
-                                        break;
-                                    }
-                            }
+                            length -= Serializer.SkipField(br, value);
                             continue;
                         }
                 }
