@@ -1047,9 +1047,10 @@ public class CardMonster : MonoBehaviour
         aniData.monAniState = monAniState;
         aniData.callBack = callBack;
         m_queueAni.Enqueue(aniData);
-        // Adding 4500 lifts every layer of the attacking card above all resting cards while it
-        // moves. BackToOriginPos restores the normal offset.
-        SetRQ(m_nRenderqueueOffset + 4500);//让卡牌显示在前面
+        // Moving the layers from the monster range (3000) to the fighting one (4500) lifts every
+        // layer of the attacking card above all resting cards while it moves, below the arrows and
+        // the engine's maximum of 5000. BackToOriginPos restores the normal offset.
+        SetRQ(m_nRenderqueueOffset + (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER_FIGHT - (int)GameDefine.RENDERQUEUE.RENDERQUEUE_CARD_MONSTER);//让卡牌显示在前面
     }
 
 
