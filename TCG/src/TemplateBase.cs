@@ -57,9 +57,10 @@ public class TemplateBase : TCG.ViewMediator
 
 	protected virtual void OnDisable()
 	{
-		if (m_templateDepthType == UIDefine.UI_DEPTH.TEMPLATE && m_bEnableState)
+		if (m_bEnableState)
 		{
-			// Clamped so the count never drops below zero.
+			// Every enabled template was counted, whatever its depth type. Clamped so the count
+			// never drops below zero.
 			Singleton<UIManager>.Instance.m_nTemplateCount = 
 				Singleton<UIManager>.Instance.m_nTemplateCount - 1 < 0 ? 0 : Singleton<UIManager>.Instance.m_nTemplateCount - 1;
 			// Resets to the base depth without starting a sort coroutine.
