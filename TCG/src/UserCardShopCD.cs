@@ -163,15 +163,15 @@ public class UserCardShopCD
         {
             get
             {
-                // With the daily count used up, the wait runs to today's 03:00 measured from the
-                // last draw time; this is not a countdown from now.
+                // With the daily count used up, the wait runs from now to the next 03:00 reset.
                 if (!isCircleCD && drawCountRemain == 0)
                 {
-                    var beforeRefreshTime = DrawDateTime;
                     var nowRefreshTime = TimeMgr.CurrentDateTime;
                     var clock = new DateTime(nowRefreshTime.Year, nowRefreshTime.Month, nowRefreshTime.Day, RefreshClock, 0, 0);
+                    if (nowRefreshTime >= clock)
+                        clock = clock.AddDays(1);
 
-                    return clock - beforeRefreshTime;
+                    return clock - nowRefreshTime;
                 }
                 // Seconds left of Free_CD since drawTime; e.g. Free_CD 600 with a draw 100 s ago
                 // gives 500 s. This goes negative once the cooldown has passed.
