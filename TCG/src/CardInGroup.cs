@@ -106,14 +106,13 @@ public class CardInGroup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fills the entry from group data; the icon path is the "Hero/HeroCard" prefix joined directly
-	/// to the icon name.
+	/// Fills the entry from group data; the icon is the icon name in the "Hero/HeroCard/" folder.
 	/// </summary>
 	public  void    SetCardInGroup(CardInGroupData  _cardData)
 	{
         m_cardInGroupData   =   _cardData;
 
-        m_sprCardIcon.mainTexture   = Singleton<GameDataManager>.Instance.LoadObject<Texture>("Hero/HeroCard" + m_cardInGroupData.m_strIconName); 
+        m_sprCardIcon.mainTexture   = Singleton<GameDataManager>.Instance.LoadObject<Texture>("Hero/HeroCard/" + m_cardInGroupData.m_strIconName); 
         m_turCardIconBg.mainTexture = Singleton<GameDataManager>.Instance.LoadObject<Texture>(m_cardInGroupData.m_strIconBg);
 
         // Names over 10 bytes in the default encoding are cut to 8 and given "..." so the label
