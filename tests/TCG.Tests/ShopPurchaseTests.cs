@@ -260,13 +260,16 @@ public class ShopPurchaseTests
         Named(Find("/UI Root/LayoutPurchase/MainWidget/ContentGold"), "TemplateProduct(Clone)").SendMessage("OnClick");
         EngineLoop.RunFrames(2);
         GameObject detail = TopChild("TemplateProductDetail(Clone)");
-        int shown = Confirms();
+        int shown = Confirms(), templates = Singleton<UIManager>.Instance.m_nTemplateCount;
         ClickNamed(detail, "BuyByRMB");
         Frames(() => Confirms() > shown);
         Assert.Equal("game C2S_BUY_GOLD {\"id\":1}", Confirmed("C2S_BUY_GOLD"));
         Assert.Equal(shown + 1, Confirms());
         Assert.Equal(MessageManager.Instance.GetMessageInfo(1519), Named(TopChild("TemplateConfirmUI(Clone)"), "Content").GetComponent<UILabel>().text);
         Singleton<UIManager>.Instance.Popdown(TopChild("TemplateConfirmUI(Clone)"));
+        // The confirm (a window of its own depth type) no longer counts among the open windows.
+        EngineLoop.RunFrames(1);
+        Assert.Equal(templates, Singleton<UIManager>.Instance.m_nTemplateCount);
         UnityEngine.Object.DestroyImmediate(detail);
 
         Click("/UI Root/LayoutPurchase/MainWidget/tabs/Tab1");
