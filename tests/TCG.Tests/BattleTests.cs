@@ -257,6 +257,12 @@ public class BattleTests : IDisposable
         drag(hand[2], new Vector3(8, 12, 21));
         Assert.Equal("0/3", mana());
         Assert.Contains(BattleData.Instance.m_heroData.m_listHandCards, c => c == hand[2].m_cardDataVo);
+        // The round's end shows an attack: the attacker's layer queues rise to the fighting range, below the arrows (4600).
+        ui("Center-Right/Center-Right/StartBatleBtn/StartBattle").SendMessage("OnClick");
+        CardMonster attacker = null;
+        Assert.True(Frames(() => (attacker = Array.Find(GameObject.FindObjectsOfType<CardMonster>(), m => m.m_RQEffectFront > 4000)) != null, 900));
+        Assert.InRange(attacker.m_RQEffectBack, 4500, 4599);
+        Assert.InRange(attacker.m_RQEffectFront, 4500, 4599);
         NetSender.Instance.C2S_BATTLE_FAIL();
         Assert.True(Frames(() => ui("TemplateBattleEndAni") != null, 900));
         foreach (string e in Errors()) output.WriteLine(e);
